@@ -1,0 +1,77 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+using System.Data.OleDb;
+using DRADERO.Common;
+using DRADERO.Xml;
+
+
+public partial class Class_guan_yu_wo_men_liu_lan_ci_shu : PublicClass
+{
+    FileOper fo = new FileOper();
+    private string pageStr = string.Empty;
+ 
+    #region public string guan_yu_wo_men_liu_lan_ci_shu()
+    public string guan_yu_wo_men_liu_lan_ci_shu()
+    {
+
+        string xin_xi_id = Request.QueryString["xin_xi_id"];
+
+        int id;
+        int.TryParse(xin_xi_id, out id);
+
+        string final = "";
+       
+        string path = @"\admin\bang_zu\guan_yu_wo_men\kong_zhi\";
+
+        string chu_fa_neir = Request.UserHostAddress + "and" + id.ToString() + ".txt";
+        Boolean isXiao = false;
+       
+
+        int c = 0;
+
+
+        que_bao_wen_jian_cun_zai(path, chu_fa_neir,
+            "请按F5刷新");
+
+        shan_chu_zhi_ding_shi_jian_qian_de_wen_jian(1, 3, path);
+
+        pageStr = fo.readOneFile(path, chu_fa_neir);
+
+
+        if (pageStr == "请按F5刷新")
+        {
+            isXiao = true;
+        }
+        else
+        {
+            c = Convert.ToInt32(pageStr);
+        }
+
+        //如果有一个条件符合 则 加1
+        if (isXiao)
+        {
+            //原有数量
+            c = guan_yu_wo_men.OleDbHelper14.ExecuteScalar("select zong_dian_ji from [guan_yu_wo_men]  where id = " + id);
+            guan_yu_wo_men.OleDbHelper14.Close();
+            c++;
+            string sql = "update [guan_yu_wo_men] set zong_dian_ji = '" + c + "' where id = " + id;
+            guan_yu_wo_men.OleDbHelper14.ExecuteCmd(sql);
+            guan_yu_wo_men.OleDbHelper14.Close();
+             fo.writeOneFile(path, chu_fa_neir, c.ToString());
+        }
+
+
+
+
+        final = html_zhuan_js("<font color=\"red\">" + c.ToString() + "</font>");
+
+        return final;
+    }
+    #endregion
+    
+}

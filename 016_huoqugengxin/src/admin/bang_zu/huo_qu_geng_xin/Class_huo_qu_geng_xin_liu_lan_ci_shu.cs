@@ -1,0 +1,82 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+
+public class Class_huo_qu_geng_xin_liu_lan_ci_shu : PublicClass, System.Web.SessionState.IRequiresSessionState
+{
+    protected System.Web.Profile.DefaultProfile Profile
+    {
+        get
+        {
+            return (System.Web.Profile.DefaultProfile)this.Context.Profile;
+        }
+    }
+
+    protected System.Web.HttpApplication ApplicationInstance
+    {
+        get
+        {
+            return this.Context.ApplicationInstance;
+        }
+    }
+
+    #region 获取浏览次数 
+    private CBF.Common.FileOper fo = new CBF.Common.FileOper();
+    private string pageStr = string.Empty;
+    /// <summary>
+    /// 获取浏览次数
+    /// </summary>
+    /// <returns></returns>
+    public string huo_qu_geng_xin_liu_lan_ci_shu()
+    {
+        string id = Request.QueryString["xin_xi_id"];
+
+        string neirong = "";
+        string path = @"\admin\bang_zu\huo_qu_geng_xin\kong_zhi\";
+        bool falg = false;//是否需要创建文件
+
+        int Number = 0;
+
+        int xin_xi_id;
+        if (!int.TryParse(id, out xin_xi_id))
+        {
+            return html_zhuan_js("<font color=\"red\">" + Number + "</font>");
+        }
+        id = xin_xi_id.ToString();
+
+        string smalldirname = Request.UserHostAddress + "and" + id + ".txt";
+
+        //判断文件是否存在
+        que_bao_wen_jian_cun_zai(path, smalldirname, "请按F5刷新");
+
+        shan_chu_zhi_ding_shi_jian_qian_de_wen_jian(1, 3, path);
+
+
+        pageStr = fo.readOneFile(path, smalldirname);
+        if (pageStr == "请按F5刷新")
+        {
+            falg = true;
+        }
+        else
+        {
+            Number = Convert.ToInt32(pageStr);
+        }
+        if (falg)
+        {
+            Number = huo_qu_geng_xin.OleDbHelper12.ExecuteScalar("select zong_dian_ji from [huo_qu_geng_xin]  where id = " + id + "");//此条信息的总浏览次数
+            huo_qu_geng_xin.OleDbHelper12.Close();
+            Number++;
+            string proName = "update [huo_qu_geng_xin] set zong_dian_ji = '" + Number + "' where id = " + id + "";
+            huo_qu_geng_xin.OleDbHelper12.ExecuteCmd(proName);
+            huo_qu_geng_xin.OleDbHelper12.Close();
+            fo.writeOneFile(path, smalldirname, Number.ToString());
+        }
+        neirong = html_zhuan_js("<font color=\"red\">" + Number + "</font>");
+        return neirong;
+    }
+    #endregion
+}

@@ -1,0 +1,993 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using DRADERO.Common;
+
+using System.Data.OleDb;
+using System.Web.SessionState;
+
+
+public class _Default : PublicClass, IRequiresSessionState
+{
+    FileOper fo = new FileOper();
+    string pageStr = string.Empty;
+    #region 网页属性器
+    protected new System.Web.Profile.DefaultProfile Profile
+    {
+        get { return (System.Web.Profile.DefaultProfile)Context.Profile; }
+    }
+
+    protected new HttpApplication ApplicationInstance
+    {
+        get { return Context.ApplicationInstance; }
+    }
+    private string _ye;
+    private string _da_lei;
+    private string _zi_lei;
+    private string _pin_pai;
+    private string _gong_xiao;
+    private string _zhan_kai_zi_lei;
+    private string _zi_lei_geng_duo;
+    private string _pin_pai_geng_duo;
+    private string _gong_xiao_geng_duo;
+    private string _pai_xu;
+    private string _xiang_xi_ci;
+
+
+    public string ye
+    {
+        get { return _ye; }
+        set { _ye = value; }
+    }
+
+    public string da_lei
+    {
+        get { return _da_lei; }
+        set { _da_lei = value; }
+    }
+    public string zi_lei
+    {
+        get { return _zi_lei; }
+        set { _zi_lei = value; }
+    }
+    public string pin_pai
+    {
+        get { return _pin_pai; }
+        set { _pin_pai = value; }
+    }
+    public string gong_xiao
+    {
+        get { return _gong_xiao; }
+        set { _gong_xiao = value; }
+    }
+
+    public string zhan_kai_zi_lei
+    {
+        get { return _zhan_kai_zi_lei; }
+        set { _zhan_kai_zi_lei = value; }
+    }
+    public string zi_lei_geng_duo
+    {
+        get { return _zi_lei_geng_duo; }
+        set { _zi_lei_geng_duo = value; }
+    }
+    public string pin_pai_geng_duo
+    {
+        get { return _pin_pai_geng_duo; }
+        set { _pin_pai_geng_duo = value; }
+    }
+    public string gong_xiao_geng_duo
+    {
+        get { return _gong_xiao_geng_duo; }
+        set { _gong_xiao_geng_duo = value; }
+    }
+    public string pai_xu
+    {
+        get { return _pai_xu; }
+        set { _pai_xu = value; }
+    }
+    public string xiang_xi_ci
+    {
+        get { return _xiang_xi_ci; }
+        set { _xiang_xi_ci = value; }
+    }
+    #endregion
+    public string diao_yong()
+    {
+        string huo_qu_zhi = sp_zhan_shi("159");
+        return huo_qu_zhi;
+    }
+    /// <summary>
+    /// 商品展示
+    /// </summary>
+    /// <param name="shang_pin_id"></param>
+    /// <returns></returns>
+    public string sp_zhan_shi(string shang_pin_id)
+    {
+        pageStr = fo.readOneFile(@"\mo_ban\", @"tou.html");
+        pageStr += fo.readOneFile(@"\mo_ban\zhan_shi\", @"Default.html");
+        pageStr += fo.readOneFile(@"\mo_ban\", @"wei.html");
+        zhan_kai_zi_lei = get_url_or_form_zhi("zhan_kai_zi_lei", "0");
+        zi_lei_geng_duo = get_url_or_form_zhi("zi_lei_geng_duo", "0");
+        //品牌更多
+        pin_pai_geng_duo = get_url_or_form_zhi("pin_pai_geng_duo", "0");
+        //功效更多
+        gong_xiao_geng_duo = get_url_or_form_zhi("gong_xiao_geng_duo", "0");
+        //商品排序
+        pai_xu = get_url_or_form_zhi("pai_xu", "0");
+        //读取系统联系信息
+        sql = "select gong_si_qu_yu,lian_xi_ren,di_zhi,dian_hua1,dian_hua2,dian_hua3,you_xiang,bie_an,wan_zhan_ming,gong_zuo_shi_jian,yun_fei,mian_yun_fei,tong_ji_dai_ma,fu_wu_fan_wei,qq1,qq2,qq3 from [guang_li_yuan] where id = 1";
+        OleDbDataReader lall = guang_li_yuan.OleDbHelper2.GetDataReader(sql);
+        lall.Read();
+        pageStr = pageStr.Replace("{$gong_si_qu_yu}", huan_yuan_te_shu_fu_hao(lall["gong_si_qu_yu"].ToString()));
+        pageStr = pageStr.Replace("{$lian_xi_ren}", huan_yuan_te_shu_fu_hao(lall["lian_xi_ren"].ToString()));
+        pageStr = pageStr.Replace("{$di_zhi}", huan_yuan_te_shu_fu_hao(lall["di_zhi"].ToString()));
+        pageStr = pageStr.Replace("{$dian_hua1}", huan_yuan_te_shu_fu_hao(lall["dian_hua1"].ToString()));
+        pageStr = pageStr.Replace("{$dian_hua2}", " - " + huan_yuan_te_shu_fu_hao(lall["dian_hua2"].ToString()));
+        pageStr = pageStr.Replace("{$dian_hua3}", " - " + huan_yuan_te_shu_fu_hao(lall["dian_hua3"].ToString()));
+        pageStr = pageStr.Replace("{$you_xiang}", huan_yuan_te_shu_fu_hao(lall["you_xiang"].ToString()));
+        pageStr = pageStr.Replace("{$bie_an}", huan_yuan_te_shu_fu_hao(lall["bie_an"].ToString()));
+        string wan_zhan_ming = huan_yuan_te_shu_fu_hao(lall["wan_zhan_ming"].ToString());
+        pageStr = pageStr.Replace("{$wang_zhan_ming}", wan_zhan_ming);
+        pageStr = pageStr.Replace("{$gong_zuo_shi_jian}", huan_yuan_te_shu_fu_hao(lall["gong_zuo_shi_jian"].ToString()));
+        string yun_fei = lall["yun_fei"].ToString();
+        string mian_yun_fei = lall["mian_yun_fei"].ToString();
+        pageStr = pageStr.Replace("{$yun_fei}", yun_fei);
+        pageStr = pageStr.Replace("{$mian_yun_fei}", mian_yun_fei);
+        //统计代码
+        pageStr = pageStr.Replace("{$tong_ji_dai_ma}", huan_yuan_te_shu_fu_hao(lall["tong_ji_dai_ma"].ToString()));
+        //联系方式
+        //QQ1
+        if (lall["qq1"].ToString() != "")
+        {
+            pageStr = pageStr.Replace("{$qq1}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + lall["qq1"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + lall["qq1"].ToString() + ":41\" alt=\"点击这里给" + wan_zhan_ming + "发消息\" title=\"点击这里给" + wan_zhan_ming + "发消息\"></a>");
+        }
+        else
+        {
+            pageStr = pageStr.Replace("{$qq1}", "");
+        }
+        //QQ2
+        if (lall["qq2"].ToString() != "")
+        {
+            pageStr = pageStr.Replace("{$qq2}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + lall["qq2"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + lall["qq2"].ToString() + ":41\" alt=\"点击这里给" + wan_zhan_ming + "发消息\" title=\"点击这里给" + wan_zhan_ming + "发消息\"></a>");
+        }
+        else
+        {
+            pageStr = pageStr.Replace("{$qq2}", "");
+        }
+        //QQ3
+        if (lall["qq3"].ToString() != "")
+        {
+            pageStr = pageStr.Replace("{$qq3}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + lall["qq3"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + lall["qq3"].ToString() + ":41\" alt=\"点击这里给" + wan_zhan_ming + "发消息\" title=\"点击这里给" + wan_zhan_ming + "发消息\"></a>");
+        }
+        else
+        {
+            pageStr = pageStr.Replace("{$qq3}", "");
+        }
+        //服务范围
+
+
+        string bq_fu_wu_fan_wei = "";
+        if (lall["fu_wu_fan_wei"].ToString() != "")
+        {
+            bq_fu_wu_fan_wei = "<div class=\"di_nei_rong\">服务范围：" + lall["fu_wu_fan_wei"].ToString() + "</div>";
+
+        }
+        pageStr = pageStr.Replace("{$fu_wu_fan_wei}", bq_fu_wu_fan_wei);
+
+        lall.Close();
+        lall.Dispose();
+        guang_li_yuan.OleDbHelper2.Close();
+
+        #region 读取商品详细信息
+        string shang_pin_da_lei_id = "";
+        string shang_pin_zi_lei_id = "";
+        string shang_pin_pin_pai_id = "";
+        string shang_pin_gong_xiao_id = "";
+        string shang_pin_ming_cheng = "";
+        string shang_pin_cai_zhi = "";
+        string shang_pin_chan_di = "";
+        string shang_pin_zhuang_tai = "";
+        string shang_pin_liu_lan_ci_shu = "";
+        string shang_pin_xian_jia = "";
+        string shang_pin_yuan_jia = "";
+        string shang_pin_ji_fen = "";
+        string shang_pin_chi_ma1 = "";
+        string shang_pin_chi_ma1_zong_shu = "";
+        string shang_pin_chi_ma2 = "";
+        string shang_pin_chi_ma2_zong_shu = "";
+        string shang_pin_chi_ma3 = "";
+        string shang_pin_chi_ma3_zong_shu = "";
+        string shang_pin_chi_ma4 = "";
+        string shang_pin_chi_ma4_zong_shu = "";
+        string shang_pin_chi_ma5 = "";
+        string shang_pin_chi_ma5_zong_shu = "";
+        string shang_pin_shuo_ming = "";
+        string shang_pin_fa_bu_shi_jian = "";
+        string shang_pin_kai_shi = "";
+        string shang_pin_jie_shu = "";
+        string shang_pin_tui_jia_shi_jian = "";
+        string shang_pin_gou_mai_ren_shu = "";
+
+        long shang_pin_id_zhi;
+        long.TryParse(shang_pin_id, out shang_pin_id_zhi);
+
+        sql = "select top 1 da_lei,zi_lei,pin_pai,gong_xiao,sp_ming_cheng,cai_zhi,chan_di,zhuang_tai,liu_lan_ci_shu,xian_jia,yuan_jia,ji_fen,chi_ma1,chi_ma1_zong_shu,chi_ma2,chi_ma2_zong_shu,chi_ma3,chi_ma3_zong_shu,chi_ma4,chi_ma4_zong_shu,chi_ma5,chi_ma5_zong_shu,shuo_ming,fa_bu_shi_jian,kai_shi,jie_shu,tui_jia_shi_jian,gou_mai_ren_shu from [shang_pin] where id = " + shang_pin_id_zhi.ToString();
+        OleDbDataReader sp = shang_pin.OleDbHelper8.GetDataReader(sql);
+        if (sp.Read())
+        {
+            shang_pin_da_lei_id = sp["da_lei"].ToString();
+            shang_pin_zi_lei_id = sp["zi_lei"].ToString();
+            shang_pin_pin_pai_id = sp["pin_pai"].ToString();
+            shang_pin_gong_xiao_id = sp["gong_xiao"].ToString();
+            shang_pin_ming_cheng = sp["sp_ming_cheng"].ToString();
+            shang_pin_cai_zhi = sp["cai_zhi"].ToString();
+            shang_pin_chan_di = sp["chan_di"].ToString();
+            shang_pin_zhuang_tai = sp["zhuang_tai"].ToString();
+            shang_pin_liu_lan_ci_shu = sp["liu_lan_ci_shu"].ToString();
+            shang_pin_xian_jia = sp["xian_jia"].ToString();
+            shang_pin_yuan_jia = sp["yuan_jia"].ToString();
+            shang_pin_ji_fen = sp["ji_fen"].ToString();
+            shang_pin_chi_ma1 = sp["chi_ma1"].ToString();
+            shang_pin_chi_ma1_zong_shu = sp["chi_ma1_zong_shu"].ToString();
+            shang_pin_chi_ma2 = sp["chi_ma2"].ToString();
+            shang_pin_chi_ma2_zong_shu = sp["chi_ma2_zong_shu"].ToString();
+            shang_pin_chi_ma3 = sp["chi_ma3"].ToString();
+            shang_pin_chi_ma3_zong_shu = sp["chi_ma3_zong_shu"].ToString();
+            shang_pin_chi_ma4 = sp["chi_ma4"].ToString();
+            shang_pin_chi_ma4_zong_shu = sp["chi_ma4_zong_shu"].ToString();
+            shang_pin_chi_ma5 = sp["chi_ma5"].ToString();
+            shang_pin_chi_ma5_zong_shu = sp["chi_ma5_zong_shu"].ToString();
+            shang_pin_shuo_ming = huan_yuan_te_shu_fu_hao(sp["shuo_ming"].ToString());
+            shang_pin_fa_bu_shi_jian = sp["fa_bu_shi_jian"].ToString();
+            shang_pin_kai_shi = sp["kai_shi"].ToString();
+            shang_pin_jie_shu = sp["jie_shu"].ToString();
+            shang_pin_tui_jia_shi_jian = sp["tui_jia_shi_jian"].ToString();
+            shang_pin_gou_mai_ren_shu = sp["gou_mai_ren_shu"].ToString();
+        }
+        sp.Close();
+        sp.Dispose();
+        shang_pin.OleDbHelper8.Close();
+
+        #endregion
+        #region 读取本次商品其他分类名称
+        string bq_da_lei_ming = da_lei_ming(shang_pin_da_lei_id);
+        string bq_zi_lei_ming = zi_lei_ming(shang_pin_zi_lei_id);
+        string bq_pin_pai_ming = pin_pai_ming(shang_pin_pin_pai_id);
+        string bq_gong_xiao_ming = gong_xiao_ming(shang_pin_gong_xiao_id);
+
+        pageStr = pageStr.Replace("{$shang_pin_id}", shang_pin_id);
+        pageStr = pageStr.Replace("{$sp_ming_cheng}", shang_pin_ming_cheng);
+
+ 
+        biao_ti = shang_pin_ming_cheng + "只要" + shang_pin_xian_jia + "元,节省" + ((Convert.ToDouble(shang_pin_yuan_jia)) - Convert.ToDouble(shang_pin_xian_jia)).ToString() + "元";
+        keywords = shang_pin_ming_cheng + shang_pin_xian_jia + "元";
+        pageStr = pageStr.Replace("{$cai_zhi}", shang_pin_cai_zhi);
+        pageStr = pageStr.Replace("{$chan_di}", shang_pin_chan_di);
+        pageStr = pageStr.Replace("{$zi_lei}", bq_zi_lei_ming);
+        pageStr = pageStr.Replace("{$pin_pai}", bq_pin_pai_ming);
+        pageStr = pageStr.Replace("{$gong_xiao}", bq_gong_xiao_ming);
+        pageStr = pageStr.Replace("{$liu_lan_ci_shu}", shang_pin_liu_lan_ci_shu);
+        pageStr = pageStr.Replace("{$xian_jia}", shang_pin_xian_jia);
+        pageStr = pageStr.Replace("{$yuan_jia}", shang_pin_yuan_jia);
+        pageStr = pageStr.Replace("{$ji_fen}", shang_pin_ji_fen);
+        double zhe_kou_zhi = (Convert.ToDouble(shang_pin_yuan_jia) / 100) * Convert.ToDouble(shang_pin_xian_jia);
+        string zhe_kou = ti_qu_zi_fu(zhe_kou_zhi.ToString(), 3);
+        if (zhe_kou.Replace(".", "") == zhe_kou)
+        {
+            zhe_kou = zhe_kou.Replace(ti_qu_zi_fu(zhe_kou, 1), ti_qu_zi_fu(zhe_kou, 1) + ".");
+        }
+        pageStr = pageStr.Replace("{$zhe_kou}", zhe_kou);
+        pageStr = pageStr.Replace("{$jie_sheng}", (Convert.ToDouble(shang_pin_yuan_jia) - Convert.ToDouble(shang_pin_xian_jia)).ToString());
+        pageStr = pageStr.Replace("{$chi_ma1}", shang_pin_chi_ma1);
+        pageStr = pageStr.Replace("{$chi_ma1_zong_shu}", shang_pin_chi_ma1_zong_shu);
+        pageStr = pageStr.Replace("{$chi_ma2}", shang_pin_chi_ma2);
+        pageStr = pageStr.Replace("{$chi_ma2_zong_shu}", shang_pin_chi_ma2_zong_shu);
+        pageStr = pageStr.Replace("{$chi_ma3}", shang_pin_chi_ma3);
+        pageStr = pageStr.Replace("{$chi_ma3_zong_shu}", shang_pin_chi_ma3_zong_shu);
+        pageStr = pageStr.Replace("{$chi_ma4}", shang_pin_chi_ma4);
+        pageStr = pageStr.Replace("{$chi_ma4_zong_shu}", shang_pin_chi_ma4_zong_shu);
+        pageStr = pageStr.Replace("{$chi_ma5}", shang_pin_chi_ma5);
+        pageStr = pageStr.Replace("{$chi_ma5_zong_shu}", shang_pin_chi_ma5_zong_shu);
+        pageStr = pageStr.Replace("{$sp_shuo_ming}", shang_pin_shuo_ming);
+        shuo_ming = ti_qu_zi_fu(qu_diao_html(shang_pin_shuo_ming), 100);
+        pageStr = pageStr.Replace("{$fa_bu_shi_jian}", shang_pin_fa_bu_shi_jian);
+        pageStr = pageStr.Replace("{$kai_shi}", shang_pin_kai_shi);
+        pageStr = pageStr.Replace("{$jie_shu}", shang_pin_jie_shu);
+        pageStr = pageStr.Replace("{$gou_mai_ren_shu}", shang_pin_gou_mai_ren_shu);
+
+        pageStr = pageStr.Replace("{$fang_yuan_url}", "../../../../../sp" + shi_jian_mu_lu(shang_pin_fa_bu_shi_jian) + shang_pin_id + ".html");
+
+        #endregion
+
+        #region 商品图片
+        //读取本商品相应的全部图片地址
+        string sp_tu_pian_lian_jie = "";
+        string sp_biao_ti_tu_lian_jie = "";
+        sql = "select wen_jian_ming,shi_jian,miao_shu,tu_pian_lei_xing from [sp_tu_pian] where shang_pin_id = " + shang_pin_id_zhi.ToString();
+        OleDbDataReader sptp = sp_tu_pian.OleDbHelper9.GetDataReader(sql);
+        while (sptp.Read())
+        {
+            sp_biao_ti_tu_lian_jie = "../../../../sp/tu_pian" + shi_jian_mu_lu(sptp["shi_jian"].ToString()) + sptp["wen_jian_ming"].ToString();
+            if (sptp["tu_pian_lei_xing"].ToString() == "1")
+            {
+                pageStr = pageStr.Replace("{$biao_ti_tu}", sp_biao_ti_tu_lian_jie);
+                pageStr = pageStr.Replace("{$biao_ti_tu_miao_shu}", sptp["miao_shu"].ToString());
+            }
+            sp_tu_pian_lian_jie += "<div class=\"d_t_hang\"><a href=\"" + sp_biao_ti_tu_lian_jie + "\"  target=\"_blank\">";
+            sp_tu_pian_lian_jie += ("<img src=\"" + sp_biao_ti_tu_lian_jie + "\" width=\"500\" height=\"630\" border=\"0\" alt=\"" + sptp["miao_shu"].ToString() + "\"></a>");
+            sp_tu_pian_lian_jie += "</div>";
+        }
+        sptp.Close();
+        sptp.Dispose();
+        sp_tu_pian.OleDbHelper9.Close();
+        pageStr = pageStr.Replace("{$tu_pian_biao_qian}", sp_tu_pian_lian_jie);
+        #endregion
+
+
+
+
+        #region 头条下所有大类列表
+        string da_lei_zi_fu = "";
+        int dlzf_shu = 0;
+        sql = "select id,fen_lei_ming from [da_lei] order by id asc";
+        OleDbDataReader da_lei_zf = global::da_lei.OleDbHelper4.GetDataReader(sql);
+        while (da_lei_zf.Read())
+        {
+            if (dlzf_shu == 0)
+            {
+                if (shang_pin_da_lei_id == "0")
+                {
+                    da_lei_zi_fu += "<div class=\"c_d_d_l_yuan_su2\"><div class=\"c_d_d_l_y_s2_nei\"><a href=\"../../../../?da_lei=0\">全部特卖</a></div></div>";
+                }
+                else
+                {
+                    da_lei_zi_fu += "<div class=\"c_d_d_l_yuan_su\"><a href=\"../../../../?da_lei=0\">全部特卖</a></div>";
+                }
+            }
+            if (shang_pin_da_lei_id == da_lei_zf["id"].ToString())
+            {
+                da_lei_zi_fu += "<div class=\"c_d_d_l_yuan_su2\"><div class=\"c_d_d_l_y_s2_nei\"><a href=\"../../../../?da_lei=" + da_lei_zf["id"].ToString() + "\">" + da_lei_zf["fen_lei_ming"].ToString() + "</a></div></div>";
+            }
+            else
+            {
+                da_lei_zi_fu += "<div class=\"c_d_d_l_yuan_su\"><a href=\"../../../../?da_lei=" + da_lei_zf["id"].ToString() + "\">" + da_lei_zf["fen_lei_ming"].ToString() + "</a></div>";
+            }
+            dlzf_shu++;
+        }
+        da_lei_zf.Close();
+        da_lei_zf.Dispose();
+        global::da_lei.OleDbHelper4.Close();
+        pageStr = pageStr.Replace("{$da_lei_biao_qian}", da_lei_zi_fu);
+        #endregion
+        #region 左边的分类筛选WHERE子查询部份
+        string sgzzzzz = " where shang_ji_fen_lei_id = " + shang_pin_da_lei_id + " ";
+        if (shang_pin_da_lei_id == "0")
+        {
+            sgzzzzz = " ";
+        }
+        #endregion
+
+        #region 左边的一列分类－品牌筛选标签
+        string pin_pai_geng_duor = "";
+        string pin_pai_geng_duo7 = "";
+        string pin_pai_za11 = "style=\"display: none;\"";
+        if (pin_pai_geng_duo == "ok")
+        {
+            pin_pai_geng_duor = "style=\"display: none;\"";
+            pin_pai_za11 = "";
+        }
+        #region pp_a1 每超过52清空 photo_pp_a1_max_x zao_dao_photo_pp_a1_max_x_max+1直接加空格
+        string photo_pp_a1 = "";
+        photo_pp_a1 += "<div class=\"c_d_z_l_hang1\" id=\"pp_a1\" " + pin_pai_geng_duor + ">";
+        photo_pp_a1 += "<div class=\"c_d_z_l_h_zuo\">按品牌筛选</div>";
+        photo_pp_a1 += "<div class=\"c_d_z_l_h_zhong\">";
+        #endregion
+
+
+        #region pp_b1 每超过52清空 photo_pp_b1_max_x zao_dao_photo_pp_b1_max_x_max+1直接加空格
+        string photo_pp_b1 = "";
+        photo_pp_b1 += "<div class=\"c_d_z_l_hang1\" id=\"pp_b1\" " + pin_pai_za11 + ">";
+        photo_pp_b1 += "<div class=\"c_d_z_l_h_zuo\">按品牌筛选</div>";
+        photo_pp_b1 += "<div class=\"c_d_z_l_h_zhong\">";
+        #endregion
+
+        string photo_pp_a1_max_x = "";
+        string photo_pp_b1_max_x = "";
+        int photo_pp_b1_max_x_max = 0;
+
+        sql = "select id,fen_lei_ming from [pin_pai]" + sgzzzzz + "order by id asc";
+        OleDbDataReader pin_pai_fen_lei = global::pin_pai.OleDbHelper6.GetDataReader(sql);
+        while (pin_pai_fen_lei.Read())
+        {
+            #region 处理photo_pp_a1
+            //一行最多显示的汉字数量为25，拆为两行为50
+            if (photo_pp_a1_max_x.Length < 52)
+            {
+                if (shang_pin_pin_pai_id == pin_pai_fen_lei["id"].ToString())
+                {
+                    photo_pp_a1 += "<div class=\"c_d_z_l_h_bei_dian\"><a href=\"../../../../?da_lei=" + shang_pin_da_lei_id + "&pin_pai=" + pin_pai_fen_lei["id"].ToString() + "&zhan_kai_zi_lei=ok\">" + pin_pai_fen_lei["fen_lei_ming"].ToString() + "</a></div>";
+                }
+                else
+                {
+                    photo_pp_a1 += "<div class=\"c_d_z_l_h_dai_dian\"><a href=\"../../../../?da_lei=" + shang_pin_da_lei_id + "&pin_pai=" + pin_pai_fen_lei["id"].ToString() + "&zhan_kai_zi_lei=ok\">" + pin_pai_fen_lei["fen_lei_ming"].ToString() + "</a></div>";
+                }
+            }
+            else
+            {
+                pin_pai_geng_duo7 = "ok";
+            }
+            #endregion
+
+            if (shang_pin_pin_pai_id == pin_pai_fen_lei["id"].ToString())
+            {
+                photo_pp_b1 += "<div class=\"c_d_z_l_h_bei_dian\"><a href=\"../../../../?da_lei=" + shang_pin_da_lei_id + "&pin_pai=" + pin_pai_fen_lei["id"].ToString() + "&pin_pai_geng_duo=ok&zhan_kai_zi_lei=ok\">" + pin_pai_fen_lei["fen_lei_ming"].ToString() + "</a></div>";
+            }
+            else
+            {
+                photo_pp_b1 += "<div class=\"c_d_z_l_h_dai_dian\"><a href=\"../../../../?da_lei=" + shang_pin_da_lei_id + "&pin_pai=" + pin_pai_fen_lei["id"].ToString() + "&pin_pai_geng_duo=ok&zhan_kai_zi_lei=ok\">" + pin_pai_fen_lei["fen_lei_ming"].ToString() + "</a></div>";
+            }
+            //够了一行加换行
+            if (photo_pp_b1_max_x.Length > 52 && photo_pp_b1_max_x_max == 0)
+            {
+                photo_pp_b1_max_x_max++;
+                photo_pp_b1_max_x = "";
+                photo_pp_b1 += "</div>";
+                photo_pp_b1 += "<div class=\"c_d_z_l_h_zhong2\">";
+            }
+            if (photo_pp_b1_max_x.Length > 62)
+            {
+                photo_pp_b1_max_x = "";
+                photo_pp_b1 += "</div>";
+                photo_pp_b1 += "<div class=\"c_d_z_l_h_zhong2\">";
+            }
+
+            photo_pp_a1_max_x += pin_pai_fen_lei["fen_lei_ming"].ToString();
+            photo_pp_b1_max_x += pin_pai_fen_lei["fen_lei_ming"].ToString();
+
+
+        }
+        pin_pai_fen_lei.Close();
+        pin_pai_fen_lei.Dispose();
+        global::pin_pai.OleDbHelper6.Close();
+
+        photo_pp_a1 += "</div>";
+        if (pin_pai_geng_duo7 == "ok")
+        {
+            photo_pp_a1 += "<div class=\"c_d_z_l_h_you1\"><a href=\"javascript:dian_ji_pin_pai('1');\"  target=_top>查看更多</a></div>";
+        }
+        photo_pp_a1 += "</div>";
+        photo_pp_b1 += "</div>";
+        photo_pp_b1 += "<div class=\"c_d_z_l_h_you2\"><a href=\"javascript:dian_ji_pin_pai('1');\" target=_top>收起更多</a></div>";
+        photo_pp_b1 += "</div>";
+        #region 组装两部分 放入对应于模板中的字段里
+        pageStr = pageStr.Replace("{$pin_pai_biao_qian}", photo_pp_a1 + photo_pp_b1);
+        #endregion
+        #endregion
+
+        #region 左边的一列分类－子类筛选标签
+        string zi_lei_geng_duor = "";
+        string zi_lei_geng_duo7 = "";
+        string zi_lei_za11 = "style=\"display: none;\"";
+        if (zi_lei_geng_duo == "ok")
+        {
+            zi_lei_geng_duor = "style=\"display: none;\"";
+            zi_lei_za11 = "";
+        }
+        #region zl_a1 每超过52清空 photo_zl_a1_max_x zao_dao_photo_zl_a1_max_x_max+1直接加空格
+        string photo_zl_a1 = "";
+        photo_zl_a1 += "<div class=\"c_d_z_l_hang1\" id=\"pp_a2\" " + zi_lei_geng_duor + ">";
+        photo_zl_a1 += "<div class=\"c_d_z_l_h_zuo\">按子类筛选</div>";
+        photo_zl_a1 += "<div class=\"c_d_z_l_h_zhong\">";
+        #endregion
+
+
+        #region zl_b1 每超过52清空 photo_zl_b1_max_x zao_dao_photo_zl_b1_max_x_max+1直接加空格
+        string photo_zl_b1 = "";
+        photo_zl_b1 += "<div class=\"c_d_z_l_hang1\" id=\"pp_b2\" " + zi_lei_za11 + ">";
+        photo_zl_b1 += "<div class=\"c_d_z_l_h_zuo\">按子类筛选</div>";
+        photo_zl_b1 += "<div class=\"c_d_z_l_h_zhong\">";
+        #endregion
+
+
+
+        string photo_zl_a1_max_x = "";
+        string photo_zl_b1_max_x = "";
+        int photo_zl_b1_max_x_max = 0;
+
+        sql = "select id,fen_lei_ming from [zi_lei]" + sgzzzzz + "order by id asc";
+        OleDbDataReader bb_fen_lei = global::zi_lei.OleDbHelper5.GetDataReader(sql);
+        while (bb_fen_lei.Read())
+        {
+            #region 处理photo_zl_a1
+            //一行最多显示的汉字数量为25，拆为两行为50
+            if (photo_zl_a1_max_x.Length < 52)
+            {
+                if (shang_pin_zi_lei_id == bb_fen_lei["id"].ToString())
+                {
+                    photo_zl_a1 += "<div class=\"c_d_z_l_h_bei_dian\"><a href=\"../../../../?da_lei=" + shang_pin_da_lei_id + "&zi_lei=" + bb_fen_lei["id"].ToString() + "&zhan_kai_zi_lei=ok\">" + bb_fen_lei["fen_lei_ming"].ToString() + "</a></div>";
+                }
+                else
+                {
+                    photo_zl_a1 += "<div class=\"c_d_z_l_h_dai_dian\"><a href=\"../../../../?da_lei=" + shang_pin_da_lei_id + "&zi_lei=" + bb_fen_lei["id"].ToString() + "&zhan_kai_zi_lei=ok\">" + bb_fen_lei["fen_lei_ming"].ToString() + "</a></div>";
+                }
+            }
+            else
+            {
+                zi_lei_geng_duo7 = "ok";
+            }
+            #endregion
+
+
+            if (shang_pin_zi_lei_id == bb_fen_lei["id"].ToString())
+            {
+                photo_zl_b1 += "<div class=\"c_d_z_l_h_bei_dian\"><a href=\"../../../../?da_lei=" + shang_pin_da_lei_id + "&zi_lei=" + bb_fen_lei["id"].ToString() + "&zi_lei_geng_duo=ok&zhan_kai_zi_lei=ok\">" + bb_fen_lei["fen_lei_ming"].ToString() + "</a></div>";
+            }
+            else
+            {
+                photo_zl_b1 += "<div class=\"c_d_z_l_h_dai_dian\"><a href=\"../../../../?da_lei=" + shang_pin_da_lei_id + "&zi_lei=" + bb_fen_lei["id"].ToString() + "&zi_lei_geng_duo=ok&zhan_kai_zi_lei=ok\">" + bb_fen_lei["fen_lei_ming"].ToString() + "</a></div>";
+            }
+            //够了一行加换行
+            if (photo_zl_b1_max_x.Length > 52 && photo_zl_b1_max_x_max == 0)
+            {
+                photo_zl_b1_max_x_max++;
+                photo_zl_b1_max_x = "";
+                photo_zl_b1 += "</div>";
+                photo_zl_b1 += "<div class=\"c_d_z_l_h_zhong2\">";
+            }
+            if (photo_zl_b1_max_x.Length > 62)
+            {
+                photo_zl_b1_max_x = "";
+                photo_zl_b1 += "</div>";
+                photo_zl_b1 += "<div class=\"c_d_z_l_h_zhong2\">";
+            }
+
+            photo_zl_a1_max_x += bb_fen_lei["fen_lei_ming"].ToString();
+            photo_zl_b1_max_x += bb_fen_lei["fen_lei_ming"].ToString();
+
+
+        }
+        bb_fen_lei.Close();
+        bb_fen_lei.Dispose();
+        global::zi_lei.OleDbHelper5.Close();
+
+        photo_zl_a1 += "</div>";
+        if (zi_lei_geng_duo7 == "ok")
+        {
+            photo_zl_a1 += "<div class=\"c_d_z_l_h_you1\"><a href=\"javascript:dian_ji_pin_pai('2');\"  target=_top>查看更多</a></div>";
+        }
+        photo_zl_a1 += "</div>";
+        photo_zl_b1 += "</div>";
+        photo_zl_b1 += "<div class=\"c_d_z_l_h_you2\"><a href=\"javascript:dian_ji_pin_pai('2');\" target=_top>收起更多</a></div>";
+        photo_zl_b1 += "</div>";
+        #region 组装两部分 放入对应于模板中的字段里
+        pageStr = pageStr.Replace("{$zi_lei_biao_qian}", photo_zl_a1 + photo_zl_b1);
+        #endregion
+        #endregion
+
+        #region 左边的一列分类－功效筛选标签
+        string gong_xiao_geng_duor = "";
+        string gong_xiao_geng_duo7 = "";
+        string gong_xiao_za11 = "style=\"display: none;\"";
+        if (gong_xiao_geng_duo == "ok")
+        {
+            gong_xiao_geng_duor = "style=\"display: none;\"";
+            gong_xiao_za11 = "";
+        }
+        #region gxl_a1 每超过52清空 photo_gxl_a1_max_x zao_dao_photo_gxl_a1_max_x_max+1直接加空格
+        string photo_gxl_a1 = "";
+        photo_gxl_a1 += "<div class=\"c_d_z_l_hang1\" id=\"pp_a3\" " + gong_xiao_geng_duor + ">";
+        photo_gxl_a1 += "<div class=\"c_d_z_l_h_zuo\">按功效筛选</div>";
+        photo_gxl_a1 += "<div class=\"c_d_z_l_h_zhong\">";
+        #endregion
+
+
+        #region gxl_b1 每超过52清空 photo_gxl_b1_max_x zao_dao_photo_gxl_b1_max_x_max+1直接加空格
+        string photo_gxl_b1 = "";
+        photo_gxl_b1 += "<div class=\"c_d_z_l_hang1\" id=\"pp_b3\" " + gong_xiao_za11 + ">";
+        photo_gxl_b1 += "<div class=\"c_d_z_l_h_zuo\">按功效筛选</div>";
+        photo_gxl_b1 += "<div class=\"c_d_z_l_h_zhong\">";
+        #endregion
+
+
+
+        string photo_gxl_a1_max_x = "";
+        string photo_gxl_b1_max_x = "";
+        int photo_gxl_b1_max_x_max = 0;
+
+        sql = "select id,fen_lei_ming from [gong_xiao]" + sgzzzzz + "order by id asc";
+        OleDbDataReader gxl_fen_lei = global::gong_xiao.OleDbHelper7.GetDataReader(sql);
+        while (gxl_fen_lei.Read())
+        {
+            #region 处理photo_gxl_a1
+            //一行最多显示的汉字数量为25，拆为两行为50
+            if (photo_gxl_a1_max_x.Length < 52)
+            {
+                if (shang_pin_gong_xiao_id == gxl_fen_lei["id"].ToString())
+                {
+                    photo_gxl_a1 += "<div class=\"c_d_z_l_h_bei_dian\"><a href=\"../../../../?da_lei=" + shang_pin_da_lei_id + "&gong_xiao=" + gxl_fen_lei["id"].ToString() + "&zhan_kai_zi_lei=ok\">" + gxl_fen_lei["fen_lei_ming"].ToString() + "</a></div>";
+                }
+                else
+                {
+                    photo_gxl_a1 += "<div class=\"c_d_z_l_h_dai_dian\"><a href=\"../../../../?da_lei=" + shang_pin_da_lei_id + "&gong_xiao=" + gxl_fen_lei["id"].ToString() + "&zhan_kai_zi_lei=ok\">" + gxl_fen_lei["fen_lei_ming"].ToString() + "</a></div>";
+                }
+            }
+            else
+            {
+                gong_xiao_geng_duo7 = "ok";
+            }
+            #endregion
+
+
+            if (shang_pin_gong_xiao_id == gxl_fen_lei["id"].ToString())
+            {
+                photo_gxl_b1 += "<div class=\"c_d_z_l_h_bei_dian\"><a href=\"../../../../?da_lei=" + shang_pin_da_lei_id + "&gong_xiao=" + gxl_fen_lei["id"].ToString() + "&gong_xiao_geng_duo=ok&zhan_kai_zi_lei=ok\">" + gxl_fen_lei["fen_lei_ming"].ToString() + "</a></div>";
+            }
+            else
+            {
+                photo_gxl_b1 += "<div class=\"c_d_z_l_h_dai_dian\"><a href=\"../../../../?da_lei=" + shang_pin_da_lei_id + "&gong_xiao=" + gxl_fen_lei["id"].ToString() + "&gong_xiao_geng_duo=ok&zhan_kai_zi_lei=ok\">" + gxl_fen_lei["fen_lei_ming"].ToString() + "</a></div>";
+            }
+            //够了一行加换行
+            if (photo_gxl_b1_max_x.Length > 52 && photo_gxl_b1_max_x_max == 0)
+            {
+                photo_gxl_b1_max_x_max++;
+                photo_gxl_b1_max_x = "";
+                photo_gxl_b1 += "</div>";
+                photo_gxl_b1 += "<div class=\"c_d_z_l_h_zhong2\">";
+            }
+            if (photo_gxl_b1_max_x.Length > 62)
+            {
+                photo_gxl_b1_max_x = "";
+                photo_gxl_b1 += "</div>";
+                photo_gxl_b1 += "<div class=\"c_d_z_l_h_zhong2\">";
+            }
+
+            photo_gxl_a1_max_x += gxl_fen_lei["fen_lei_ming"].ToString();
+            photo_gxl_b1_max_x += gxl_fen_lei["fen_lei_ming"].ToString();
+
+
+        }
+        gxl_fen_lei.Close();
+        gxl_fen_lei.Dispose();
+        global::gong_xiao.OleDbHelper7.Close();
+
+        photo_gxl_a1 += "</div>";
+        if (gong_xiao_geng_duo7 == "ok")
+        {
+            photo_gxl_a1 += "<div class=\"c_d_z_l_h_you1\"><a href=\"javascript:dian_ji_pin_pai('3');\"  target=_top>查看更多</a></div>";
+        }
+        photo_gxl_a1 += "</div>";
+        photo_gxl_b1 += "</div>";
+        photo_gxl_b1 += "<div class=\"c_d_z_l_h_you2\"><a href=\"javascript:dian_ji_pin_pai('3');\" target=_top>收起更多</a></div>";
+        photo_gxl_b1 += "</div>";
+        #region 组装两部分 放入对应于模板中的字段里
+        pageStr = pageStr.Replace("{$gong_xiao_biao_qian}", photo_gxl_a1 + photo_gxl_b1);
+        #endregion
+        #endregion
+
+
+
+        #region 把分类筛选方式也接上
+        string fen_lei_lan_quan_bu = "";
+        if (zhan_kai_zi_lei == "ok")
+        {
+            fen_lei_lan_quan_bu += "<script language=\"javascript\">";
+            fen_lei_lan_quan_bu += "var obj1 = document.getElementById(\"a1007\");";
+            fen_lei_lan_quan_bu += "var obj2 = document.getElementById(\"b1007\");";
+            fen_lei_lan_quan_bu += "var obj3 = document.getElementById(\"c1007\");";
+            fen_lei_lan_quan_bu += "if(obj1.style.display==\"\")";
+            fen_lei_lan_quan_bu += "{";
+            fen_lei_lan_quan_bu += "obj1.style.display = \"none\";";
+            fen_lei_lan_quan_bu += "obj2.style.display = \"\";";
+            fen_lei_lan_quan_bu += "obj3.style.display = \"\";";
+            fen_lei_lan_quan_bu += "}";
+            fen_lei_lan_quan_bu += "else{";
+            fen_lei_lan_quan_bu += "obj1.style.display = \"\";";
+            fen_lei_lan_quan_bu += "obj2.style.display = \"none\";";
+            fen_lei_lan_quan_bu += "obj3.style.display = \"none\";";
+            fen_lei_lan_quan_bu += "}";
+            fen_lei_lan_quan_bu += "</script>";
+        }
+        pageStr = pageStr.Replace("{$zhan_kai_zi_lei_biao_qian}", fen_lei_lan_quan_bu);
+        #endregion
+
+
+        string sgsgsh3 = "";
+        string[] sp_pai_xu = { "最新", "人气", "价格低到高", "价格高到低", "时间", "购买人数" };
+        string[] sp_pai_xu_zhi = { "1", "2", "3", "4", "5", "6" };
+
+        for (int i = 0; i < sp_pai_xu_zhi.Length; i++)
+        {
+            if (pai_xu == sp_pai_xu_zhi[i])
+            {
+                sgsgsh3 += "<div class=\"p_x_h_z_bei_dian\"><a title=\"浏览" + sp_pai_xu[i] + "\" href=\"../../../../../" + zhi_zuo_url("pai_xu", sp_pai_xu_zhi[i]) + "\">" + sp_pai_xu[i] + "</a></div>";
+            }
+            else
+            {
+
+
+                sgsgsh3 += "<div class=\"p_x_h_z_dai_dian\"><a title=\"点击浏览" + sp_pai_xu[i] + "\" href=\"../../../../../" + zhi_zuo_url("pai_xu", sp_pai_xu_zhi[i]) + "\">" + sp_pai_xu[i] + "</a></div>";
+            }
+        }
+
+        pageStr = pageStr.Replace("{$shang_pin_pai_xu_biao_qian}", sgsgsh3);
+
+        #region 当前位置
+        string dang_qian_wei_zhi = "您所处的位置：<a href=\"../../../../\" >首页</a> →  <a href=\"../../../../?da_lei=" + shang_pin_da_lei_id + "\" >" + bq_da_lei_ming + "</a> → <a href=\"../../../../?da_lei=" + shang_pin_da_lei_id + "&zi_lei=" + shang_pin_zi_lei_id + "&zhan_kai_zi_lei=ok\" >" + bq_zi_lei_ming + "</a> → " + shang_pin_ming_cheng;
+        pageStr = pageStr.Replace("{$dang_qian_wei_zhi}", dang_qian_wei_zhi);
+        #endregion
+        #region 上面广告
+        string shang_mian_guang_gao = "";
+        sql = "select guang_gao_ming,guang_gao_gif,guang_gao_link from [guang_gao] where guang_gao_wei_zhi = 1";
+        OleDbDataReader smgg = guang_gao.OleDbHelper13.GetDataReader(sql);
+        if (smgg.Read())
+        {
+            shang_mian_guang_gao += "<a href=\"" + smgg["guang_gao_link"].ToString() + "\" target=\"_blank\"><a target=\"_blank\" href=\"" + smgg["guang_gao_link"].ToString() + "\"><img src=\"../../../../../admin/guang_gao_guang_li/up/ImgUpload/" + smgg["guang_gao_gif"].ToString() + "\" alt=\"" + smgg["guang_gao_ming"].ToString() + "\" width=\"980\" height=\"100\" border=\"0\"></a>";
+        }
+        smgg.Close();
+        smgg.Dispose();
+        guang_gao.OleDbHelper13.Close();
+        pageStr = pageStr.Replace("{$shang_mian_guang_gao}", shang_mian_guang_gao);
+        #endregion
+        #region 读取并生成顶部导航
+        string sgsgdg1 = "";
+        pageStr = pageStr.Replace("{$d_d_h_shang}", ding_bu_dao_hang(sgsgdg1));
+        #endregion
+        #region 读取并生成网站名称
+        pageStr = pageStr.Replace("{$wang_zhan_ming}", wang_zhan_ming_hq());
+        #endregion
+
+        #region 网页头部说明标题设置
+        pageStr = pageStr.Replace("{$keywords}", keywords);
+        pageStr = pageStr.Replace("{$shuo_ming}", (shuo_ming == null ? "" : shuo_ming));
+        pageStr = pageStr.Replace("{$biao_ti}", biao_ti);
+        #endregion
+        #region 友情链接 
+        sql = "select top 30 link_ming,link_url from [link] where lian_jie_lei_xing = 0";
+        OleDbDataReader lianjie2 = guang_li_yuan.OleDbHelper2.GetDataReader(sql);
+        string wzlj = "<div class=\"di_nei_rong\">";
+        string wzlj1 = "";
+        int wz_link_xu_hao = 0;
+
+        while (lianjie2.Read())
+        {
+            if (wzlj1.Length > 60)
+            {
+                wzlj += "</div><div class=\"di_nei_rong\">";
+                wzlj1 = "";
+            }
+            if (wz_link_xu_hao == 0)
+            {
+                wzlj += "<div class=\"you_qing_link1\">友情链接：";
+            }
+            else
+            {
+                wzlj += "<div class=\"you_qing_link\">";
+            }
+            wzlj1 += lianjie2["link_ming"].ToString();
+            wzlj += "<a href=\"" + lianjie2["link_url"].ToString() + "\" target=\"_blank\">" + lianjie2["link_ming"].ToString() + "</a></div>";
+            wz_link_xu_hao++;
+        }
+        lianjie2.Close();
+        lianjie2.Dispose();
+        guang_li_yuan.OleDbHelper2.Close();
+        wzlj += "</div>";
+        pageStr = pageStr.Replace("{$wen_zi_link_hang}", wzlj);
+        #endregion
+
+        #region 图片链接
+        sql = "select link_ming,link_url,tu_pian_url from [link] where lian_jie_lei_xing = 1";
+        OleDbDataReader lianjie3 = guang_li_yuan.OleDbHelper2.GetDataReader(sql);
+        string tplj = "<div class=\"di_nei_rong\">";
+
+        int tp_link_xu_hao = 0;
+
+        while (lianjie3.Read())
+        {
+            if (tp_link_xu_hao == 0)
+            {
+                tplj += "<div class=\"you_qing_link1\">";
+            }
+            else
+            {
+                tplj += "<div class=\"you_qing_link\">";
+            }
+            if (tp_link_xu_hao == 9) { break; }
+
+            tplj += "<a href=\"" + lianjie3["link_url"].ToString() + "\" target=\"_blank\"><img src=\"" + lianjie3["tu_pian_url"].ToString() + "\" width=\"88\" height=\"31\" border=\"0\" alt=\"" + lianjie3["link_ming"].ToString() + "\"></a></div>";
+            tp_link_xu_hao++;
+        }
+        lianjie3.Close();
+        lianjie3.Dispose();
+        guang_li_yuan.OleDbHelper2.Close();
+       
+        tplj += "</div>";
+        pageStr = pageStr.Replace("{$tu_pian_link_hang}", tplj);
+        pageStr = pageStr.Replace(("<div class=\"di_nei_rong\"></div>"), "");
+        #endregion
+
+
+
+        #region 使用帮助
+
+
+        string use_bz_bq = "";
+
+        sql = "select top 5 id,biao_ti from [shi_yong_bang_zu]  order by id asc";
+        OleDbDataReader bbbz = shi_yong_bang_zu.OleDbHelper10.GetDataReader(sql);
+        while (bbbz.Read())
+        {
+            use_bz_bq += "<div class=\"di_h_y_l_hang\">";
+            use_bz_bq += "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../sybz/n" + bbbz["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(bbbz["biao_ti"].ToString(), 10) + "</a>";
+            use_bz_bq += "</div>";
+        }
+        bbbz.Close();
+        bbbz.Dispose();
+        shi_yong_bang_zu.OleDbHelper10.Close();
+        pageStr = pageStr.Replace("{$shi_yong_bang_zu_biao_qian}", use_bz_bq);
+        #endregion
+        #region 售后服务
+        string use_sh_bq = "";
+
+        sql = "select top 5 id,biao_ti from [shou_hou_fu_wu]  order by id asc";
+        OleDbDataReader shfw = shou_hou_fu_wu.OleDbHelper11.GetDataReader(sql);
+        while (shfw.Read())
+        {
+            use_sh_bq += "<div class=\"di_h_y_l_hang\">";
+            use_sh_bq += "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../shfw/n" + shfw["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(shfw["biao_ti"].ToString(), 10) + "</a>";
+            use_sh_bq += "</div>";
+        }
+        shfw.Close();
+        shfw.Dispose();
+        shou_hou_fu_wu.OleDbHelper11.Close();
+        pageStr = pageStr.Replace("{$shou_hou_fu_wu_biao_qian}", use_sh_bq);
+        #endregion
+        #region 活动更新
+        string use_hd_bq = "";
+
+        sql = "select top 5 id,biao_ti from [huo_qu_geng_xin]  order by id asc";
+        OleDbDataReader hdgx = huo_qu_geng_xin.OleDbHelper12.GetDataReader(sql);
+        while (hdgx.Read())
+        {
+            use_hd_bq += "<div class=\"di_h_y_l_hang\">";
+            use_hd_bq += "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../hqgx/n" + hdgx["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(hdgx["biao_ti"].ToString(), 10) + "</a>";
+            use_hd_bq += "</div>";
+        }
+        hdgx.Close();
+        hdgx.Dispose();
+        huo_qu_geng_xin.OleDbHelper12.Close();
+        pageStr = pageStr.Replace("{$huo_qu_geng_xin_biao_qian}", use_hd_bq);
+        #endregion
+        #region 关于我们
+        string use_gy_bq = "";
+
+        sql = "select top 5 id,biao_ti from [guan_yu_wo_men]  order by id asc";
+        OleDbDataReader gywm = guan_yu_wo_men.OleDbHelper14.GetDataReader(sql);
+        while (gywm.Read())
+        {
+            use_gy_bq += "<div class=\"di_h_y_l_hang\">";
+            use_gy_bq += "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../gywm/n" + gywm["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(gywm["biao_ti"].ToString(), 10) + "</a>";
+            use_gy_bq += "</div>";
+        }
+        gywm.Close();
+        gywm.Dispose();
+        guan_yu_wo_men.OleDbHelper14.Close();
+        pageStr = pageStr.Replace("{$guan_yu_wo_men_biao_qian}", use_gy_bq);
+        #endregion
+
+
+
+
+        pageStr += fang_dao_ban("no", "yes");
+
+
+
+        fo.writeOneFile(@"\sp" + shi_jian_mu_lu(shang_pin_fa_bu_shi_jian), shang_pin_id + ".html", pageStr);
+
+        return pageStr;
+
+    }
+    /// <summary>
+    /// 当前URL组装器
+    /// </summary>
+    /// <returns></returns>
+    public string zhi_zuo_url(string dang_qian_biao_qian, string zhi)
+    {
+        string guo_lv_zi_fu = "?";
+
+        string fu_hao = "";
+
+        if (dang_qian_biao_qian != "da_lei" && da_lei != "0")
+        {
+            guo_lv_zi_fu += fu_hao + "da_lei=" + HttpUtility.UrlEncode(da_lei);
+            fu_hao = "&";
+        }
+        if (dang_qian_biao_qian != "zi_lei" && zi_lei != "0")
+        {
+            guo_lv_zi_fu += fu_hao + "zi_lei=" + HttpUtility.UrlEncode(zi_lei);
+            fu_hao = "&";
+        }
+        if (dang_qian_biao_qian != "pin_pai" && pin_pai != "0")
+        {
+            guo_lv_zi_fu += fu_hao + "pin_pai=" + HttpUtility.UrlEncode(pin_pai);
+            fu_hao = "&";
+        }
+        if (dang_qian_biao_qian != "gong_xiao" && gong_xiao != "0")
+        {
+            guo_lv_zi_fu += fu_hao + "gong_xiao=" + HttpUtility.UrlEncode(gong_xiao);
+            fu_hao = "&";
+        }
+        if (dang_qian_biao_qian != "zhan_kai_zi_lei" && zhan_kai_zi_lei != "0")
+        {
+            guo_lv_zi_fu += fu_hao + "zhan_kai_zi_lei=" + HttpUtility.UrlEncode(zhan_kai_zi_lei);
+            fu_hao = "&";
+        }
+        if (dang_qian_biao_qian != "zi_lei_geng_duo" && zi_lei_geng_duo != "0")
+        {
+            guo_lv_zi_fu += fu_hao + "zi_lei_geng_duo=" + HttpUtility.UrlEncode(zi_lei_geng_duo);
+            fu_hao = "&";
+        }
+        if (dang_qian_biao_qian != "pin_pai_geng_duo" && pin_pai_geng_duo != "0")
+        {
+            guo_lv_zi_fu += fu_hao + "pin_pai_geng_duo=" + HttpUtility.UrlEncode(pin_pai_geng_duo);
+            fu_hao = "&";
+        }
+        if (dang_qian_biao_qian != "gong_xiao_geng_duo" && gong_xiao_geng_duo != "0")
+        {
+            guo_lv_zi_fu += fu_hao + "gong_xiao_geng_duo=" + HttpUtility.UrlEncode(gong_xiao_geng_duo);
+            fu_hao = "&";
+        }
+        if (dang_qian_biao_qian != "pai_xu" && pai_xu != "0")
+        {
+            guo_lv_zi_fu += fu_hao + "pai_xu=" + HttpUtility.UrlEncode(pai_xu);
+            fu_hao = "&";
+        }
+
+
+
+
+        if (dang_qian_biao_qian == "ye")
+        {
+            guo_lv_zi_fu += fu_hao + "ye=" + HttpUtility.UrlEncode(zhi);
+            fu_hao = "&";
+        }
+
+        if (dang_qian_biao_qian == "da_lei")
+        {
+            guo_lv_zi_fu += fu_hao + "da_lei=" + HttpUtility.UrlEncode(zhi);
+            fu_hao = "&";
+        }
+        if (dang_qian_biao_qian == "zi_lei")
+        {
+            guo_lv_zi_fu += fu_hao + "zi_lei=" + HttpUtility.UrlEncode(zhi);
+            fu_hao = "&";
+        }
+        if (dang_qian_biao_qian == "pin_pai")
+        {
+            guo_lv_zi_fu += fu_hao + "pin_pai=" + HttpUtility.UrlEncode(zhi);
+            fu_hao = "&";
+        }
+        if (dang_qian_biao_qian == "gong_xiao")
+        {
+            guo_lv_zi_fu += fu_hao + "gong_xiao=" + HttpUtility.UrlEncode(zhi);
+            fu_hao = "&";
+        }
+        if (dang_qian_biao_qian == "gong_xiao")
+        {
+            guo_lv_zi_fu += fu_hao + "gong_xiao=" + HttpUtility.UrlEncode(zhi);
+            fu_hao = "&";
+        }
+        if (dang_qian_biao_qian == "pai_xu")
+        {
+            guo_lv_zi_fu += fu_hao + "pai_xu=" + HttpUtility.UrlEncode(zhi);
+            fu_hao = "&";
+        }
+        return guo_lv_zi_fu;
+
+    }
+
+}

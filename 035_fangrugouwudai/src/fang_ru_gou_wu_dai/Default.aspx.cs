@@ -1,0 +1,131 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+
+#region 引入命名空间，调用公共类库函数
+public partial class fang_ru_gou_wu_dai_Default : PublicClass
+{
+    #region 页面全局变量声明
+    private CBF.Common.FileOper fo = new CBF.Common.FileOper();
+    private string pageStr = string.Empty;
+    #endregion
+
+    #region 前台功能方法定义
+    //返回自定义页面字符串的函数(主页面写法：<%=fang_ru_gou_wu_dai() %>)
+    public string fang_ru_gou_wu_dai()
+    {
+        string xing_wei = Request.QueryString["xing_wei"];
+        if(xing_wei == null){xing_wei = "";}
+        string sql = "";
+        switch(xing_wei)
+        {
+            #region 放入购物代
+            case "":
+                if(deng_lu_zhuang_tai("qian_tai") != "已登陆")
+                {
+                    pageStr = fo.readOneFile("\\yong_hu\\gou_wu_dai\\fang_ru_gou_wu_dai\\","wei_deng_lu.html");
+                    return pageStr;
+                }
+                DateTime ke_hu_shi_jian_dtString = DateTime.Now;
+                string yong_hu_ids = set_or_get_ip_admin("", "get");
+                string sp_ids = get_url_or_form_zhi("sp_id", "0");
+                string sp_ming_cheng_strings = get_url_or_form_zhi("sp_ming_cheng", "0");
+                string fang_yuan_urls = get_url_or_form_zhi("fang_yuan_url", "0");
+                string sp_tu_pians = get_url_or_form_zhi("sp_tu_pian", "0");
+                string xian_jias = get_url_or_form_zhi("xian_jia", "0");
+                string yuan_jias = get_url_or_form_zhi("yuan_jia", "0");
+                string zong_shus = get_url_or_form_zhi("zong_shu", "0");
+                string chi_ma_mings = get_url_or_form_zhi("chi_ma_ming", "0");
+                string chi_ma_ids = get_url_or_form_zhi("chi_ma_id", "0");
+                sql = "insert into [gou_wu_dai](yong_hu_id,sp_id,sp_ming_cheng,sp_tu_pian,xian_jia,yuan_jia,zong_shu,chi_ma_ming,chi_ma_id,shi_jian) values('" + zhuan_yi_sql(yong_hu_ids) + "','" + zhuan_yi_sql(sp_ids) + "','" + zhuan_yi_sql(sp_ming_cheng_strings) + "','" + zhuan_yi_sql(sp_tu_pians) + "','" + zhuan_yi_sql(xian_jias) + "','" + zhuan_yi_sql(yuan_jias)+ "','" + zhuan_yi_sql(zong_shus)+"','" + zhuan_yi_sql(chi_ma_mings) + "','" + zhuan_yi_sql(chi_ma_ids) + "','" + ke_hu_shi_jian_dtString.ToString() + "')";
+                gou_wu_dai.OleDbHelper19.ExecuteCmd(sql);
+                gou_wu_dai.OleDbHelper19.Close();
+
+                this.shang_chu_gou_wu_dai_zhong_guo_qi_shang_pin();
+
+                pageStr = fo.readOneFile("\\yong_hu\\gou_wu_dai\\fang_ru_gou_wu_dai\\","yi_deng_lu.html");
+
+                #region 计算商品总数 总价格
+                double zong_jin_e = 0 ; int shang_ping_zong_shu = 0;
+                sql = "select xian_jia,zong_shu from [gou_wu_dai] where zhuang_tai = 0 and yong_hu_id = "+ yong_hu_ids + "";
+                System.Data.OleDb.OleDbDataReader dataReaders = gou_wu_dai.OleDbHelper19.GetDataReader(sql);
+                while(dataReaders.Read())
+                {
+                    shang_ping_zong_shu += Convert.ToInt32(dataReaders["zong_shu"].ToString());
+                    zong_jin_e += Convert.ToDouble(dataReaders["xian_jia"].ToString()) * Convert.ToInt32(dataReaders["zong_shu"].ToString());
+                }
+                dataReaders.Close();
+                dataReaders.Dispose();
+                gou_wu_dai.OleDbHelper19.Close();
+
+                #endregion
+
+                pageStr = pageStr.Replace("{$shang_ping_zong_shu}",shang_ping_zong_shu.ToString());
+                pageStr = pageStr.Replace("{$zong_jin_e}",zong_jin_e.ToString());
+
+                pageStr = pageStr.Replace("{$fang_yuan_url}",fang_yuan_urls);
+        
+                break;
+            #endregion
+
+            #region 前台登陆表单提交固一
+            case "ti_jiao":
+                #region 获取提交的登陆信息 并验证
+                string yan_zheng_ma_strings = Request.Form["yan_zheng_ma"];
+                
+                if(yan_zheng_ma_strings == null){yan_zheng_ma_strings = "无";}
+                if(Session["yan_zheng_ma"].ToString() == yan_zheng_ma_strings)
+                {
+                    string yong_hu_zhanghaos  =Request.Form["yong_hu_ming"];
+                    string mi_mas  =Request.Form["mi_ma"];
+                    if(yong_hu_zhanghaos != null && yong_hu_zhanghaos != "" && mi_mas != null && mi_mas != "")
+                    {
+                        string yong_hu_zhanghao_sql = zhuan_yi_sql(yong_hu_zhanghaos);
+                        sql = "select id,yong_hu_ming,mi_ma,shou_ji,Email from [yong_hu] where yong_hu_ming like '%"+yong_hu_zhanghao_sql+"%' or shou_ji like '%"+yong_hu_zhanghao_sql+"%' or Email like '%"+yong_hu_zhanghao_sql+"%'";
+                        System.Data.OleDb.OleDbDataReader dataReader = yong_hu.OleDbHelper16.GetDataReader(sql);
+                        while(dataReader.Read())
+                        {
+                            if(dataReader["yong_hu_ming"].ToString().ToLower().ToString() == yong_hu_zhanghaos.ToLower().ToString() || dataReader["shou_ji"].ToString().ToLower().ToString() == yong_hu_zhanghaos.ToLower().ToString() || dataReader["Email"].ToString().ToLower().ToString() == yong_hu_zhanghaos.ToLower().ToString())
+                            {
+                                if(dataReader["mi_ma"].ToString().ToLower().ToString() == mi_mas.ToLower().ToString())
+                                {
+                                    #region 执行登陆部分
+                                    set_or_get_ip_admin(dataReader["id"].ToString(),"set");
+                                    chuang_jian_deng_lu("qian_tai");
+                                    return "<script> alert('恭喜登录成功'); </script><meta http-equiv=refresh content='0;URL="+Request.UrlReferrer.ToString()+"'>";
+                                    #endregion
+                                }
+                            }
+                        }
+                        dataReader.Close();
+                        dataReader.Dispose();
+                        yong_hu.OleDbHelper16.Close();
+                        return "<script> alert('用户名或者密码错误'); </script><meta http-equiv=refresh content='0;URL="+Request.UrlReferrer.ToString()+"'>";
+                    }
+                }else
+                {
+                    return "<script> alert('验证码输入错误请 重新填写'); </script><meta http-equiv=refresh content='0;URL="+Request.UrlReferrer.ToString()+"'>";
+                }
+                #endregion
+                break;
+
+            #endregion
+
+        }
+        return pageStr;
+    }
+
+    //转义SQL字符串中的单引号
+    private static string zhuan_yi_sql(string zhi)
+    {
+        if(zhi == null){return "";}
+        return zhi.Replace("'", "''");
+    }
+    #endregion
+}
+
+#endregion

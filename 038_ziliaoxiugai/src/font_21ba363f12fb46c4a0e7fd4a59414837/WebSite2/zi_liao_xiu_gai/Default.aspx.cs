@@ -1,0 +1,607 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+using DRADERO.Common;
+using System.Data.OleDb;
+
+using System.Security.Cryptography;
+
+public partial class zi_liao_xiu_gai_Default : PublicClass, System.Web.SessionState.IRequiresSessionState
+{
+    //-------------------------------
+    public string _wang_zhan_ming;
+    public string _ping_dao_ming;
+    public string _yong_hu_id;
+
+    public string _biao_ti;//网站标题
+    public string _shuo_ming;//网站说明
+    public string _zu_jin;
+    public string _fang_xing;
+    public string _shou_jia;
+    public string _guan_jian_ci;
+    public string _fen_lei;
+    //-------------------------
+
+    protected new System.Web.Profile.DefaultProfile Profile
+    {
+        get
+        {
+            return (System.Web.Profile.DefaultProfile)this.Context.Profile;
+        }
+    }
+    protected new System.Web.HttpApplication ApplicationInstance
+    {
+        get
+        {
+            return this.Context.ApplicationInstance;
+        }
+    }
+    #region public
+    //网站名称
+    public string wang_zhan_ming
+    {
+        get
+        {
+            return _wang_zhan_ming;
+        }
+        set
+        {
+            _wang_zhan_ming = value;
+        }
+    }//
+    //频道名称
+    public string ping_dao_ming
+    {
+        get
+        {
+            return _ping_dao_ming;
+        }
+        set
+        {
+            _ping_dao_ming = value;
+        }
+    }//
+    //用户ID
+    public string yong_hu_id
+    {
+        get
+        {
+            return _yong_hu_id;
+        }
+        set
+        {
+            _yong_hu_id = value;
+        }
+    }//
+    //网站标题
+    public string biao_ti
+    {
+        get
+        {
+            return _biao_ti;
+        }
+        set
+        {
+            _biao_ti = value;
+        }
+    }
+    //网站说明
+    public string shuo_ming
+    {
+        get
+        {
+            return _shuo_ming;
+        }
+        set
+        {
+            _shuo_ming = value;
+        }
+    }
+    //租金
+    public string zu_jin
+    {
+        get
+        {
+            return _zu_jin;
+        }
+        set
+        {
+            _zu_jin = value;
+        }
+    }
+    //房型
+    public string fang_xing
+    {
+        get
+        {
+            return _fang_xing;
+        }
+        set
+        {
+            _fang_xing = value;
+        }
+    }
+    //售价
+    public string shou_jia
+    {
+        get
+        {
+            return _shou_jia;
+        }
+        set
+        {
+            _shou_jia = value;
+        }
+    }
+    //关健词
+    public string guan_jian_ci
+    {
+        get
+        {
+            return _guan_jian_ci;
+        }
+        set
+        {
+            _guan_jian_ci = value;
+        }
+    }
+    //分类
+    public string fen_lei
+    {
+        get
+        {
+            return _fen_lei;
+        }
+        set
+        {
+            _fen_lei = value;
+        }
+    }
+    #endregion
+    public string zi_liao_xiu_gai()//模板替换程序
+    {
+        string xing_wei = Request.QueryString["xing_wei"];
+        if (xing_wei == null || xing_wei == "")
+        {
+            xing_wei = Request.Form["xing_wei"];
+            if (xing_wei == null || xing_wei == "")
+            {
+                xing_wei = "";
+            }
+        }
+        string bian_liang = "";
+
+
+        yong_hu_id = set_or_get_ip_admin("", "get");
+
+        #region 用户表信息
+        string yong_hu_ming = "";
+        string mi_ma = "";
+        string zhuang_tai = "";
+        string wen_ti = "";
+        string da_an = "";
+        string xing_ming = "";
+        string qq = "";
+        string Email = "";
+        string shou_ji = "";
+        string gu_ding_dian_hua = "";
+        string sheng_ri = "";
+        string tou_xiang = "";
+        string xing_bie = "";
+        string shou_huo_di_zhi = "";
+        string you_bian = "";
+        string cheng_shi = "";
+        string ji_fen = "";
+        string shou_huo_shi_jian = "";
+        string zhu_ce_shi_jian = "";
+        string yong_hu_lei_xing = "";
+        string yu_e = "";
+        string zhi_fu_mi_ma = "";
+        string ti_xian_mi_ma = "";
+        string sheng_fen_id = "";
+        string di_qu_id = "";
+        string xian_id = "";
+        string te_shu_shuo_ming = "";
+
+        string zhi_fu_da_lei = "";
+        string zhi_fu_zi_lei = "";
+        string yu_e_you_xian_ma = "";
+        #endregion
+
+        //------------------------------
+        bian_liang = "select yu_e_you_xian_ma,zhi_fu_zi_lei,zhi_fu_da_lei,yong_hu_ming,mi_ma,zhuang_tai,wen_ti,da_an,xing_ming,qq,Email,shou_ji,gu_ding_dian_hua,sheng_ri,tou_xiang,xing_bie,shou_huo_di_zhi,you_bian,cheng_shi,ji_fen,shou_huo_shi_jian,zhu_ce_shi_jian,yong_hu_lei_xing,yu_e,zhi_fu_mi_ma,ti_xian_mi_ma,sheng_fen_id,di_qu_id,xian_id,te_shu_shuo_ming from [yong_hu] where id = " + yong_hu_id + "";
+        OleDbDataReader dr_yong_hu = yong_hu.OleDbHelper16.GetDataReader(bian_liang);
+        if (dr_yong_hu.Read())
+        {
+
+            yong_hu_ming = dr_yong_hu["yong_hu_ming"].ToString();
+            mi_ma = dr_yong_hu["mi_ma"].ToString();
+            zhuang_tai = dr_yong_hu["zhuang_tai"].ToString();
+            wen_ti = dr_yong_hu["wen_ti"].ToString();
+            da_an = dr_yong_hu["da_an"].ToString();
+            xing_ming = dr_yong_hu["xing_ming"].ToString();
+            qq = dr_yong_hu["qq"].ToString();
+            Email = dr_yong_hu["Email"].ToString();
+            shou_ji = dr_yong_hu["shou_ji"].ToString();
+            gu_ding_dian_hua = dr_yong_hu["gu_ding_dian_hua"].ToString();
+            sheng_ri = dr_yong_hu["sheng_ri"].ToString();
+            tou_xiang = dr_yong_hu["tou_xiang"].ToString();
+            xing_bie = dr_yong_hu["xing_bie"].ToString();
+            shou_huo_di_zhi = dr_yong_hu["shou_huo_di_zhi"].ToString();
+            you_bian = dr_yong_hu["you_bian"].ToString();
+            cheng_shi = dr_yong_hu["cheng_shi"].ToString();
+            ji_fen = dr_yong_hu["ji_fen"].ToString();
+            shou_huo_shi_jian = dr_yong_hu["shou_huo_shi_jian"].ToString();
+            zhu_ce_shi_jian = dr_yong_hu["zhu_ce_shi_jian"].ToString();
+            yong_hu_lei_xing = dr_yong_hu["yong_hu_lei_xing"].ToString();
+            yu_e = dr_yong_hu["yu_e"].ToString();
+            zhi_fu_mi_ma = dr_yong_hu["zhi_fu_mi_ma"].ToString();
+            ti_xian_mi_ma = dr_yong_hu["ti_xian_mi_ma"].ToString();
+            sheng_fen_id = dr_yong_hu["sheng_fen_id"].ToString();
+            di_qu_id = dr_yong_hu["di_qu_id"].ToString();
+            xian_id = dr_yong_hu["xian_id"].ToString();
+            te_shu_shuo_ming = dr_yong_hu["te_shu_shuo_ming"].ToString();
+
+            zhi_fu_da_lei = dr_yong_hu["zhi_fu_da_lei"].ToString();
+            zhi_fu_zi_lei = dr_yong_hu["zhi_fu_zi_lei"].ToString();
+            yu_e_you_xian_ma = dr_yong_hu["yu_e_you_xian_ma"].ToString();
+        }
+        else
+        {
+
+            return "<script> alert('没有此用户名 ！'); </script><meta http-equiv=refresh content='0;URL=../../../deng_lu/'>";
+        }
+        dr_yong_hu.Close();
+        dr_yong_hu.Dispose();
+        yong_hu.OleDbHelper16.Close();
+
+        switch (xing_wei)
+        {
+            default:
+                break;
+            case "xiu_gai":
+                //修改
+                //获取前台传来的参数
+                xing_ming = get_url_or_form_zhi("xing_ming", "0");
+                shou_ji = get_url_or_form_zhi("shou_ji", "0");
+                gu_ding_dian_hua = get_url_or_form_zhi("gu_ding_dian_hua", "0");
+                you_bian = get_url_or_form_zhi("you_bian", "0");
+                xing_bie = get_url_or_form_zhi("xing_bie", "0");
+                sheng_ri = get_url_or_form_zhi("sheng_ri", "0");
+                cheng_shi = get_url_or_form_zhi("cheng_shi", "0");
+                qq = get_url_or_form_zhi("qq", "0");
+                shou_huo_di_zhi = get_url_or_form_zhi("shou_huo_di_zhi", "0");
+                Email = get_url_or_form_zhi("Email", "0");
+
+                bian_liang = "update [yong_hu] set shou_ji = '" + zhuan_yi_dan_yin_hao(shou_ji) +
+                    "',Email = '" + zhuan_yi_dan_yin_hao(Email) + "',shou_huo_di_zhi = '" + zhuan_yi_dan_yin_hao(shou_huo_di_zhi) +
+                    "',qq = '" + zhuan_yi_dan_yin_hao(qq) + "',cheng_shi = '" + zhuan_yi_dan_yin_hao(cheng_shi) +
+                    "',sheng_ri = '" + zhuan_yi_dan_yin_hao(sheng_ri) + "',xing_bie = '" + zhuan_yi_dan_yin_hao(xing_bie) +
+                    "',you_bian = '" + zhuan_yi_dan_yin_hao(you_bian) + "',gu_ding_dian_hua = '" + zhuan_yi_dan_yin_hao(gu_ding_dian_hua) + "'" +
+                    ",xing_ming = '" + zhuan_yi_dan_yin_hao(xing_ming) + "' where id = " + yong_hu_id + "";
+
+                yong_hu.OleDbHelper16.ExecuteCmd(bian_liang);
+                yong_hu.OleDbHelper16.Close();
+                return "<script> alert('您的资料已修改(*^__^*)'); </script><meta http-equiv=refresh content='0;URL=" + Request.UrlReferrer.ToString() + "'>";
+
+            case "":
+                pageStr = fo.readOneFile("\\mo_ban\\", "tou.html");
+                pageStr += fo.readOneFile("\\mo_ban\\yong_hu\\", "Default.html");
+                pageStr += fo.readOneFile("\\mo_ban\\", "wei.html");
+                #region 取参数组
+                string get_zu_jin;
+                get_zu_jin = Request.QueryString["zu_jin"];
+                if (get_zu_jin == "" || get_zu_jin == null)
+                {
+                    get_zu_jin = "0";
+                }
+                zu_jin = get_zu_jin;
+                string get_fang_xing;
+                get_fang_xing = Request.QueryString["fang_xing"];
+                if (get_fang_xing == "" || get_fang_xing == null)
+                {
+                    get_fang_xing = "0";
+                }
+                fang_xing = get_fang_xing;
+                string get_shou_jia;
+                get_shou_jia = Request.QueryString["shou_jia"];
+                if (get_shou_jia == "" || get_shou_jia == null)
+                {
+                    get_shou_jia = "0";
+                }
+                shou_jia = get_shou_jia;
+                string get_guan_jian_ci;
+                get_guan_jian_ci = Request.QueryString["guan_jian_ci2"];
+                if (get_guan_jian_ci == "" || get_guan_jian_ci == null || get_guan_jian_ci == "输入搜索关键词")
+                {
+                    get_guan_jian_ci = "0";
+                }
+                guan_jian_ci = get_guan_jian_ci;
+                string get_fen_lei;
+                get_fen_lei = Request.QueryString["fen_lei"];
+                if (get_fen_lei == "" || get_fen_lei == null)
+                {
+                    get_fen_lei = "1";
+                }
+                fen_lei = get_fen_lei;
+                #endregion
+                //======================================================
+                ping_dao_ming = "会员后台管理";
+
+
+
+                //============================================
+                //============================================
+                bian_liang = "select gong_si_qu_yu,lian_xi_ren,di_zhi,dian_hua1,dian_hua2,dian_hua3,you_xiang,bie_an,wan_zhan_ming,gong_zuo_shi_jian,tong_ji_dai_ma,fu_wu_fan_wei,qq1,qq2,qq3 from [guang_li_yuan] where id = 1";
+                OleDbDataReader dr = guang_li_yuan.OleDbHelper2.GetDataReader(bian_liang);
+                dr.Read();
+                pageStr = pageStr.Replace("{$gong_si_qu_yu}", huan_yuan_te_shu_fu_hao(dr["gong_si_qu_yu"].ToString()));
+                pageStr = pageStr.Replace("{$lian_xi_ren}", huan_yuan_te_shu_fu_hao(dr["lian_xi_ren"].ToString()));
+                pageStr = pageStr.Replace("{$di_zhi}", huan_yuan_te_shu_fu_hao(dr["di_zhi"].ToString()));
+                pageStr = pageStr.Replace("{$dian_hua1}", huan_yuan_te_shu_fu_hao(dr["dian_hua1"].ToString()));
+                pageStr = pageStr.Replace("{$dian_hua2}", " - " + huan_yuan_te_shu_fu_hao(dr["dian_hua2"].ToString()));
+                pageStr = pageStr.Replace("{$dian_hua3}", " - " + huan_yuan_te_shu_fu_hao(dr["dian_hua3"].ToString()));
+                pageStr = pageStr.Replace("{$you_xiang}", huan_yuan_te_shu_fu_hao(dr["you_xiang"].ToString()));
+                pageStr = pageStr.Replace("{$bie_an}", huan_yuan_te_shu_fu_hao(dr["bie_an"].ToString()));
+
+                string wang_ming = huan_yuan_te_shu_fu_hao(dr["wan_zhan_ming"].ToString());
+
+                pageStr = pageStr.Replace("{$wang_zhan_ming}", wang_ming);
+                pageStr = pageStr.Replace("{$biao_ti}", huan_yuan_te_shu_fu_hao(dr["wan_zhan_ming"].ToString()));
+
+
+                pageStr = pageStr.Replace("{$gong_zuo_shi_jian}", huan_yuan_te_shu_fu_hao(dr["gong_zuo_shi_jian"].ToString()));
+                pageStr = pageStr.Replace("{$tong_ji_dai_ma}", huan_yuan_te_shu_fu_hao(dr["tong_ji_dai_ma"].ToString()));
+                //替换qq
+                if (dr["qq1"].ToString() != "")
+                {
+                    pageStr = pageStr.Replace("{$qq1}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" +
+                        dr["qq1"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" +
+                        dr["qq1"].ToString() + ":41\" alt=\"点击这里给" +
+                        wang_ming + "发消息\" title=\"点击这里给" +
+                        wang_ming + "发消息\"></a>");
+                }
+                else
+                {
+
+                    pageStr = pageStr.Replace("{$qq1}", "");
+
+                }
+                if (dr["qq2"].ToString() != "")
+                {
+                    pageStr = pageStr.Replace("{$qq2}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" +
+                        dr["qq2"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" +
+                        dr["qq2"].ToString() + ":41\" alt=\"点击这里给" +
+                        wang_ming + "发消息\" title=\"点击这里给" +
+                        wang_ming + "发消息\"></a>");
+                }
+                else
+                {
+
+                    pageStr = pageStr.Replace("{$qq2}", "");
+
+                }
+                if (dr["qq3"].ToString() != "")
+                {
+                    pageStr = pageStr.Replace("{$qq3}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" +
+                        dr["qq3"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" +
+                        dr["qq3"].ToString() + ":41\" alt=\"点击这里给" +
+                        wang_ming + "发消息\" title=\"点击这里给" +
+                        wang_ming + "发消息\"></a>");
+                }
+                else
+                {
+
+                    pageStr = pageStr.Replace("{$qq3}", "");
+
+                }
+
+
+                string fuwufanwei1 = "";
+                if (dr["fu_wu_fan_wei"].ToString() != "")
+                {
+                    fuwufanwei1 = "<div class=\"di_nei_rong\">服务范围：" + dr["fu_wu_fan_wei"].ToString() + "</div>";
+                }
+                pageStr = pageStr.Replace("{$fu_wu_fan_wei}", fuwufanwei1);
+                pageStr = pageStr.Replace("{$shuo_ming}", dr["fu_wu_fan_wei"].ToString());
+
+
+                dr.Close();
+                dr.Dispose();
+                guang_li_yuan.OleDbHelper2.Close();
+
+
+                string strjingDian = "";
+                strjingDian = fo.readOneFile("\\mo_ban\\yong_hu\\zuo\\", "pu_tong.html");
+                pageStr = pageStr.Replace("{$yong_hu_guan_li_zuo}", strjingDian);
+                string strxinFangLeft = "";
+                strxinFangLeft = fo.readOneFile("\\yong_hu\\wo_de_zi_liao\\zi_liao_xiu_gai\\", "Default1.html");
+                pageStr = pageStr.Replace("{$yong_hu_guan_li_you}", strxinFangLeft);
+
+                pageStr = pageStr.Replace(">资料修改</a>", "><strong>资料修改</strong></a>");
+
+                pageStr = pageStr.Replace("{$xing_ming}", xing_ming);
+
+                pageStr = pageStr.Replace("{$shou_ji}", shou_ji);
+                pageStr = pageStr.Replace("{$gu_ding_dian_hua}", gu_ding_dian_hua);
+                pageStr = pageStr.Replace("{$you_bian}", you_bian);
+                string[] xingBie = { "男", "女" };
+                for (int i = 0; i < xingBie.Length; i++)
+                {
+
+                    if (xingBie[i].Trim() == xing_bie.Trim())
+                    {
+                        pageStr = pageStr.Replace("{$xing_bie" + (i + 1) + "}", "selected=\"selected\"");
+
+                    }
+                    else
+                    {
+                        pageStr = pageStr.Replace("{$xing_bie" + (i + 1) + "}", "");
+                    }
+
+                }
+
+
+                pageStr = pageStr.Replace("{$sheng_ri}", sheng_ri);
+                pageStr = pageStr.Replace("{$cheng_shi}", cheng_shi);
+
+                pageStr = pageStr.Replace("{$qq}", qq);
+                pageStr = pageStr.Replace("{$shou_huo_di_zhi}", shou_huo_di_zhi);
+                pageStr = pageStr.Replace("{$Email}", Email);
+
+
+
+                //------------实用邦组标签---------------
+                string Tem_four;
+                Tem_four = "";
+                bian_liang = "select top 5 id,biao_ti from [shi_yong_bang_zu]  order by id asc";
+                OleDbDataReader dr_three = shi_yong_bang_zu.OleDbHelper10.GetDataReader(bian_liang);
+                while (dr_three.Read())
+                {
+                    Tem_four += "<div class=\"di_h_y_l_hang\">";
+                    Tem_four += "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../sybz/n" + dr_three["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(dr_three["biao_ti"].ToString(), 10) + "</a>";
+                    Tem_four += "</div>";
+                }
+                dr_three.Close();
+                dr_three.Dispose();
+                shi_yong_bang_zu.OleDbHelper10.Close();
+                pageStr = pageStr.Replace("{$shi_yong_bang_zu_biao_qian}", Tem_four);
+
+                //------------售后服务组标签---------------
+                string Tem_secen;
+                Tem_secen = "";
+                bian_liang = "select top 5 id,biao_ti from [shou_hou_fu_wu]  order by id asc";
+                OleDbDataReader dr_six = shou_hou_fu_wu.OleDbHelper11.GetDataReader(bian_liang);
+                while (dr_six.Read())
+                {
+                    Tem_secen += "<div class=\"di_h_y_l_hang\">";
+                    Tem_secen += "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../shfw/n" + dr_six["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(dr_six["biao_ti"].ToString(), 10) + "</a>";
+                    Tem_secen += "</div>";
+                }
+                dr_six.Close();
+                dr_six.Dispose();
+                shou_hou_fu_wu.OleDbHelper11.Close();
+                pageStr = pageStr.Replace("{$shou_hou_fu_wu_biao_qian}", Tem_secen);
+
+                //------------相关组标签---------------
+                string Tem_five;
+                Tem_five = "";
+                bian_liang = "select top 5 id,biao_ti from [huo_qu_geng_xin]  order by id asc";
+                OleDbDataReader dr_five = huo_qu_geng_xin.OleDbHelper12.GetDataReader(bian_liang);
+                while (dr_five.Read())
+                {
+                    Tem_five += "<div class=\"di_h_y_l_hang\">";
+                    Tem_five += "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../hqgx/n" + dr_five["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(dr_five["biao_ti"].ToString(), 10) + "</a>";
+                    Tem_five += "</div>";
+                }
+                dr_five.Close();
+                dr_five.Dispose();
+                huo_qu_geng_xin.OleDbHelper12.Close();
+                pageStr = pageStr.Replace("{$huo_qu_geng_xin_biao_qian}", Tem_five);
+
+                //------------相关组标签---------------
+                string Tem_six;
+                Tem_six = "";
+                bian_liang = "select top 5 id,biao_ti from [guan_yu_wo_men]  order by id asc";
+                OleDbDataReader dr_six1 = guan_yu_wo_men.OleDbHelper14.GetDataReader(bian_liang);
+                while (dr_six1.Read())
+                {
+                    Tem_six += "<div class=\"di_h_y_l_hang\">";
+                    Tem_six += "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../gywm/n" + dr_six1["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(dr_six1["biao_ti"].ToString(), 10) + "</a>";
+                    Tem_six += "</div>";
+                }
+                dr_six1.Close();
+                dr_six1.Dispose();
+                guan_yu_wo_men.OleDbHelper14.Close();
+                pageStr = pageStr.Replace("{$guan_yu_wo_men_biao_qian}", Tem_six);
+                //------------相关组标签end-----------
+
+                pageStr = pageStr.Replace("{$wen_zi_link_hang}", "");
+                pageStr = pageStr.Replace("{$tu_pian_link_hang}", "");
+
+                pageStr = pageStr.Replace("{$d_d_h_shang}", ding_bu_dao_hang("00"));
+                pageStr = pageStr.Replace("{$dang_qian_yu_ming}", System.Web.HttpContext.Current.Request.Url.Host);
+
+
+                break;
+                //===============================
+                //===============================
+        }
+
+        return pageStr;
+    }
+    //单引号转义
+    private string zhuan_yi_dan_yin_hao(string zhi)
+    {
+        if (zhi == null)
+        {
+            return zhi;
+        }
+        return zhi.Replace("'", "''");
+    }
+    private DRADERO.Common.FileOper fo = new DRADERO.Common.FileOper();
+    private string pageStr = string.Empty;
+    public string zhi_zuo_url(string dang_qian_biao_qian, string zhi)
+    {
+        string an = "?";
+        string tm = "";
+
+        if (dang_qian_biao_qian != "zu_jin" && zu_jin != "0")
+        {
+            an += tm + "zu_jin=" + zu_jin;
+            tm = "&";
+        }
+
+        if (dang_qian_biao_qian != "fang_xing" && fang_xing != "0")
+        {
+            an += tm + "fang_xing=" + fang_xing;
+            tm = "&";
+        }
+        if (dang_qian_biao_qian != "shou_jia" && shou_jia != "0")
+        {
+            an += tm + "shou_jia=" + shou_jia;
+            tm = "&";
+        }
+        if (dang_qian_biao_qian != "guan_jian_ci2" && guan_jian_ci != "0")
+        {
+            an += tm + "guan_jian_ci2=" + guan_jian_ci;
+            tm = "&";
+        }
+        if (dang_qian_biao_qian != "fen_lei" && fen_lei != "0")
+        {
+            an += tm + "fen_lei=" + fen_lei;
+            tm = "&";
+        }
+
+        if (dang_qian_biao_qian == "ye")
+        {
+            an += tm + "ye=" + zhi;
+            tm = "&";
+        }
+        if (dang_qian_biao_qian == "zu_jin")
+        {
+            an += tm + "zu_jin=" + zhi;
+            tm = "&";
+        }
+        if (dang_qian_biao_qian == "fang_xing")
+        {
+            an += tm + "fang_xing=" + zhi;
+            tm = "&";
+        }
+        if (dang_qian_biao_qian == "shou_jia")
+        {
+            an += tm + "shou_jia=" + zhi;
+            tm = "&";
+        }
+        if (dang_qian_biao_qian == "guan_jian_ci2")
+        {
+            an += tm + "guan_jian_ci2=" + zhi;
+            tm = "&";
+        }
+        return an;
+    }
+}
