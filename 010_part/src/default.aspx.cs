@@ -15,7 +15,7 @@ using System.Data.OleDb;
 using System.Web.Script.Serialization;
 using yong_hu;
 
-public partial class _Default : PublicClass
+public partial class wyzx_Default : PublicClass
 {
 
     private FileOper fo = new FileOper();

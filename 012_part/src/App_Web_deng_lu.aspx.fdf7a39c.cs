@@ -9,7 +9,7 @@ using System.Web.Caching;
 using System.Web.Profile;
 using System.Web.SessionState;
 using System.Data.OleDb;
-using DRADERO.Common;
+using CBF.Common;
 public class admin_deng_lu : PublicClass, IRequiresSessionState
 {
     protected System.Web.Profile.DefaultProfile Profile

@@ -104,14 +104,14 @@ public class zhu_ce_yan_zheng : System.Web.UI.Page, System.Web.SessionState.IReq
                     huo_qu_de_zhi = "<select name=\"zi_lei\" id=\"zi_lei\" style=\"width:90px;margin:0 0 0 0;\"  onchange=\"rzi_lei(this);\">";
                     huo_qu_de_zhi += "<option value=\"\">请选择子类</option>";
                     sql_strings = "select id,fen_lei_ming from [zi_lei] where shang_ji_fen_lei_id = " + zhuan_shu_zi(zhi);
-                    System.Data.OleDb.OleDbDataReader read_huo_qu_zi_lei = SubCategory.OleDbHelper5.GetDataReader(sql_strings);
+                    System.Data.OleDb.OleDbDataReader read_huo_qu_zi_lei = zi_lei.OleDbHelper5.GetDataReader(sql_strings);
                     while (read_huo_qu_zi_lei.Read())
                     {
                         huo_qu_de_zhi += "<option value=\"" + read_huo_qu_zi_lei["id"].ToString() + "\">" + read_huo_qu_zi_lei["fen_lei_ming"].ToString() + "</option>";
                     }
                     read_huo_qu_zi_lei.Close();
                     read_huo_qu_zi_lei.Dispose();
-                    SubCategory.OleDbHelper5.Close();
+                    zi_lei.OleDbHelper5.Close();
                     huo_qu_de_zhi += "</select>";                   
                 break;
                 case "huo_qu_pin_pai_cai_dan":
@@ -207,7 +207,7 @@ public class zhu_ce_yan_zheng : System.Web.UI.Page, System.Web.SessionState.IReq
                     int shu_liang = 30;
                     int jia_shu = shu_liang;
                     sql_strings = "select top " + shu_liang + " id,xing_ming,shou_ji from [yong_hu] where xing_ming like '%" + zhuan_yi_zi_fu(zhi) + "%'";
-                    System.Data.OleDb.OleDbDataReader read_huo_qu_ming_zi = SubCategory.OleDbHelper5.GetDataReader(sql_strings);
+                    System.Data.OleDb.OleDbDataReader read_huo_qu_ming_zi = zi_lei.OleDbHelper5.GetDataReader(sql_strings);
                     while (read_huo_qu_ming_zi.Read())
                     {
                         if (jia_shu == shu_liang)
@@ -222,7 +222,7 @@ public class zhu_ce_yan_zheng : System.Web.UI.Page, System.Web.SessionState.IReq
                     }
                     read_huo_qu_ming_zi.Close();
                     read_huo_qu_ming_zi.Dispose();
-                    SubCategory.OleDbHelper5.Close();
+                    zi_lei.OleDbHelper5.Close();
                 break;
             }
         }               

@@ -6,8 +6,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Data.OleDb;
-using DRADERO.Common;
-using DRADERO.Xml;
+using CBF.Common;
 
 
 public partial class Class_guan_yu_wo_men_liu_lan_ci_shu : PublicClass

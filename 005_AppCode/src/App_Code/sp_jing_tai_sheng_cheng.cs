@@ -304,11 +304,11 @@ public class sp_jing_tai_sheng_cheng : PublicClass
         pageStr = pageStr.Replace("{$yuan_jia}", temp_yuan_jia);
         pageStr = pageStr.Replace("{$ji_fen}", temp_ji_fen);
 
-        string temp_shuzi3 = System.Convert.ToDouble(temp_yuan_jia) / 100 * System.Convert.ToDouble(temp_xian_jia) + "";
+        string temp_shuzi3 = System.Convert.ToDouble(temp_xian_jia) / System.Convert.ToDouble(temp_yuan_jia) * 100 + "";
         temp_shuzi3 = ti_qu_zi_fu(temp_shuzi3, 3);
         if (temp_shuzi3.Replace(".", "") == temp_shuzi3)
         {
-            temp_shuzi3 = temp_shuzi3.Replace(ti_qu_zi_fu(temp_shuzi3, 1), ti_qu_zi_fu(temp_shuzi3, 1) + ".");
+            temp_shuzi3 = ti_qu_zi_fu(temp_shuzi3, 1) + "." + temp_shuzi3.Substring(1);
         }
 
         pageStr = pageStr.Replace("{$zhe_kou}", temp_shuzi3);

@@ -1438,10 +1438,10 @@ public class PublicClass : System.Web.UI.Page
     /// 读取刷新时间函数
     /// </summary>
     /// <returns></returns>
-    public string[] get_gen_xin_txt()
+    public string[] gen_xin_txt { get
     {
         return fo.readOneFile("\\mo_ban\\pei_zhi\\", "gen_xin.txt").Split(',');
-    }
+    } }
     /// <summary>
     /// 获取文件的最后修改日期与现在的时间差
     /// 计算的单位 1为 秒 2为分钟 3为小时 4为 天数
@@ -1486,7 +1486,7 @@ public class PublicClass : System.Web.UI.Page
     {
         DateTime now_time = System.DateTime.Now;
 
-        string ju_dui_lu_jing = System.Web.HttpContext.Current.Server.MapPath("~" + lu_jing);
+        string ju_dui_lu_jing = System.Web.HttpContext.Current.Server.MapPath("~") + lu_jing;
         DirectoryInfo THHH = new DirectoryInfo(ju_dui_lu_jing);
         int jie_guo = 0;
         foreach (FileInfo fil in THHH.GetFiles())

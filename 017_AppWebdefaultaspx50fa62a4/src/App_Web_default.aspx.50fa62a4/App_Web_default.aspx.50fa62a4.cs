@@ -8,8 +8,8 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Data.OleDb;
-using DRADERO.Common;
-public class _Default : PublicClass, System.Web.SessionState.IRequiresSessionState
+using CBF.Common;
+public class lyb_Default : PublicClass, System.Web.SessionState.IRequiresSessionState
 {
     private string _ye = null;
     private string _keywords = null;
@@ -181,7 +181,7 @@ public class _Default : PublicClass, System.Web.SessionState.IRequiresSessionSta
             _xiang_xi_ci = value;
         }
     }
-    DRADERO.Common.FileOper fo = new DRADERO.Common.FileOper();
+    CBF.Common.FileOper fo = new CBF.Common.FileOper();
     string pageStr=string.Empty;  
     public string zhu_kong()
     {

@@ -2,7 +2,7 @@ using System;
 using System.Data.OleDb;
 using System.Data;
 
-public class _Default:PublicClass
+public class cheng_gong_ti_jiao_Default:PublicClass
 {
     private string _ye;
     private string _da_lei;

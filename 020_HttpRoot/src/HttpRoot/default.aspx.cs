@@ -7,10 +7,9 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 
-using myshop;
 using System.Data.OleDb;
 
-public partial class _Default : PublicClass
+public partial class mjdp_Default : PublicClass
 {
  #region 该页面中用到的字段
     private string _ye;
@@ -107,7 +106,7 @@ public partial class _Default : PublicClass
     #endregion
 
     #region 该页面中用到的对象
-    DRADERO.Common.FileOper fo = new DRADERO.Common.FileOper();
+    CBF.Common.FileOper fo = new CBF.Common.FileOper();
     #endregion
 
     #region 该页面中用到的字符

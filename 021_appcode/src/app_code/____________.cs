@@ -9,7 +9,7 @@ using System.Data.SqlClient;
 
 public class Class_gou_wu_da_ren_liu_lan_ci_shu : PublicClass
 {
-    private DRADERO.Common.FileOper fo = new DRADERO.Common.FileOper();
+    private CBF.Common.FileOper fo = new CBF.Common.FileOper();
     private string pageStr = string.Empty;
 
     //购物大人_浏览次数

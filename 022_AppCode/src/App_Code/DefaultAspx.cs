@@ -6,12 +6,12 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 
-using DRADERO.Common;
+using CBF.Common;
 using System.Data.OleDb;
 
 
 
-public class guang_li_chu_shou_Default : PublicClass, System.Web.SessionState.IRequiresSessionState
+public class din_dan_zhuang_tai_Default : PublicClass, System.Web.SessionState.IRequiresSessionState
 {
     private FileOper fo = new FileOper();
     private string pageStr = string.Empty;

@@ -5,13 +5,13 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
-using DRADERO.Common;
+using CBF.Common;
 
 using System.Data.OleDb;
 using System.Web.SessionState;
 
 
-public class _Default : PublicClass, IRequiresSessionState
+public class zhan_shi_Default : PublicClass, IRequiresSessionState
 {
     FileOper fo = new FileOper();
     string pageStr = string.Empty;
@@ -275,11 +275,11 @@ public class _Default : PublicClass, IRequiresSessionState
         pageStr = pageStr.Replace("{$xian_jia}", shang_pin_xian_jia);
         pageStr = pageStr.Replace("{$yuan_jia}", shang_pin_yuan_jia);
         pageStr = pageStr.Replace("{$ji_fen}", shang_pin_ji_fen);
-        double zhe_kou_zhi = (Convert.ToDouble(shang_pin_yuan_jia) / 100) * Convert.ToDouble(shang_pin_xian_jia);
+        double zhe_kou_zhi = (Convert.ToDouble(shang_pin_xian_jia) / Convert.ToDouble(shang_pin_yuan_jia)) * 100;
         string zhe_kou = ti_qu_zi_fu(zhe_kou_zhi.ToString(), 3);
         if (zhe_kou.Replace(".", "") == zhe_kou)
         {
-            zhe_kou = zhe_kou.Replace(ti_qu_zi_fu(zhe_kou, 1), ti_qu_zi_fu(zhe_kou, 1) + ".");
+            zhe_kou = ti_qu_zi_fu(zhe_kou, 1) + "." + zhe_kou.Substring(1);
         }
         pageStr = pageStr.Replace("{$zhe_kou}", zhe_kou);
         pageStr = pageStr.Replace("{$jie_sheng}", (Convert.ToDouble(shang_pin_yuan_jia) - Convert.ToDouble(shang_pin_xian_jia)).ToString());

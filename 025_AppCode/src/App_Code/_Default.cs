@@ -7,14 +7,10 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
-using shop.DbUtility;
 
-using Common;
-using DRADERO.Common;
-using DRADERO.Model;
-using DRADERO.DAL;
+using CBF.Common;
 
-public partial class _Default : PublicClass
+public partial class wqtg_Default : PublicClass
 {
 	FileOper fo = new FileOper();
 
@@ -1252,10 +1248,10 @@ public partial class _Default : PublicClass
             //预留商品统计标签
 
             string guo_du;
-            guo_du = ti_qu_zi_fu(((System.Convert.ToDouble(myDataTable.Rows[shu]["yuan_jia"].ToString())) / 100 * (System.Convert.ToDouble(myDataTable.Rows[shu]["xian_jia"].ToString()))) + "", 3);
+            guo_du = ti_qu_zi_fu(((System.Convert.ToDouble(myDataTable.Rows[shu]["xian_jia"].ToString())) / (System.Convert.ToDouble(myDataTable.Rows[shu]["yuan_jia"].ToString())) * 100) + "", 3);
             if (guo_du.Replace(".", "") == guo_du)
             {
-                guo_du = guo_du.Replace(ti_qu_zi_fu(guo_du, 1), ti_qu_zi_fu(guo_du, 1) + ".");
+                guo_du = ti_qu_zi_fu(guo_du, 1) + "." + guo_du.Substring(1);
             }
 
             fan_hui_lie[0] = fan_hui_lie[0] + "" + guo_du + "";

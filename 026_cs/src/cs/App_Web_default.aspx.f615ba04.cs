@@ -1,4 +1,4 @@
-public class guang_li_chu_shou_Default : PublicClass, System.Web.SessionState.IRequiresSessionState
+public class din_dan_xiang_qing_Default : PublicClass, System.Web.SessionState.IRequiresSessionState
 {
     #region 保护变量,字段定义
 	public string _wang_zhan_ming;

@@ -7,7 +7,7 @@ using System.Web.UI.HtmlControls;
 
 public class admin_Default : PublicClass
 {
-    DRADERO.Common.FileOper fo = new DRADERO.Common.FileOper();
+    CBF.Common.FileOper fo = new CBF.Common.FileOper();
     string pageStr = string.Empty;
    
     public string hou_tai()

@@ -4,7 +4,7 @@ using System.Data;
 /// <summary>
 /// default 的摘要说明
 /// </summary>
-public class _Default : PublicClass, System.Web.SessionState.IRequiresSessionState {
+public class gou_wu_dai_Default : PublicClass, System.Web.SessionState.IRequiresSessionState {
     
     private string _ye;
     
@@ -143,7 +143,7 @@ public class _Default : PublicClass, System.Web.SessionState.IRequiresSessionSta
         }
     }
     
-    public _Default() {
+    public gou_wu_dai_Default() {
     }
     
     /// <summary>

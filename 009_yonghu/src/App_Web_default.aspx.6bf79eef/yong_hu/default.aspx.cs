@@ -6,7 +6,7 @@ using System.Web.UI ;
 using System.Web.UI.WebControls ;
 using System.Web.UI.WebControls.WebParts ;
 using System.Web.UI.HtmlControls ;
-using DRADERO.Common ;
+using CBF.Common ;
 
 public partial class yong_hu_Default : PublicClass 
 {

@@ -77,7 +77,7 @@ public string zhu_kong()
 		quan_wang_zhi2 = DateTime.Now.AddDays(fen_shi);
 	}
 	
-	string huan_cun_wen_ben = zhu_han_shu()+fo.fang_dao_ban("no","yes");
+	string huan_cun_wen_ben = zhu_han_shu()+fang_dao_ban("no","yes");
 	
 	Cache.Insert(quan_wang_zhi, huan_cun_wen_ben,null,quan_wang_zhi2,System.Web.Caching.Cache.NoSlidingExpiration);
 	}

@@ -1,6 +1,4 @@
 using System;
-using DataShow;
-using Oledbjinsom;
 using CBF.Common;
 using System.Web;
 using System.Web.UI;

@@ -12,7 +12,7 @@ public partial class admin_wang_zhan_she_zhi : PublicClass
     /// <summary>
     /// 文件操作类
     /// </summary>
-    DRADERO.Common.FileOper fo = new DRADERO.Common.FileOper();
+    CBF.Common.FileOper fo = new CBF.Common.FileOper();
 
     private string pageStr = String.Empty;
 

@@ -8,12 +8,12 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 
-using DRADERO.Common;
+using CBF.Common;
 
 public partial class mi_ma_xiu_gai_Default : PublicClass, System.Web.SessionState.IRequiresSessionState
 {
     #region 字段
-    private DRADERO.Common.FileOper fo = new FileOper();
+    private CBF.Common.FileOper fo = new FileOper();
     private string pageStr = string.Empty;
 
     public string _wang_zhan_ming;

@@ -1,7 +1,7 @@
 using System;
 using System.Data;
 using System.Data.OleDb;
-using DRADERO.Common;
+using CBF.Common;
 
 public class admin_esf_cj_guan_li : PublicClass
 {

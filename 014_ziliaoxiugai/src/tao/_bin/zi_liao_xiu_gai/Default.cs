@@ -5,11 +5,11 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
-using DRADERO.Common;
+using CBF.Common;
 
-public partial class zi_liao_xiu_gai_Default : PublicClass, System.Web.SessionState.IRequiresSessionState
+public partial class xiu_gai_shou_huo_shi_jian_Default : PublicClass, System.Web.SessionState.IRequiresSessionState
 {
-	private DRADERO.Common.FileOper fo = new DRADERO.Common.FileOper();
+	private CBF.Common.FileOper fo = new CBF.Common.FileOper();
     private string pageStr = string.Empty;
     public string _wang_zhan_ming;
    	public string _ping_dao_ming;

@@ -1,4 +1,4 @@
-using DRADERO.Common;
+using CBF.Common;
 
 public partial class hou_tai_welcome : PublicClass
 {

@@ -10,11 +10,11 @@ using System.Web.Profile;
 using System.Data.OleDb;//导入执行数据库命令。
 
 
-public class _Default : PublicClass, IRequiresSessionState
+public class que_ren_ding_dan_Default : PublicClass, IRequiresSessionState
 {
 
     // 页面字符串层
-    DRADERO.Common.FileOper fo = new DRADERO.Common.FileOper();
+    CBF.Common.FileOper fo = new CBF.Common.FileOper();
     String pageStr = String.Empty;
 
     // 用户层
@@ -126,7 +126,7 @@ public class _Default : PublicClass, IRequiresSessionState
         string yu_e_you_xian_ma = "";//余额优先？开关
         // 得到登录用户的信息
         base.sql = "select yu_e_you_xian_ma,zhi_fu_zi_lei,zhi_fu_da_lei,yong_hu_ming,mi_ma,zhuang_tai,wen_ti,da_an,xing_ming,qq,Email,shou_ji,gu_ding_dian_hua,sheng_ri,tou_xiang,xing_bie,shou_huo_di_zhi,you_bian,cheng_shi,ji_fen,shou_huo_shi_jian,zhu_ce_shi_jian,yong_hu_lei_xing,yu_e,zhi_fu_mi_ma,ti_xian_mi_ma,sheng_fen_id,di_qu_id,xian_id,te_shu_shuo_ming from [yong_hu] where id = " + user_id;
-        OleDbDataReader dr = DRADERO.OleDbHelper.yong_hu.GetDataReader(base.sql);
+        OleDbDataReader dr = yong_hu.OleDbHelper16.GetDataReader(base.sql);
         if (dr.Read())
         {
 
@@ -170,12 +170,12 @@ public class _Default : PublicClass, IRequiresSessionState
         }
         dr.Close();
         dr.Dispose();
-        DRADERO.OleDbHelper.yong_hu.Close();
+        yong_hu.OleDbHelper16.Close();
 
         //---------------
         // 公司信息
         base.sql = "select gong_si_qu_yu,lian_xi_ren,di_zhi,dian_hua1,dian_hua2,dian_hua3,you_xiang,bie_an,wan_zhan_ming,gong_zuo_shi_jian,yun_fei,mian_yun_fei,tong_ji_dai_ma,fu_wu_fan_wei,qq1,qq2,qq3 from [guang_li_yuan] where id = 1";
-        OleDbDataReader dr1 = DRADERO.OleDbHelper.guang_li_yuan.GetDataReader(base.sql);
+        OleDbDataReader dr1 = guang_li_yuan.OleDbHelper2.GetDataReader(base.sql);
         dr1.Read();
 
         //同步数据库中的数据到变量
@@ -234,7 +234,7 @@ public class _Default : PublicClass, IRequiresSessionState
 
         dr1.Close();
         dr1.Dispose();
-        DRADERO.OleDbHelper.guang_li_yuan.Close();
+        guang_li_yuan.OleDbHelper2.Close();
         /*------以上基本信息处理完成------*/
 
         // 未登录，已登录，处理.
@@ -302,8 +302,8 @@ public class _Default : PublicClass, IRequiresSessionState
                                         "'" + zhi_fu_zi_lei.Replace("'", "''") + "'," +
                                         "'" + gong_si_qu_yu_hq() + "'" +
                                         ")";
-                    int ding_dan_id_dui_feng_ding_dan = DRADERO.OleDbHelper.ding_dan.ExecuteCmd(base.sql);
-                    DRADERO.OleDbHelper.ding_dan.Close();
+                    int ding_dan_id_dui_feng_ding_dan = ding_dan.OleDbHelper21.ExecuteCmd(base.sql);
+                    ding_dan.OleDbHelper21.Close();
 
                 }
 
@@ -311,7 +311,7 @@ public class _Default : PublicClass, IRequiresSessionState
 
                 // 订单提交完成，得到订单ID，值
                 base.sql = "select top 1 id,xia_dan_shi_jian,jin_e,zhi_fu,xu_lie_hao from [ding_dan]  where yong_hu_id = " + user_id + " order by id desc";
-                OleDbDataReader ding_dan_dr = DRADERO.OleDbHelper.ding_dan.GetDataReader(base.sql);
+                OleDbDataReader ding_dan_dr = ding_dan.OleDbHelper21.GetDataReader(base.sql);
                 ding_dan_dr.Read();
 
                 string ding_dan_id = ding_dan_dr["id"].ToString();
@@ -321,12 +321,12 @@ public class _Default : PublicClass, IRequiresSessionState
 
                 ding_dan_dr.Close();
                 ding_dan_dr.Dispose();
-                DRADERO.OleDbHelper.ding_dan.Close();
+                ding_dan.OleDbHelper21.Close();
 
                 // 刷新购物袋状态,已下单
                 base.sql = "update [gou_wu_dai] set zhuang_tai = '1',ding_dan_id = '" + ding_dan_id + "' where zhuang_tai = 0 and  yong_hu_id = " + user_id;
-                DRADERO.OleDbHelper.gou_wu_dai.ExecuteCmd(base.sql);
-                DRADERO.OleDbHelper.gou_wu_dai.Close();
+                gou_wu_dai.OleDbHelper19.ExecuteCmd(base.sql);
+                gou_wu_dai.OleDbHelper19.Close();
                 //------以上购物袋，下单结束------//
 
 

@@ -4,7 +4,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Data.OleDb;
 using System.Web.UI.HtmlControls;
-using DRADERO.Common;
+using CBF.Common;
 using System.Net;   // 网络信息，比如IP
 using System.Security.Cryptography;
 using System.Web.SessionState;
@@ -153,7 +153,7 @@ public class mi_ma_xun_hui_Default : PublicClass, System.Web.SessionState.IRequi
 
     #endregion
 
-    DRADERO.Common.FileOper fo = new DRADERO.Common.FileOper();// 文件操作对象
+    CBF.Common.FileOper fo = new CBF.Common.FileOper();// 文件操作对象
     private string pageStr = string.Empty;// 每一页HTML代码记录文本
 
     #region  ==== 自定义函数 -----------------------

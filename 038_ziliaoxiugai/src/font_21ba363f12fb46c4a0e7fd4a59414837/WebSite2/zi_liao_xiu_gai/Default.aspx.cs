@@ -5,7 +5,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
-using DRADERO.Common;
+using CBF.Common;
 using System.Data.OleDb;
 
 using System.Security.Cryptography;
@@ -543,7 +543,7 @@ public partial class zi_liao_xiu_gai_Default : PublicClass, System.Web.SessionSt
         }
         return zhi.Replace("'", "''");
     }
-    private DRADERO.Common.FileOper fo = new DRADERO.Common.FileOper();
+    private CBF.Common.FileOper fo = new CBF.Common.FileOper();
     private string pageStr = string.Empty;
     public string zhi_zuo_url(string dang_qian_biao_qian, string zhi)
     {

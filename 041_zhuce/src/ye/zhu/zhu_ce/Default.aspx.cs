@@ -6,10 +6,9 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
-using DRADERO.Common;
+using CBF.Common;
 using System.Data.OleDb;
 using System.Data.SqlClient;
-using wangzhanguanli.Model;
 
 public partial class ye_zhu_zhu_ce_Default : PublicClass
 {

@@ -5,7 +5,7 @@ using System.Data.SqlClient;
 using System.Web;
 
 
-public partial class zi_liao_xiu_gai_Default : PublicClass, System.Web.SessionState.IRequiresSessionState
+public partial class xiu_gai_shou_huo_ren_Default : PublicClass, System.Web.SessionState.IRequiresSessionState
 {
 	private CBF.Common.FileOper fo = new CBF.Common.FileOper();
 	#region 声明变量
@@ -315,7 +315,6 @@ public partial class zi_liao_xiu_gai_Default : PublicClass, System.Web.SessionSt
 
 
 		//把URL参数赋给变量
-			system_variable(); //this
 
 		string no_2 = "";
 		string bu_fen_url_new_20 = "";
@@ -636,14 +635,14 @@ public partial class zi_liao_xiu_gai_Default : PublicClass, System.Web.SessionSt
 		string wen_zi_link_hang2 = "";
 		sql = "select   top 6  imagename,link,title,create_time from [wang_zhan_zi_yuan] where kind = '1' order by id desc";
 
-		OleDbDataReader dr212 = wang_zhan_zi_yuan.OleDbHelper9.GetDataReader(sql);
+		OleDbDataReader dr212 = sp_tu_pian.OleDbHelper9.GetDataReader(sql);
 		while (dr212.Read())
 		{
 			wen_zi_link_hang2 += "<div class=\"di_h_y_l_hang\"><img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"" + dr212["link"].ToString() + "\" target=\"_blank\">" + this.ti_qu_zi_fu(dr212["title"].ToString(), 35) + "</a></div>";//替换生成的链接<%#Eval("id")%>
 		}
 		dr212.Close();
 		dr212.Dispose();
-		wang_zhan_zi_yuan.OleDbHelper9.Close();
+		sp_tu_pian.OleDbHelper9.Close();
 
 		pageStr = pageStr.Replace("{$wen_zi_link_hang}",  wen_zi_link_hang2);
 
@@ -654,14 +653,14 @@ public partial class zi_liao_xiu_gai_Default : PublicClass, System.Web.SessionSt
 
 		string tu_pian_link_hang2 = "";
 
-		OleDbDataReader dr2122 = wang_zhan_zi_yuan.OleDbHelper9.GetDataReader(sql);
+		OleDbDataReader dr2122 = sp_tu_pian.OleDbHelper9.GetDataReader(sql);
 		while (dr2122.Read())
 		{
 			tu_pian_link_hang2 += "<a href=\"" + dr2122["link"].ToString() + "\"target=\"_blank\"><img src=\"../../../" + dr2122["imagename"].ToString() + "\"width=\"110\"height=\"100\"border=\"0\" onclick=\"\"/></a>";//替换生成的链接<%#Eval("id")%>
 		}
 		dr2122.Close();
 		dr2122.Dispose();
-		wang_zhan_zi_yuan.OleDbHelper9.Close();
+		sp_tu_pian.OleDbHelper9.Close();
 
 		pageStr = pageStr.Replace("{$tu_pian_link_hang}",  tu_pian_link_hang2);
 

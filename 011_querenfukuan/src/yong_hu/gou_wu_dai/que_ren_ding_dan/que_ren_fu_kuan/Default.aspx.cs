@@ -5,7 +5,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
-public class fang_ru_gou_wu_dai_Default : PublicClass, System.Web.SessionState.IRequiresSessionState
+public class que_ren_fu_kuan_Default : PublicClass, System.Web.SessionState.IRequiresSessionState
 {
     CBF.Common.FileOper fo = new CBF.Common.FileOper();
     private string pageStr = string.Empty;

@@ -2,9 +2,9 @@ using System;
 using System.Data.OleDb;
 using System.Web;
 using System.Web.Security;
-using DRADERO.Common;
+using CBF.Common;
 
-public class zi_liao_xiu_gai_Default : PublicClass, System.Web.SessionState.IRequiresSessionState
+public class xiu_gai_zhi_fu_fang_shi_Default : PublicClass, System.Web.SessionState.IRequiresSessionState
 {
     public string _wang_zhan_ming;
     public string _ping_dao_ming;

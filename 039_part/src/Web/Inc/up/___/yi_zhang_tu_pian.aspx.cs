@@ -7,7 +7,7 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.IO;
 
-public class Inc_up_yi_zhang_tu_pian : PublicClass
+public class fa_bu_shang_pin_yi_zhang_tu_pian : PublicClass
 {
     protected Label Label1;
     protected FileUpload FileUpload1;
@@ -15,7 +15,7 @@ public class Inc_up_yi_zhang_tu_pian : PublicClass
     protected HtmlForm form2;
 
     string _bao_cun_tu_pian_ming_txt_wen_jian_de_lu_jing;
-    DRADERO.Common.FileOper fo = new DRADERO.Common.FileOper();
+    CBF.Common.FileOper fo = new CBF.Common.FileOper();
 
     string pageStr = string.Empty;
 

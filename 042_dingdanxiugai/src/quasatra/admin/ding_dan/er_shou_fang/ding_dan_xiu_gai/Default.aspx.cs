@@ -6,7 +6,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Web.Profile;
-public partial class _Default : PublicClass, System.Web.SessionState.IRequiresSessionState
+public partial class ding_dan_xiu_gai_Default : PublicClass, System.Web.SessionState.IRequiresSessionState
 {
     private CBF.Common.FileOper fo = new CBF.Common.FileOper();
     #region 声明

@@ -1,0 +1,122 @@
+// Stand-in for the Jet engine (Microsoft Access) behind System.Data.OleDb, which Mono does not have.
+// These are only the OleDb classes and members the site calls; each hands its work on to SQLite
+// through Mono.Data.Sqlite, after turning the Jet SQL the site sends (select top N, Now(), DATEDIFF)
+// into SQLite's. Compiled into the site's assembly, they take the place of System.Data's OleDb types.
+using System.Text.RegularExpressions;
+using System.Web;
+using Mono.Data.Sqlite;
+
+namespace System.Data.OleDb
+{
+    public class OleDbConnection : IDisposable
+    {
+        internal readonly SqliteConnection inner;
+
+        static OleDbConnection()
+        {
+            SqliteFunction.RegisterFunction(typeof(JetNow));
+            SqliteFunction.RegisterFunction(typeof(JetDateDiff));
+        }
+
+        // "Provider=…;Data Source=|DataDirectory|shop.db": the provider is dropped, the file is a SQLite one.
+        public OleDbConnection(string connectionString)
+        {
+            string file = Regex.Match(connectionString, @"Data Source=([^;]*)", RegexOptions.IgnoreCase).Groups[1].Value;
+            file = file.Replace("|DataDirectory|", HttpRuntime.AppDomainAppPath + "App_Data/");
+            inner = new SqliteConnection("Data Source=" + file + ";Version=3;");
+        }
+
+        public ConnectionState State { get { return inner.State; } }
+
+        public void Open()
+        {
+            inner.Open();
+            using (SqliteCommand c = new SqliteCommand("PRAGMA busy_timeout = 10000", inner))
+            {
+                c.ExecuteNonQuery();
+            }
+        }
+
+        public void Close() { inner.Close(); }
+
+        public void Dispose() { inner.Dispose(); }
+    }
+
+    public class OleDbCommand : IDisposable
+    {
+        internal readonly SqliteCommand inner;
+
+        public OleDbCommand(string cmdText, OleDbConnection connection)
+        {
+            inner = new SqliteCommand(ToSqlite(cmdText), connection.inner);
+        }
+
+        // Jet's "select top N …" is SQLite's "select … limit N".
+        internal static string ToSqlite(string sql)
+        {
+            Match top = Regex.Match(sql, @"^\s*select\s+top\s+(\d+)\s+(.*)$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+            if (top.Success)
+            {
+                sql = "select " + top.Groups[2].Value + " limit " + top.Groups[1].Value;
+            }
+            return sql;
+        }
+
+        public OleDbDataReader ExecuteReader() { return new OleDbDataReader(inner.ExecuteReader()); }
+
+        public int ExecuteNonQuery() { return inner.ExecuteNonQuery(); }
+
+        public object ExecuteScalar() { return inner.ExecuteScalar(); }
+
+        public void Dispose() { inner.Dispose(); }
+    }
+
+    public class OleDbDataReader : IDisposable
+    {
+        private readonly SqliteDataReader inner;
+
+        internal OleDbDataReader(SqliteDataReader reader) { inner = reader; }
+
+        public bool Read() { return inner.Read(); }
+
+        public object this[string name] { get { return inner[name]; } }
+
+        public object this[int i] { get { return inner[i]; } }
+
+        public void Close() { inner.Close(); }
+
+        public void Dispose() { inner.Dispose(); }
+    }
+
+    public class OleDbDataAdapter
+    {
+        private readonly OleDbCommand command;
+
+        public OleDbDataAdapter(OleDbCommand selectCommand) { command = selectCommand; }
+
+        public int Fill(DataSet dataSet) { return new SqliteDataAdapter(command.inner).Fill(dataSet); }
+    }
+
+    // Jet's Now(): the time as the site prints its dates.
+    [SqliteFunction(Name = "Now", Arguments = 0, FuncType = FunctionType.Scalar)]
+    internal class JetNow : SqliteFunction
+    {
+        public override object Invoke(object[] args) { return DateTime.Now.ToString(); }
+    }
+
+    // Jet's DATEDIFF('h', start, end): how many hour boundaries lie between the two dates (the code asks only for hours).
+    [SqliteFunction(Name = "DATEDIFF", Arguments = 3, FuncType = FunctionType.Scalar)]
+    internal class JetDateDiff : SqliteFunction
+    {
+        public override object Invoke(object[] args)
+        {
+            if (args[1] is DBNull || args[2] is DBNull)
+            {
+                return DBNull.Value;
+            }
+            return (long)(Trim(Convert.ToDateTime(args[2])) - Trim(Convert.ToDateTime(args[1]))).TotalHours;
+        }
+
+        private static DateTime Trim(DateTime d) { return new DateTime(d.Ticks - d.Ticks % TimeSpan.TicksPerHour); }
+    }
+}

@@ -1,0 +1,63 @@
+"""Starts the site the README's way (./start.sh PORT DIR) from a temporary copy of site/ with a fresh
+database, and gives the tests a browser-like client: cookies kept, Referer sent, redirects followed."""
+import http.cookiejar, os, shutil, signal, socket, subprocess, tempfile, time, urllib.parse, urllib.request
+import pytest
+
+ROOT = os.path.dirname(os.path.dirname(os.path.abspath(__file__)))
+
+
+def free_port():
+    with socket.socket() as s:
+        s.bind(("127.0.0.1", 0))
+        return s.getsockname()[1]
+
+
+@pytest.fixture(scope="session")
+def site():
+    tmp = tempfile.mkdtemp()
+    root = os.path.join(tmp, "site")
+    shutil.copytree(os.path.join(ROOT, "site"), root,
+                    ignore=shutil.ignore_patterns("shop.db*", "huan_cun", "*.txt"))
+    shutil.copy(os.path.join(ROOT, "site/mo_ban/pei_zhi/gen_xin.txt"), os.path.join(root, "mo_ban/pei_zhi/"))
+    shutil.copy(os.path.join(ROOT, "site/mo_ban/pei_zhi/fen_lei.txt"), os.path.join(root, "mo_ban/pei_zhi/"))
+    port = free_port()
+    proc = subprocess.Popen([os.path.join(ROOT, "start.sh"), str(port), root], start_new_session=True,
+                            stdout=subprocess.DEVNULL, stderr=subprocess.DEVNULL)
+    base = "http://127.0.0.1:%d" % port
+    for _ in range(120):
+        try:
+            urllib.request.urlopen(base + "/js/shop.js", timeout=2)
+            break
+        except OSError:
+            time.sleep(0.5)
+    Browser(base).get("/")  # the first request compiles the page: let it finish before the tests time anything
+    yield type("Site", (), {"base": base, "root": root})
+    os.killpg(proc.pid, signal.SIGTERM)
+    proc.wait(10)
+    shutil.rmtree(tmp, ignore_errors=True)
+
+
+class Browser:
+    def __init__(self, base):
+        self.base = base
+        self.referer = base + "/"
+        self.opener = urllib.request.build_opener(urllib.request.HTTPCookieProcessor(http.cookiejar.CookieJar()))
+
+    def open(self, path, data=None):
+        url = urllib.parse.urljoin(self.referer, path)
+        body = urllib.parse.urlencode(data).encode() if data is not None else None
+        req = urllib.request.Request(url, body, {"Referer": self.referer, "User-Agent": "Mozilla/5.0"})
+        with self.opener.open(req, timeout=120) as r:
+            self.referer = r.geturl()
+            return r.read().decode("utf-8", "replace")
+
+    def get(self, path):
+        return self.open(path)
+
+    def post(self, path, data):
+        return self.open(path, data)
+
+
+@pytest.fixture
+def browser(site):
+    return Browser(site.base)
