@@ -1,6 +1,6 @@
 """Starts the site the README's way (./start.sh PORT DIR) from a temporary copy of site/ with a fresh
 database, and gives the tests a browser-like client: cookies kept, Referer sent, redirects followed."""
-import http.cookiejar, os, shutil, signal, socket, subprocess, tempfile, time, urllib.parse, urllib.request
+import http.cookiejar, os, re, shutil, signal, socket, subprocess, tempfile, time, urllib.parse, urllib.request
 import pytest
 
 ROOT = os.path.dirname(os.path.dirname(os.path.abspath(__file__)))
@@ -54,10 +54,32 @@ class Browser:
     def get(self, path):
         return self.open(path)
 
+    def captcha(self):
+        """Reads the code from the captcha image, as a person would."""
+        referer = self.referer
+        code = "".join(re.findall(r">(\d)</text>", self.open("/yan_zheng_ma.aspx")))
+        self.referer = referer
+        return code
+
+    def login(self, name="zhangsan", password="123456"):
+        self.get("/yong_hu/tui_chu.aspx")
+        self.get("/deng_lu/")
+        return self.post("/deng_lu/Default.aspx?xing_wei=ti_jiao",
+                         {"yong_hu_ming": name, "mi_ma": password, "yan_zheng_ma": self.captcha()})
+
+    def admin_login(self, password="admin123"):
+        self.get("/admin/deng_lu.aspx")
+        return self.post("/admin/deng_lu.aspx", {"xing_wei": "ti_jiao", "yong_hu": "admin", "mi_ma": password,
+                                                 "yan_zheng_ma": self.captcha()})
+
     def post(self, path, data):
         return self.open(path, data)
 
 
 @pytest.fixture
 def browser(site):
+    # Logins are kept per client IP and clock hour (PublicClass): no test starts in the last minute of an hour.
+    now = time.localtime()
+    if now.tm_min == 59:
+        time.sleep(61 - now.tm_sec)
     return Browser(site.base)

@@ -16,3 +16,11 @@ function huan_deng_pian(gif, link, ming) {
     xian_shi();
     setInterval(xian_shi, 3000);
 }
+// 向 /zhu_ce/yan_zheng.aspx 提交 xing_wei, w, zhi, 把返回的 html 放进 id 为 mu_biao 的元素
+function yan_zheng(xing_wei, w, zhi, mu_biao) {
+    var x = new XMLHttpRequest();
+    x.open("POST", "/zhu_ce/yan_zheng.aspx", true);
+    x.setRequestHeader("Content-Type", "application/x-www-form-urlencoded");
+    x.onload = function () { document.getElementById(mu_biao).innerHTML = x.responseText; };
+    x.send("xing_wei=" + encodeURIComponent(xing_wei) + "&w=" + encodeURIComponent(w) + "&zhi=" + encodeURIComponent(zhi));
+}

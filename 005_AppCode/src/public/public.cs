@@ -1458,19 +1458,19 @@ public class PublicClass : System.Web.UI.Page
         {
             case 1:
                 TimeSpan s = now_time - Dt;
-                jie_guo = s.Seconds;
+                jie_guo = (int)Math.Min(s.TotalSeconds, int.MaxValue);
                 break;
             case 2:
                 TimeSpan s2 = now_time - Dt;
-                jie_guo = s2.Minutes;
+                jie_guo = (int)s2.TotalMinutes;
                 break;
             case 3:
                 TimeSpan s3 = now_time - Dt;
-                jie_guo = s3.Hours;
+                jie_guo = (int)s3.TotalHours;
                 break;
             case 4:
                 TimeSpan s4 = now_time - Dt;
-                jie_guo = s4.Days;
+                jie_guo = (int)s4.TotalDays;
                 break;
         }
         return jie_guo;
@@ -1496,16 +1496,16 @@ public class PublicClass : System.Web.UI.Page
             switch (dan_wei)
             {
                 case 1:
-                    jie_guo = int.Parse(s.Seconds.ToString());
+                    jie_guo = (int)s.TotalSeconds;
                     break;
                 case 2:
-                    jie_guo = int.Parse(s.Minutes.ToString());
+                    jie_guo = (int)s.TotalMinutes;
                     break;
                 case 3:
-                    jie_guo = int.Parse(s.Hours.ToString());
+                    jie_guo = (int)s.TotalHours;
                     break;
                 case 4:
-                    jie_guo = int.Parse(s.Days.ToString());
+                    jie_guo = (int)s.TotalDays;
                     break;
             }
             int da_yu = shi_chang - 1;

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Inherits="admin_Default" %><%= hou_tai() %>

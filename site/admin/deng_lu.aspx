@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Inherits="admin_deng_lu" %><%= deng_lu() %>

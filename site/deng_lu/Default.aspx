@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Inherits="deng_lu_Default" %><%= qie_huan() %>

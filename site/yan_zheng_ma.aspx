@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Inherits="yan_zheng_ma" %>
