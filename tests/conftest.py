@@ -45,7 +45,7 @@ class Browser:
 
     def open(self, path, data=None):
         url = urllib.parse.urljoin(self.referer, path)
-        body = urllib.parse.urlencode(data).encode() if data is not None else None
+        body = urllib.parse.urlencode(data).encode() if data is not None else None  # a dict, or pairs for repeated keys
         req = urllib.request.Request(url, body, {"Referer": self.referer, "User-Agent": "Mozilla/5.0"})
         with self.opener.open(req, timeout=120) as r:
             self.referer = r.geturl()

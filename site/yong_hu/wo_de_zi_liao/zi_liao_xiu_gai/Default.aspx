@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Inherits="zi_liao_xiu_gai_Default" %><%= zi_liao_xiu_gai() %>
