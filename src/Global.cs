@@ -21,4 +21,16 @@ public class Global : System.Web.HttpApplication
     {
         Thread.CurrentThread.CurrentCulture = wen_hua;
     }
+
+    // 关闭本请求里各 OleDbHelperN 的连接(包括代码没有关闭的读取器)
+    protected void Application_EndRequest(object sender, EventArgs e)
+    {
+        foreach (object o in Context.Items.Values)
+        {
+            if (o is System.Data.OleDb.OleDbConnection)
+            {
+                ((System.Data.OleDb.OleDbConnection)o).Close();
+            }
+        }
+    }
 }

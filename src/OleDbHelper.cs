@@ -2,14 +2,19 @@ using System;
 using System.Configuration;
 using System.Data;
 using System.Data.OleDb;
+using System.Web;
 
 /// <summary>
-/// 数据库操作类: 每个表的 OleDbHelperN 都有自己的连接, 连接字符串在 web.config 的 connectionStrings["shop"]
+/// 数据库操作类: 每个表的 OleDbHelperN 在每个请求里都有自己的连接(请求结束时由 Global 关闭),
+/// 连接字符串在 web.config 的 connectionStrings["shop"]
 /// </summary>
 public class OleDbHelper<T>
 {
-    [ThreadStatic]
-    private static OleDbConnection conn;
+    private static OleDbConnection conn
+    {
+        get { return (OleDbConnection)HttpContext.Current.Items[typeof(T)]; }
+        set { HttpContext.Current.Items[typeof(T)] = value; }
+    }
 
     private static OleDbCommand Command(string sql)
     {

@@ -11,6 +11,7 @@ namespace System.Data.OleDb
     public class OleDbConnection : IDisposable
     {
         internal readonly SqliteConnection inner;
+        internal readonly System.Collections.Generic.List<SqliteDataReader> readers = new System.Collections.Generic.List<SqliteDataReader>();
 
         static OleDbConnection()
         {
@@ -37,7 +38,17 @@ namespace System.Data.OleDb
             }
         }
 
-        public void Close() { inner.Close(); }
+        // As with Jet, closing the connection ends the readers still open on it (SQLite would keep their
+        // connection's writes uncommitted, and so locked, for as long as a reader is left unfinished).
+        public void Close()
+        {
+            foreach (SqliteDataReader r in readers)
+            {
+                r.Dispose();
+            }
+            readers.Clear();
+            inner.Close();
+        }
 
         public void Dispose() { inner.Dispose(); }
     }
@@ -45,9 +56,11 @@ namespace System.Data.OleDb
     public class OleDbCommand : IDisposable
     {
         internal readonly SqliteCommand inner;
+        private readonly OleDbConnection connection;
 
         public OleDbCommand(string cmdText, OleDbConnection connection)
         {
+            this.connection = connection;
             inner = new SqliteCommand(ToSqlite(cmdText), connection.inner);
         }
 
@@ -62,7 +75,12 @@ namespace System.Data.OleDb
             return sql;
         }
 
-        public OleDbDataReader ExecuteReader() { return new OleDbDataReader(inner.ExecuteReader()); }
+        public OleDbDataReader ExecuteReader()
+        {
+            SqliteDataReader r = inner.ExecuteReader();
+            connection.readers.Add(r);
+            return new OleDbDataReader(r);
+        }
 
         public int ExecuteNonQuery() { return inner.ExecuteNonQuery(); }
 

@@ -47,9 +47,12 @@ class Browser:
         url = urllib.parse.urljoin(self.referer, path)
         body = urllib.parse.urlencode(data).encode() if data is not None else None  # a dict, or pairs for repeated keys
         req = urllib.request.Request(url, body, {"Referer": self.referer, "User-Agent": "Mozilla/5.0"})
-        with self.opener.open(req, timeout=120) as r:
-            self.referer = r.geturl()
-            return r.read().decode("utf-8", "replace")
+        try:
+            with self.opener.open(req, timeout=120) as r:
+                self.referer = r.geturl()
+                return r.read().decode("utf-8", "replace")
+        except urllib.error.HTTPError as e:  # show the server's error page
+            raise AssertionError(re.sub(r"(?s)<style.*?</style>|<[^>]+>|\s+", " ", e.read().decode("utf-8", "replace"))[:1500]) from None
 
     def get(self, path):
         return self.open(path)
