@@ -44,7 +44,7 @@ class Browser:
         self.opener = urllib.request.build_opener(urllib.request.HTTPCookieProcessor(http.cookiejar.CookieJar()))
 
     def open(self, path, data=None):
-        url = urllib.parse.urljoin(self.referer, path)
+        url = urllib.parse.quote(urllib.parse.urljoin(self.referer, path), safe=":/?&=%#;,+@")  # as a browser sends it
         body = urllib.parse.urlencode(data).encode() if data is not None else None  # a dict, or pairs for repeated keys
         req = urllib.request.Request(url, body, {"Referer": self.referer, "User-Agent": "Mozilla/5.0"})
         try:

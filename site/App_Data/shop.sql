@@ -261,9 +261,9 @@ INSERT INTO [guang_gao] (guang_gao_ming, guang_gao_gif, guang_gao_link, guang_ga
 INSERT INTO [link] (link_ming, link_url, tu_pian_url, lian_jie_lei_xing) VALUES
        ('示例链接', 'http://www.example.com/', '', 0), ('示例图片链接', 'http://www.example.com/', 'tu_pian/wu_tu.gif', 1);
 
--- 示例会员(密码 123456) 和他的点评、留言
-INSERT INTO [yong_hu] (id, yong_hu_ming, mi_ma, Email, shou_ji, xing_ming, zhu_ce_shi_jian, yong_hu_lei_xing, ji_fen, yu_e)
-VALUES (1, 'zhangsan', '123456', 'zhangsan@example.com', '13800000000', '张三', '2026-11-1 8:00:00', 0, 120, 0);
+-- 示例会员(密码 123456, 支付方式: 网上银行 - 工商银行) 和他的点评、留言
+INSERT INTO [yong_hu] (id, yong_hu_ming, mi_ma, Email, shou_ji, xing_ming, zhu_ce_shi_jian, yong_hu_lei_xing, ji_fen, yu_e, zhi_fu_da_lei, zhi_fu_zi_lei)
+VALUES (1, 'zhangsan', '123456', 'zhangsan@example.com', '13800000000', '张三', '2026-11-1 8:00:00', 0, 120, 0, 1, 2);
 INSERT INTO [dian_ping] (shang_pin_id, yong_hu_id, nei_rong, hui_fu, Time, zhuang_tai) VALUES
        (1, 1, '用了一周皮肤很水润', '谢谢您的支持', '2026-12-5 12:00:00', 2), (2, 1, '颜色很正', '', '2026-12-6 12:00:00', 0);
 INSERT INTO [liu_yan_ban] (nei_rong, yong_hu_id, shi_jian, hui_fu, zhuang_tai) VALUES ('什么时候发货？', 1, '2026-12-6 8:00:00', '下单后两天内发货', 2);

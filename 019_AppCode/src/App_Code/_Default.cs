@@ -17,6 +17,7 @@ public class cheng_gong_ti_jiao_Default:PublicClass
     private string _xiang_xi_ci;
 
     private CBF.Common.FileOper fo = new CBF.Common.FileOper();
+    private string pageStr = string.Empty;
 
     public string ye
     {

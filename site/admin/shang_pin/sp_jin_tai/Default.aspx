@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Inherits="admin_sp_jin_tai" %><%= sp_jin_tai() %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Inherits="que_ren_ding_dan_Default" %><%= shou_ye() %>

@@ -1,0 +1,92 @@
+import hashlib, re
+
+BAG = "/yong_hu/gou_wu_dai/"
+
+
+def meta_url(page):
+    return re.search(r"URL=([^'\"]+)'", page).group(1)
+
+
+def generate_product_pages(browser):
+    browser.admin_login()
+    page = browser.get("/admin/shang_pin/sp_jin_tai/?xing_wei=qi_dong_sheng_cheng&xin_xi_id=1")
+    while "静态生成完毕" not in page:
+        assert "正在生成" in page
+        page = browser.get(meta_url(page))
+    browser.get("/admin/deng_lu.aspx?xing_wei=tui_chu")
+
+
+def add_to_bag(browser, product_page, quantity):
+    page = browser.get(product_page)
+    fields = dict(re.findall(r'<input type="hidden" name="(\w+)" value="([^"]*)">', page))
+    fields.update(chi_ma_id="1", zong_shu=str(quantity))
+    return browser.post("/yong_hu/gou_wu_dai/fang_ru_gou_wu_dai/Default.aspx", fields)
+
+
+def bag_rows(page):
+    return re.findall(r'name="shu_liang(\d+)" value="(\d+)".*?name="sp_id\1" id="sp_id\1" type=hidden  value="(\d+)"', page)
+
+
+def notify(browser, order_id, amount, key="test"):
+    sign = hashlib.md5((order_id + "20" + amount + "CNY" + key).encode()).hexdigest().upper()
+    return browser.post("/yong_hu/zhi_fu/zhi_xing/wyzx/xgmm.aspx", {
+        "v_oid": order_id, "v_pstatus": "20", "v_pstring": "支付完成", "v_pmode": "工商银行", "v_md5str": sign,
+        "v_amount": amount, "v_moneytype": "CNY", "remark1": "", "remark2": ""})
+
+
+def test_shopping_bag_order_payment_and_my_orders(site, browser):
+    generate_product_pages(browser)
+    browser.login()
+    product = browser.get("/sp/2026/12/1.html")
+    assert "保湿面霜" in product and "3.5折" in product
+    assert "合计 ￥140" in add_to_bag(browser, "/sp/2026/12/1.html", 2)
+    assert "合计 ￥228" in add_to_bag(browser, "/sp/2026/12/2.html", 1)
+
+    bag = browser.get(BAG)
+    assert "共 2 件商品，合计 ￥228" in bag and "为您节省 ￥272" in bag
+    (n1, q1, row1), (n2, q2, row2) = bag_rows(bag)  # newest first: the lipstick, then the cream
+    assert "修改成功" in browser.post(BAG, {"xing_wei": "xiu_gai_shu_liang", "yi_ye_zhong_di_ji_tiao": n2,
+                                           "shu_liang" + n2: "3", "sp_id" + n2: row2})
+    assert "合计 ￥298" in browser.get(BAG)
+    assert "成功将一件商品放回购物架" in browser.get(BAG + "?xing_wei=shang_chu&gou_wu_dai_id=" + row1)
+    assert "共 1 件商品，合计 ￥210" in browser.get(BAG)
+
+    check = "/yong_hu/gou_wu_dai/que_ren_ding_dan/que_ren_fu_kuan/"
+    pay_page = meta_url(browser.get("/yong_hu/gou_wu_dai/que_ren_ding_dan/"))
+    order_id = re.search(r"dian_dan_id=(\d+)", pay_page).group(1)
+    assert "/yong_hu/zhi_fu/zhi_xing/wyzx/" in pay_page and "dian_dan_jin_e=210&" in pay_page
+    assert "网上银行支付" in browser.get(pay_page)
+    assert "共 0 件商品" in browser.get(BAG)
+    assert "还没有完成支付" in browser.get(check + "?xing_wei=jian_ce")
+    assert notify(browser, order_id, "210", key="wrong").strip() == "error"
+    assert "还没有完成支付" in browser.get(check + "?xing_wei=jian_ce")
+    assert notify(browser, order_id, "210").strip() == "ok"
+    paid = browser.get(check + "?xing_wei=jian_ce")
+    assert "完成了付款" in paid and "cheng_gong_ti_jiao" in paid
+    assert "您本次购物 合计：￥210" in browser.get("/yong_hu/gou_wu_dai/cheng_gong_ti_jiao/")
+
+    orders = browser.get("/yong_hu/wo_de_din_dan/din_dan_guan_li/")
+    assert "ding_dan_id=" + order_id in orders
+    assert "总金额（含运费）：￥210" in browser.get("/yong_hu/wo_de_din_dan/din_dan_xiang_qing/?ding_dan_id=" + order_id)
+    assert "已支付" in browser.get("/yong_hu/wo_de_din_dan/din_dan_zhuang_tai/?ding_dan_id=" + order_id)
+
+    # an unpaid order goes back into the bag; a paid one is deleted
+    add_to_bag(browser, "/sp/2026/12/3.html", 1)
+    unpaid = re.search(r"dian_dan_id=(\d+)", meta_url(browser.get("/yong_hu/gou_wu_dai/que_ren_ding_dan/"))).group(1)
+    assert "未支付定单" in browser.get("/yong_hu/wo_de_din_dan/din_dan_guan_li/")
+    assert "商品成功放回购物袋" in browser.get("?xing_wei=fang_ru_gou_wu_che&ding_dan_id=" + unpaid)
+    assert "美白精华" in browser.get(BAG)
+    assert "删除成功" in browser.get("/yong_hu/wo_de_din_dan/din_dan_guan_li/?xing_wei=shang_chu&ding_dan_id=" + order_id)
+    assert "ding_dan_id=" + order_id not in browser.get("/yong_hu/wo_de_din_dan/din_dan_guan_li/")
+
+
+def test_add_to_bag_and_payment_check_show_their_login_box(browser):
+    browser.get("/yong_hu/tui_chu.aspx")
+    box = browser.get("/yong_hu/gou_wu_dai/fang_ru_gou_wu_dai/")
+    assert "请先登录再放入购物袋" in box
+    assert "恭喜登录成功" in browser.post("?xing_wei=ti_jiao", {"yong_hu_ming": "zhangsan", "mi_ma": "123456", "yan_zheng_ma": browser.captcha()})
+    browser.get("/yong_hu/tui_chu.aspx")
+    assert "请先登录" in browser.get("/yong_hu/gou_wu_dai/que_ren_ding_dan/que_ren_fu_kuan/")
+    assert "验证码输入错误" in browser.post("?xing_wei=ti_jiao", {"yong_hu_ming": "zhangsan", "mi_ma": "123456", "yan_zheng_ma": "x"})
+    assert "恭喜登录成功" in browser.post("?xing_wei=ti_jiao", {"yong_hu_ming": "zhangsan", "mi_ma": "123456", "yan_zheng_ma": browser.captcha()})
+    assert "我已付款，检测" in browser.get("/yong_hu/gou_wu_dai/que_ren_ding_dan/que_ren_fu_kuan/")
