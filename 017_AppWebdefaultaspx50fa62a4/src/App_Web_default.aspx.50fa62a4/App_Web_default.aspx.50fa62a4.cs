@@ -235,8 +235,6 @@ public class lyb_Default : PublicClass, System.Web.SessionState.IRequiresSession
     public string shou_ye()
     {
         string xing_wei = get_url_or_form_zhi("xing_wei", "");
-        set_or_get_ip_admin("333", "set");
-        chuang_jian_deng_lu("qian_tai");
         switch (xing_wei)
         {
             case "ti_jiao":

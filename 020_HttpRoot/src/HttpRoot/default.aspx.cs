@@ -205,6 +205,7 @@ public partial class mjdp_Default : PublicClass
 
 
         string ceShiZhi = this.huan_yuan_te_shu_fu_hao(dr["wan_zhan_ming"].ToString());
+        wang_zhan_ming = ceShiZhi;
         pageStr = pageStr.Replace("{$wang_zhan_ming}", ceShiZhi);//万站名
 
 

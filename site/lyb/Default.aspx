@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Inherits="lyb_Default" %><%= zhu_kong() %>

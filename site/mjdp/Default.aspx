@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Inherits="mjdp_Default" %><%= zhu_kong() %>

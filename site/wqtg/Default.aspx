@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Inherits="wqtg_Default" %><%= zhu_kong() %>

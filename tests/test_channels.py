@@ -1,0 +1,49 @@
+import re, time
+from urllib.parse import quote
+
+
+def names(page):
+    return re.findall(r"仅售\d+元，([^，]+)，", page)
+
+
+def test_past_discounts_filter_sort_page_and_search(browser):
+    assert sorted(names(browser.get("/wqtg/"))) == ["保湿面霜", "水润口红", "美白精华"]
+    assert names(browser.get("/wqtg/?da_lei=1&pai_xu=3")) == ["美白精华", "保湿面霜"]  # price low to high
+    assert names(browser.get("/wqtg/?guan_jian_ci=" + quote("口红"))) == ["水润口红"]
+    assert names(browser.get("/wqtg/?ye=2")) == []
+
+
+def test_article_list_and_search(browser):
+    page = browser.get("/hqgx/")
+    assert "冬季护肤指南" in page and "新品口红上市" in page
+    page = browser.get("/hqgx/?guan_jian_ci=" + quote("保湿"))  # found in the article's text, not its title
+    assert "冬季护肤指南</a>" in page and "新品口红上市</a></div><div class=\"g_g_l_you\"" not in page
+
+
+def test_message_board_lists_approved_messages_and_posting_needs_login(browser):
+    page = browser.get("/lyb/")
+    assert "什么时候发货？" in page and "下单后两天内发货" in page
+    browser.get("/yong_hu/tui_chu.aspx")
+    browser.get("/lyb/")
+    assert "你还没有登录呢" in browser.post("/lyb/Default.aspx?xing_wei=ti_jiao", {"Content": "匿名留言"})
+    browser.login()
+    time.sleep(1.1)  # posting runs inside the cached page: the refusal above is cached for gen_xin.txt's 1 second
+    assert "留言成功" in browser.post("/lyb/Default.aspx?xing_wei=ti_jiao", {"Content": "请问有赠品吗"})
+
+
+def test_buyer_reviews_show_shop_name_member_level_and_reply(browser):
+    page = browser.get("/mjdp/")
+    assert "评价了TA在美妆特卖买到的" in page and "用了一周皮肤很水润" in page
+    assert "美妆特卖：</font>谢谢您的支持" in page and "会员等级" in page
+
+
+def test_view_counters_count_once_per_visitor_and_hour(browser):
+    # what each counter answers for a non-numeric id: 004 and 021 count id 0, 016 answers 0, 040 nothing
+    bad_id = {"guan_yu_wo_men": "1", "huo_qu_geng_xin": "0", "gou_wu_da_ren": "1", "shi_yong_bang_zu": None}
+    for table, bad in bad_id.items():
+        url = "/admin/bang_zu/%s/ts_js/%s_liu_lan_ci_shu.aspx?xin_xi_id=" % (table, table)
+        first = browser.get(url + "1")
+        assert first.strip() == 'document.write("<font color=\\"red\\">1</font>");', table
+        assert browser.get(url + "1") == first  # a reload within the hour is not counted
+        answer = browser.get(url + "abc").strip()
+        assert answer == ("" if bad is None else 'document.write("<font color=\\"red\\">%s</font>");' % bad), table
