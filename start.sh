@@ -8,8 +8,8 @@ run=$(mktemp -d)
 
 # The database: built from the schema and its data when there is none.
 [ -f "$root/App_Data/shop.db" ] || sqlite3 "$root/App_Data/shop.db" < "$root/App_Data/shop.sql" > /dev/null
-# The page caches the code writes into but does not create.
-for d in "" wqtg hqgx lyb mjdp; do mkdir -p "$root/$d/huan_cun"; done
+# The folders the code writes into but does not create: page caches, the upload log.
+for d in huan_cun wqtg/huan_cun hqgx/huan_cun lyb/huan_cun mjdp/huan_cun admin/shang_pin/fa_bu_shang_pin/up/gif_ming; do mkdir -p "$root/$d"; done
 
 cat > "$run/nginx.conf" <<CONF
 user root;
