@@ -24,3 +24,7 @@ function yan_zheng(xing_wei, w, zhi, mu_biao) {
     x.onload = function () { document.getElementById(mu_biao).innerHTML = x.responseText; };
     x.send("xing_wei=" + encodeURIComponent(xing_wei) + "&w=" + encodeURIComponent(w) + "&zhi=" + encodeURIComponent(zhi));
 }
+// 购物袋: 修改第 n 条的数量 (表单 gou_wu_dai 提交 xing_wei=xiu_gai_shu_liang, yi_ye_zhong_di_ji_tiao, shu_liang{n}, sp_id{n})
+function xiu_gai_shu_liang(n) { var f = document.forms["gou_wu_dai"]; f.yi_ye_zhong_di_ji_tiao.value = n; f.submit(); return false; }
+// 数量框只留数字
+function liu_1(kuang, e) { kuang.value = kuang.value.replace(/[^0-9]/g, ""); }
