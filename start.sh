@@ -21,6 +21,7 @@ events { worker_connections 256; }
 http {
     include /etc/nginx/mime.types;
     access_log off;
+    charset utf-8;
     client_body_temp_path $run/body;
     fastcgi_temp_path $run/fastcgi;
     client_max_body_size 20m;
