@@ -8,7 +8,7 @@ using Mono.Data.Sqlite;
 
 namespace System.Data.OleDb
 {
-    public class OleDbConnection : IDisposable
+    public class OleDbConnection
     {
         internal readonly SqliteConnection inner;
         internal readonly System.Collections.Generic.List<SqliteDataReader> readers = new System.Collections.Generic.List<SqliteDataReader>();
@@ -49,11 +49,9 @@ namespace System.Data.OleDb
             readers.Clear();
             inner.Close();
         }
-
-        public void Dispose() { inner.Dispose(); }
     }
 
-    public class OleDbCommand : IDisposable
+    public class OleDbCommand
     {
         internal readonly SqliteCommand inner;
         private readonly OleDbConnection connection;
@@ -85,8 +83,6 @@ namespace System.Data.OleDb
         public int ExecuteNonQuery() { return inner.ExecuteNonQuery(); }
 
         public object ExecuteScalar() { return inner.ExecuteScalar(); }
-
-        public void Dispose() { inner.Dispose(); }
     }
 
     public class OleDbDataReader : IDisposable
