@@ -17,6 +17,7 @@ namespace System.Data.OleDb
         {
             SqliteFunction.RegisterFunction(typeof(JetNow));
             SqliteFunction.RegisterFunction(typeof(JetDateDiff));
+            SqliteFunction.RegisterFunction(typeof(JetDateOrder));
         }
 
         // "Provider=…;Data Source=|DataDirectory|shop.db": the provider is dropped, the file is a SQLite one.
@@ -62,9 +63,11 @@ namespace System.Data.OleDb
             inner = new SqliteCommand(ToSqlite(cmdText), connection.inner);
         }
 
-        // Jet's "select top N …" is SQLite's "select … limit N".
+        // Jet's "select top N …" is SQLite's "select … limit N". Jet orders its Date/Time columns as dates:
+        // the closing "order by column [asc|desc]" goes through JetDateOrder, as SQLite keeps the dates as text.
         internal static string ToSqlite(string sql)
         {
+            sql = Regex.Replace(sql, @"^(\s*select\s.*\sorder\s+by\s+)(\[?\w+\]?)(\s+(asc|desc))?\s*$", "$1JetDateOrder($2)$3", RegexOptions.IgnoreCase | RegexOptions.Singleline);
             Match top = Regex.Match(sql, @"^\s*select\s+top\s+(\d+)\s+(.*)$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
             if (top.Success)
             {
@@ -116,6 +119,21 @@ namespace System.Data.OleDb
     internal class JetNow : SqliteFunction
     {
         public override object Invoke(object[] args) { return DateTime.Now.ToString(); }
+    }
+
+    // The order of a value as Jet's: a date in the site's text ("2026-12-9 10:00:00") as a date, anything else as it is.
+    [SqliteFunction(Name = "JetDateOrder", Arguments = 1, FuncType = FunctionType.Scalar)]
+    internal class JetDateOrder : SqliteFunction
+    {
+        public override object Invoke(object[] args)
+        {
+            string s = args[0] as string;
+            if (s == null || !Regex.IsMatch(s, @"^\d{4}-\d{1,2}-\d{1,2}( \d{1,2}:\d{1,2}:\d{1,2})?$"))
+            {
+                return args[0];
+            }
+            return DateTime.Parse(s, Globalization.CultureInfo.InvariantCulture).ToString("yyyy-MM-dd HH:mm:ss");
+        }
     }
 
     // Jet's DATEDIFF('h', start, end): how many hour boundaries lie between the two dates (the code asks only for hours).

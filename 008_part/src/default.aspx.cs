@@ -359,6 +359,8 @@ public partial class huo_qu_geng_xin_lie_biao : PublicClass
 
         pageStr = pageStr.Replace("{$xin_xi_lie_biao}", xin_xi_lie_biao_fen_ye(cha_xun_guan_jian_ci_tiao_jian, "/" + ping_dao_mu_lu_ming + "/?ye={$di_ji_ye}" + guan_jian_ci_url));
         //信息列表分页
+        pageStr = pageStr.Replace("{$biao_ti}", wzm);
+        pageStr = pageStr.Replace("{$shuo_ming}", shuo_ming);
 
 
         pageStr = pageStr.Replace("{$dang_qian_yu_ming}", System.Web.HttpContext.Current.Request.Url.Host);
@@ -492,7 +494,7 @@ public partial class huo_qu_geng_xin_lie_biao : PublicClass
                 else
                 {
 
-                    fh += "<span class=fen_yea><a href=\"" + url.Replace("{\x24di_ji_ye}", Convert.ToString(i + 2)) + "\">" + di_ji_ye_zhi + "</a></span> "; //显示最近几条数据：其它页
+                    fh += "<span class=fen_yea><a href=\"" + url.Replace("{$di_ji_ye}", Convert.ToString(i + 2)) + "\">" + di_ji_ye_zhi + "</a></span> "; //显示最近几条数据：其它页
 
                 }
                 di_ji_ye_zhi += 1;
@@ -500,7 +502,7 @@ public partial class huo_qu_geng_xin_lie_biao : PublicClass
 
             if (di_ji_ye_zhi < product_total)
             {
-                fh += "<span class=fen_yea><a href=\"" + url.Replace("{\x24di_ji_ye}", product_total.ToString()) + "\">最后一页</a></span> "; //最后一页
+                fh += "<span class=fen_yea><a href=\"" + url.Replace("{$di_ji_ye}", product_total.ToString()) + "\">最后一页</a></span> "; //最后一页
             }
 
         }
@@ -524,7 +526,7 @@ public partial class huo_qu_geng_xin_lie_biao : PublicClass
 
             if (ling > 1)
             {
-                fh += "<span class=fen_yea><a href=\"" + url.Replace("{\x24di_ji_ye}", "1") + "\">第一页</a></span> ";  //离1页间隔较远时："第一页"的连接
+                fh += "<span class=fen_yea><a href=\"" + url.Replace("{$di_ji_ye}", "1") + "\">第一页</a></span> ";  //离1页间隔较远时："第一页"的连接
             }
 
 
@@ -539,11 +541,11 @@ public partial class huo_qu_geng_xin_lie_biao : PublicClass
                 {
                     if (ling == 1)
                     {
-                        fh += "<span class=fen_yea><a href=\"" + url.Replace("{\x24di_ji_ye}", "1") + "\">" + ling + "</a></span> ";
+                        fh += "<span class=fen_yea><a href=\"" + url.Replace("{$di_ji_ye}", "1") + "\">" + ling + "</a></span> ";
                     }
                     else
                     {
-                        fh += "<span class=fen_yea><a href=\"" + url.Replace("{\x24di_ji_ye}", ling.ToString()) + "\">" + ling + "</a></span> ";
+                        fh += "<span class=fen_yea><a href=\"" + url.Replace("{$di_ji_ye}", ling.ToString()) + "\">" + ling + "</a></span> ";
                     }
 
                 }
@@ -560,7 +562,7 @@ public partial class huo_qu_geng_xin_lie_biao : PublicClass
 
             if (ling < product_total)
             {
-                fh += "<span class=fen_yea><a href=\"" + url.Replace("{\x24di_ji_ye}", product_total.ToString()) + "\">最后一页</a></span> "; //最后一页
+                fh += "<span class=fen_yea><a href=\"" + url.Replace("{$di_ji_ye}", product_total.ToString()) + "\">最后一页</a></span> "; //最后一页
             }
 
         }

@@ -275,8 +275,8 @@ public class zhan_shi_Default : PublicClass, IRequiresSessionState
         pageStr = pageStr.Replace("{$xian_jia}", shang_pin_xian_jia);
         pageStr = pageStr.Replace("{$yuan_jia}", shang_pin_yuan_jia);
         pageStr = pageStr.Replace("{$ji_fen}", shang_pin_ji_fen);
-        double zhe_kou_zhi = (Convert.ToDouble(shang_pin_xian_jia) / Convert.ToDouble(shang_pin_yuan_jia)) * 100;
-        string zhe_kou = ti_qu_zi_fu(zhe_kou_zhi.ToString(), 3);
+        double zhe_kou_zhi = (Convert.ToDouble(shang_pin_xian_jia) / Convert.ToDouble(shang_pin_yuan_jia)) * 10;
+        string zhe_kou = zhe_kou_zhi.ToString("0.0");
         if (zhe_kou.Replace(".", "") == zhe_kou)
         {
             zhe_kou = ti_qu_zi_fu(zhe_kou, 1) + "." + zhe_kou.Substring(1);

@@ -1248,7 +1248,7 @@ public partial class wqtg_Default : PublicClass
             //预留商品统计标签
 
             string guo_du;
-            guo_du = ti_qu_zi_fu(((System.Convert.ToDouble(myDataTable.Rows[shu]["xian_jia"].ToString())) / (System.Convert.ToDouble(myDataTable.Rows[shu]["yuan_jia"].ToString())) * 100) + "", 3);
+            guo_du = ((System.Convert.ToDouble(myDataTable.Rows[shu]["xian_jia"].ToString())) / (System.Convert.ToDouble(myDataTable.Rows[shu]["yuan_jia"].ToString())) * 10).ToString("0.0");
             if (guo_du.Replace(".", "") == guo_du)
             {
                 guo_du = ti_qu_zi_fu(guo_du, 1) + "." + guo_du.Substring(1);

@@ -1352,7 +1352,7 @@ public class _Default : PublicClass, IRequiresSessionState
 
             str_xin_xi_lie_biao[0] = str_xin_xi_lie_biao[0] + "<div class=\"z_z_h3_tong_ji" + zhuang_tai + "\">";
             str_xin_xi_lie_biao[0] = str_xin_xi_lie_biao[0] + "<div class=\"z_z_h3_t_j_zuo\"><font color=\"#666666\" STYLE=\"font-size: 12px;\">折扣：</font>";
-            string str_zhe_kou = ti_qu_zi_fu((Convert.ToDouble(daGridTable.Rows[j]["xian_jia"].ToString()) / Convert.ToDouble(daGridTable.Rows[j]["yuan_jia"].ToString()) * 100).ToString(), 3);
+            string str_zhe_kou = (Convert.ToDouble(daGridTable.Rows[j]["xian_jia"].ToString()) / Convert.ToDouble(daGridTable.Rows[j]["yuan_jia"].ToString()) * 10).ToString("0.0");
 
             if (str_zhe_kou.Replace(".", "") == str_zhe_kou)
             {
@@ -1383,6 +1383,11 @@ public class _Default : PublicClass, IRequiresSessionState
         daGridTable.Dispose();
 
         shang_pin.OleDbHelper8.Close();
+
+        if (shu_liang > mei_ye_xian_shi_shu_liang)
+        {
+            str_xin_xi_lie_biao[1] = "<div class=\"fen_ye\">" + fen_ye_lan(dang_qian_ye, mei_ye_xian_shi_shu_liang, shu_liang, fen_ye_url, 8) + "</div>";
+        }
         #endregion 切换面板中的数据
 
         return str_xin_xi_lie_biao;
