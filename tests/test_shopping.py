@@ -1,4 +1,4 @@
-import hashlib, re
+import hashlib, os, re, urllib.parse
 
 BAG = "/yong_hu/gou_wu_dai/"
 
@@ -20,7 +20,8 @@ def add_to_bag(browser, product_page, quantity):
     page = browser.get(product_page)
     fields = dict(re.findall(r'<input type="hidden" name="(\w+)" value="([^"]*)">', page))
     fields.update(chi_ma_id="1", zong_shu=str(quantity))
-    return browser.post("/yong_hu/gou_wu_dai/fang_ru_gou_wu_dai/Default.aspx", fields)
+    method, action = re.search(r'<form method="(\w+)" action="([^"]+)"', page).groups()
+    return browser.get(action + "?" + urllib.parse.urlencode(fields)) if method == "get" else browser.post(action, fields)
 
 
 def bag_rows(page):
@@ -86,7 +87,22 @@ def test_add_to_bag_and_payment_check_show_their_login_box(browser):
     assert "请先登录再放入购物袋" in box
     assert "恭喜登录成功" in browser.post("?xing_wei=ti_jiao", {"yong_hu_ming": "zhangsan", "mi_ma": "123456", "yan_zheng_ma": browser.captcha()})
     browser.get("/yong_hu/tui_chu.aspx")
+    assert "请先登录" in browser.get("/yong_hu/gou_wu_dai/que_ren_ding_dan/")
     assert "请先登录" in browser.get("/yong_hu/gou_wu_dai/que_ren_ding_dan/que_ren_fu_kuan/")
     assert "验证码输入错误" in browser.post("?xing_wei=ti_jiao", {"yong_hu_ming": "zhangsan", "mi_ma": "123456", "yan_zheng_ma": "x"})
     assert "恭喜登录成功" in browser.post("?xing_wei=ti_jiao", {"yong_hu_ming": "zhangsan", "mi_ma": "123456", "yan_zheng_ma": browser.captcha()})
     assert "我已付款，检测" in browser.get("/yong_hu/gou_wu_dai/que_ren_ding_dan/que_ren_fu_kuan/")
+
+
+def test_a_new_visitor_sees_the_bag_then_adds_the_chosen_product_after_logging_in(site, browser):
+    generate_product_pages(browser)
+    browser.get("/yong_hu/tui_chu.aspx")
+    os.remove(os.path.join(site.root, "ip对用户名.txt"))  # nobody has logged in from this address yet
+    assert "您还没有登录" in browser.get(BAG)
+    assert "请先登录再放入购物袋" in add_to_bag(browser, "/sp/2026/12/2.html", 3)
+    done = browser.post("?xing_wei=ti_jiao", {"yong_hu_ming": "zhangsan", "mi_ma": "123456", "yan_zheng_ma": browser.captcha()})
+    assert "商品已放入购物袋" in browser.get(meta_url(done))
+    bag = browser.get(BAG)
+    (n, quantity, row) = bag_rows(bag)[0]  # newest first
+    assert quantity == "3" and "水润口红" in bag
+    browser.get(BAG + "?xing_wei=shang_chu&gou_wu_dai_id=" + row)

@@ -170,6 +170,9 @@ public class gou_wu_dai_Default : PublicClass, System.Web.SessionState.IRequires
         ping_dao_mu_lu_ming = @"yong_hu\gou_wu_dai";
         ping_dao_ming = "我的购物袋";
         String hui_yuan_id = set_or_get_ip_admin("", "get");
+        int hui_yuan_id_shu;
+        int.TryParse(hui_yuan_id, out hui_yuan_id_shu);
+        hui_yuan_id = hui_yuan_id_shu.ToString();
         shang_chu_gou_wu_dai_zhong_guo_qi_shang_pin();
         if (deng_lu_zhuang_tai("qian_tai") == "已登陆")
         {

@@ -15,7 +15,7 @@ public class que_ren_ding_dan_Default : PublicClass, IRequiresSessionState
 
     // 页面字符串层
     CBF.Common.FileOper fo = new CBF.Common.FileOper();
-    String pageStr = String.Empty;
+    String pageStr = "{$que_ren_ding_dan}";
 
     // 用户层
 

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Inherits="wyzx_Default" %><%= shou_ye() %>
