@@ -8,8 +8,9 @@ run=$(mktemp -d)
 
 # The database: built from the schema and its data when there is none.
 [ -f "$root/App_Data/shop.db" ] || sqlite3 "$root/App_Data/shop.db" < "$root/App_Data/shop.sql" > /dev/null
-# The folders the code writes into but does not create: page caches, the upload log.
-for d in huan_cun wqtg/huan_cun hqgx/huan_cun lyb/huan_cun mjdp/huan_cun admin/shang_pin/fa_bu_shang_pin/up/gif_ming; do mkdir -p "$root/$d"; done
+# The folders the code writes into but does not create: page caches, the upload log, the view counters' visitor files.
+for d in huan_cun wqtg/huan_cun hqgx/huan_cun lyb/huan_cun mjdp/huan_cun admin/shang_pin/fa_bu_shang_pin/up/gif_ming \
+         admin/bang_zu/{guan_yu_wo_men,huo_qu_geng_xin,gou_wu_da_ren,shi_yong_bang_zu}/kong_zhi; do mkdir -p "$root/$d"; done
 
 cat > "$run/nginx.conf" <<CONF
 user root;
@@ -28,7 +29,7 @@ http {
     server {
         listen 127.0.0.1:$port;
         root $root;
-        index Default.aspx;
+        index Default.aspx index.html;
         location ~* ^/(bin|App_Data)/ { return 404; }
         location ~* \.(aspx|asax)$ {
             fastcgi_pass unix:$run/mono.sock;

@@ -1,4 +1,4 @@
-import re, time
+import glob, os, re, time
 from urllib.parse import quote
 
 
@@ -37,7 +37,19 @@ def test_buyer_reviews_show_shop_name_member_level_and_reply(browser):
     assert "美妆特卖：</font>谢谢您的支持" in page and "会员等级" in page
 
 
-def test_view_counters_count_once_per_visitor_and_hour(browser):
+def test_article_pages_load_their_view_counters(browser):
+    page = browser.get("/hqgx/")
+    links = re.findall(r'href="\.\./\.\./\.\./\.\./((sybz|shfw|hqgx|gywm)/n\d+)"', page)  # the footer's
+    assert len(links) == 8 and "../../../../hqgx/n1/" in page  # and the list's
+    counter = {"sybz": "shi_yong_bang_zu", "hqgx": "huo_qu_geng_xin", "gywm": "guan_yu_wo_men"}
+    for link, channel in links:
+        page = browser.get("/" + link)
+        assert "<h1>" in page and 'href="/gywm/n2"' in page, link  # the title and the site's footer links
+        table, xin_xi_id = counter.get(channel), link.split("/n")[1]
+        assert table is None or '<script src="/admin/bang_zu/%s/ts_js/%s_liu_lan_ci_shu.aspx?xin_xi_id=%s">' % (table, table, xin_xi_id) in page, link
+
+
+def test_view_counters_count_once_per_visitor_and_hour(site, browser):
     # what each counter answers for a non-numeric id: 004 and 021 count id 0, 016 answers 0, 040 nothing
     bad_id = {"guan_yu_wo_men": "1", "huo_qu_geng_xin": "0", "gou_wu_da_ren": "1", "shi_yong_bang_zu": None}
     for table, bad in bad_id.items():
@@ -47,3 +59,6 @@ def test_view_counters_count_once_per_visitor_and_hour(browser):
         assert browser.get(url + "1") == first  # a reload within the hour is not counted
         answer = browser.get(url + "abc").strip()
         assert answer == ("" if bad is None else 'document.write("<font color=\\"red\\">%s</font>");' % bad), table
+        for f in glob.glob(site.root + "/admin/bang_zu/%s/kong_zhi/*" % table):
+            os.utime(f, (time.time() - 7200, time.time() - 7200))
+        assert browser.get(url + "1") == first.replace(">1<", ">2<"), table  # a view after the hour counts again

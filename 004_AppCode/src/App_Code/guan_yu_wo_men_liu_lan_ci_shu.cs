@@ -34,10 +34,10 @@ public partial class Class_guan_yu_wo_men_liu_lan_ci_shu : PublicClass
         int c = 0;
 
 
+        shan_chu_zhi_ding_shi_jian_qian_de_wen_jian(1, 3, path);
+
         que_bao_wen_jian_cun_zai(path, chu_fa_neir,
             "请按F5刷新");
-
-        shan_chu_zhi_ding_shi_jian_qian_de_wen_jian(1, 3, path);
 
         pageStr = fo.readOneFile(path, chu_fa_neir);
 

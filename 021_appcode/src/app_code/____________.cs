@@ -26,11 +26,11 @@ public class Class_gou_wu_da_ren_liu_lan_ci_shu : PublicClass
         bool isNew = false;             //是否还在存续期，即是否刷新
         int intCount = 0;               //计数器
 
-        //判断相应文件是否存在，不存在则创建，并设置初值
-        que_bao_wen_jian_cun_zai(strFilePath, strFileName, "请按F5刷新");
-
         //删除制定时间之前的文件
         shan_chu_zhi_ding_shi_jian_qian_de_wen_jian(1, 3, strFilePath);
+
+        //判断相应文件是否存在，不存在则创建，并设置初值
+        que_bao_wen_jian_cun_zai(strFilePath, strFileName, "请按F5刷新");
 
         //从文件读取数据
         pageStr = fo.readOneFile(strFilePath, strFileName);

@@ -50,10 +50,10 @@ public class Class_huo_qu_geng_xin_liu_lan_ci_shu : PublicClass, System.Web.Sess
 
         string smalldirname = Request.UserHostAddress + "and" + id + ".txt";
 
+        shan_chu_zhi_ding_shi_jian_qian_de_wen_jian(1, 3, path);
+
         //判断文件是否存在
         que_bao_wen_jian_cun_zai(path, smalldirname, "请按F5刷新");
-
-        shan_chu_zhi_ding_shi_jian_qian_de_wen_jian(1, 3, path);
 
 
         pageStr = fo.readOneFile(path, smalldirname);

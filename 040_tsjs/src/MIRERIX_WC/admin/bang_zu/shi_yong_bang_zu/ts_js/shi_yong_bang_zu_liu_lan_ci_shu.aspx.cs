@@ -25,9 +25,9 @@ public partial class Class_shi_yong_bang_zu_liu_lan_ci_shu : PublicClass
         bool a_qian_xin_hao = false;
         //浏览次数
         int c_liu_lan_ci_shu = 0;
+        shan_chu_zhi_ding_shi_jian_qian_de_wen_jian(1, 3, c_que_lu_jing);//删除超时的文件
         //新建认证文件
         que_bao_wen_jian_cun_zai(c_que_lu_jing, c_wen_jian_ming, "请按F5刷新");//确保文件的存在
-        shan_chu_zhi_ding_shi_jian_qian_de_wen_jian(1, 3, c_que_lu_jing);//删除超时的文件
         //读取验证文件并整理至有效数据
         pageStr = fo.readOneFile(c_que_lu_jing, c_wen_jian_ming);//准备验证文件
 
