@@ -1,4 +1,4 @@
-import re, uuid
+import re, sqlite3, uuid
 import urllib.request
 
 from test_shopping import add_to_bag, generate_product_pages, meta_url
@@ -54,7 +54,7 @@ def test_site_settings_change_the_shop_name_and_cache_time(site, browser):
     browser.post("/admin/wang_zhan_she_zhi.aspx?xing_wei=xiu_gai", fields)
 
 
-def test_order_list_filters_search_and_bulk_actions(browser):
+def test_order_list_filters_search_and_bulk_actions(site, browser):
     first, second = place_orders(browser, 2)
     browser.admin_login()
     assert {first, second} <= set(listed(browser.get(ORDERS)))
@@ -73,13 +73,21 @@ def test_order_list_filters_search_and_bulk_actions(browser):
     assert "成功删除1条信息" in browser.post(ORDERS, {"xing_wei": "shang_chu", "xuan_ze1": second, "xuan_ze2": "x"})
     assert second not in listed(browser.get(ORDERS))
 
-    edit = browser.get("/admin/shang_pin/ding_dan_xiu_gai/?ding_dan_id=%s&fan_hui_url=%s" % (first, ORDERS))
+    db = sqlite3.connect(site.root + "/App_Data/shop.db")
+    db.execute("insert into er_shou_fang (id) values (?)", (first,))
+    db.commit()
+    edit_link = re.search(r'href="(\.\./ding_dan_xiu_gai/\?ding_dan_id=%s&fan_hui_url=[^"]+)"' % first, browser.get(ORDERS)).group(1)
+    edit = browser.get(edit_link)
     assert "订购人" in edit and "张三" in edit
-    deal = {"cheng_jiao_jia": "100", "mian_ji": "80", "shi": "2", "ting": "1", "wei": "1", "chu": "1",
-            "xiao_qu_ming": "阳光小区", "xiao_qu_di_zhi": "人民路1号", "kh_xing_ming": "赵六", "kh_dian_hua": "13600000000"}
-    assert "客户评价不能少于10个字符" in browser.post("?xing_wei=ti_jiao", dict(deal, kh_ping_jia="很好", fan_hui_url=ORDERS))
-    saved = browser.post("?xing_wei=ti_jiao", dict(deal, kh_ping_jia="服务很好，送货及时，非常满意", fan_hui_url=ORDERS))
-    assert "修改成功" in saved and "URL=" + ORDERS in saved
+    form = dict(re.findall(r'<input type="hidden" name="(\w+)" value="([^"]*)">', edit))
+    action = re.search(r'<form method="post"(?: action="([^"]*)")?>', edit).group(1) or browser.referer  # none: its own address
+    deal = dict(form, cheng_jiao_jia="100", mian_ji="80", shi="2", ting="1", wei="1", chu="1",
+                xiao_qu_ming="阳光小区", xiao_qu_di_zhi="人民路1号", kh_xing_ming="赵六", kh_dian_hua="13600000000")
+    assert "客户评价不能少于10个字符" in browser.post(action, dict(deal, kh_ping_jia="很好"))
+    saved = browser.post(action, dict(deal, kh_ping_jia="服务很好，送货及时，非常满意"))
+    assert "修改成功" in saved and "URL=" + browser.base + ORDERS in saved
+    assert db.execute("select kh_xing_ming, shi_fou_cheng_jiao from er_shou_fang where id = ?", (first,)).fetchall() == [("赵六", 1)]
+    db.close()
 
 
 def test_reviews_read_reply_and_delete(browser):
