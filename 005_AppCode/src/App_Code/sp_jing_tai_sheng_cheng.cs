@@ -305,10 +305,6 @@ public class sp_jing_tai_sheng_cheng : PublicClass
         pageStr = pageStr.Replace("{$ji_fen}", temp_ji_fen);
 
         string temp_shuzi3 = (System.Convert.ToDouble(temp_xian_jia) / System.Convert.ToDouble(temp_yuan_jia) * 10).ToString("0.0");
-        if (temp_shuzi3.Replace(".", "") == temp_shuzi3)
-        {
-            temp_shuzi3 = ti_qu_zi_fu(temp_shuzi3, 1) + "." + temp_shuzi3.Substring(1);
-        }
 
         pageStr = pageStr.Replace("{$zhe_kou}", temp_shuzi3);
 

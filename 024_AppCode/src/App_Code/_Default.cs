@@ -277,10 +277,6 @@ public class zhan_shi_Default : PublicClass, IRequiresSessionState
         pageStr = pageStr.Replace("{$ji_fen}", shang_pin_ji_fen);
         double zhe_kou_zhi = (Convert.ToDouble(shang_pin_xian_jia) / Convert.ToDouble(shang_pin_yuan_jia)) * 10;
         string zhe_kou = zhe_kou_zhi.ToString("0.0");
-        if (zhe_kou.Replace(".", "") == zhe_kou)
-        {
-            zhe_kou = ti_qu_zi_fu(zhe_kou, 1) + "." + zhe_kou.Substring(1);
-        }
         pageStr = pageStr.Replace("{$zhe_kou}", zhe_kou);
         pageStr = pageStr.Replace("{$jie_sheng}", (Convert.ToDouble(shang_pin_yuan_jia) - Convert.ToDouble(shang_pin_xian_jia)).ToString());
         pageStr = pageStr.Replace("{$chi_ma1}", shang_pin_chi_ma1);

@@ -1249,10 +1249,6 @@ public partial class wqtg_Default : PublicClass
 
             string guo_du;
             guo_du = ((System.Convert.ToDouble(myDataTable.Rows[shu]["xian_jia"].ToString())) / (System.Convert.ToDouble(myDataTable.Rows[shu]["yuan_jia"].ToString())) * 10).ToString("0.0");
-            if (guo_du.Replace(".", "") == guo_du)
-            {
-                guo_du = ti_qu_zi_fu(guo_du, 1) + "." + guo_du.Substring(1);
-            }
 
             fan_hui_lie[0] = fan_hui_lie[0] + "" + guo_du + "";
             //预留商品统计标签

@@ -1354,10 +1354,6 @@ public class _Default : PublicClass, IRequiresSessionState
             str_xin_xi_lie_biao[0] = str_xin_xi_lie_biao[0] + "<div class=\"z_z_h3_t_j_zuo\"><font color=\"#666666\" STYLE=\"font-size: 12px;\">折扣：</font>";
             string str_zhe_kou = (Convert.ToDouble(daGridTable.Rows[j]["xian_jia"].ToString()) / Convert.ToDouble(daGridTable.Rows[j]["yuan_jia"].ToString()) * 10).ToString("0.0");
 
-            if (str_zhe_kou.Replace(".", "") == str_zhe_kou)
-            {
-                str_zhe_kou = ti_qu_zi_fu(str_zhe_kou, 1) + "." + str_zhe_kou.Substring(1);
-            }
                 
             str_xin_xi_lie_biao[0] = str_xin_xi_lie_biao[0] + str_zhe_kou;
             str_xin_xi_lie_biao[0] = str_xin_xi_lie_biao[0] + "</div>";
