@@ -85,7 +85,7 @@ def test_order_list_filters_search_and_bulk_actions(site, browser):
                 xiao_qu_ming="阳光小区", xiao_qu_di_zhi="人民路1号", kh_xing_ming="赵六", kh_dian_hua="13600000000")
     assert "客户评价不能少于10个字符" in browser.post(action, dict(deal, kh_ping_jia="很好"))
     saved = browser.post(action, dict(deal, kh_ping_jia="服务很好，送货及时，非常满意"))
-    assert "修改成功" in saved and "URL=" + browser.base + ORDERS in saved
+    assert "修改成功" in saved and "URL=" + ORDERS in saved  # back to the list, on this site
     assert db.execute("select kh_xing_ming, shi_fou_cheng_jiao from er_shou_fang where id = ?", (first,)).fetchall() == [("赵六", 1)]
     db.close()
 

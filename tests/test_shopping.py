@@ -1,10 +1,10 @@
-import hashlib, os, re, urllib.parse
+import hashlib, html, os, re, urllib.parse
 
 BAG = "/yong_hu/gou_wu_dai/"
 
 
 def meta_url(page):
-    return re.search(r"URL=([^'\"]+)'", page).group(1)
+    return html.unescape(re.search(r"URL=([^'\"]+)'", page).group(1))  # as a browser reads the attribute
 
 
 def generate_product_pages(browser):

@@ -91,7 +91,7 @@ public partial class huo_qu_geng_xin_lie_biao : PublicClass
 
         if (guan_jian_ci != "" && guan_jian_ci != null)//检查关键词是否为空或者系统传过来的参数
         {
-            guan_jian_ci_url = "&guan_jian_ci=" + guan_jian_ci;
+            guan_jian_ci_url = "&guan_jian_ci=" + Server.UrlEncode(guan_jian_ci);
             string guan_jian_ci_sql = guan_jian_ci.Replace("'", "''");
             cha_xun_guan_jian_ci_tiao_jian = "where  biao_ti like '%" + guan_jian_ci_sql + "%' or nei_rong like '%" + guan_jian_ci_sql + "%'";
         }
@@ -225,6 +225,7 @@ public partial class huo_qu_geng_xin_lie_biao : PublicClass
         OleDbDataReader hu_dian_ping_Reader = dian_ping.OleDbHelper15.GetDataReader(sql);
         while (hu_dian_ping_Reader.Read())
         {
+            cphlj = ""; cpm = ""; yhm = "";
             //商品名称
             sql = "select top 1 id,sp_ming_cheng,fa_bu_shi_jian from [shang_pin] where id = " + hu_dian_ping_Reader["shang_pin_id"].ToString();
             OleDbDataReader shang_pin_Reader = shang_pin.OleDbHelper8.GetDataReader(sql);
@@ -260,7 +261,7 @@ public partial class huo_qu_geng_xin_lie_biao : PublicClass
             pinglun += "<div STYLE=\"margin:20px 0 0 10px;font-size: 12px;font-weight: bold;color: #000000;\">" + yhm + "评论了Ta在" + wzm + "买到的</div>";
             pinglun += "<div class=\"z_y_h_x2_cp\"><a href=\"../../../../sp" + cphlj + ".html\" >" + cpm + "</a></div>";
             pinglun += "<div STYLE=\"margin:5px 0 0 10px;font-size: 14px;font-weight: bold;color: #000000;\"><img src=\"../../../../tu_pian/rgwf.gif\" width=\"20\" height=\"30\" ";
-            pinglun += "border=\"0\">" + hu_dian_ping_Reader["nei_rong"].ToString() + "</div>";
+            pinglun += "border=\"0\">" + HttpUtility.HtmlEncode(hu_dian_ping_Reader["nei_rong"].ToString()) + "</div>";
             pinglun += "</div>";
 
         }
@@ -384,7 +385,7 @@ public partial class huo_qu_geng_xin_lie_biao : PublicClass
 
         //获取传过来的“页”参数
         string di_ji_ye = "";
-        di_ji_ye = Request.QueryString["ye"];
+        di_ji_ye = zhi_liu_shu_zi(Request.QueryString["ye"]);
 
         int zhi_ding_ye = Convert.ToInt32(di_ji_ye);
 

@@ -160,6 +160,8 @@ public partial class wyzx_Default : PublicClass
       }
       else
       {
+        oledbdr.Close();
+        yong_hu.OleDbHelper16.Close();
         return "<script> alert('没有此用户名 ！'); </script><meta http-equiv=refresh content='0;URL=../../../deng_lu/'>";
       }
 

@@ -65,7 +65,9 @@ public class admin_deng_lu : PublicClass, IRequiresSessionState
                 string yan_zheng_ma;
                 yan_zheng_ma = Request.Form["yan_zheng_ma"];
                 if (yan_zheng_ma == null) { yan_zheng_ma = "无"; }//如果是从浏览器地址栏访问loging.aspx 验证码就为空 则设定错误
-                if (Session["yan_zheng_ma"] != null && Session["yan_zheng_ma"].ToString() == yan_zheng_ma)//检查验证码是否正确
+                object yan_zheng_ma_hui_hua = Session["yan_zheng_ma"];
+                Session.Remove("yan_zheng_ma");//验证码只能用一次
+                if (yan_zheng_ma_hui_hua != null && yan_zheng_ma_hui_hua.ToString() == yan_zheng_ma)//检查验证码是否正确
                 {
                     #endregion
                     #region 检查数据库用户名密码
@@ -81,7 +83,7 @@ public class admin_deng_lu : PublicClass, IRequiresSessionState
                             string sql = "select yong_hu_ming,mi_ma from [guang_li_yuan] where id = 1";
                             OleDbDataReader read = guang_li_yuan.OleDbHelper2.GetDataReader(sql);
                             read.Read();
-                            if (read["yong_hu_ming"].ToString().ToLower().ToString() == yong_hu.ToLower().ToString() && read["mi_ma"].ToString().ToLower().ToString() == mi_ma.ToLower().ToString())//不区分大小写比较
+                            if (read["yong_hu_ming"].ToString().ToLower().ToString() == yong_hu.ToLower().ToString() && mi_ma_xiang_fu(mi_ma, read["mi_ma"].ToString()))//用户名不区分大小写, 密码比较散列
                             {
 
                                 #region 创建登录
@@ -107,7 +109,7 @@ public class admin_deng_lu : PublicClass, IRequiresSessionState
                 }
                 else
                 {
-                    return "<script> alert('验证码输入错误请 重新填写'); </script><meta http-equiv=refresh content='0;URL=" + Convert.ToString(Request.UrlReferrer) + "'>";
+                    return "<script> alert('验证码输入错误请 重新填写'); </script><meta http-equiv=refresh content='0;URL=" + lai_yuan_ye() + "'>";
                 }
                 break;
             default:

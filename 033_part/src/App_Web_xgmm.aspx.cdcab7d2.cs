@@ -48,7 +48,7 @@ namespace ASP {
         
         protected void Page_Load(object sender, System.EventArgs e) {
          
-         string key = "test";
+         string key = System.Configuration.ConfigurationManager.AppSettings["wang_yin_mi_yao"];//网银商户密钥, 在 web.config 中设置
          
          v_oid=Request["v_oid"];//商户网站唯一订单号
          v_pstatus=Request["v_pstatus"];//支付结果状态码
@@ -63,7 +63,7 @@ namespace ASP {
          
          md5str  = v_oid+v_pstatus+v_amount+v_moneytype+key;
          md5str = FormsAuthentication.HashPasswordForStoringInConfigFile(md5str,"md5").ToUpper();
-        if(md5str == v_md5str)
+        if(!string.IsNullOrEmpty(key) && md5str == v_md5str)
          {
           Response.Write("ok");
 
@@ -72,7 +72,7 @@ namespace ASP {
                         {
                          sql = "select top 1 id,xia_dan_shi_jian,jin_e,zhi_fu,xu_lie_hao from [ding_dan]  where id = " + orderId.ToString() + " order by id desc";
                     System.Data.OleDb.OleDbDataReader read = ding_dan.OleDbHelper21.GetDataReader(sql);
-                    read.Read();
+                    if (!read.Read()) { read.Close(); ding_dan.OleDbHelper21.Close(); return; }
                      
                     string  pay = read["zhi_fu"].ToString(); 
 

@@ -50,6 +50,8 @@ public class zhu_ce_yan_zheng : System.Web.UI.Page, System.Web.SessionState.IReq
                     {
                         if (read_yong_hu_ming["yong_hu_ming"].ToString().ToLower().ToString() == zhi.ToLower().ToString())
                         {
+                            read_yong_hu_ming.Close();
+                            yong_hu.OleDbHelper16.Close();
                             return "<font color=red><strong>此用户名已经被注册</strong></font>";    
                         }                                                
                     }
@@ -65,6 +67,8 @@ public class zhu_ce_yan_zheng : System.Web.UI.Page, System.Web.SessionState.IReq
                     {
                         if (read_Email["Email"].ToString().ToLower().ToString() == zhi.ToLower().ToString())
                         {
+                            read_Email.Close();
+                            yong_hu.OleDbHelper16.Close();
                             return "<font color=red><strong>此邮箱已被注册</strong></font>";    
                         }                                                
                     }
@@ -80,6 +84,8 @@ public class zhu_ce_yan_zheng : System.Web.UI.Page, System.Web.SessionState.IReq
                     {                        
                         if (read_shou_ji["shou_ji"].ToString().ToLower().ToString() == zhi.ToLower().ToString())
                         {
+                            read_shou_ji.Close();
+                            yong_hu.OleDbHelper16.Close();
                             return "<font color=red><strong>此手机号码已被注册</strong></font>";    
                         }                                                
                     }
@@ -89,7 +95,7 @@ public class zhu_ce_yan_zheng : System.Web.UI.Page, System.Web.SessionState.IReq
                 break;
                 case "yan_zheng_yan_zheng_ma":
                     huo_qu_de_zhi = "验证码输入正确";
-                    if (Session["yan_zheng_ma"].ToString() != zhi.ToLower().ToString())
+                    if (Session["yan_zheng_ma"] == null || Session["yan_zheng_ma"].ToString() != zhi.ToLower().ToString())
                     {
                         return "<font color=red><strong>请输入正确的验证码</strong></font>";
                     }
@@ -212,11 +218,11 @@ public class zhu_ce_yan_zheng : System.Web.UI.Page, System.Web.SessionState.IReq
                     {
                         if (jia_shu == shu_liang)
                         {
-                            huo_qu_de_zhi = "<a href='#' onClick=\"jiang_zhi_bao_cun_dao_wen_ben_kuang('" + read_huo_qu_ming_zi["xing_ming"].ToString() + "','" + read_huo_qu_ming_zi["id"].ToString() + "')\">" + read_huo_qu_ming_zi["xing_ming"].ToString() + " 手机号码： " + read_huo_qu_ming_zi["shou_ji"].ToString() + "</a><br>";
+                            huo_qu_de_zhi = "<a href='#' onClick=\"jiang_zhi_bao_cun_dao_wen_ben_kuang('" + System.Web.HttpUtility.HtmlAttributeEncode(System.Web.HttpUtility.JavaScriptStringEncode(read_huo_qu_ming_zi["xing_ming"].ToString())) + "','" + read_huo_qu_ming_zi["id"].ToString() + "')\">" + System.Web.HttpUtility.HtmlEncode(read_huo_qu_ming_zi["xing_ming"].ToString()) + " 手机号码： " + System.Web.HttpUtility.HtmlEncode(read_huo_qu_ming_zi["shou_ji"].ToString()) + "</a><br>";
                         }
                         else
                         {
-                            huo_qu_de_zhi += "<a href='#' onClick=\"jiang_zhi_bao_cun_dao_wen_ben_kuang('" + read_huo_qu_ming_zi["xing_ming"].ToString() + "','" + read_huo_qu_ming_zi["id"].ToString() + "')\">" + read_huo_qu_ming_zi["xing_ming"].ToString() + " 手机号码： " + read_huo_qu_ming_zi["shou_ji"].ToString() + "</a><br>";
+                            huo_qu_de_zhi += "<a href='#' onClick=\"jiang_zhi_bao_cun_dao_wen_ben_kuang('" + System.Web.HttpUtility.HtmlAttributeEncode(System.Web.HttpUtility.JavaScriptStringEncode(read_huo_qu_ming_zi["xing_ming"].ToString())) + "','" + read_huo_qu_ming_zi["id"].ToString() + "')\">" + System.Web.HttpUtility.HtmlEncode(read_huo_qu_ming_zi["xing_ming"].ToString()) + " 手机号码： " + System.Web.HttpUtility.HtmlEncode(read_huo_qu_ming_zi["shou_ji"].ToString()) + "</a><br>";
                         }
                         jia_shu--;
                     }

@@ -229,9 +229,9 @@ CREATE TABLE [zi_lei] (
   shang_ji_fen_lei_id INTEGER DEFAULT 0
 );
 
--- 网站设置(id 1), 后台账号 admin / admin123
+-- 网站设置(id 1), 后台账号 admin / admin123 (密码存的是 盐:散列, 见 PublicClass.mi_ma_san_lie)
 INSERT INTO [guang_li_yuan] (id, yong_hu_ming, mi_ma, wan_zhan_ming, gong_si_qu_yu, lian_xi_ren, di_zhi, dian_hua1, dian_hua2, dian_hua3, you_xiang, bie_an, gong_zuo_shi_jian, yun_fei, mian_yun_fei, tong_ji_dai_ma, fu_wu_fan_wei, qq1, qq2, qq3, you_qing_lian_jie_yao_qiu)
-VALUES (1, 'admin', 'admin123', '美妆特卖', '上海', '王经理', '上海市南京路1号', '021-12345678', '', '', 'service@shop.example', '沪ICP备00000000号', '9:00-18:00', '10', '99', '', '全国', '', '', '', '');
+VALUES (1, 'admin', 'AoxIP1nn1Pc2moixetXTwA==:H1QLkA5gXZ+41ZheuI6qqdhuqjo=', '美妆特卖', '上海', '王经理', '上海市南京路1号', '021-12345678', '', '', 'service@shop.example', '沪ICP备00000000号', '9:00-18:00', '10', '99', '', '全国', '', '', '', '');
 
 INSERT INTO [da_lei] (id, fen_lei_ming) VALUES (1, '护肤'), (2, '彩妆');
 INSERT INTO [zi_lei] (id, fen_lei_ming, shang_ji_fen_lei_id) VALUES (1, '面霜', 1), (2, '精华', 1), (3, '口红', 2);
@@ -261,9 +261,9 @@ INSERT INTO [guang_gao] (guang_gao_ming, guang_gao_gif, guang_gao_link, guang_ga
 INSERT INTO [link] (link_ming, link_url, tu_pian_url, lian_jie_lei_xing) VALUES
        ('示例链接', 'http://www.example.com/', '', 0), ('示例图片链接', 'http://www.example.com/', 'tu_pian/wu_tu.gif', 1);
 
--- 示例会员(密码 123456, 支付方式: 网上银行 - 工商银行) 和他的点评、留言
+-- 示例会员(密码 123456 的 盐:散列, 支付方式: 网上银行 - 工商银行) 和他的点评、留言
 INSERT INTO [yong_hu] (id, yong_hu_ming, mi_ma, Email, shou_ji, xing_ming, zhu_ce_shi_jian, yong_hu_lei_xing, ji_fen, yu_e, zhi_fu_da_lei, zhi_fu_zi_lei)
-VALUES (1, 'zhangsan', '123456', 'zhangsan@example.com', '13800000000', '张三', '2026-11-1 8:00:00', 0, 120, 0, 1, 2);
+VALUES (1, 'zhangsan', '7YPrbHJgFKkmLVDUnKXg7w==:mIUVsb1rXLA3jNkSAmfIiUD3rCI=', 'zhangsan@example.com', '13800000000', '张三', '2026-11-1 8:00:00', 0, 120, 0, 1, 2);
 INSERT INTO [dian_ping] (shang_pin_id, yong_hu_id, nei_rong, hui_fu, Time, zhuang_tai) VALUES
        (1, 1, '用了一周皮肤很水润', '谢谢您的支持', '2026-12-5 12:00:00', 2), (2, 1, '颜色很正', '', '2026-12-6 12:00:00', 0);
 INSERT INTO [liu_yan_ban] (nei_rong, yong_hu_id, shi_jian, hui_fu, zhuang_tai) VALUES ('什么时候发货？', 1, '2026-12-6 8:00:00', '下单后两天内发货', 2);

@@ -27,7 +27,7 @@ public partial class Class_guan_yu_wo_men_liu_lan_ci_shu : PublicClass
        
         string path = @"\admin\bang_zu\guan_yu_wo_men\kong_zhi\";
 
-        string chu_fa_neir = Request.UserHostAddress + "and" + id.ToString() + ".txt";
+        string chu_fa_neir = Request.UserHostAddress.Replace(":", "-") + "and" + id.ToString() + ".txt";
         Boolean isXiao = false;
        
 
@@ -58,7 +58,7 @@ public partial class Class_guan_yu_wo_men_liu_lan_ci_shu : PublicClass
             c = guan_yu_wo_men.OleDbHelper14.ExecuteScalar("select zong_dian_ji from [guan_yu_wo_men]  where id = " + id);
             guan_yu_wo_men.OleDbHelper14.Close();
             c++;
-            string sql = "update [guan_yu_wo_men] set zong_dian_ji = '" + c + "' where id = " + id;
+            string sql = "update [guan_yu_wo_men] set zong_dian_ji = zong_dian_ji + 1 where id = " + id;
             guan_yu_wo_men.OleDbHelper14.ExecuteCmd(sql);
             guan_yu_wo_men.OleDbHelper14.Close();
              fo.writeOneFile(path, chu_fa_neir, c.ToString());

@@ -270,6 +270,12 @@ public class sp_jing_tai_sheng_cheng : PublicClass
             temp_tui_ran_radio = dr_shang_pin["tui_jia_shi_jian"].ToString();
             temp_gou_mai_ren_shu = dr_shang_pin["gou_mai_ren_shu"].ToString();
         }
+        else
+        {
+            dr_shang_pin.Close();
+            OleDbHelper8.Close();
+            return "没有此商品";
+        }
 
         dr_shang_pin.Close();
         dr_shang_pin.Dispose();

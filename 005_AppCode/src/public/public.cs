@@ -327,47 +327,47 @@ public class PublicClass : System.Web.UI.Page
     public int yong_hu_deng_ji(int ji_fen)
     {
         int dj = 1;
-        if (ji_fen > 101 && ji_fen < 500)
+        if (ji_fen >= 101 && ji_fen <= 500)
         {
             //2级
             dj = 2;
         }
-        else if (ji_fen > 501 && ji_fen < 2500)
+        else if (ji_fen >= 501 && ji_fen <= 2500)
         {
             //3级
             dj = 3;
         }
-        else if (ji_fen > 2501 && ji_fen < 5500)
+        else if (ji_fen >= 2501 && ji_fen <= 5500)
         {
             //4级
             dj = 4;
         }
-        else if (ji_fen > 5501 && ji_fen < 10000)
+        else if (ji_fen >= 5501 && ji_fen <= 10000)
         {
             //5级
             dj = 5;
         }
-        else if (ji_fen > 10001 && ji_fen < 20000)
+        else if (ji_fen >= 10001 && ji_fen <= 20000)
         {
             //6级
             dj = 6;
         }
-        else if (ji_fen > 20001 && ji_fen < 40000)
+        else if (ji_fen >= 20001 && ji_fen <= 40000)
         {
             //7级
             dj = 7;
         }
-        else if (ji_fen > 40001 && ji_fen < 80000)
+        else if (ji_fen >= 40001 && ji_fen <= 80000)
         {
             //8级
             dj = 8;
         }
-        else if (ji_fen > 80001 && ji_fen < 140000)
+        else if (ji_fen >= 80001 && ji_fen <= 140000)
         {
             //9级
             dj = 9;
         }
-        else if (ji_fen > 140001)
+        else if (ji_fen >= 140001)
         {
             //10级
             dj = 10;
@@ -641,7 +641,7 @@ public class PublicClass : System.Web.UI.Page
         }
         pageStr = fo.readOneFile("\\", wen_jian);
 
-        string ping_bi_ip = Request.UserHostAddress;
+        string ping_bi_ip = Session.SessionID;
 
         string dang_qian_ip_zhuang_tai = "";
 
@@ -698,7 +698,7 @@ public class PublicClass : System.Web.UI.Page
     }
 
     /// <summary>
-    /// 功能:当登录正确时 建立文件 记录登录的ip
+    /// 功能:当登录正确时 建立文件 记录登录的会话(SessionID)
     /// </summary>
     /// <returns></returns>
     public string chuang_jian_deng_lu(string mo_shi)
@@ -714,7 +714,7 @@ public class PublicClass : System.Web.UI.Page
         }
         pageStr = fo.readOneFile("\\", wen_jian);
 
-        string ping_bi_ip = Request.UserHostAddress;
+        string ping_bi_ip = Session.SessionID;
 
         DateTime now_time = System.DateTime.Now;
 
@@ -753,7 +753,7 @@ public class PublicClass : System.Web.UI.Page
         return "";
     }
     /// <summary>
-    /// 功能:退出登录 清除ip 和时间
+    /// 功能:退出登录 清除会话 和时间
     /// </summary>
     /// <returns></returns>
     public string tui_chu_deng_lu(string mo_shi)
@@ -769,7 +769,7 @@ public class PublicClass : System.Web.UI.Page
         }
         pageStr = fo.readOneFile("\\", wen_jian);
 
-        string ping_bi_ip = Request.UserHostAddress;
+        string ping_bi_ip = Session.SessionID;
 
         string dang_qian_ip_zhuang_tai = "";
 
@@ -807,17 +807,17 @@ public class PublicClass : System.Web.UI.Page
         return dang_qian_ip_zhuang_tai;
     }
     /// <summary>
-    /// 功能: 记录一个(用户id 和 ip)键值对 并让他们可以来回相互找到
+    /// 功能: 记录一个(用户id 和 会话SessionID)键值对 并让他们可以来回相互找到
     /// 写函数时 yong_hu_id,xing_wei 必须使用数据而他们的值为set和get 分别为设置键值与取的键值
     /// </summary>
     /// <param name="yong_hu_id">用户id</param>
-    /// <param name="xing_wei">设置还是取得ip和yong_hu_id的键值</param>
+    /// <param name="xing_wei">设置还是取得会话和yong_hu_id的键值</param>
     /// <returns></returns>
     public string set_or_get_ip_admin(string yong_hu_id, string xing_wei)
     {
         pageStr = fo.readOneFile("\\", "ip对用户名.txt");
 
-        string ping_bi_ip = Request.UserHostAddress;
+        string ping_bi_ip = Session.SessionID;
 
         string dang_qian_ip_zhuang_tai = "";
 
@@ -1219,10 +1219,10 @@ public class PublicClass : System.Web.UI.Page
     public int get_url_or_form_zhi(string dui_xiang_ming, int mo_ren_int)
     {
         string str = "";
-        str = zhi_liu_shu_zi(HttpContext.Current.Request.QueryString[dui_xiang_ming]);
+        str = Regex.Replace(HttpContext.Current.Request.QueryString[dui_xiang_ming] ?? "", "[^0-9]", "");
         if (str == null || str == "")
         {
-            str = zhi_liu_shu_zi(HttpContext.Current.Request.Form[dui_xiang_ming]);
+            str = Regex.Replace(HttpContext.Current.Request.Form[dui_xiang_ming] ?? "", "[^0-9]", "");
             if (str == null || str == "")
             {
                 str = mo_ren_int.ToString();
@@ -1250,6 +1250,34 @@ public class PublicClass : System.Web.UI.Page
             }
         }
         return str;
+    }
+
+    /// <summary>
+    /// "返回来源页面在本站的地址(已转义 可直接写入页面) 没有来源页面时返回本页地址"
+    /// </summary>
+    /// <returns>类型为 string</returns>
+    public string lai_yuan_ye()
+    {
+        return HttpUtility.HtmlAttributeEncode(Request.UrlReferrer != null ? Request.UrlReferrer.PathAndQuery : Request.Url.AbsolutePath);
+    }
+
+    /// <summary>
+    /// "密码加盐散列(PBKDF2) 数据库中只存 盐:散列"
+    /// </summary>
+    public string mi_ma_san_lie(string mi_ma)
+    {
+        byte[] yan = new byte[16];
+        new RNGCryptoServiceProvider().GetBytes(yan);
+        return Convert.ToBase64String(yan) + ":" + Convert.ToBase64String(new Rfc2898DeriveBytes(mi_ma ?? "", yan, 10000).GetBytes(20));
+    }
+
+    /// <summary>
+    /// "检查填写的密码是否与数据库中的 盐:散列 相符(区分大小写)"
+    /// </summary>
+    public bool mi_ma_xiang_fu(string mi_ma, string cun_chu)
+    {
+        string[] bu_fen = cun_chu.Split(':');
+        return bu_fen.Length == 2 && Convert.ToBase64String(new Rfc2898DeriveBytes(mi_ma ?? "", Convert.FromBase64String(bu_fen[0]), 10000).GetBytes(20)) == bu_fen[1];
     }
     #endregion
     #endregion
@@ -1343,7 +1371,7 @@ public class PublicClass : System.Web.UI.Page
         }
         else
         {
-            int tthan_yu_r = 0;
+            int tthan_yu_r = i - 1;
             i--;
             for (int j = 1; j < zuo_you_ge_xian_shi_duo_shao; j++)
             {

@@ -111,7 +111,7 @@ public class cheng_gong_ti_jiao_Default:PublicClass
         int z_id = 1;
 
         s = "";
-        s = Request.QueryString["ye"];
+        s = zhi_liu_shu_zi(Request.QueryString["ye"]);
         n = Convert.ToInt32(s); //测试是否字符转换成数字exception
         if (s == "" || s == null || s == "0")
         {
@@ -235,16 +235,16 @@ public class cheng_gong_ti_jiao_Default:PublicClass
         pageStr += fo.readOneFile("\\mo_ban\\", "wei.html");
 
         //取传过来的值
-        da_lei = get_url_or_form_zhi("da_lei", "0");
-        zi_lei = get_url_or_form_zhi("zi_lei", "0");
-        pin_pai = get_url_or_form_zhi("pin_pai", "0");
-        gong_xiao = get_url_or_form_zhi("gong_xiao", "0");
-        ye = get_url_or_form_zhi("ye", "0");
-        zhan_kai_zi_lei = get_url_or_form_zhi("zhan_kai_zi_lei", "0");
-        zi_lei_geng_duo = get_url_or_form_zhi("zi_lei_geng_duo", "0");
-        pin_pai_geng_duo = get_url_or_form_zhi("pin_pai_geng_duo", "0");
-        gong_xiao_geng_duo = get_url_or_form_zhi("gong_xiao_geng_duo", "0");
-        pai_xu = get_url_or_form_zhi("pai_xu", "0");
+        da_lei = System.Web.HttpUtility.UrlEncode(get_url_or_form_zhi("da_lei", "0"));
+        zi_lei = System.Web.HttpUtility.UrlEncode(get_url_or_form_zhi("zi_lei", "0"));
+        pin_pai = System.Web.HttpUtility.UrlEncode(get_url_or_form_zhi("pin_pai", "0"));
+        gong_xiao = System.Web.HttpUtility.UrlEncode(get_url_or_form_zhi("gong_xiao", "0"));
+        ye = System.Web.HttpUtility.UrlEncode(get_url_or_form_zhi("ye", "0"));
+        zhan_kai_zi_lei = System.Web.HttpUtility.UrlEncode(get_url_or_form_zhi("zhan_kai_zi_lei", "0"));
+        zi_lei_geng_duo = System.Web.HttpUtility.UrlEncode(get_url_or_form_zhi("zi_lei_geng_duo", "0"));
+        pin_pai_geng_duo = System.Web.HttpUtility.UrlEncode(get_url_or_form_zhi("pin_pai_geng_duo", "0"));
+        gong_xiao_geng_duo = System.Web.HttpUtility.UrlEncode(get_url_or_form_zhi("gong_xiao_geng_duo", "0"));
+        pai_xu = System.Web.HttpUtility.UrlEncode(get_url_or_form_zhi("pai_xu", "0"));
 
         ping_dao_mu_lu_ming = "yong_hu\\gou_wu_dai\\cheng_gong_ti_jiao";
         ping_dao_ming = "成功提交";
@@ -330,6 +330,8 @@ public class cheng_gong_ti_jiao_Default:PublicClass
         }
         else
         {
+            dr.Close();
+            yong_hu.OleDbHelper16.Close();
             return "<script> alert('没有此用户名 ！'); </script>" +
                   "<meta http-equiv=refresh content='0;URL=../../../deng_lu/'>";
         }
@@ -422,7 +424,7 @@ public class cheng_gong_ti_jiao_Default:PublicClass
 				  sql = "select top 1 id,xia_dan_shi_jian,jin_e,zhi_fu,xu_lie_hao from [ding_dan] " +
                         " where yong_hu_id = " + a + " order by id desc";
                 OleDbDataReader dr2 = ding_dan.OleDbHelper21.GetDataReader(sql);
-                dr2.Read();
+                if (!dr2.Read()) { dr2.Close(); ding_dan.OleDbHelper21.Close(); return "<script> alert('您还没有提交订单'); </script><meta http-equiv=refresh content='0;URL=../'>"; }
 
                 String dingdan_id = dr2["id"].ToString();
                 String xiadan_shijian = dr2["xia_dan_shi_jian"].ToString();
@@ -801,7 +803,7 @@ public class cheng_gong_ti_jiao_Default:PublicClass
        
         string cha_xun_tiao_jian;
         cha_xun_tiao_jian = " where zhuang_tai = 0 and yong_hu_id = " + a + " ";
-        pai_xu = get_url_or_form_zhi("pai_xu", "0");
+        pai_xu = System.Web.HttpUtility.UrlEncode(get_url_or_form_zhi("pai_xu", "0"));
       
         if (cha_xun_tiao_jian == "")
         {

@@ -178,16 +178,16 @@ public partial class mjdp_Default : PublicClass
         pageStr += fo.readOneFile("\\mo_ban\\dian_ping\\", "Default.html");
         pageStr += fo.readOneFile("\\mo_ban\\", "wei.html");
         #region 目标url链接中有传递值则进行捕获
-        this.da_lei = get_url_or_form_zhi("da_lei", "0");
-        this.zi_lei = get_url_or_form_zhi("zi_lei", "0");
-        this.pin_pai = get_url_or_form_zhi("pin_pai", "0");
-        this.gong_xiao = get_url_or_form_zhi("gong_xiao", "0");
-        ye = this.get_url_or_form_zhi("ye", "0");
-        this.zhan_kai_zi_lei = this.get_url_or_form_zhi("zhan_kai_zi_lei", "0");
-        this.zi_lei_geng_duo = this.get_url_or_form_zhi("zi_lei_geng_duo", "0");
-        this.pin_pai_geng_duo = this.get_url_or_form_zhi("pin_pai_geng_duo", "0");
-        this.gong_xiao_geng_duo = this.get_url_or_form_zhi("gong_xiao_geng_duo", "0");
-        this.pai_xu = this.get_url_or_form_zhi("pai_xu", "0");
+        this.da_lei = HttpUtility.UrlEncode(get_url_or_form_zhi("da_lei", "0"));
+        this.zi_lei = HttpUtility.UrlEncode(get_url_or_form_zhi("zi_lei", "0"));
+        this.pin_pai = HttpUtility.UrlEncode(get_url_or_form_zhi("pin_pai", "0"));
+        this.gong_xiao = HttpUtility.UrlEncode(get_url_or_form_zhi("gong_xiao", "0"));
+        ye = HttpUtility.UrlEncode(this.get_url_or_form_zhi("ye", "0"));
+        this.zhan_kai_zi_lei = HttpUtility.UrlEncode(this.get_url_or_form_zhi("zhan_kai_zi_lei", "0"));
+        this.zi_lei_geng_duo = HttpUtility.UrlEncode(this.get_url_or_form_zhi("zi_lei_geng_duo", "0"));
+        this.pin_pai_geng_duo = HttpUtility.UrlEncode(this.get_url_or_form_zhi("pin_pai_geng_duo", "0"));
+        this.gong_xiao_geng_duo = HttpUtility.UrlEncode(this.get_url_or_form_zhi("gong_xiao_geng_duo", "0"));
+        this.pai_xu = HttpUtility.UrlEncode(this.get_url_or_form_zhi("pai_xu", "0"));
         #endregion
         //公司区域，联系人，地址，电话1，电话2，电话3，邮箱，别名，万站名，工作时间，运费 免运费，统计使用代码，服务范围
         sql = "select gong_si_qu_yu,lian_xi_ren,di_zhi,dian_hua1,dian_hua2,dian_hua3,you_xiang,bie_an,wan_zhan_ming,gong_zuo_shi_jian,yun_fei,mian_yun_fei,tong_ji_dai_ma,fu_wu_fan_wei,qq1,qq2,qq3 from [guang_li_yuan] where id = 1";
@@ -649,7 +649,7 @@ public partial class mjdp_Default : PublicClass
         //拼接默认的筛选条件
         string fenYeTiaoJian1007 = " where zhuang_tai = 2 ";
 
-        this.pai_xu = this.get_url_or_form_zhi("pai_xu", "0");
+        this.pai_xu = HttpUtility.UrlEncode(this.get_url_or_form_zhi("pai_xu", "0"));
 
         string anZhaoShenMePaiXu = "id";
         string paiXuFangShi = "desc";
@@ -932,7 +932,7 @@ public partial class mjdp_Default : PublicClass
         string[] xin_xi_lie_fen_ye = { "", "" };
 
         string ye = "";
-        ye = Request.QueryString["ye"];//从url中取ye 分页名
+        ye = zhi_liu_shu_zi(Request.QueryString["ye"]);//从url中取ye 分页名
         //曾经犯过错误在这里没有将string转换为int 导致截取的数值没有将页码称号对应起来
         int ye_int = System.Convert.ToInt32(ye);
         if (ye == "" || ye == null || ye == "0")

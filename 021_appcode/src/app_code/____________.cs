@@ -22,7 +22,7 @@ public class Class_gou_wu_da_ren_liu_lan_ci_shu : PublicClass
         int.TryParse(strId, out intId);
 
         string strFilePath = "\\admin\\bang_zu\\gou_wu_da_ren\\kong_zhi\\";
-        string strFileName = Request.UserHostAddress + "and" + intId.ToString() + ".txt";
+        string strFileName = Request.UserHostAddress.Replace(":", "-") + "and" + intId.ToString() + ".txt";
         bool isNew = false;             //是否还在存续期，即是否刷新
         int intCount = 0;               //计数器
 
@@ -52,7 +52,7 @@ public class Class_gou_wu_da_ren_liu_lan_ci_shu : PublicClass
             gou_wu_da_ren.OleDbHelper17.Close();
             intCount += 1;
             //更新数据库
-            string strUpdate = "update [gou_wu_da_ren] set zong_dian_ji = '" + intCount + "' where id = " + intId;
+            string strUpdate = "update [gou_wu_da_ren] set zong_dian_ji = zong_dian_ji + 1 where id = " + intId;
             gou_wu_da_ren.OleDbHelper17.ExecuteCmd(strUpdate);
             gou_wu_da_ren.OleDbHelper17.Close();
 

@@ -203,6 +203,8 @@ public class din_dan_zhuang_tai_Default : PublicClass, System.Web.SessionState.I
 		}
 		else
 		{
+            reader.Close();
+            yong_hu.OleDbHelper16.Close();
             return "<script> alert('没有此用户名 ！'); </script><meta http-equiv=refresh content='0;URL=../../../deng_lu/'>";
 		}
 		reader.Close();
@@ -218,7 +220,7 @@ public class din_dan_zhuang_tai_Default : PublicClass, System.Web.SessionState.I
 		+",zhi_fu_da_lei"
 		+",zhi_fu_zi_lei"
 		+",di_da_cheng_shi"
-		+" from [ding_dan] where id = "+ ding_dan_id+ " order by id desc";
+		+" from [ding_dan] where id = "+ ding_dan_id+ " and yong_hu_id = " + yong_hu_ming + " order by id desc";
 		string xia_dan_shi_jian="";
 		string zhuang_tai="";
 		string zhi_fu="";
@@ -238,6 +240,12 @@ public class din_dan_zhuang_tai_Default : PublicClass, System.Web.SessionState.I
             zhi_fu_zi_lei = reader["zhi_fu_zi_lei"].ToString();
             di_da_cheng_shi = reader["di_da_cheng_shi"].ToString();
 		}
+		else
+		{
+            reader.Close();
+            ding_dan.OleDbHelper21.Close();
+            return "<script> alert('没有此订单 ！'); </script><meta http-equiv=refresh content='0;URL=../../../../yong_hu/wo_de_din_dan/din_dan_guan_li/'>";
+		}
 		reader.Close();
 		reader.Dispose();
 		ding_dan.OleDbHelper21.Close();
@@ -251,7 +259,7 @@ public class din_dan_zhuang_tai_Default : PublicClass, System.Web.SessionState.I
 			sql = "delete from [gou_wu_dai] where ding_dan_id = " + ding_dan_id;
 			gou_wu_dai.OleDbHelper19.ExecuteCmd(sql);
 			gou_wu_dai.OleDbHelper19.Close();
-			return "<script> alert('删除成功(*^__^*)'); </script><meta http-equiv=refresh content='0;URL=" + Request.UrlReferrer.ToString() + "'>";
+			return "<script> alert('删除成功(*^__^*)'); </script><meta http-equiv=refresh content='0;URL=" + lai_yuan_ye() + "'>";
 
 			case "fang_ru_gou_wu_che":
 			sql = "delete from [ding_dan] where id = " + ding_dan_id;
@@ -436,16 +444,16 @@ public class din_dan_zhuang_tai_Default : PublicClass, System.Web.SessionState.I
      string jisuan = gen_ju_ding_dan_id_ji_suan_gou_wu_dai_zong_jin_e(ding_dan_id);
 
      //总计金额
-     double zong_jin_e = Convert.ToInt32(jisuan.Split(',')[0]);
+     double zong_jin_e = Convert.ToDouble(jisuan.Split(',')[0]);
      if (zong_jin_e <= 0)
      {
          return "<script> alert('购物袋中无商品 或者 您已经提交了订单(*^__^*)'); </script><meta http-equiv=refresh content='0;URL=../../../../../../yong_hu/wo_de_din_dan/din_dan_guan_li/'>";
      }
 
      //邮资
-     double you_zi = Convert.ToInt32(yun_fei);
+     double you_zi = Convert.ToDouble(yun_fei);
      //整单价格小于免邮费才收取邮资
-     if (zong_jin_e > Convert.ToInt32(mian_yun_fei))
+     if (zong_jin_e > Convert.ToDouble(mian_yun_fei))
      {
          you_zi = 0;
      }

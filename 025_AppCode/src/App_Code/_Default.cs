@@ -154,12 +154,12 @@ public partial class wqtg_Default : PublicClass
         this.zi_lei = zheng_shu_can_shu(get_url_or_form_zhi("zi_lei", "0"));
         this.pin_pai = zheng_shu_can_shu(get_url_or_form_zhi("pin_pai", "0"));
         this.gong_xiao = zheng_shu_can_shu(get_url_or_form_zhi("gong_xiao", "0"));
-        this.ye = get_url_or_form_zhi("ye", "0");
-        this.zhan_kai_zi_lei = get_url_or_form_zhi("zhan_kai_zi_lei", "0");
-        this.zi_lei_geng_duo = get_url_or_form_zhi("zi_lei_geng_duo", "0");
-        this.pin_pai_geng_duo = get_url_or_form_zhi("pin_pai_geng_duo", "0");
-        this.gong_xiao_geng_duo = get_url_or_form_zhi("gong_xiao_geng_duo", "0");
-        this.pai_xu = get_url_or_form_zhi("pai_xu", "0");
+        this.ye = System.Web.HttpUtility.UrlEncode(get_url_or_form_zhi("ye", "0"));
+        this.zhan_kai_zi_lei = System.Web.HttpUtility.UrlEncode(get_url_or_form_zhi("zhan_kai_zi_lei", "0"));
+        this.zi_lei_geng_duo = System.Web.HttpUtility.UrlEncode(get_url_or_form_zhi("zi_lei_geng_duo", "0"));
+        this.pin_pai_geng_duo = System.Web.HttpUtility.UrlEncode(get_url_or_form_zhi("pin_pai_geng_duo", "0"));
+        this.gong_xiao_geng_duo = System.Web.HttpUtility.UrlEncode(get_url_or_form_zhi("gong_xiao_geng_duo", "0"));
+        this.pai_xu = System.Web.HttpUtility.UrlEncode(get_url_or_form_zhi("pai_xu", "0"));
         this.guan_jian_ci = get_url_or_form_zhi("guan_jian_ci", "0");
 
 
@@ -733,12 +733,12 @@ public partial class wqtg_Default : PublicClass
             qi_shi = "";
 
             //构造词组
-            xiang_xi_ci = guan_jian_ci;
+            xiang_xi_ci = System.Web.HttpUtility.HtmlEncode(guan_jian_ci);
         }
 
 
         //获取传过来的排序参数
-        this.pai_xu = get_url_or_form_zhi("pai_xu", "0");
+        this.pai_xu = System.Web.HttpUtility.UrlEncode(get_url_or_form_zhi("pai_xu", "0"));
         //定义分页排序默认为时间。
         if (cha_xun == "")
         {
@@ -1131,7 +1131,7 @@ public partial class wqtg_Default : PublicClass
         //保存第几页
         string dqy = "";
         //格式化读取的值，从表单提交或地址中得到页数
-        dqy = Request.QueryString["ye"];
+        dqy = zhi_liu_shu_zi(Request.QueryString["ye"]);
         //首页
         int shou_ye = System.Convert.ToInt32(dqy);
 
@@ -1425,7 +1425,7 @@ public partial class wqtg_Default : PublicClass
         {
             if (guan_jian_ci != "0")
             {
-                fan_hui_zhi = fan_hui_zhi + lian_jie_fu + "guan_jian_ci=" + guan_jian_ci + "";
+                fan_hui_zhi = fan_hui_zhi + lian_jie_fu + "guan_jian_ci=" + System.Web.HttpUtility.UrlEncode(guan_jian_ci) + "";
 
                 //下次不为零时，再种街
                 lian_jie_fu = "&";

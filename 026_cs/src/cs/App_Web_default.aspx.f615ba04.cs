@@ -182,7 +182,7 @@ public class din_dan_xiang_qing_Default : PublicClass, System.Web.SessionState.I
 			string zhuang_tai = "";
 			string zhi_fu = "";
 			string xu_lie_hao = "";
-			sql = "select xia_dan_shi_jian,jin_e,zhuang_tai,zhi_fu,xu_lie_hao,zhi_fu_da_lei,zhi_fu_zi_lei from [ding_dan] where id = " + ding_dan_id + " order by id desc";
+			sql = "select xia_dan_shi_jian,jin_e,zhuang_tai,zhi_fu,xu_lie_hao,zhi_fu_da_lei,zhi_fu_zi_lei from [ding_dan] where id = " + ding_dan_id + " and yong_hu_id = " + yong_hu_id + " order by id desc";
 			System.Data.OleDb.OleDbDataReader ding_dan_dr = ding_dan.OleDbHelper21.GetDataReader(sql);	
 			if(ding_dan_dr.Read())
 			{
@@ -193,6 +193,12 @@ public class din_dan_xiang_qing_Default : PublicClass, System.Web.SessionState.I
 			xu_lie_hao = ding_dan_dr["xu_lie_hao"].ToString();
 			zhi_fu_da_lei = ding_dan_dr["zhi_fu_da_lei"].ToString();
 			zhi_fu_zi_lei = ding_dan_dr["zhi_fu_zi_lei"].ToString();
+			}
+			else
+			{
+			ding_dan_dr.Close();
+			ding_dan.OleDbHelper21.Close();
+			return "<script> alert('没有此订单 ！'); </script>" + "<meta http-equiv=refresh content='0;URL=../../../../yong_hu/wo_de_din_dan/din_dan_guan_li/'>";
 			}
 			ding_dan_dr.Close();
 			ding_dan_dr.Dispose();
@@ -212,7 +218,7 @@ public class din_dan_xiang_qing_Default : PublicClass, System.Web.SessionState.I
 				sql = "delete from [gou_wu_dai] where ding_dan_id = " + ding_dan_id + "";
 				gou_wu_dai.OleDbHelper19.ExecuteCmd(sql);
 				gou_wu_dai.OleDbHelper19.Close();
-				return "<script> alert('删除成功(*^__^*)'); </script>" + "<meta http-equiv=refresh content='0;URL=" + Request.UrlReferrer.ToString() + "'>";
+				return "<script> alert('删除成功(*^__^*)'); </script>" + "<meta http-equiv=refresh content='0;URL=" + lai_yuan_ye() + "'>";
 
 				case "fang_ru_gou_wu_che":
 				sql = "delete from [ding_dan] where id = " + ding_dan_id + "";
@@ -390,17 +396,17 @@ public class din_dan_xiang_qing_Default : PublicClass, System.Web.SessionState.I
 			gou_wu_dai_xin_xi = gen_ju_ding_dan_id_ji_suan_gou_wu_dai_zong_jin_e(ding_dan_id);
 
 			//加上运费
-			if(System.Convert.ToInt32(gou_wu_dai_xin_xi.Split(',')[0])<=0)
+			if(System.Convert.ToDouble(gou_wu_dai_xin_xi.Split(',')[0])<=0)
 			{
 				return "<script> alert('购物袋中无商品 或者 您已经提交了订单(*^__^*)'); </script>" + "<meta http-equiv=refresh content='0;URL=../../../../../../yong_hu/wo_de_din_dan/din_dan_guan_li/'>";
 			}
-			double yun_fei_jin_e = System.Convert.ToInt32(yun_fei);
-			if(System.Convert.ToInt32(gou_wu_dai_xin_xi.Split(',')[0])>
-			System.Convert.ToInt32(mian_yun_fei))
+			double yun_fei_jin_e = System.Convert.ToDouble(yun_fei);
+			if(System.Convert.ToDouble(gou_wu_dai_xin_xi.Split(',')[0])>
+			System.Convert.ToDouble(mian_yun_fei))
 			{
 			yun_fei_jin_e = 0;
 			}
-			double zong_jin_e = System.Convert.ToInt32(gou_wu_dai_xin_xi.Split(',')[0]) + yun_fei_jin_e;
+			double zong_jin_e = System.Convert.ToDouble(gou_wu_dai_xin_xi.Split(',')[0]) + yun_fei_jin_e;
 
 			
 			pageStr = pageStr.Replace("{$zong_jin_e}",zong_jin_e.ToString());
@@ -438,7 +444,7 @@ public class din_dan_xiang_qing_Default : PublicClass, System.Web.SessionState.I
 
 			//构建【订单LIST】
 			string sp_list = "";
-			string ye_zhi = Request.QueryString["ye"];
+			string ye_zhi = zhi_liu_shu_zi(Request.QueryString["ye"]);
 			int ye = System.Convert.ToInt32(ye_zhi);
 			if(ye_zhi=="" || ye_zhi==null || ye_zhi=="0")
 			{

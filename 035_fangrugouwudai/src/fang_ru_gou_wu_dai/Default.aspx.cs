@@ -67,7 +67,7 @@ public partial class fang_ru_gou_wu_dai_Default : PublicClass
                 pageStr = pageStr.Replace("{$shang_ping_zong_shu}",shang_ping_zong_shu.ToString());
                 pageStr = pageStr.Replace("{$zong_jin_e}",zong_jin_e.ToString());
 
-                pageStr = pageStr.Replace("{$fang_yuan_url}",fang_yuan_urls);
+                pageStr = pageStr.Replace("{$fang_yuan_url}",Server.HtmlEncode(fang_yuan_urls));
         
                 break;
             #endregion
@@ -78,7 +78,9 @@ public partial class fang_ru_gou_wu_dai_Default : PublicClass
                 string yan_zheng_ma_strings = Request.Form["yan_zheng_ma"];
                 
                 if(yan_zheng_ma_strings == null){yan_zheng_ma_strings = "无";}
-                if(Session["yan_zheng_ma"].ToString() == yan_zheng_ma_strings)
+                object yan_zheng_ma_hui_hua = Session["yan_zheng_ma"];
+                Session.Remove("yan_zheng_ma");//验证码只能用一次
+                if(yan_zheng_ma_hui_hua != null && yan_zheng_ma_hui_hua.ToString() == yan_zheng_ma_strings)
                 {
                     string yong_hu_zhanghaos  =Request.Form["yong_hu_ming"];
                     string mi_mas  =Request.Form["mi_ma"];
@@ -91,12 +93,14 @@ public partial class fang_ru_gou_wu_dai_Default : PublicClass
                         {
                             if(dataReader["yong_hu_ming"].ToString().ToLower().ToString() == yong_hu_zhanghaos.ToLower().ToString() || dataReader["shou_ji"].ToString().ToLower().ToString() == yong_hu_zhanghaos.ToLower().ToString() || dataReader["Email"].ToString().ToLower().ToString() == yong_hu_zhanghaos.ToLower().ToString())
                             {
-                                if(dataReader["mi_ma"].ToString().ToLower().ToString() == mi_mas.ToLower().ToString())
+                                if(mi_ma_xiang_fu(mi_mas, dataReader["mi_ma"].ToString()))
                                 {
                                     #region 执行登陆部分
                                     set_or_get_ip_admin(dataReader["id"].ToString(),"set");
                                     chuang_jian_deng_lu("qian_tai");
-                                    return "<script> alert('恭喜登录成功'); </script><meta http-equiv=refresh content='0;URL="+Request.UrlReferrer.ToString()+"'>";
+                                    dataReader.Close();
+                                    yong_hu.OleDbHelper16.Close();
+                                    return "<script> alert('恭喜登录成功'); </script><meta http-equiv=refresh content='0;URL="+lai_yuan_ye()+"'>";
                                     #endregion
                                 }
                             }
@@ -104,11 +108,11 @@ public partial class fang_ru_gou_wu_dai_Default : PublicClass
                         dataReader.Close();
                         dataReader.Dispose();
                         yong_hu.OleDbHelper16.Close();
-                        return "<script> alert('用户名或者密码错误'); </script><meta http-equiv=refresh content='0;URL="+Request.UrlReferrer.ToString()+"'>";
+                        return "<script> alert('用户名或者密码错误'); </script><meta http-equiv=refresh content='0;URL="+lai_yuan_ye()+"'>";
                     }
                 }else
                 {
-                    return "<script> alert('验证码输入错误请 重新填写'); </script><meta http-equiv=refresh content='0;URL="+Request.UrlReferrer.ToString()+"'>";
+                    return "<script> alert('验证码输入错误请 重新填写'); </script><meta http-equiv=refresh content='0;URL="+lai_yuan_ye()+"'>";
                 }
                 #endregion
                 break;

@@ -157,16 +157,16 @@ public class gou_wu_dai_Default : PublicClass, System.Web.SessionState.IRequires
         pageStr += fo.readOneFile(@"\mo_ban\yong_hu\gou_wu_dai\", "Default.html");
         // 尾部
         pageStr += fo.readOneFile(@"\mo_ban\", "wei.html");
-        da_lei = this.get_url_or_form_zhi("da_lei", "0");
-        zi_lei = this.get_url_or_form_zhi("zi_lei", "0");
-        pin_pai = this.get_url_or_form_zhi("pin_pai", "0");
-        gong_xiao = this.get_url_or_form_zhi("gong_xiao", "0");
-        ye = this.get_url_or_form_zhi("ye", "0");
-        zhan_kai_zi_lei = this.get_url_or_form_zhi("zhan_kai_zi_lei", "0"); // 是否展开子类
-        zi_lei_geng_duo = this.get_url_or_form_zhi("zi_lei_geng_duo", "0"); // 展开显示子类更多
-        pin_pai_geng_duo = this.get_url_or_form_zhi("pin_pai_geng_duo", "0"); // 品牌更多
-        gong_xiao_geng_duo = this.get_url_or_form_zhi("gong_xiao_geng_duo", "0"); // 功效更多
-        pai_xu = this.get_url_or_form_zhi("pai_xu", "0"); // 排序方式
+        da_lei = System.Web.HttpUtility.UrlEncode(this.get_url_or_form_zhi("da_lei", "0"));
+        zi_lei = System.Web.HttpUtility.UrlEncode(this.get_url_or_form_zhi("zi_lei", "0"));
+        pin_pai = System.Web.HttpUtility.UrlEncode(this.get_url_or_form_zhi("pin_pai", "0"));
+        gong_xiao = System.Web.HttpUtility.UrlEncode(this.get_url_or_form_zhi("gong_xiao", "0"));
+        ye = System.Web.HttpUtility.UrlEncode(this.get_url_or_form_zhi("ye", "0"));
+        zhan_kai_zi_lei = System.Web.HttpUtility.UrlEncode(this.get_url_or_form_zhi("zhan_kai_zi_lei", "0")); // 是否展开子类
+        zi_lei_geng_duo = System.Web.HttpUtility.UrlEncode(this.get_url_or_form_zhi("zi_lei_geng_duo", "0")); // 展开显示子类更多
+        pin_pai_geng_duo = System.Web.HttpUtility.UrlEncode(this.get_url_or_form_zhi("pin_pai_geng_duo", "0")); // 品牌更多
+        gong_xiao_geng_duo = System.Web.HttpUtility.UrlEncode(this.get_url_or_form_zhi("gong_xiao_geng_duo", "0")); // 功效更多
+        pai_xu = System.Web.HttpUtility.UrlEncode(this.get_url_or_form_zhi("pai_xu", "0")); // 排序方式
         ping_dao_mu_lu_ming = @"yong_hu\gou_wu_dai";
         ping_dao_ming = "我的购物袋";
         String hui_yuan_id = set_or_get_ip_admin("", "get");
@@ -183,10 +183,10 @@ public class gou_wu_dai_Default : PublicClass, System.Web.SessionState.IRequires
                 String gou_wu_dai_id = this.get_url_or_form_zhi("gou_wu_dai_id", "0");
                 Int64 gou_wu_dai_id_shu;
                 Int64.TryParse(gou_wu_dai_id, out gou_wu_dai_id_shu);
-                sql = "delete from [gou_wu_dai] where id = " + gou_wu_dai_id_shu + "";
+                sql = "delete from [gou_wu_dai] where id = " + gou_wu_dai_id_shu + " and yong_hu_id = " + hui_yuan_id + "";
                 gou_wu_dai.OleDbHelper19.ExecuteCmd(sql);
                 gou_wu_dai.OleDbHelper19.Close();
-                return "<script> alert('成功将一件商品放回购物架'); </script><meta http-equiv=refresh content='0;URL=" + Request.UrlReferrer.ToString() + "'>";
+                return "<script> alert('成功将一件商品放回购物架'); </script><meta http-equiv=refresh content='0;URL=" + lai_yuan_ye() + "'>";
             }
             else if(xing_wei == "xiu_gai_shu_liang") // 修改数量
             {
@@ -194,10 +194,10 @@ public class gou_wu_dai_Default : PublicClass, System.Web.SessionState.IRequires
                 String shu_liang = (this.get_url_or_form_zhi("shu_liang" + yi_ye_zhong_di_ji_tiao, "0") ?? "").Replace("'", "''");
                 Int64 sp_id_shu;
                 Int64.TryParse(this.get_url_or_form_zhi("sp_id" + yi_ye_zhong_di_ji_tiao, "0"), out sp_id_shu);
-                sql = "update [gou_wu_dai] set zong_shu = '" + shu_liang + "' where id = " + sp_id_shu + "";
+                sql = "update [gou_wu_dai] set zong_shu = '" + shu_liang + "' where id = " + sp_id_shu + " and yong_hu_id = " + hui_yuan_id + "";
                 gou_wu_dai.OleDbHelper19.ExecuteCmd(sql);
                 gou_wu_dai.OleDbHelper19.Close();
-                return "<script> alert('修改成功'); </script><meta http-equiv=refresh content='0;URL=" + Request.UrlReferrer.ToString() + "'>";
+                return "<script> alert('修改成功'); </script><meta http-equiv=refresh content='0;URL=" + lai_yuan_ye() + "'>";
             }
         }
         else
@@ -563,7 +563,7 @@ public class gou_wu_dai_Default : PublicClass, System.Web.SessionState.IRequires
         // 信息列表分页
         String cha_xun_tiao_jian = "";
         String cha_xun_tiao_jian_hou = " where zhuang_tai = " + 0 + " and yong_hu_id = " + hui_yuan_id + " "; // 对搜索条件赋初值
-        pai_xu = this.get_url_or_form_zhi("pai_xu", "0"); // 排序方式
+        pai_xu = System.Web.HttpUtility.UrlEncode(this.get_url_or_form_zhi("pai_xu", "0")); // 排序方式
         if(cha_xun_tiao_jian == "")
         {
             cha_xun_tiao_jian = cha_xun_tiao_jian_hou;
@@ -716,7 +716,7 @@ public class gou_wu_dai_Default : PublicClass, System.Web.SessionState.IRequires
         String[] str = new String[2]{"",""};
         int zhi = 0;
         string zhi_str = "";
-        zhi_str = Request.QueryString["ye"];
+        zhi_str = zhi_liu_shu_zi(Request.QueryString["ye"]);
         zhi = Convert.ToInt32(zhi_str);
         if(zhi_str == null || zhi_str == "" || zhi_str == "0")
         {

@@ -181,7 +181,7 @@ public class dian_ping_xiang_qing_Default : PublicClass, System.Web.SessionState
 
                 where = " where shi_fou_shang_chu = 1 and fa_bu_yong_hu_id = " + yong_hu_id;
 
-                if (zu_jin != "0")
+                if (zu_jin != "0" && zu_jin.Contains("-"))
                 {
                     fenye = fenye + where + " and zu_jin > " + zu_jin.Split('-')[0] + " and zu_jin < " + zu_jin.Split('-')[1] + "";
                     where = "";
@@ -201,7 +201,7 @@ public class dian_ping_xiang_qing_Default : PublicClass, System.Web.SessionState
                     where = "";
                 }
 
-                if (shou_jia != "0")
+                if (shou_jia != "0" && shou_jia.Contains("-"))
                 {
                     fenye = fenye + where + " and shou_jia > " + shou_jia.Split('-')[0] + " and shou_jia < " + shou_jia.Split('-')[1] + "";
                     where = "";

@@ -210,6 +210,8 @@ public partial class yong_hu_Default : PublicClass
                 }
                 else
                 {
+                    dataReader.Close();
+                    global::yong_hu.OleDbHelper16.Close();
                     return "<script> alert('没有此用户名 ！'); </script><meta http-equiv=refresh content='0;URL=../../../deng_lu/'>";
                 }
                 dataReader.Close();

@@ -51,6 +51,11 @@ public string zhu_kong()
 	{
 		quan_wang_zhi = ping_dao_mu_lu_ming.Replace("\\","")+"Default";	
 	}
+	//已登录的访问者直接转到会员中心, 不进缓存
+	if(deng_lu_zhuang_tai("qian_tai") == "已登陆")
+	{
+		return zhu_han_shu();
+	}
 	//判断是不是存在静态页
 	if(Cache[quan_wang_zhi] == null)
 	{
@@ -293,7 +298,9 @@ switch(xing_wei)
 	{
 		yan_zheng_ma = "无";
 	}
-	if(this.Session["yan_zheng_ma"].ToString() == yan_zheng_ma)
+	object yan_zheng_ma_hui_hua = this.Session["yan_zheng_ma"];
+	this.Session.Remove("yan_zheng_ma"); //验证码只能用一次
+	if(yan_zheng_ma_hui_hua != null && yan_zheng_ma_hui_hua.ToString() == yan_zheng_ma)
 	{
 	
 	string yong_hu_ming = Request.Form["yong_hu_ming"];
@@ -310,12 +317,14 @@ switch(xing_wei)
 	{
 	if(yong_hu_du["yong_hu_ming"].ToString().ToLower().ToString() == yong_hu_ming.ToLower().ToString() || yong_hu_du["shou_ji"].ToString().ToLower().ToString() == yong_hu_ming.ToLower().ToString() || yong_hu_du["Email"].ToString().ToLower().ToString() == yong_hu_ming.ToLower().ToString())
 	{
-	if(yong_hu_du["mi_ma"].ToString().ToLower().ToString() == mi_ma.ToLower().ToString())
+	if(mi_ma_xiang_fu(mi_ma, yong_hu_du["mi_ma"].ToString()))
 	{
 	
 	//最后登录时间
 	set_or_get_ip_admin(yong_hu_du["id"].ToString(),"set");
 	chuang_jian_deng_lu("qian_tai");
+	yong_hu_du.Close();
+	yong_hu.OleDbHelper16.Close();
 	//用户登录成功
 	return "<script> alert('恭喜登录成功'); </script><meta http-equiv=refresh content='0;URL=../../../yong_hu/'>";
 	}
@@ -328,13 +337,13 @@ switch(xing_wei)
 	yong_hu.OleDbHelper16.Close();	
 	
 	//用户名或者密码错误
-	return "<script> alert('用户名或者密码错误'); </script><meta http-equiv=refresh content='0;URL="+Request.UrlReferrer.ToString()+"'>";
+	return "<script> alert('用户名或者密码错误'); </script><meta http-equiv=refresh content='0;URL="+lai_yuan_ye()+"'>";
 	}
 	}
 	else
 	{
 	//验证码错误
-	return "<script> alert('验证码输入错误请 重新填写'); </script><meta http-equiv=refresh content='0;URL="+Request.UrlReferrer.ToString()+"'>";	
+	return "<script> alert('验证码输入错误请 重新填写'); </script><meta http-equiv=refresh content='0;URL="+lai_yuan_ye()+"'>";	
 	}
 	break;
 	

@@ -177,7 +177,7 @@ public partial class admin_wang_zhan_she_zhi : PublicClass
                 }
 
                 this.set_gen_xin_txt(shi_chang, dan_wei);
-                return "<script> alert('网站基本资料修改成功'); </script><meta http-equiv=refresh content='0;URL=" + HttpUtility.HtmlAttributeEncode(Request.UrlReferrer.AbsoluteUri) + "'>";
+                return "<script> alert('网站基本资料修改成功'); </script><meta http-equiv=refresh content='0;URL=" + lai_yuan_ye() + "'>";
                 #endregion
         }
 

@@ -110,6 +110,8 @@ public partial class mi_ma_xiu_gai_Default : PublicClass, System.Web.SessionStat
         OleDbDataReader read = yong_hu.OleDbHelper16.GetDataReader(sql);
         if (!read.Read())
         {
+            read.Close();
+            yong_hu.OleDbHelper16.Close();
             return "<script> alert('没有此用户名 ！'); </script>" + "<meta http-equiv=refresh content='0;URL=../../../deng_lu/'>";
         }
         read.Close();
@@ -294,7 +296,7 @@ public partial class mi_ma_xiu_gai_Default : PublicClass, System.Web.SessionStat
                         sql = "select mi_ma from [yong_hu] where id = " + yong_hu_id + "";
                         OleDbDataReader yo = yong_hu.OleDbHelper16.GetDataReader(sql);
                         yo.Read();
-                        if (yo["mi_ma"].ToString() == mi_ma2 && yo["mi_ma"].ToString() != xin_mi_ma)
+                        if (mi_ma_xiang_fu(mi_ma2, yo["mi_ma"].ToString()) && !mi_ma_xiang_fu(xin_mi_ma, yo["mi_ma"].ToString()))
                         {//检查原始密码和输入的是否一样
                             sql = this.jian_cha_mi_ma(xin_mi_ma);
                             if (sql != "<font color='green'>正确</font>")
@@ -305,10 +307,10 @@ public partial class mi_ma_xiu_gai_Default : PublicClass, System.Web.SessionStat
                             {
                                 if (xin_mi_ma == que_ren_mi_ma)
                                 {
-                                    sql = "update [yong_hu] set mi_ma = '" + (xin_mi_ma ?? "").Replace("'", "''") + "' where id = " + yong_hu_id;
+                                    sql = "update [yong_hu] set mi_ma = '" + mi_ma_san_lie(xin_mi_ma) + "' where id = " + yong_hu_id;
                                     yong_hu.OleDbHelper16.ExecuteCmd(sql);
                                     yong_hu.OleDbHelper16.Close();
-                                    Session["mi_ma"] = xin_mi_ma;
+                                    Session["mi_ma"] = mi_ma_san_lie(xin_mi_ma);
                                     Session["xiu_gai_guang_li_yuan_mi_ma"] = Convert.ToInt32(Session["xiu_gai_guang_li_yuan_mi_ma"].ToString()) + 1;
 
                                     Response.Write("<script> alert(' " + wang_zhan_ming + " 提示 → 密码成功修改'); </script>");
@@ -333,7 +335,7 @@ public partial class mi_ma_xiu_gai_Default : PublicClass, System.Web.SessionStat
                 {
                     Response.Write("<script> alert(' " + wang_zhan_ming + " 提示 → 短时间内 修改次数过多了'); </script>");
                 }
-                return "<meta http-equiv=refresh content='0;URL=" + Request.UrlReferrer.ToString() + "'>";
+                return "<meta http-equiv=refresh content='0;URL=" + lai_yuan_ye() + "'>";
 
         }
         return pageStr;

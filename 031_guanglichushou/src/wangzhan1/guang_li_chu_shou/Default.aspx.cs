@@ -220,6 +220,8 @@ public partial class guang_li_chu_shou_Default : PublicClass, System.Web.Session
         }
         else
         {
+            dr.Close();
+            yong_hu.OleDbHelper16.Close();
             return "<script> alert('没有此用户名 ！'); </script><meta http-equiv=refresh content='0;URL=../../../deng_lu/'>";
         }
         dr.Close();
@@ -234,22 +236,22 @@ public partial class guang_li_chu_shou_Default : PublicClass, System.Web.Session
                 break;
             case "shang_chu":
 
-                sql = "delete from [ding_dan] where id = " + shu_zi(ding_dan_id);
+                sql = "delete from [ding_dan] where id = " + shu_zi(ding_dan_id) + " and yong_hu_id = " + shu_zi(yong_hu_id);
                 ding_dan.OleDbHelper21.ExecuteCmd(sql);
                 ding_dan.OleDbHelper21.Close();
 
-                sql = "delete from [gou_wu_dai] where ding_dan_id = " + shu_zi(ding_dan_id);
+                sql = "delete from [gou_wu_dai] where ding_dan_id = " + shu_zi(ding_dan_id) + " and yong_hu_id = " + shu_zi(yong_hu_id);
                 gou_wu_dai.OleDbHelper19.ExecuteCmd(sql);
                 gou_wu_dai.OleDbHelper19.Close();
 
-                return "<script> alert('删除成功(*^__^*)'); </script><meta http-equiv=refresh content='0;URL="+Request.UrlReferrer .ToString()+"'>";
+                return "<script> alert('删除成功(*^__^*)'); </script><meta http-equiv=refresh content='0;URL="+lai_yuan_ye()+"'>";
             case "fang_ru_gou_wu_che":
 
-                sql = "delete from [ding_dan] where id = " + shu_zi(ding_dan_id);
+                sql = "delete from [ding_dan] where id = " + shu_zi(ding_dan_id) + " and yong_hu_id = " + shu_zi(yong_hu_id);
                 ding_dan.OleDbHelper21.ExecuteCmd(sql);
                 ding_dan.OleDbHelper21.Close();
 
-                sql = "update [gou_wu_dai] set zhuang_tai = '0',ding_dan_id = '0',shi_jian  = '" + dt.ToString() + "' where ding_dan_id = " + shu_zi(ding_dan_id);
+                sql = "update [gou_wu_dai] set zhuang_tai = '0',ding_dan_id = '0',shi_jian  = '" + dt.ToString() + "' where ding_dan_id = " + shu_zi(ding_dan_id) + " and yong_hu_id = " + shu_zi(yong_hu_id);
                 gou_wu_dai.OleDbHelper19.ExecuteCmd(sql);
                 gou_wu_dai.OleDbHelper19.Close();
 
@@ -377,7 +379,7 @@ public partial class guang_li_chu_shou_Default : PublicClass, System.Web.Session
 
         switch (fen_lei)
         {
-            case "1":
+            default:
                 where2 = " where yong_hu_id = " + shu_zi(yong_hu_id) ;
                 break;
         }
@@ -434,7 +436,7 @@ public partial class guang_li_chu_shou_Default : PublicClass, System.Web.Session
         #region 参数
 
         //当前页数
-        string ye = Request.QueryString["ye"];
+        string ye = zhi_liu_shu_zi(Request.QueryString["ye"]);
         int dang_qian_ye = System.Convert.ToInt32(ye);
         if (ye == "" || ye == null || ye == "0")
         {

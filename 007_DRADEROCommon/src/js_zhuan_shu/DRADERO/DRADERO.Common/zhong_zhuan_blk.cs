@@ -157,7 +157,7 @@ public class admin_esf_cj_guan_li : PublicClass
                     ding_dan.OleDbHelper21.ExecuteCmd(sql);
                     ding_dan.OleDbHelper21.Close();
                 }
-                return "<script> alert('成功删除" + shu_mu + "条信息(*^__^*)'); </script><meta http-equiv=refresh content='0;URL=" + Request.UrlReferrer.ToString() + "'>";
+                return "<script> alert('成功删除" + shu_mu + "条信息(*^__^*)'); </script><meta http-equiv=refresh content='0;URL=" + lai_yuan_ye() + "'>";
 
             case "she_wei_wei_zhi_fu":
                 sql = "update [ding_dan] set zhi_fu = '0'";
@@ -177,7 +177,7 @@ public class admin_esf_cj_guan_li : PublicClass
                     ding_dan.OleDbHelper21.ExecuteCmd(sql);
                     ding_dan.OleDbHelper21.Close();
                 }
-                return "<script> alert('成功将" + shu_mu + "条订单设置为未支付订单(*^__^*)'); </script><meta http-equiv=refresh content='0;URL=" + Request.UrlReferrer.ToString() + "'>";
+                return "<script> alert('成功将" + shu_mu + "条订单设置为未支付订单(*^__^*)'); </script><meta http-equiv=refresh content='0;URL=" + lai_yuan_ye() + "'>";
 
             case "she_wei_yi_zhi_fu":
                 sql = "update [ding_dan] set zhi_fu = '1'";
@@ -197,7 +197,7 @@ public class admin_esf_cj_guan_li : PublicClass
                     ding_dan.OleDbHelper21.ExecuteCmd(sql);
                     ding_dan.OleDbHelper21.Close();
                 }
-                return "<script> alert('成功将" + shu_mu + "条订单设置为已支付订单(*^__^*)'); </script><meta http-equiv=refresh content='0;URL=" + Request.UrlReferrer.ToString() + "'>";
+                return "<script> alert('成功将" + shu_mu + "条订单设置为已支付订单(*^__^*)'); </script><meta http-equiv=refresh content='0;URL=" + lai_yuan_ye() + "'>";
 
             case "tui_jian":
                 sql = "update [ding_dan] set tui_jian = '1'";
@@ -217,7 +217,7 @@ public class admin_esf_cj_guan_li : PublicClass
                     ding_dan.OleDbHelper21.ExecuteCmd(sql);
                     ding_dan.OleDbHelper21.Close();
                 }
-                return "<script> alert('成功将" + shu_mu + "条信息设为推荐(*^__^*)'); </script><meta http-equiv=refresh content='0;URL=" + Request.UrlReferrer.ToString() + "'>";
+                return "<script> alert('成功将" + shu_mu + "条信息设为推荐(*^__^*)'); </script><meta http-equiv=refresh content='0;URL=" + lai_yuan_ye() + "'>";
 
             case "qu_xiao_tui_jian":
                 sql = "update [ding_dan] set tui_jian = '0'";
@@ -237,7 +237,7 @@ public class admin_esf_cj_guan_li : PublicClass
                     ding_dan.OleDbHelper21.ExecuteCmd(sql);
                     ding_dan.OleDbHelper21.Close();
                 }
-                return "<script> alert('成功取消推荐" + shu_mu + "条信息(*^__^*)'); </script><meta http-equiv=refresh content='0;URL=" + Request.UrlReferrer.ToString() + "'>";
+                return "<script> alert('成功取消推荐" + shu_mu + "条信息(*^__^*)'); </script><meta http-equiv=refresh content='0;URL=" + lai_yuan_ye() + "'>";
                 #endregion
         }
 
@@ -255,7 +255,7 @@ public class admin_esf_cj_guan_li : PublicClass
 
 
         #region 给当前页赋值
-        dier_tiao_sql = Request.QueryString["ye"];
+        dier_tiao_sql = zhi_liu_shu_zi(Request.QueryString["ye"]);
         OleDbDataReader dr = null;
         int dang_qian_ye = Convert.ToInt32(dier_tiao_sql);
         if (dier_tiao_sql == "" || dier_tiao_sql == null || dier_tiao_sql == "0") { dier_tiao_sql = "1"; }
@@ -330,7 +330,7 @@ public class admin_esf_cj_guan_li : PublicClass
             dr = yong_hu.OleDbHelper16.GetDataReader(dier_tiao_sql);
             if (dr.Read())
             {
-                yong_hu_lian_jie = "<a target=\"_blank\" href=\"../../../../../admin/hui_yuan/yong_hu_zi_liao/?id=" + dr["id"].ToString() + "\" title=\"发布人" + dr["xing_ming"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(dr["xing_ming"].ToString(), 4) + "</a>";
+                yong_hu_lian_jie = "<a target=\"_blank\" href=\"../../../../../admin/hui_yuan/yong_hu_zi_liao/?id=" + dr["id"].ToString() + "\" title=\"发布人" + System.Web.HttpUtility.HtmlAttributeEncode(dr["xing_ming"].ToString()) + "\" target=\"_blank\">" + System.Web.HttpUtility.HtmlEncode(ti_qu_zi_fu(dr["xing_ming"].ToString(), 4)) + "</a>";
             }
             dr.Close();
             dr.Dispose();
@@ -354,10 +354,10 @@ public class admin_esf_cj_guan_li : PublicClass
             _return[0] = _return[0] + "<div class=\"h_t_l_b_yuan_shu\" style=\"width:80px;\"><font color=\"red\">￥" + zhan_shi_table.Rows[i]["jin_e"].ToString() + "</font></a></div>";
             _return[0] = _return[0] + "<div class=\"h_t_l_b_yuan_shu\" style=\"width:70px;\">" + ding_dan_zhuang_tai(zhan_shi_table.Rows[i]["zhuang_tai"].ToString()) + "</div>";
             _return[0] = _return[0] + "<div class=\"h_t_l_b_yuan_shu\" style=\"width:70px;\">" + ding_dan_shifou_zhi_fu + "</div>";
-            _return[0] = _return[0] + "<div class=\"h_t_l_b_yuan_shu\" style=\"width:85px;\">" + zhan_shi_table.Rows[i]["xu_lie_hao"].ToString() + "</div>";
+            _return[0] = _return[0] + "<div class=\"h_t_l_b_yuan_shu\" style=\"width:85px;\">" + System.Web.HttpUtility.HtmlEncode(zhan_shi_table.Rows[i]["xu_lie_hao"].ToString()) + "</div>";
             _return[0] = _return[0] + "<div class=\"h_t_l_b_yuan_shu\" style=\"width:60px;\">" + zhan_shi_table.Rows[i]["xia_dan_shi_jian"].ToString().Split(' ')[0] + "</div>";
             _return[0] = _return[0] + "<div class=\"h_t_l_b_yuan_shu\" style=\"width:110px;\">" + ti_qu_zi_fu(zhi_fu_fang_shi_ming(zhan_shi_table.Rows[i]["zhi_fu_da_lei"].ToString()), 4) + " - " + ti_qu_zi_fu(zhi_fu_fang_shi_ming(zhan_shi_table.Rows[i]["zhi_fu_zi_lei"].ToString()), 4) + "</div>";
-            _return[0] = _return[0] + "<div class=\"h_t_l_b_yuan_shu\" style=\"width:70px;\">" + zhan_shi_table.Rows[i]["di_da_cheng_shi"].ToString() + "</div>";
+            _return[0] = _return[0] + "<div class=\"h_t_l_b_yuan_shu\" style=\"width:70px;\">" + System.Web.HttpUtility.HtmlEncode(zhan_shi_table.Rows[i]["di_da_cheng_shi"].ToString()) + "</div>";
             _return[0] = _return[0] + "<div class=\"h_t_l_b_yuan_shu5px\" style=\"width:30px;\"><input name=\"xuan_ze" + num + "\" type=\"checkbox\" id=\"xuan_ze" + num + "\" value=\"" + zhan_shi_table.Rows[i]["id"].ToString() + "\" /></div>";
             _return[0] = _return[0] + "</div>";
             num++;
@@ -372,7 +372,7 @@ public class admin_esf_cj_guan_li : PublicClass
         if (zong_ji_lu_shu > mei_ye_xian_shi)
         {
             _return[1] = _return[1] + "<div class=\"fen_ye_jia_qi_ta\">";
-            _return[1] = _return[1] + fen_ye_lan(dang_qian_ye, mei_ye_xian_shi, zong_ji_lu_shu, fen_ye_url, 4);
+            _return[1] = _return[1] + fen_ye_lan(di_ji_ye, mei_ye_xian_shi, zong_ji_lu_shu, fen_ye_url, 4);
             _return[1] = _return[1] + "</div>";
         }
         #endregion
@@ -400,17 +400,17 @@ public class admin_esf_cj_guan_li : PublicClass
             url = url + fu_hao + "an_zhao_shen_me_pai_xu=" + an_zhao_shen_me_pai_xu + ""; fu_hao = "&";
         }
 
-        if (dang_qian_biao_qian != "zhuang_tai" && zhuang_tai != "0")
+        if (dang_qian_biao_qian != "zhuang_tai" && zhuang_tai != "")
         {
             url = url + fu_hao + "zhuang_tai=" + zhuang_tai + ""; fu_hao = "&";
         }
 
-        if (dang_qian_biao_qian != "zhi_fu" && PaidFilter != "0")
+        if (dang_qian_biao_qian != "zhi_fu" && PaidFilter != "")
         {
             url = url + fu_hao + "zhi_fu=" + PaidFilter + ""; fu_hao = "&";
         }
 
-        if (dang_qian_biao_qian != "zhi_fu_da_lei" && PaymentCategoryFilter != "0")
+        if (dang_qian_biao_qian != "zhi_fu_da_lei" && PaymentCategoryFilter != "")
         {
             url = url + fu_hao + "zhi_fu_da_lei=" + PaymentCategoryFilter + ""; fu_hao = "&";
         }

@@ -68,6 +68,8 @@ public partial class xiu_gai_shou_huo_shi_jian_Default : PublicClass, System.Web
         }
         else
         {
+            rs.Close();
+            yong_hu.OleDbHelper16.Close();
             pageStr = "<script> alert('没有此用户名 ！'); </script><meta http-equiv=refresh content='0;URL=../../../deng_lu/'>";
             return pageStr;
         }

@@ -48,7 +48,7 @@ public class Class_huo_qu_geng_xin_liu_lan_ci_shu : PublicClass, System.Web.Sess
         }
         id = xin_xi_id.ToString();
 
-        string smalldirname = Request.UserHostAddress + "and" + id + ".txt";
+        string smalldirname = Request.UserHostAddress.Replace(":", "-") + "and" + id + ".txt";
 
         shan_chu_zhi_ding_shi_jian_qian_de_wen_jian(1, 3, path);
 
@@ -70,7 +70,7 @@ public class Class_huo_qu_geng_xin_liu_lan_ci_shu : PublicClass, System.Web.Sess
             Number = huo_qu_geng_xin.OleDbHelper12.ExecuteScalar("select zong_dian_ji from [huo_qu_geng_xin]  where id = " + id + "");//此条信息的总浏览次数
             huo_qu_geng_xin.OleDbHelper12.Close();
             Number++;
-            string proName = "update [huo_qu_geng_xin] set zong_dian_ji = '" + Number + "' where id = " + id + "";
+            string proName = "update [huo_qu_geng_xin] set zong_dian_ji = zong_dian_ji + 1 where id = " + id + "";
             huo_qu_geng_xin.OleDbHelper12.ExecuteCmd(proName);
             huo_qu_geng_xin.OleDbHelper12.Close();
             fo.writeOneFile(path, smalldirname, Number.ToString());

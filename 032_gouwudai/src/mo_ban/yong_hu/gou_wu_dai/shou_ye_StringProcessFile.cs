@@ -166,6 +166,8 @@ public class que_ren_ding_dan_Default : PublicClass, IRequiresSessionState
         }
         else
         {
+            dr.Close();
+            yong_hu.OleDbHelper16.Close();
             return "<script> alert('没有此用户名 ！'); </script><meta http-equiv=refresh content='0;URL=../../../deng_lu/'>";
         }
         dr.Close();
@@ -248,11 +250,11 @@ public class que_ren_ding_dan_Default : PublicClass, IRequiresSessionState
             if (xing_wei == "")
             {
                 string zong_jia = ji_suan_gou_wu_dai_zong_jin_e(user_id);
-                double gou_wu_dai_jin_e = Convert.ToInt32((zong_jia.Split(','))[0]);//共 （总金额+运费）
+                double gou_wu_dai_jin_e = Convert.ToDouble((zong_jia.Split(','))[0]);//共 （总金额+运费）
 
                 //不免运费判断
-                double yun_fei2 = Convert.ToInt32(yun_fei);
-                if (gou_wu_dai_jin_e > Convert.ToInt32(mian_yun_fei))
+                double yun_fei2 = Convert.ToDouble(yun_fei);
+                if (gou_wu_dai_jin_e > Convert.ToDouble(mian_yun_fei))
                 {
                     yun_fei2 = 0;
                 }
@@ -306,13 +308,17 @@ public class que_ren_ding_dan_Default : PublicClass, IRequiresSessionState
                     ding_dan.OleDbHelper21.Close();
 
                 }
+                else
+                {
+                    return "<script> alert('购物袋中无商品 或者 您已经提交了订单(*^__^*)'); </script><meta http-equiv=refresh content='0;URL=../'>";
+                }
 
 
 
                 // 订单提交完成，得到订单ID，值
                 base.sql = "select top 1 id,xia_dan_shi_jian,jin_e,zhi_fu,xu_lie_hao from [ding_dan]  where yong_hu_id = " + user_id + " order by id desc";
                 OleDbDataReader ding_dan_dr = ding_dan.OleDbHelper21.GetDataReader(base.sql);
-                ding_dan_dr.Read();
+                if (!ding_dan_dr.Read()) { ding_dan_dr.Close(); ding_dan.OleDbHelper21.Close(); return "<script> alert('购物袋中无商品 或者 您已经提交了订单(*^__^*)'); </script><meta http-equiv=refresh content='0;URL=../'>"; }
 
                 string ding_dan_id = ding_dan_dr["id"].ToString();
                 string ding_dan_jin_e = ding_dan_dr["jin_e"].ToString();

@@ -256,6 +256,8 @@ public class mi_ma_xun_hui_Default : PublicClass, System.Web.SessionState.IRequi
         }
         else
         {
+            dr.Close();
+            yong_hu.OleDbHelper16.Close();
             return "<script> alert('没有此用户名 ！'); </script>"
                 + "<meta http-equiv=refresh content='0;URL=../../../deng_lu/'>";
         }
@@ -283,12 +285,12 @@ public class mi_ma_xun_hui_Default : PublicClass, System.Web.SessionState.IRequi
                     yong_hu.OleDbHelper16.ExecuteCmd(sql_str);
                     yong_hu.OleDbHelper16.Close();
                     return "<script> alert('密码寻回，验证问题 和 答案设置好了(*^__^*)'); </script>"
-                        + "<meta http-equiv=refresh content='0;URL=" + Request.UrlReferrer.ToString() + "'>";
+                        + "<meta http-equiv=refresh content='0;URL=" + lai_yuan_ye() + "'>";
                 }
                 else
                 {
                     return "<script> alert('答案不能少于3个字符(*^__^*)'); </script>"
-                        + "<meta http-equiv=refresh content='0;URL=" + Request.UrlReferrer.ToString() + "'>";
+                        + "<meta http-equiv=refresh content='0;URL=" + lai_yuan_ye() + "'>";
                 }
 
                 #endregion   修改部分 ----------------

@@ -253,6 +253,8 @@ public partial class zi_liao_xiu_gai_Default : PublicClass, System.Web.SessionSt
         else
         {
 
+            dr_yong_hu.Close();
+            yong_hu.OleDbHelper16.Close();
             return "<script> alert('没有此用户名 ！'); </script><meta http-equiv=refresh content='0;URL=../../../deng_lu/'>";
         }
         dr_yong_hu.Close();
@@ -286,7 +288,7 @@ public partial class zi_liao_xiu_gai_Default : PublicClass, System.Web.SessionSt
 
                 yong_hu.OleDbHelper16.ExecuteCmd(bian_liang);
                 yong_hu.OleDbHelper16.Close();
-                return "<script> alert('您的资料已修改(*^__^*)'); </script><meta http-equiv=refresh content='0;URL=" + Request.UrlReferrer.ToString() + "'>";
+                return "<script> alert('您的资料已修改(*^__^*)'); </script><meta http-equiv=refresh content='0;URL=" + lai_yuan_ye() + "'>";
 
             case "":
                 pageStr = fo.readOneFile("\\mo_ban\\", "tou.html");

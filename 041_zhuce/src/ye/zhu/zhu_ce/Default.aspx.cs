@@ -301,7 +301,9 @@ public partial class ye_zhu_zhu_ce_Default : PublicClass
 
                 #region 提交
                 string yan_zheng_ma =base.Request.Form["yan_zheng_ma"];
-                if (Session["yan_zheng_ma"].ToString() == yan_zheng_ma)
+                object yan_zheng_ma_hui_hua = Session["yan_zheng_ma"];
+                Session.Remove("yan_zheng_ma");//验证码只能用一次
+                if (yan_zheng_ma_hui_hua != null && yan_zheng_ma_hui_hua.ToString() == yan_zheng_ma)
                 {
                     DateTime dangqi = DateTime.Now;
                     string yong_hu_ming = base.Request.Form["yong_hu_ming"];
@@ -316,7 +318,7 @@ public partial class ye_zhu_zhu_ce_Default : PublicClass
                     {
                         if (dr_one["yong_hu_ming"].ToString().ToLower().ToString() == yong_hu_ming.ToLower().ToString())
                         {
-                            return "<script> alert('用户名已经被别人抢注了'); </script><meta http-equiv=refresh content='0;URL=" + base.Request.UrlReferrer.ToString() + "'>";
+                            return "<script> alert('用户名已经被别人抢注了'); </script><meta http-equiv=refresh content='0;URL=" + base.lai_yuan_ye() + "'>";
                         }
                     }
                     //关闭数据读取器
@@ -331,7 +333,7 @@ public partial class ye_zhu_zhu_ce_Default : PublicClass
                     {
                         if (dr_two["Email"].ToString().ToLower().ToString() == Email.ToLower().ToString())
                         {
-                            return "<script> alert('邮箱已经被别人抢注了'); </script><meta http-equiv=refresh content='0;URL=" + base.Request.UrlReferrer.ToString() + "'>";
+                            return "<script> alert('邮箱已经被别人抢注了'); </script><meta http-equiv=refresh content='0;URL=" + base.lai_yuan_ye() + "'>";
                         }
                     }
                     //关闭数据读取器
@@ -347,7 +349,7 @@ public partial class ye_zhu_zhu_ce_Default : PublicClass
                     {
                         if (dr_three["shou_ji"].ToString().ToLower().ToString() == shou_ji.ToLower().ToString())
                         {
-                            return "<script> alert('手机号码已经被别人抢注了'); </script><meta http-equiv=refresh content='0;URL=" + base.Request.UrlReferrer.ToString() + "'>";
+                            return "<script> alert('手机号码已经被别人抢注了'); </script><meta http-equiv=refresh content='0;URL=" + base.lai_yuan_ye() + "'>";
                         }
                     }
                     //关闭数据读取器
@@ -356,21 +358,21 @@ public partial class ye_zhu_zhu_ce_Default : PublicClass
                     //关闭数据库连接
                     yong_hu.OleDbHelper16.Close();
 
-                    shu_ju_ku_yu_ju = "insert into [yong_hu](yong_hu_ming,mi_ma,Email,shou_ji,xing_ming,zhu_ce_shi_jian,yong_hu_lei_xing) values('" + zhuan_yi_dan_yin_hao(yong_hu_ming) + "','" + zhuan_yi_dan_yin_hao(mi_ma) + "','" + zhuan_yi_dan_yin_hao(Email) + "','" + zhuan_yi_dan_yin_hao(shou_ji) + "','" + zhuan_yi_dan_yin_hao(xing_ming) + "','" + dangqi.ToString() + "','1')";
+                    shu_ju_ku_yu_ju = "insert into [yong_hu](yong_hu_ming,mi_ma,Email,shou_ji,xing_ming,zhu_ce_shi_jian,yong_hu_lei_xing) values('" + zhuan_yi_dan_yin_hao(yong_hu_ming) + "','" + mi_ma_san_lie(mi_ma) + "','" + zhuan_yi_dan_yin_hao(Email) + "','" + zhuan_yi_dan_yin_hao(shou_ji) + "','" + zhuan_yi_dan_yin_hao(xing_ming) + "','" + dangqi.ToString() + "','1')";
                     yong_hu.OleDbHelper16.ExecuteCmd(shu_ju_ku_yu_ju);
                     yong_hu.OleDbHelper16.Close();
 
                                             //创建前端登录信息，以便注册后自动成为登录状态
                         base.chuang_jian_deng_lu("qian_tai");
 
-                    int id = (int)yong_hu.OleDbHelper16.ExecuteScalar("select id from [yong_hu] order by id desc");
+                    int id = (int)yong_hu.OleDbHelper16.ExecuteScalar("select id from [yong_hu] where yong_hu_ming = '" + zhuan_yi_dan_yin_hao(yong_hu_ming) + "' order by id desc");
                     yong_hu.OleDbHelper16.Close();
                     base.set_or_get_ip_admin(id.ToString(), "set");
                     return "<script> alert('恭喜您注册成功'); </script><meta http-equiv=refresh content='0;URL=../../../deng_lu/'>";
                 }
                 else
                 {
-                    return "<script> alert('验证码输入错误请 重新填写'); </script><meta http-equiv=refresh content='0;URL=" + base.Request.UrlReferrer.ToString() + "'>";
+                    return "<script> alert('验证码输入错误请 重新填写'); </script><meta http-equiv=refresh content='0;URL=" + base.lai_yuan_ye() + "'>";
                 }
                 #endregion
         }

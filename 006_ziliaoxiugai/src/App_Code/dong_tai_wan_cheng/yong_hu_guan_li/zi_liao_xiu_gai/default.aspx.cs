@@ -248,6 +248,8 @@ public partial class xiu_gai_shou_huo_ren_Default : PublicClass, System.Web.Sess
 		}
 		else
 		{
+			dr.Close();
+			yong_hu.OleDbHelper16.Close();
 			return "<script> alert('没有此用户名 ！'); </script><meta http-equiv=refresh content='0;URL=../../../deng_lu/'>";
 		}
 

@@ -43,7 +43,9 @@ public class que_ren_fu_kuan_Default : PublicClass, System.Web.SessionState.IReq
             #region 比对验证码
             string yan_zheng_ma = Request.Form["yan_zheng_ma"];
             if (yan_zheng_ma == null) { yan_zheng_ma = "无"; }
-            if (Session["yan_zheng_ma"].ToString() == yan_zheng_ma)
+            object yan_zheng_ma_hui_hua = Session["yan_zheng_ma"];
+            Session.Remove("yan_zheng_ma");//验证码只能用一次
+            if (yan_zheng_ma_hui_hua != null && yan_zheng_ma_hui_hua.ToString() == yan_zheng_ma)
             {
                 #region 比对来的用户名和密码是否存在。
                 string yong_hu_ming = Request.Form["yong_hu_ming"];
@@ -57,12 +59,14 @@ public class que_ren_fu_kuan_Default : PublicClass, System.Web.SessionState.IReq
                     {
                         if ((yong_hu_data["yong_hu_ming"].ToString().ToLower().ToString() == yong_hu_ming.ToLower().ToString()) || (yong_hu_data["shou_ji"].ToString().ToLower().ToString() == yong_hu_ming.ToLower().ToString()) || (yong_hu_data["Email"].ToString().ToLower().ToString() == yong_hu_ming.ToLower().ToString()))
                         {
-                            if (yong_hu_data["mi_ma"].ToString().ToLower().ToString() == mi_ma.ToLower().ToString())
+                            if (mi_ma_xiang_fu(mi_ma, yong_hu_data["mi_ma"].ToString()))
                             {
                                 set_or_get_ip_admin(yong_hu_data["id"].ToString(), "set");
                                 chuang_jian_deng_lu("qian_tai");
+                                yong_hu_data.Close();
+                                yong_hu.OleDbHelper16.Close();
                                 #region 跳转
-                                return "<script> alert('恭喜登录成功'); </script>" + "<meta http-equiv=refresh content='0;URL=" + Request.UrlReferrer.ToString() + "'>";
+                                return "<script> alert('恭喜登录成功'); </script>" + "<meta http-equiv=refresh content='0;URL=" + lai_yuan_ye() + "'>";
 
                                 #endregion
                             }
@@ -74,7 +78,7 @@ public class que_ren_fu_kuan_Default : PublicClass, System.Web.SessionState.IReq
                     yong_hu_data.Dispose();
                     yong_hu.OleDbHelper16.Close();
 
-                    return "<script> alert('用户名或者密码错误'); </script>" + "<meta http-equiv=refresh content='0;URL=" + Request.UrlReferrer.ToString() + "'>";
+                    return "<script> alert('用户名或者密码错误'); </script>" + "<meta http-equiv=refresh content='0;URL=" + lai_yuan_ye() + "'>";
 
 
                 }
@@ -84,7 +88,7 @@ public class que_ren_fu_kuan_Default : PublicClass, System.Web.SessionState.IReq
             else
             {
                 #region 没有登陆成功。
-                return "<script> alert('验证码输入错误请 重新填写'); </script>" + "<meta http-equiv=refresh content='0;URL=" + Request.UrlReferrer.ToString() + "'>";
+                return "<script> alert('验证码输入错误请 重新填写'); </script>" + "<meta http-equiv=refresh content='0;URL=" + lai_yuan_ye() + "'>";
                 #endregion
             }
 

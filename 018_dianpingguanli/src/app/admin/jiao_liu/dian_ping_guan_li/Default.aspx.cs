@@ -151,7 +151,7 @@ public partial class dian_ping_guan_li_Default : PublicClass
                 //查询信息部分开始：varchar nvarchar text int datetime
 
                 //获得URL变量
-                _sql = Request.QueryString["ye"];
+                _sql = zhi_liu_shu_zi(Request.QueryString["ye"]);
                 int _dang_qian_ye = Convert.ToInt32(_sql);
 
                 if (_sql == "" || _sql == null || _sql == "0")
@@ -220,9 +220,9 @@ public partial class dian_ping_guan_li_Default : PublicClass
                     _xin_xi += "<div class=\"fygl_xin_xi_hang\">";
 
                     _xin_xi += "<div class=\"fygl_zhan_shi_tu2\">";
-                    _xin_xi += yong_hu_xing_ming + "</div>";
+                    _xin_xi += HttpUtility.HtmlEncode(yong_hu_xing_ming) + "</div>";
 
-                    _xin_xi += "<div class=\"fygl_nei_rong2\"><a target=\"_blank\" href=\"../../../admin/jiao_liu/dian_ping_xiang_qing/?id=" + _dt.Rows[i]["id"].ToString() + "\" title=\"" + _dt.Rows[i]["nei_rong"].ToString() + "\">" + ti_qu_zi_fu(_dt.Rows[i]["nei_rong"].ToString(), 19) + "</a>";
+                    _xin_xi += "<div class=\"fygl_nei_rong2\"><a target=\"_blank\" href=\"../../../admin/jiao_liu/dian_ping_xiang_qing/?id=" + _dt.Rows[i]["id"].ToString() + "\" title=\"" + HttpUtility.HtmlAttributeEncode(_dt.Rows[i]["nei_rong"].ToString()) + "\">" + HttpUtility.HtmlEncode(ti_qu_zi_fu(_dt.Rows[i]["nei_rong"].ToString(), 19)) + "</a>";
                     _xin_xi += "</div>";
 
                     _xin_xi += "<div class=\"fygl_ren_qi\">" + zhuang_tai + "</div>";
@@ -292,7 +292,7 @@ public partial class dian_ping_guan_li_Default : PublicClass
 
                 if (sc_shu != 0) { dian_ping.OleDbHelper15.ExecuteCmd(_sql); dian_ping.OleDbHelper15.Close(); }
 
-                string s = "<script> alert('成功删除" + sc_shu + "条信息(*^__^*)'); </script><meta http-equiv=refresh content='0;URL=" + Request.UrlReferrer.ToString() + "'>";
+                string s = "<script> alert('成功删除" + sc_shu + "条信息(*^__^*)'); </script><meta http-equiv=refresh content='0;URL=" + lai_yuan_ye() + "'>";
                 return s;
             default:
                 break;
@@ -309,31 +309,31 @@ public partial class dian_ping_guan_li_Default : PublicClass
 
         if (dang_qian_biao_qian != "zu_jin" && zu_jin != "0")
         {
-            hou_zhui += fu_hao + "zu_jin=" + zu_jin;
+            hou_zhui += fu_hao + "zu_jin=" + HttpUtility.UrlEncode(zu_jin);
             fu_hao = "&";
         }
 
         if (dang_qian_biao_qian != "fang_xing" && fang_xing != "0")
         {
-            hou_zhui += fu_hao + "fang_xing=" + fang_xing;
+            hou_zhui += fu_hao + "fang_xing=" + HttpUtility.UrlEncode(fang_xing);
             fu_hao = "&";
         }
 
         if (dang_qian_biao_qian != "shou_jia" && shou_jia != "0")
         {
-            hou_zhui += fu_hao + "shou_jia=" + shou_jia;
+            hou_zhui += fu_hao + "shou_jia=" + HttpUtility.UrlEncode(shou_jia);
             fu_hao = "&";
         }
 
         if (dang_qian_biao_qian != "guan_jian_ci2" && guan_jian_ci != "0")
         {
-            hou_zhui += fu_hao + "guan_jian_ci2=" + guan_jian_ci;
+            hou_zhui += fu_hao + "guan_jian_ci2=" + HttpUtility.UrlEncode(guan_jian_ci);
             fu_hao = "&";
         }
 
         if (dang_qian_biao_qian != "fen_lei" && fen_lei != "0")
         {
-            hou_zhui += fu_hao + "fen_lei=" + fen_lei;
+            hou_zhui += fu_hao + "fen_lei=" + HttpUtility.UrlEncode(fen_lei);
             fu_hao = "&";
         }
 

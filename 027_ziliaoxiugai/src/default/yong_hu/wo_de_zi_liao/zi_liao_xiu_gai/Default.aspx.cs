@@ -162,6 +162,8 @@ public class xiu_gai_zhi_fu_fang_shi_Default : PublicClass, System.Web.SessionSt
         }
         else
         {
+            myreader.Close();
+            yong_hu.OleDbHelper16.Close();
             return "<script> alert('没有此用户名 ！'); </script><meta http-equiv=refresh content='0;URL=../../../deng_lu/'>";
         }
         myreader.Close();

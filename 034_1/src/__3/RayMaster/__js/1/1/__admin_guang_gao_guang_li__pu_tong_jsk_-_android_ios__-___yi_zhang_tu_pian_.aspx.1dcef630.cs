@@ -23,7 +23,7 @@ public partial class Inc_up_yi_zhang_tu_pian : PublicClass
            
             
             string fileContentType = FileUpload1.PostedFile.ContentType;   //获取要上传的文件类型  
-            if (fileContentType == "image/bmp" || fileContentType == "image/gif" || fileContentType == "image/pjpeg")
+            if (fileContentType == "image/bmp" || fileContentType == "image/gif" || fileContentType == "image/pjpeg" || fileContentType == "image/jpeg")
             {
                 DateTime myDate = DateTime.Now;
                 //按文件类型确定后缀名 

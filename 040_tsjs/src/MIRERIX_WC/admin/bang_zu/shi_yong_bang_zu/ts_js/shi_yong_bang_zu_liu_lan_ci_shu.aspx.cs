@@ -20,7 +20,7 @@ public partial class Class_shi_yong_bang_zu_liu_lan_ci_shu : PublicClass
 
         //文件名制作规则 用户IP+信息ID
         string c_que_lu_jing = @"\admin\bang_zu\shi_yong_bang_zu\kong_zhi\";
-        string c_wen_jian_ming = Request.UserHostAddress + "and" + xin_xi_id + ".txt";
+        string c_wen_jian_ming = Request.UserHostAddress.Replace(":", "-") + "and" + xin_xi_id + ".txt";
         //信号搜集 F5信号
         bool a_qian_xin_hao = false;
         //浏览次数
@@ -50,7 +50,7 @@ public partial class Class_shi_yong_bang_zu_liu_lan_ci_shu : PublicClass
             c_liu_lan_ci_shu++;//浏览数加一
 
             string sqlStr;
-            sqlStr = "update [shi_yong_bang_zu] set zong_dian_ji = '" + c_liu_lan_ci_shu + "' where id = " + xin_xi_id;
+            sqlStr = "update [shi_yong_bang_zu] set zong_dian_ji = zong_dian_ji + 1 where id = " + xin_xi_id;
             shi_yong_bang_zu.OleDbHelper10.ExecuteCmd(sqlStr);
 
             //关闭数据库

@@ -57,7 +57,7 @@ public partial class ding_dan_xiu_gai_Default : PublicClass, System.Web.SessionS
         {
             ding_dan_id = "0";
         }
-        string fan_hui_url = get_url_or_form_zhi("fan_hui_url", "0");
+        string fan_hui_url = System.Web.HttpUtility.HtmlAttributeEncode(new Uri(Request.Url, get_url_or_form_zhi("fan_hui_url", "0")).PathAndQuery); //只回到本站的页面
         DateTime nowTime = System.DateTime.Now;
         #endregion
 
@@ -102,8 +102,8 @@ public partial class ding_dan_xiu_gai_Default : PublicClass, System.Web.SessionS
                 System.Data.OleDb.OleDbDataReader yong_hu_read = yong_hu.OleDbHelper16.GetDataReader(sql);
                 if (yong_hu_read.Read())
                 {
-                    ding_gou_ren = "<a target=\"_blank\" href=\"../../../../../admin/hui_yuan/yong_hu_zi_liao/?id=" + yong_hu_read["id"].ToString() + "\" title=\"发布人" + yong_hu_read["xing_ming"].ToString() +
-                    "\" target=\"_blank\">" + ti_qu_zi_fu(yong_hu_read["xing_ming"].ToString(), 4) + "</a>";
+                    ding_gou_ren = "<a target=\"_blank\" href=\"../../../../../admin/hui_yuan/yong_hu_zi_liao/?id=" + yong_hu_read["id"].ToString() + "\" title=\"发布人" + System.Web.HttpUtility.HtmlAttributeEncode(yong_hu_read["xing_ming"].ToString()) +
+                    "\" target=\"_blank\">" + System.Web.HttpUtility.HtmlEncode(ti_qu_zi_fu(yong_hu_read["xing_ming"].ToString(), 4)) + "</a>";
                 }
                 yong_hu_read.Close();
                 yong_hu_read.Dispose();
@@ -162,7 +162,7 @@ public partial class ding_dan_xiu_gai_Default : PublicClass, System.Web.SessionS
                 string kh_ping_jia = get_url_or_form_zhi("kh_ping_jia", "0");
                 if (kh_ping_jia.Length < 10)
                 {
-                    return "<script> alert('客户评价不能少于10个字符(*^__^*)'); </script><meta http-equiv=refresh content='0;URL=" + HttpContext.Current.Request.UrlReferrer.ToString() + "'>";
+                    return "<script> alert('客户评价不能少于10个字符(*^__^*)'); </script><meta http-equiv=refresh content='0;URL=" + lai_yuan_ye() + "'>";
                 }
  
                 sql = "update [er_shou_fang] set xiao_qu_di_zhi = '" + zhuan_yi(xiao_qu_di_zhi) + "',xiao_qu_ming = '" + zhuan_yi(xiao_qu_ming) + "',chu = '" + zhuan_yi(chu) + "',wei = '" + zhuan_yi(wei) + "',ting = '" + zhuan_yi(ting) + "',shi = '" + zhuan_yi(shi) + "',mian_ji = '" + zhuan_yi(mian_ji) + "',shi_fou_cheng_jiao = '1',cheng_jiao_jia = '" + zhuan_yi(cheng_jiao_jia) + "',kh_xing_ming = '" + zhuan_yi(kh_xing_ming) + "',kh_dian_hua = '" + zhuan_yi(kh_dian_hua) + "',kh_ping_jia = '" + zhuan_yi(kh_ping_jia) + "' where id = " + ding_dan_id;
