@@ -1,3 +1,8 @@
+import sqlite3
+
+from conftest import Browser
+
+
 def register(browser, name, email, phone, code=None):
     browser.get("/zhu_ce/")
     return browser.post("/zhu_ce/Default.aspx", {
@@ -49,3 +54,35 @@ def test_admin_login_home_welcome_and_logout(browser):
     assert "欢迎使用后台管理" in browser.get("/admin/hou_tai/welcome.aspx")
     browser.get("/admin/deng_lu.aspx?xing_wei=tui_chu")
     assert "admin/deng_lu.aspx" in browser.get("/admin/")
+
+
+def test_a_login_belongs_to_its_own_browser_not_to_the_address(site, browser):
+    assert "恭喜登录成功" in browser.login()
+    other = Browser(site.base)  # another browser on the same machine
+    assert "你还没有登录呢" in other.get("/yong_hu/")
+    assert "中心首页" in browser.get("/yong_hu/")
+    # the login page's cache must not hand the logged-in browser's redirect to the other one
+    assert "/yong_hu/'>" in browser.get("/deng_lu/") and 'name="yong_hu_ming"' in other.get("/deng_lu/")
+
+
+def test_a_captcha_is_used_once_and_a_form_without_one_is_refused(site, browser):
+    browser.get("/yong_hu/tui_chu.aspx")
+    browser.get("/deng_lu/")
+    code = browser.captcha()
+    form = {"yong_hu_ming": "zhangsan", "mi_ma": "wrong", "yan_zheng_ma": code}
+    assert "用户名或者密码错误" in browser.post("/deng_lu/Default.aspx?xing_wei=ti_jiao", form)
+    assert "验证码输入错误" in browser.post("/deng_lu/Default.aspx?xing_wei=ti_jiao", dict(form, mi_ma="123456"))
+    fresh = Browser(site.base)  # has never loaded the captcha
+    fresh.get("/deng_lu/")
+    assert "验证码输入错误" in fresh.post("/deng_lu/Default.aspx?xing_wei=ti_jiao", dict(form, mi_ma="123456"))
+    assert "验证码输入错误" in register(fresh, "wuming", "wuming@example.com", "13900000009", code="1234")
+
+
+def test_passwords_are_stored_hashed_and_compared_with_their_case(site, browser):
+    assert "恭喜您注册成功" in register(browser, "zhaoliu", "zhaoliu@example.com", "13900000005")
+    db = sqlite3.connect(site.root + "/App_Data/shop.db")
+    stored = db.execute("select mi_ma from yong_hu where yong_hu_ming = 'zhaoliu'").fetchone()[0]
+    db.close()
+    assert "abc123" not in stored
+    assert "用户名或者密码错误" in browser.login("zhaoliu", "ABC123")
+    assert "恭喜登录成功" in browser.login("zhaoliu", "abc123")

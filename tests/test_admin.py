@@ -62,6 +62,7 @@ def test_order_list_filters_search_and_bulk_actions(site, browser):
     assert "成功将1条订单设置为已支付订单" in browser.post(ORDERS, {"xing_wei": "she_wei_yi_zhi_fu", "xuan_ze1": first})
     paid, unpaid = listed(browser.get(ORDERS + "?zhi_fu=1")), listed(browser.get(ORDERS + "?zhi_fu=0"))
     assert first in paid and second not in paid and second in unpaid
+    assert "?zhi_fu=0&an_zhao_shen_me_pai_xu=jin_e" in browser.get(ORDERS + "?zhi_fu=0")  # the sort links keep the filter
     assert listed(browser.get(ORDERS + "?ggclx=id&guan_jian_ci=" + second)) == [second]
     assert second in listed(browser.get(ORDERS + "?zhi_fu_da_lei=1"))
     assert listed(browser.get(ORDERS + "?zhi_fu_da_lei=4")) == []
@@ -106,10 +107,11 @@ def test_reviews_read_reply_and_delete(browser):
     assert "颜色很正" not in browser.get("/admin/jiao_liu/dian_ping_guan_li/")
 
 
-def test_ad_and_product_image_uploads_take_gifs_only(site, browser):
+def test_ad_and_product_image_uploads_take_images_only(site, browser):
     browser.admin_login()
     ad = "/admin/guang_gao_guang_li/up/yi_zhang_tu_pian.aspx"
     assert "文件上传成功" in upload(browser, ad, "a.gif", "image/gif", GIF)
+    assert "文件上传成功" in upload(browser, ad, "a.jpg", "image/jpeg", b"\xff\xd8\xff\xe0\x00\x10JFIF\x00\xff\xd9")
     assert "文件类型不符" in upload(browser, ad, "a.txt", "text/plain", b"hello")
     product = "/admin/shang_pin/fa_bu_shang_pin/up/yi_zhang_tu_pian.aspx?id=1"
     saved = upload(browser, product, "b.gif", "image/gif", GIF).replace("\\", "/")  # a browser reads \ in a URL as /

@@ -1,4 +1,4 @@
-import glob, os, re, time
+import glob, os, re, sqlite3, time
 from urllib.parse import quote
 
 
@@ -27,14 +27,37 @@ def test_message_board_lists_approved_messages_and_posting_needs_login(browser):
     browser.get("/lyb/")
     assert "你还没有登录呢" in browser.post("/lyb/Default.aspx?xing_wei=ti_jiao", {"Content": "匿名留言"})
     browser.login()
-    time.sleep(1.1)  # posting runs inside the cached page: the refusal above is cached for gen_xin.txt's 1 second
-    assert "留言成功" in browser.post("/lyb/Default.aspx?xing_wei=ti_jiao", {"Content": "请问有赠品吗"})
+    browser.get("/lyb/")
+    assert "留言成功" in browser.post("/lyb/Default.aspx?xing_wei=ti_jiao", {"Content": "请问有赠品吗"})  # while the page is cached
+    assert "留言成功" not in browser.get("/lyb/")
 
 
-def test_buyer_reviews_show_shop_name_member_level_and_reply(browser):
+def test_buyer_reviews_show_shop_name_member_level_and_reply(site, browser):
     page = browser.get("/mjdp/")
     assert "评价了TA在美妆特卖买到的" in page and "用了一周皮肤很水润" in page
-    assert "美妆特卖：</font>谢谢您的支持" in page and "会员等级" in page
+    assert "美妆特卖：</font>谢谢您的支持" in page and "会员等级2" in page
+    db = sqlite3.connect(site.root + "/App_Data/shop.db")
+    db.execute("update yong_hu set ji_fen = 500 where id = 1")  # the top of level 2
+    db.commit()
+    assert "会员等级2" in browser.get("/mjdp/?ji_fen=500")
+    db.execute("update yong_hu set ji_fen = 120 where id = 1")
+    db.commit()
+    db.close()
+
+
+def test_latest_reviews_of_a_removed_product_show_no_other_product(site, browser):
+    db = sqlite3.connect(site.root + "/App_Data/shop.db")
+    db.execute("insert into dian_ping (id, shang_pin_id, yong_hu_id, nei_rong, Time) values (50, 99, 99, '旧商品的点评', '2026-12-7 12:00:00')")
+    db.execute("insert into dian_ping (id, shang_pin_id, yong_hu_id, nei_rong, Time) values (51, 1, 1, '又买了一瓶', '2026-12-8 12:00:00')")
+    db.commit()
+    try:
+        for url in ("/?x=50", "/hqgx/?x=50"):  # the home page and the article list show the eight latest
+            shown = re.findall(r'z_y_h_x2_cp"><a href="[^"]*" >([^<]*)</a></div><div[^>]*><img[^>]*>([^<]*)</div>', browser.get(url))
+            assert shown[:2] == [("保湿面霜", "又买了一瓶"), ("", "旧商品的点评")], url
+    finally:
+        db.execute("delete from dian_ping where id >= 50")
+        db.commit()
+        db.close()
 
 
 def test_article_pages_load_their_view_counters(browser):

@@ -50,7 +50,9 @@ def test_password_change_rules(browser):
     assert "确认密码错误" in change("123456", "abc456", "abc457")
     assert "密码成功修改" in change("123456", "abc456", "abc456")
     assert "密码成功修改" in change("abc456", "abc789", "abc789")
-    assert "密码成功修改" in change("abc789", "123456", "123456")
+    # a browser that sends no Referer gets the same answer, and the page back
+    saved = browser.post("?xing_wei=xiu_gai", {"mi_ma": "abc789", "xin_mi_ma": "123456", "que_ren_mi_ma": "123456"}, referer=False)
+    assert "密码成功修改" in saved and "URL=/yong_hu/wo_de_zi_liao/mi_ma_xiu_gai/" in saved
     assert "修改次数过多" in change("123456", "abc456", "abc456")
     assert "恭喜登录成功" in browser.login("zhangsan", "123456")
 

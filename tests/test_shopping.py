@@ -1,4 +1,7 @@
-import hashlib, html, os, re, urllib.parse
+import hashlib, html, os, re, sqlite3, urllib.parse
+
+from conftest import Browser
+from test_accounts import register
 
 BAG = "/yong_hu/gou_wu_dai/"
 
@@ -65,6 +68,7 @@ def test_shopping_bag_order_payment_and_my_orders(site, browser):
     paid = browser.get(check + "?xing_wei=jian_ce")
     assert "完成了付款" in paid and "cheng_gong_ti_jiao" in paid
     assert "您本次购物 合计：￥210" in browser.get("/yong_hu/gou_wu_dai/cheng_gong_ti_jiao/")
+    assert "购物袋中无商品" in browser.get("/yong_hu/gou_wu_dai/que_ren_ding_dan/")  # the empty bag makes no order to pay again
 
     orders = browser.get("/yong_hu/wo_de_din_dan/din_dan_guan_li/")
     assert "ding_dan_id=" + order_id in orders
@@ -106,3 +110,54 @@ def test_a_new_visitor_sees_the_bag_then_adds_the_chosen_product_after_logging_i
     (n, quantity, row) = bag_rows(bag)[0]  # newest first
     assert quantity == "3" and "水润口红" in bag
     browser.get(BAG + "?xing_wei=shang_chu&gou_wu_dai_id=" + row)
+
+
+def test_orders_and_bag_rows_change_only_for_their_owner(site, browser):
+    generate_product_pages(browser)
+    browser.login()
+    add_to_bag(browser, "/sp/2026/12/1.html", 1)
+    order = re.search(r"dian_dan_id=(\d+)", meta_url(browser.get("/yong_hu/gou_wu_dai/que_ren_ding_dan/"))).group(1)
+    add_to_bag(browser, "/sp/2026/12/2.html", 2)
+    (n, quantity, row), = bag_rows(browser.get(BAG))
+    db = sqlite3.connect(site.root + "/App_Data/shop.db")
+    items = "select count(*) from gou_wu_dai where ding_dan_id = %s and zhuang_tai = 1" % order
+    ordered = db.execute(items).fetchone()
+
+    other = Browser(site.base)
+    register(other, "qianqi", "qianqi@example.com", "13900000007")
+    assert "购物袋中无商品" in other.get("/yong_hu/gou_wu_dai/que_ren_ding_dan/")  # a new member: no bag, no order yet
+    assert "您还没有提交订单" in other.get("/yong_hu/gou_wu_dai/cheng_gong_ti_jiao/")
+    other.get(BAG + "?xing_wei=shang_chu&gou_wu_dai_id=" + row)
+    other.post(BAG, {"xing_wei": "xiu_gai_shu_liang", "yi_ye_zhong_di_ji_tiao": "1", "shu_liang1": "9", "sp_id1": row})
+    for page in ("din_dan_xiang_qing", "din_dan_zhuang_tai"):
+        assert "没有此订单" in other.get("/yong_hu/wo_de_din_dan/%s/?ding_dan_id=%s" % (page, order))
+    for page in ("din_dan_guan_li", "din_dan_xiang_qing", "din_dan_zhuang_tai"):
+        for action in ("shang_chu", "fang_ru_gou_wu_che"):
+            other.get("/yong_hu/wo_de_din_dan/%s/?xing_wei=%s&ding_dan_id=%s" % (page, action, order))
+    assert "ding_dan_id=" + order not in other.get("/yong_hu/wo_de_din_dan/din_dan_guan_li/?fen_lei=2")
+
+    assert db.execute("select zong_shu from gou_wu_dai where id = ?", (row,)).fetchone() == (2,)
+    assert db.execute("select count(*) from ding_dan where id = ?", (order,)).fetchone() == (1,)
+    assert db.execute(items).fetchone() == ordered
+    db.close()
+    browser.get(BAG + "?xing_wei=shang_chu&gou_wu_dai_id=" + row)
+
+
+def test_amounts_with_cents(site, browser):
+    db = sqlite3.connect(site.root + "/App_Data/shop.db")
+    db.execute("update shang_pin set xian_jia = 45.5 where id = 3")
+    db.commit()
+    try:
+        generate_product_pages(browser)
+        browser.login()
+        add_to_bag(browser, "/sp/2026/12/3.html", 1)
+        pay_page = meta_url(browser.get("/yong_hu/gou_wu_dai/que_ren_ding_dan/"))
+        assert "dian_dan_jin_e=55.5&" in pay_page  # 45.5 and the 10 postage
+        order = re.search(r"dian_dan_id=(\d+)", pay_page).group(1)
+        assert "总金额（含运费）：￥55.5" in browser.get("/yong_hu/wo_de_din_dan/din_dan_xiang_qing/?ding_dan_id=" + order)
+        assert "55.5" in browser.get("/yong_hu/wo_de_din_dan/din_dan_zhuang_tai/?ding_dan_id=" + order)
+    finally:
+        db.execute("update shang_pin set xian_jia = 45 where id = 3")
+        db.commit()
+        db.close()
+        generate_product_pages(browser)
