@@ -267,16 +267,16 @@ public class lyb_Default : PublicClass, System.Web.SessionState.IRequiresSession
         pageStr = pageStr + fo.readOneFile("\\mo_ban\\liu_yan_ban\\", "Default.html");
         pageStr = pageStr + fo.readOneFile("\\mo_ban\\", "wei.html");
         /***读入网址参数的参数***/
-        this.da_lei = System.Web.HttpUtility.UrlEncode(get_url_or_form_zhi("da_lei", "0"));
-        this.zi_lei = System.Web.HttpUtility.UrlEncode(get_url_or_form_zhi("zi_lei", "0"));
-        this.pin_pai = System.Web.HttpUtility.UrlEncode(get_url_or_form_zhi("pin_pai", "0"));
-        this.gong_xiao = System.Web.HttpUtility.UrlEncode(get_url_or_form_zhi("gong_xiao", "0"));
-        this.ye = System.Web.HttpUtility.UrlEncode(get_url_or_form_zhi("ye", "0"));
-        this.zhan_kai_zi_lei = System.Web.HttpUtility.UrlEncode(get_url_or_form_zhi("zhan_kai_zi_lei", "0"));
-        this.zi_lei_geng_duo = System.Web.HttpUtility.UrlEncode(get_url_or_form_zhi("zi_lei_geng_duo", "0"));
-        this.pin_pai_geng_duo = System.Web.HttpUtility.UrlEncode(get_url_or_form_zhi("pin_pai_geng_duo", "0"));
-        this.gong_xiao_geng_duo = System.Web.HttpUtility.UrlEncode(get_url_or_form_zhi("gong_xiao_geng_duo", "0"));
-        this.pai_xu = System.Web.HttpUtility.UrlEncode(get_url_or_form_zhi("pai_xu", "0"));
+        this.da_lei = get_url_or_form_zhi("da_lei", "0");
+        this.zi_lei = get_url_or_form_zhi("zi_lei", "0");
+        this.pin_pai = get_url_or_form_zhi("pin_pai", "0");
+        this.gong_xiao = get_url_or_form_zhi("gong_xiao", "0");
+        this.ye = get_url_or_form_zhi("ye", "0");
+        this.zhan_kai_zi_lei = get_url_or_form_zhi("zhan_kai_zi_lei", "0");
+        this.zi_lei_geng_duo = get_url_or_form_zhi("zi_lei_geng_duo", "0");
+        this.pin_pai_geng_duo = get_url_or_form_zhi("pin_pai_geng_duo", "0");
+        this.gong_xiao_geng_duo = get_url_or_form_zhi("gong_xiao_geng_duo", "0");
+        this.pai_xu = get_url_or_form_zhi("pai_xu", "0");
 
         sql = "select gong_si_qu_yu,lian_xi_ren,di_zhi,dian_hua1,dian_hua2,dian_hua3,you_xiang,bie_an,wan_zhan_ming,gong_zuo_shi_jian,yun_fei,mian_yun_fei,tong_ji_dai_ma,fu_wu_fan_wei,qq1,qq2,qq3 from [guang_li_yuan] where id = 1";
         OleDbDataReader gli_re = guang_li_yuan.OleDbHelper2.GetDataReader(sql);
@@ -586,7 +586,7 @@ public class lyb_Default : PublicClass, System.Web.SessionState.IRequiresSession
         string cha_xun_tiao_jian = "";
         string an_zhao_shen_me_pai_xu = " where zhuang_tai = 2 ";
 
-        pai_xu = System.Web.HttpUtility.UrlEncode(get_url_or_form_zhi("pai_xu", "0"));
+        pai_xu = get_url_or_form_zhi("pai_xu", "0");
         if (cha_xun_tiao_jian == "")
             cha_xun_tiao_jian = an_zhao_shen_me_pai_xu;
         string lie_ming = "id";

@@ -111,14 +111,14 @@ public class zhan_shi_Default : PublicClass, IRequiresSessionState
         pageStr = fo.readOneFile(@"\mo_ban\", @"tou.html");
         pageStr += fo.readOneFile(@"\mo_ban\zhan_shi\", @"Default.html");
         pageStr += fo.readOneFile(@"\mo_ban\", @"wei.html");
-        zhan_kai_zi_lei = System.Web.HttpUtility.UrlEncode(get_url_or_form_zhi("zhan_kai_zi_lei", "0"));
-        zi_lei_geng_duo = System.Web.HttpUtility.UrlEncode(get_url_or_form_zhi("zi_lei_geng_duo", "0"));
+        zhan_kai_zi_lei = get_url_or_form_zhi("zhan_kai_zi_lei", "0");
+        zi_lei_geng_duo = get_url_or_form_zhi("zi_lei_geng_duo", "0");
         //品牌更多
-        pin_pai_geng_duo = System.Web.HttpUtility.UrlEncode(get_url_or_form_zhi("pin_pai_geng_duo", "0"));
+        pin_pai_geng_duo = get_url_or_form_zhi("pin_pai_geng_duo", "0");
         //功效更多
-        gong_xiao_geng_duo = System.Web.HttpUtility.UrlEncode(get_url_or_form_zhi("gong_xiao_geng_duo", "0"));
+        gong_xiao_geng_duo = get_url_or_form_zhi("gong_xiao_geng_duo", "0");
         //商品排序
-        pai_xu = System.Web.HttpUtility.UrlEncode(get_url_or_form_zhi("pai_xu", "0"));
+        pai_xu = get_url_or_form_zhi("pai_xu", "0");
         //读取系统联系信息
         sql = "select gong_si_qu_yu,lian_xi_ren,di_zhi,dian_hua1,dian_hua2,dian_hua3,you_xiang,bie_an,wan_zhan_ming,gong_zuo_shi_jian,yun_fei,mian_yun_fei,tong_ji_dai_ma,fu_wu_fan_wei,qq1,qq2,qq3 from [guang_li_yuan] where id = 1";
         OleDbDataReader lall = guang_li_yuan.OleDbHelper2.GetDataReader(sql);

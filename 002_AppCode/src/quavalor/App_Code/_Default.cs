@@ -260,14 +260,14 @@ public class _Default : PublicClass, IRequiresSessionState
         this.pin_pai_ming2 = pin_pai_ming(pin_pai);
         this.gong_xiao_ming2 = gong_xiao_ming(gong_xiao);
 
-        ye = System.Web.HttpUtility.UrlEncode(get_url_or_form_zhi("ye", "0"));
-        this.zhan_kai_zi_lei = System.Web.HttpUtility.UrlEncode(get_url_or_form_zhi("zhan_kai_zi_lei", "0"));
+        ye = get_url_or_form_zhi("ye", "0");
+        this.zhan_kai_zi_lei = get_url_or_form_zhi("zhan_kai_zi_lei", "0");
 
-        this.zi_lei_geng_duo = System.Web.HttpUtility.UrlEncode(get_url_or_form_zhi("zi_lei_geng_duo", "0"));
-        this.pin_pai_geng_duo = System.Web.HttpUtility.UrlEncode(get_url_or_form_zhi("pin_pai_geng_duo", "0"));
-        this.gong_xiao_geng_duo = System.Web.HttpUtility.UrlEncode(get_url_or_form_zhi("gong_xiao_geng_duo", "0"));
+        this.zi_lei_geng_duo = get_url_or_form_zhi("zi_lei_geng_duo", "0");
+        this.pin_pai_geng_duo = get_url_or_form_zhi("pin_pai_geng_duo", "0");
+        this.gong_xiao_geng_duo = get_url_or_form_zhi("gong_xiao_geng_duo", "0");
 
-        pai_xu = System.Web.HttpUtility.UrlEncode(get_url_or_form_zhi("pai_xu", "0"));
+        pai_xu = get_url_or_form_zhi("pai_xu", "0");
 
         #region 联系代码切换
 
@@ -777,7 +777,7 @@ public class _Default : PublicClass, IRequiresSessionState
 
         #endregion 试一下and=商品查询条件
 
-        pai_xu = System.Web.HttpUtility.UrlEncode(get_url_or_form_zhi("pai_xu", "0"));
+        pai_xu = get_url_or_form_zhi("pai_xu", "0");
 
         if (shang_pin_cha_xun_tiao_jian == "")
         {
