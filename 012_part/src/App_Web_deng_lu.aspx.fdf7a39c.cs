@@ -65,9 +65,7 @@ public class admin_deng_lu : PublicClass, IRequiresSessionState
                 string yan_zheng_ma;
                 yan_zheng_ma = Request.Form["yan_zheng_ma"];
                 if (yan_zheng_ma == null) { yan_zheng_ma = "无"; }//如果是从浏览器地址栏访问loging.aspx 验证码就为空 则设定错误
-                object yan_zheng_ma_hui_hua = Session["yan_zheng_ma"];
-                Session.Remove("yan_zheng_ma");//验证码只能用一次
-                if (yan_zheng_ma_hui_hua != null && yan_zheng_ma_hui_hua.ToString() == yan_zheng_ma)//检查验证码是否正确
+                if (yan_zheng_ma_zheng_que(yan_zheng_ma))//检查验证码是否正确
                 {
                     #endregion
                     #region 检查数据库用户名密码

@@ -1262,6 +1262,16 @@ public class PublicClass : System.Web.UI.Page
     }
 
     /// <summary>
+    /// "检查填写的验证码: 验证码只能用一次, 没有加载过验证码图片时为错"
+    /// </summary>
+    public bool yan_zheng_ma_zheng_que(string tian_xie)
+    {
+        object yan_zheng_ma = Session["yan_zheng_ma"];
+        Session.Remove("yan_zheng_ma");
+        return yan_zheng_ma != null && yan_zheng_ma.ToString() == tian_xie;
+    }
+
+    /// <summary>
     /// "密码加盐散列(PBKDF2) 数据库中只存 盐:散列"
     /// </summary>
     public string mi_ma_san_lie(string mi_ma)

@@ -78,9 +78,7 @@ public partial class fang_ru_gou_wu_dai_Default : PublicClass
                 string yan_zheng_ma_strings = Request.Form["yan_zheng_ma"];
                 
                 if(yan_zheng_ma_strings == null){yan_zheng_ma_strings = "无";}
-                object yan_zheng_ma_hui_hua = Session["yan_zheng_ma"];
-                Session.Remove("yan_zheng_ma");//验证码只能用一次
-                if(yan_zheng_ma_hui_hua != null && yan_zheng_ma_hui_hua.ToString() == yan_zheng_ma_strings)
+                if(yan_zheng_ma_zheng_que(yan_zheng_ma_strings))
                 {
                     string yong_hu_zhanghaos  =Request.Form["yong_hu_ming"];
                     string mi_mas  =Request.Form["mi_ma"];

@@ -298,9 +298,7 @@ switch(xing_wei)
 	{
 		yan_zheng_ma = "无";
 	}
-	object yan_zheng_ma_hui_hua = this.Session["yan_zheng_ma"];
-	this.Session.Remove("yan_zheng_ma"); //验证码只能用一次
-	if(yan_zheng_ma_hui_hua != null && yan_zheng_ma_hui_hua.ToString() == yan_zheng_ma)
+	if(yan_zheng_ma_zheng_que(yan_zheng_ma))
 	{
 	
 	string yong_hu_ming = Request.Form["yong_hu_ming"];

@@ -301,9 +301,7 @@ public partial class ye_zhu_zhu_ce_Default : PublicClass
 
                 #region 提交
                 string yan_zheng_ma =base.Request.Form["yan_zheng_ma"];
-                object yan_zheng_ma_hui_hua = Session["yan_zheng_ma"];
-                Session.Remove("yan_zheng_ma");//验证码只能用一次
-                if (yan_zheng_ma_hui_hua != null && yan_zheng_ma_hui_hua.ToString() == yan_zheng_ma)
+                if (yan_zheng_ma_zheng_que(yan_zheng_ma))
                 {
                     DateTime dangqi = DateTime.Now;
                     string yong_hu_ming = base.Request.Form["yong_hu_ming"];

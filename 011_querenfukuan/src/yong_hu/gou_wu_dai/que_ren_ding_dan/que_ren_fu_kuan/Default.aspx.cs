@@ -43,9 +43,7 @@ public class que_ren_fu_kuan_Default : PublicClass, System.Web.SessionState.IReq
             #region 比对验证码
             string yan_zheng_ma = Request.Form["yan_zheng_ma"];
             if (yan_zheng_ma == null) { yan_zheng_ma = "无"; }
-            object yan_zheng_ma_hui_hua = Session["yan_zheng_ma"];
-            Session.Remove("yan_zheng_ma");//验证码只能用一次
-            if (yan_zheng_ma_hui_hua != null && yan_zheng_ma_hui_hua.ToString() == yan_zheng_ma)
+            if (yan_zheng_ma_zheng_que(yan_zheng_ma))
             {
                 #region 比对来的用户名和密码是否存在。
                 string yong_hu_ming = Request.Form["yong_hu_ming"];
