@@ -77,7 +77,7 @@ def test_order_list_filters_search_and_bulk_actions(site, browser):
     db = sqlite3.connect(site.root + "/App_Data/shop.db")
     db.execute("insert into er_shou_fang (id) values (?)", (first,))
     db.commit()
-    edit_link = re.search(r'href="(\.\./ding_dan_xiu_gai/\?ding_dan_id=%s&fan_hui_url=[^"]+)"' % first, browser.get(ORDERS)).group(1)
+    edit_link = re.search(r'href="(\.\./ding_dan_xiu_gai/\?ding_dan_id=%s&fan_hui_url=[^"]+)"' % first, browser.get(ORDERS + "?zhi_fu=0&an_zhao_shen_me_pai_xu=id")).group(1)
     edit = browser.get(edit_link)
     assert "订购人" in edit and "张三" in edit
     form = dict(re.findall(r'<input type="hidden" name="(\w+)" value="([^"]*)">', edit))
@@ -86,7 +86,7 @@ def test_order_list_filters_search_and_bulk_actions(site, browser):
                 xiao_qu_ming="阳光小区", xiao_qu_di_zhi="人民路1号", kh_xing_ming="赵六", kh_dian_hua="13600000000")
     assert "客户评价不能少于10个字符" in browser.post(action, dict(deal, kh_ping_jia="很好"))
     saved = browser.post(action, dict(deal, kh_ping_jia="服务很好，送货及时，非常满意"))
-    assert "修改成功" in saved and "URL=" + ORDERS in saved  # back to the list, on this site
+    assert "修改成功" in saved and "URL=" + ORDERS in saved and "?zhi_fu=0&amp;an_zhao_shen_me_pai_xu=id'>" in saved  # back to the list with its filters
     assert db.execute("select kh_xing_ming, shi_fou_cheng_jiao from er_shou_fang where id = ?", (first,)).fetchall() == [("赵六", 1)]
     db.close()
 

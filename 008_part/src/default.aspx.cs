@@ -385,7 +385,7 @@ public partial class huo_qu_geng_xin_lie_biao : PublicClass
 
         //获取传过来的“页”参数
         string di_ji_ye = "";
-        di_ji_ye = zhi_liu_shu_zi(Request.QueryString["ye"]);
+        di_ji_ye = dang_qian_ye_ma(Request.QueryString["ye"]);
 
         int zhi_ding_ye = Convert.ToInt32(di_ji_ye);
 

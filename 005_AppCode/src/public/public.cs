@@ -1197,6 +1197,15 @@ public class PublicClass : System.Web.UI.Page
     }
 
     /// <summary>
+    /// "取分页的页码: 不是1以上的整数时为第1页"
+    /// </summary>
+    public string dang_qian_ye_ma(string ye)
+    {
+        int i;
+        return int.TryParse(ye, out i) && i > 0 && i <= int.MaxValue / 100 ? i.ToString() : "1"; //每页不过100条, 开始行就不会溢出
+    }
+
+    /// <summary>
     /// "解除 QueryString或Request.Form参数为空时出错的问题"
     /// </summary>
     /// <param name="str"></param>

@@ -826,7 +826,7 @@ public class lyb_Default : PublicClass, System.Web.SessionState.IRequiresSession
         /************************ 分页开始 ***************************/
 
         //把地址分解取得数值
-        zi_fu_chuan = zhi_liu_shu_zi(Request.QueryString["ye"]);
+        zi_fu_chuan = dang_qian_ye_ma(Request.QueryString["ye"]);
         int fen_ye = System.Convert.ToInt32(zi_fu_chuan);
         if (zi_fu_chuan == "" || zi_fu_chuan == null || zi_fu_chuan == "0")
         {

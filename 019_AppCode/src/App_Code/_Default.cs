@@ -111,7 +111,7 @@ public class cheng_gong_ti_jiao_Default:PublicClass
         int z_id = 1;
 
         s = "";
-        s = zhi_liu_shu_zi(Request.QueryString["ye"]);
+        s = dang_qian_ye_ma(Request.QueryString["ye"]);
         n = Convert.ToInt32(s); //测试是否字符转换成数字exception
         if (s == "" || s == null || s == "0")
         {

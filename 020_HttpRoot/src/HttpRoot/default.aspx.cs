@@ -932,7 +932,7 @@ public partial class mjdp_Default : PublicClass
         string[] xin_xi_lie_fen_ye = { "", "" };
 
         string ye = "";
-        ye = zhi_liu_shu_zi(Request.QueryString["ye"]);//从url中取ye 分页名
+        ye = dang_qian_ye_ma(Request.QueryString["ye"]);//从url中取ye 分页名
         //曾经犯过错误在这里没有将string转换为int 导致截取的数值没有将页码称号对应起来
         int ye_int = System.Convert.ToInt32(ye);
         if (ye == "" || ye == null || ye == "0")

@@ -1131,7 +1131,7 @@ public partial class wqtg_Default : PublicClass
         //保存第几页
         string dqy = "";
         //格式化读取的值，从表单提交或地址中得到页数
-        dqy = zhi_liu_shu_zi(Request.QueryString["ye"]);
+        dqy = dang_qian_ye_ma(Request.QueryString["ye"]);
         //首页
         int shou_ye = System.Convert.ToInt32(dqy);
 

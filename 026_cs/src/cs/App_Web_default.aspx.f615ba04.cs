@@ -444,7 +444,7 @@ public class din_dan_xiang_qing_Default : PublicClass, System.Web.SessionState.I
 
 			//构建【订单LIST】
 			string sp_list = "";
-			string ye_zhi = zhi_liu_shu_zi(Request.QueryString["ye"]);
+			string ye_zhi = dang_qian_ye_ma(Request.QueryString["ye"]);
 			int ye = System.Convert.ToInt32(ye_zhi);
 			if(ye_zhi=="" || ye_zhi==null || ye_zhi=="0")
 			{

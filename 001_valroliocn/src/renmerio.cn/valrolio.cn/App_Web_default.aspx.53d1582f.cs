@@ -716,7 +716,7 @@ public class gou_wu_dai_Default : PublicClass, System.Web.SessionState.IRequires
         String[] str = new String[2]{"",""};
         int zhi = 0;
         string zhi_str = "";
-        zhi_str = zhi_liu_shu_zi(Request.QueryString["ye"]);
+        zhi_str = dang_qian_ye_ma(Request.QueryString["ye"]);
         zhi = Convert.ToInt32(zhi_str);
         if(zhi_str == null || zhi_str == "" || zhi_str == "0")
         {

@@ -1229,7 +1229,7 @@ public class _Default : PublicClass, IRequiresSessionState
 
         string _ye = "";
         
-        _ye = zhi_liu_shu_zi(Request.QueryString["ye"]);
+        _ye = dang_qian_ye_ma(Request.QueryString["ye"]);
 
         Convert.ToInt32(_ye);
 

@@ -436,7 +436,7 @@ public partial class guang_li_chu_shou_Default : PublicClass, System.Web.Session
         #region 参数
 
         //当前页数
-        string ye = zhi_liu_shu_zi(Request.QueryString["ye"]);
+        string ye = dang_qian_ye_ma(Request.QueryString["ye"]);
         int dang_qian_ye = System.Convert.ToInt32(ye);
         if (ye == "" || ye == null || ye == "0")
         {

@@ -33,7 +33,7 @@ public class admin_esf_cj_guan_li : PublicClass
             lian_xi_zong_bu();
             return "";
         }
-        PageNumber = get_url_or_form_zhi("ye", 0);
+        PageNumber = Convert.ToInt32(dang_qian_ye_ma(get_url_or_form_zhi("ye", "0")));
         SearchField = get_url_or_form_zhi("ggclx", "0");
         guan_jian_ci = get_url_or_form_zhi("guan_jian_ci", "0");
         pai_xu_fang_shi = get_url_or_form_zhi("pai_xu_fang_shi", "desc");
@@ -255,7 +255,7 @@ public class admin_esf_cj_guan_li : PublicClass
 
 
         #region 给当前页赋值
-        dier_tiao_sql = zhi_liu_shu_zi(Request.QueryString["ye"]);
+        dier_tiao_sql = dang_qian_ye_ma(Request.QueryString["ye"]);
         OleDbDataReader dr = null;
         int dang_qian_ye = Convert.ToInt32(dier_tiao_sql);
         if (dier_tiao_sql == "" || dier_tiao_sql == null || dier_tiao_sql == "0") { dier_tiao_sql = "1"; }
@@ -348,7 +348,7 @@ public class admin_esf_cj_guan_li : PublicClass
             _return[0] = _return[0] + "<tr onmouseover=\"className='A'\" onmouseout=\"className='V'\"><td>";
             _return[0] = _return[0] + "<div class=\"hou_tai_lie_biao_zheng_wen_tao\">";
             _return[0] = _return[0] + "<div class=\"h_t_l_b_jian_ge1\"></div>";
-            _return[0] = _return[0] + "<div class=\"h_t_l_b_yuan_shu\" style=\"width:40px;\"><a href=\"../ding_dan_xiu_gai/?ding_dan_id=" + zhan_shi_table.Rows[i]["id"].ToString() + "&fan_hui_url=" + Request.Url.AbsoluteUri + "\"> 修改 </a></div>";
+            _return[0] = _return[0] + "<div class=\"h_t_l_b_yuan_shu\" style=\"width:40px;\"><a href=\"../ding_dan_xiu_gai/?ding_dan_id=" + zhan_shi_table.Rows[i]["id"].ToString() + "&fan_hui_url=" + System.Web.HttpUtility.UrlEncode(Request.Url.AbsoluteUri) + "\"> 修改 </a></div>";
             _return[0] = _return[0] + "<div class=\"h_t_l_b_yuan_shu\" style=\"width:60px;\">" + zhan_shi_table.Rows[i]["id"].ToString() + "</div>";
             _return[0] = _return[0] + "<div class=\"h_t_l_b_yuan_shu\" style=\"width:60px;\">" + yong_hu_lian_jie + "</div>";
             _return[0] = _return[0] + "<div class=\"h_t_l_b_yuan_shu\" style=\"width:80px;\"><font color=\"red\">￥" + zhan_shi_table.Rows[i]["jin_e"].ToString() + "</font></a></div>";

@@ -151,7 +151,7 @@ public partial class dian_ping_guan_li_Default : PublicClass
                 //查询信息部分开始：varchar nvarchar text int datetime
 
                 //获得URL变量
-                _sql = zhi_liu_shu_zi(Request.QueryString["ye"]);
+                _sql = dang_qian_ye_ma(Request.QueryString["ye"]);
                 int _dang_qian_ye = Convert.ToInt32(_sql);
 
                 if (_sql == "" || _sql == null || _sql == "0")

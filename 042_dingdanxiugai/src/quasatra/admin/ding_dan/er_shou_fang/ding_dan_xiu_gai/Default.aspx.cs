@@ -57,7 +57,8 @@ public partial class ding_dan_xiu_gai_Default : PublicClass, System.Web.SessionS
         {
             ding_dan_id = "0";
         }
-        string fan_hui_url = System.Web.HttpUtility.HtmlAttributeEncode(new Uri(Request.Url, get_url_or_form_zhi("fan_hui_url", "0")).PathAndQuery); //只回到本站的页面
+        Uri fan_hui;
+        string fan_hui_url = System.Web.HttpUtility.HtmlAttributeEncode(Uri.TryCreate(Request.Url, get_url_or_form_zhi("fan_hui_url", "0"), out fan_hui) ? "/" + fan_hui.PathAndQuery.TrimStart('/') : Request.Url.AbsolutePath); //只回到本站的页面, 不以//开头
         DateTime nowTime = System.DateTime.Now;
         #endregion
 
@@ -98,7 +99,7 @@ public partial class ding_dan_xiu_gai_Default : PublicClass, System.Web.SessionS
                 pageStr = pageStr.Replace("{$jin_e}", jin_e);
 
                 //订购人
-                sql = "select id,xing_ming from [yong_hu] where id = " + yong_hu_id;
+                sql = "select id,xing_ming from [yong_hu] where id = " + zhi_liu_shu_zi(yong_hu_id);
                 System.Data.OleDb.OleDbDataReader yong_hu_read = yong_hu.OleDbHelper16.GetDataReader(sql);
                 if (yong_hu_read.Read())
                 {
