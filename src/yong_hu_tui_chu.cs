@@ -1,4 +1,4 @@
-public class yong_hu_tui_chu : global::PublicClass, global::System.Web.SessionState.IRequiresSessionState {
+public class yong_hu_tui_chu : PublicClass, System.Web.SessionState.IRequiresSessionState {
     
     protected global::System.Web.Profile.DefaultProfile Profile {
         get {
