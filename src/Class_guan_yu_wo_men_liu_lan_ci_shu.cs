@@ -23,53 +23,50 @@ public partial class Class_guan_yu_wo_men_liu_lan_ci_shu : PublicClass
         int id;
         int.TryParse(xin_xi_id, out id);
 
-        string final = "";
        
         string path = @"\admin\bang_zu\guan_yu_wo_men\kong_zhi\";
 
-        string chu_fa_neir = Request.UserHostAddress.Replace(":", "-") + "and" + id.ToString() + ".txt";
-        Boolean isXiao = false;
+        string wen_jian_ming = Request.UserHostAddress.Replace(":", "-") + "and" + id.ToString() + ".txt";
+        Boolean isNew = false;
        
 
-        int c = 0;
+        int dian_ji_shu = 0;
 
 
         shan_chu_zhi_ding_shi_jian_qian_de_wen_jian(1, 3, path);
 
-        que_bao_wen_jian_cun_zai(path, chu_fa_neir,
+        que_bao_wen_jian_cun_zai(path, wen_jian_ming,
             "请按F5刷新");
 
-        pageStr = fo.readOneFile(path, chu_fa_neir);
+        pageStr = fo.readOneFile(path, wen_jian_ming);
 
 
         if (pageStr == "请按F5刷新")
         {
-            isXiao = true;
+            isNew = true;
         }
         else
         {
-            c = Convert.ToInt32(pageStr);
+            dian_ji_shu = Convert.ToInt32(pageStr);
         }
 
         //如果有一个条件符合 则 加1
-        if (isXiao)
+        if (isNew)
         {
             //原有数量
-            c = guan_yu_wo_men.OleDbHelper14.ExecuteScalar("select zong_dian_ji from [guan_yu_wo_men]  where id = " + id);
+            dian_ji_shu = guan_yu_wo_men.OleDbHelper14.ExecuteScalar("select zong_dian_ji from [guan_yu_wo_men]  where id = " + id);
             guan_yu_wo_men.OleDbHelper14.Close();
-            c++;
+            dian_ji_shu++;
             string sql = "update [guan_yu_wo_men] set zong_dian_ji = zong_dian_ji + 1 where id = " + id;
             guan_yu_wo_men.OleDbHelper14.ExecuteCmd(sql);
             guan_yu_wo_men.OleDbHelper14.Close();
-             fo.writeOneFile(path, chu_fa_neir, c.ToString());
+             fo.writeOneFile(path, wen_jian_ming, dian_ji_shu.ToString());
         }
 
 
 
 
-        final = html_zhuan_js("<font color=\"red\">" + c.ToString() + "</font>");
-
-        return final;
+        return html_zhuan_js("<font color=\"red\">" + dian_ji_shu.ToString() + "</font>");
     }
     #endregion
     
