@@ -17,7 +17,6 @@ public class Class_gou_wu_da_ren_liu_lan_ci_shu : PublicClass
     {
         //这里是有时间间隔限制的，时限设置多少，请看下面方法
         string strId = Request.QueryString["xin_xi_id"];
-        string strReturn = "";
         int intId;
         int.TryParse(strId, out intId);
 
@@ -60,7 +59,6 @@ public class Class_gou_wu_da_ren_liu_lan_ci_shu : PublicClass
             fo.writeOneFile(strFilePath, strFileName, intCount.ToString());
         }
 
-        strReturn = html_zhuan_js("<font color=\"red\">" + intCount.ToString() + "</font>");
-        return strReturn;
+        return html_zhuan_js("<font color=\"red\">" + intCount.ToString() + "</font>");
     }
 }
