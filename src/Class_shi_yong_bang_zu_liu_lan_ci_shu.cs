@@ -8,13 +8,12 @@ public partial class Class_shi_yong_bang_zu_liu_lan_ci_shu : PublicClass
     {
         //信息ID
         string xin_xi_id = Request.QueryString["xin_xi_id"];
-        string xsy_str = "";
 
         //信息ID必须为整数
         int xin_xi_id_shu;
         if (!int.TryParse(xin_xi_id, out xin_xi_id_shu))
         {
-            return xsy_str;
+            return "";
         }
         xin_xi_id = xin_xi_id_shu.ToString();
 
@@ -58,7 +57,6 @@ public partial class Class_shi_yong_bang_zu_liu_lan_ci_shu : PublicClass
 
             fo.writeOneFile(c_que_lu_jing, c_wen_jian_ming, c_liu_lan_ci_shu.ToString());
         }
-        xsy_str = html_zhuan_js("<font color=\"red\">" + c_liu_lan_ci_shu.ToString() + "</font>");
-        return xsy_str;
+        return html_zhuan_js("<font color=\"red\">" + c_liu_lan_ci_shu.ToString() + "</font>");
     }
 }
