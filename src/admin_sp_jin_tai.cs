@@ -16,7 +16,7 @@ public partial class admin_sp_jin_tai : PublicClass
         {
             xing_wei = "";
         }
-        if (((deng_lu_zhuang_tai("hou_tai") != "已登陆")))
+        if (deng_lu_zhuang_tai("hou_tai") != "已登陆")
         {
             return "<meta http-equiv=refresh content='0;URL=../../../../admin/deng_lu.aspx'>";
         }
@@ -72,8 +72,8 @@ public partial class admin_sp_jin_tai : PublicClass
                 shang_pin.OleDbHelper8.Close();
 
 
-                 sp_jing_tai_sheng_cheng jtsc1 = new sp_jing_tai_sheng_cheng();  
-                if (jtsc1.sp_zhan_shi(xin_xi_id) == "ok")
+                 sp_jing_tai_sheng_cheng sheng_cheng = new sp_jing_tai_sheng_cheng();  
+                if (sheng_cheng.sp_zhan_shi(xin_xi_id) == "ok")
                 {
                     pageStr = fo.readOneFile("\\admin\\shang_pin\\sp_jin_tai\\", "zhi_xing_zhong.html");
                     pageStr = pageStr.Replace("{$xin_xi_id}", xin_xi_id);
