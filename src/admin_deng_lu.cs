@@ -51,10 +51,8 @@ public class admin_deng_lu : PublicClass, IRequiresSessionState
         switch (xing_wei)
         {
             case "": //默认就是初次登录 显示表单让用户填写
-                string biao_ge = string.Empty;
                 FileOper fileOperObj = new FileOper();//构造通用文件操作类
-                biao_ge = fileOperObj.readOneFile("\\admin\\", "deng_lu.html");
-                return biao_ge;
+                return fileOperObj.readOneFile("\\admin\\", "deng_lu.html");
 
             case "tui_chu"://退出并跳转
                 base.tui_chu_deng_lu("hou_tai");
@@ -81,7 +79,7 @@ public class admin_deng_lu : PublicClass, IRequiresSessionState
                             string sql = "select yong_hu_ming,mi_ma from [guang_li_yuan] where id = 1";
                             OleDbDataReader read = guang_li_yuan.OleDbHelper2.GetDataReader(sql);
                             read.Read();
-                            if (read["yong_hu_ming"].ToString().ToLower().ToString() == yong_hu.ToLower().ToString() && mi_ma_xiang_fu(mi_ma, read["mi_ma"].ToString()))//用户名不区分大小写, 密码比较散列
+                            if (read["yong_hu_ming"].ToString().ToLower() == yong_hu.ToLower() && mi_ma_xiang_fu(mi_ma, read["mi_ma"].ToString()))//用户名不区分大小写, 密码比较散列
                             {
 
                                 #region 创建登录
