@@ -87,10 +87,10 @@ public class fa_bu_shang_pin_yi_zhang_tu_pian : PublicClass
             this.fo.writeOneFile(_bao_cun_tu_pian_ming_txt_wen_jian_de_lu_jing, loginIP, tu_pian_ming);
 
 
-            string fileType = "\\sp\\tu_pian" + this.shi_jian_mu_lu(dt.ToString()).Replace("/", "\\\\");	// 文件所在目录
+            string wen_jian_mu_lu = "\\sp\\tu_pian" + this.shi_jian_mu_lu(dt.ToString()).Replace("/", "\\\\");	// 文件所在目录
 
             //物理位置
-            string path = Server.MapPath("~") + fileType;
+            string path = Server.MapPath("~") + wen_jian_mu_lu;
             if (!Directory.Exists(path))
             {
                 Directory.CreateDirectory(path);
@@ -103,7 +103,7 @@ public class fa_bu_shang_pin_yi_zhang_tu_pian : PublicClass
                 try
                 {
                     this.FileUpload1.SaveAs(file); //文件另存路径
-                    this.Label1.Text = "<a href=\"../../../../../.." + fileType.Replace("\\\\", "/") + upFile + "\" target=\"_blank\"><img src=\"../../../../.." + fileType.Replace("\\\\", "/") + upFile + "\" border=\"0\" height=\"80\" width=\"330\"></a>";
+                    this.Label1.Text = "<a href=\"../../../../../.." + wen_jian_mu_lu.Replace("\\\\", "/") + upFile + "\" target=\"_blank\"><img src=\"../../../../.." + wen_jian_mu_lu.Replace("\\\\", "/") + upFile + "\" border=\"0\" height=\"80\" width=\"330\"></a>";
                     this.Button1.Visible = false;
                     this.FileUpload1.Visible = false;
 
