@@ -48,14 +48,14 @@ public class que_ren_fu_kuan_Default : PublicClass, System.Web.SessionState.IReq
                 #region 比对来的用户名和密码是否存在。
                 string yong_hu_ming = Request.Form["yong_hu_ming"];
                 string mi_ma = Request.Form["mi_ma"];
-                if ((yong_hu_ming != null) && ((yong_hu_ming != "")) && ((mi_ma != null)) && ((mi_ma != "")))
+                if (yong_hu_ming != null && yong_hu_ming != "" && mi_ma != null && mi_ma != "")
                 {
                     string yong_hu_ming_sql = yong_hu_ming.Replace("'", "''");
                     string sql = "select id,yong_hu_ming,mi_ma,shou_ji,Email from [yong_hu] where yong_hu_ming like '%" + yong_hu_ming_sql + "%' or shou_ji like '%" + yong_hu_ming_sql + "%' or Email like '%" + yong_hu_ming_sql + "%'";
                     System.Data.OleDb.OleDbDataReader yong_hu_data = yong_hu.OleDbHelper16.GetDataReader(sql);
                     while (yong_hu_data.Read())
                     {
-                        if ((yong_hu_data["yong_hu_ming"].ToString().ToLower().ToString() == yong_hu_ming.ToLower().ToString()) || (yong_hu_data["shou_ji"].ToString().ToLower().ToString() == yong_hu_ming.ToLower().ToString()) || (yong_hu_data["Email"].ToString().ToLower().ToString() == yong_hu_ming.ToLower().ToString()))
+                        if (yong_hu_data["yong_hu_ming"].ToString().ToLower() == yong_hu_ming.ToLower() || yong_hu_data["shou_ji"].ToString().ToLower() == yong_hu_ming.ToLower() || yong_hu_data["Email"].ToString().ToLower() == yong_hu_ming.ToLower())
                         {
                             if (mi_ma_xiang_fu(mi_ma, yong_hu_data["mi_ma"].ToString()))
                             {
@@ -105,7 +105,7 @@ public class que_ren_fu_kuan_Default : PublicClass, System.Web.SessionState.IReq
 
             System.Data.OleDb.OleDbDataReader ding_dan_data = ding_dan.OleDbHelper21.GetDataReader(sql);
             ding_dan_data.Read();
-            string zhi_fu = ding_dan_data["id"].ToString();
+            string ding_dan_id = ding_dan_data["id"].ToString();
             string zhi_fu_zhuang_tai = ding_dan_data["zhi_fu"].ToString();
             ding_dan_data.Close();
 
