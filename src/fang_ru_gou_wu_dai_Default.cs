@@ -30,18 +30,18 @@ public partial class fang_ru_gou_wu_dai_Default : PublicClass
                     pageStr = fo.readOneFile("\\yong_hu\\gou_wu_dai\\fang_ru_gou_wu_dai\\","wei_deng_lu.html");
                     return pageStr;
                 }
-                DateTime ke_hu_shi_jian_dtString = DateTime.Now;
-                string yong_hu_ids = set_or_get_ip_admin("", "get");
-                string sp_ids = get_url_or_form_zhi("sp_id", "0");
-                string sp_ming_cheng_strings = get_url_or_form_zhi("sp_ming_cheng", "0");
-                string fang_yuan_urls = get_url_or_form_zhi("fang_yuan_url", "0");
-                string sp_tu_pians = get_url_or_form_zhi("sp_tu_pian", "0");
-                string xian_jias = get_url_or_form_zhi("xian_jia", "0");
-                string yuan_jias = get_url_or_form_zhi("yuan_jia", "0");
-                string zong_shus = get_url_or_form_zhi("zong_shu", "0");
-                string chi_ma_mings = get_url_or_form_zhi("chi_ma_ming", "0");
-                string chi_ma_ids = get_url_or_form_zhi("chi_ma_id", "0");
-                sql = "insert into [gou_wu_dai](yong_hu_id,sp_id,sp_ming_cheng,sp_tu_pian,xian_jia,yuan_jia,zong_shu,chi_ma_ming,chi_ma_id,shi_jian) values('" + zhuan_yi_sql(yong_hu_ids) + "','" + zhuan_yi_sql(sp_ids) + "','" + zhuan_yi_sql(sp_ming_cheng_strings) + "','" + zhuan_yi_sql(sp_tu_pians) + "','" + zhuan_yi_sql(xian_jias) + "','" + zhuan_yi_sql(yuan_jias)+ "','" + zhuan_yi_sql(zong_shus)+"','" + zhuan_yi_sql(chi_ma_mings) + "','" + zhuan_yi_sql(chi_ma_ids) + "','" + ke_hu_shi_jian_dtString.ToString() + "')";
+                DateTime ke_hu_shi_jian = DateTime.Now;
+                string yong_hu_id = set_or_get_ip_admin("", "get");
+                string sp_id = get_url_or_form_zhi("sp_id", "0");
+                string sp_ming_cheng = get_url_or_form_zhi("sp_ming_cheng", "0");
+                string fang_yuan_url = get_url_or_form_zhi("fang_yuan_url", "0");
+                string tu_pian = get_url_or_form_zhi("sp_tu_pian", "0");
+                string xian_jia = get_url_or_form_zhi("xian_jia", "0");
+                string yuan_jia = get_url_or_form_zhi("yuan_jia", "0");
+                string zong_shu = get_url_or_form_zhi("zong_shu", "0");
+                string chi_ma_ming = get_url_or_form_zhi("chi_ma_ming", "0");
+                string chi_ma_id = get_url_or_form_zhi("chi_ma_id", "0");
+                sql = "insert into [gou_wu_dai](yong_hu_id,sp_id,sp_ming_cheng,sp_tu_pian,xian_jia,yuan_jia,zong_shu,chi_ma_ming,chi_ma_id,shi_jian) values('" + zhuan_yi_sql(yong_hu_id) + "','" + zhuan_yi_sql(sp_id) + "','" + zhuan_yi_sql(sp_ming_cheng) + "','" + zhuan_yi_sql(tu_pian) + "','" + zhuan_yi_sql(xian_jia) + "','" + zhuan_yi_sql(yuan_jia)+ "','" + zhuan_yi_sql(zong_shu)+"','" + zhuan_yi_sql(chi_ma_ming) + "','" + zhuan_yi_sql(chi_ma_id) + "','" + ke_hu_shi_jian.ToString() + "')";
                 gou_wu_dai.OleDbHelper19.ExecuteCmd(sql);
                 gou_wu_dai.OleDbHelper19.Close();
 
@@ -51,15 +51,15 @@ public partial class fang_ru_gou_wu_dai_Default : PublicClass
 
                 #region 计算商品总数 总价格
                 double zong_jin_e = 0 ; int shang_ping_zong_shu = 0;
-                sql = "select xian_jia,zong_shu from [gou_wu_dai] where zhuang_tai = 0 and yong_hu_id = "+ yong_hu_ids + "";
-                System.Data.OleDb.OleDbDataReader dataReaders = gou_wu_dai.OleDbHelper19.GetDataReader(sql);
-                while(dataReaders.Read())
+                sql = "select xian_jia,zong_shu from [gou_wu_dai] where zhuang_tai = 0 and yong_hu_id = "+ yong_hu_id + "";
+                System.Data.OleDb.OleDbDataReader gou_wu_dai_data = gou_wu_dai.OleDbHelper19.GetDataReader(sql);
+                while(gou_wu_dai_data.Read())
                 {
-                    shang_ping_zong_shu += Convert.ToInt32(dataReaders["zong_shu"].ToString());
-                    zong_jin_e += Convert.ToDouble(dataReaders["xian_jia"].ToString()) * Convert.ToInt32(dataReaders["zong_shu"].ToString());
+                    shang_ping_zong_shu += Convert.ToInt32(gou_wu_dai_data["zong_shu"].ToString());
+                    zong_jin_e += Convert.ToDouble(gou_wu_dai_data["xian_jia"].ToString()) * Convert.ToInt32(gou_wu_dai_data["zong_shu"].ToString());
                 }
-                dataReaders.Close();
-                dataReaders.Dispose();
+                gou_wu_dai_data.Close();
+                gou_wu_dai_data.Dispose();
                 gou_wu_dai.OleDbHelper19.Close();
 
                 #endregion
@@ -67,7 +67,7 @@ public partial class fang_ru_gou_wu_dai_Default : PublicClass
                 pageStr = pageStr.Replace("{$shang_ping_zong_shu}",shang_ping_zong_shu.ToString());
                 pageStr = pageStr.Replace("{$zong_jin_e}",zong_jin_e.ToString());
 
-                pageStr = pageStr.Replace("{$fang_yuan_url}",Server.HtmlEncode(fang_yuan_urls));
+                pageStr = pageStr.Replace("{$fang_yuan_url}",Server.HtmlEncode(fang_yuan_url));
         
                 break;
             #endregion
@@ -75,36 +75,36 @@ public partial class fang_ru_gou_wu_dai_Default : PublicClass
             #region 前台登陆表单提交固一
             case "ti_jiao":
                 #region 获取提交的登陆信息 并验证
-                string yan_zheng_ma_strings = Request.Form["yan_zheng_ma"];
+                string yan_zheng_ma = Request.Form["yan_zheng_ma"];
                 
-                if(yan_zheng_ma_strings == null){yan_zheng_ma_strings = "无";}
-                if(yan_zheng_ma_zheng_que(yan_zheng_ma_strings))
+                if(yan_zheng_ma == null){yan_zheng_ma = "无";}
+                if(yan_zheng_ma_zheng_que(yan_zheng_ma))
                 {
-                    string yong_hu_zhanghaos  =Request.Form["yong_hu_ming"];
-                    string mi_mas  =Request.Form["mi_ma"];
-                    if(yong_hu_zhanghaos != null && yong_hu_zhanghaos != "" && mi_mas != null && mi_mas != "")
+                    string yong_hu_zhang_hao  =Request.Form["yong_hu_ming"];
+                    string mi_ma  =Request.Form["mi_ma"];
+                    if(yong_hu_zhang_hao != null && yong_hu_zhang_hao != "" && mi_ma != null && mi_ma != "")
                     {
-                        string yong_hu_zhanghao_sql = zhuan_yi_sql(yong_hu_zhanghaos);
-                        sql = "select id,yong_hu_ming,mi_ma,shou_ji,Email from [yong_hu] where yong_hu_ming like '%"+yong_hu_zhanghao_sql+"%' or shou_ji like '%"+yong_hu_zhanghao_sql+"%' or Email like '%"+yong_hu_zhanghao_sql+"%'";
-                        System.Data.OleDb.OleDbDataReader dataReader = yong_hu.OleDbHelper16.GetDataReader(sql);
-                        while(dataReader.Read())
+                        string yong_hu_zhang_hao_sql = zhuan_yi_sql(yong_hu_zhang_hao);
+                        sql = "select id,yong_hu_ming,mi_ma,shou_ji,Email from [yong_hu] where yong_hu_ming like '%"+yong_hu_zhang_hao_sql+"%' or shou_ji like '%"+yong_hu_zhang_hao_sql+"%' or Email like '%"+yong_hu_zhang_hao_sql+"%'";
+                        System.Data.OleDb.OleDbDataReader yong_hu_data = yong_hu.OleDbHelper16.GetDataReader(sql);
+                        while(yong_hu_data.Read())
                         {
-                            if(dataReader["yong_hu_ming"].ToString().ToLower().ToString() == yong_hu_zhanghaos.ToLower().ToString() || dataReader["shou_ji"].ToString().ToLower().ToString() == yong_hu_zhanghaos.ToLower().ToString() || dataReader["Email"].ToString().ToLower().ToString() == yong_hu_zhanghaos.ToLower().ToString())
+                            if(yong_hu_data["yong_hu_ming"].ToString().ToLower() == yong_hu_zhang_hao.ToLower() || yong_hu_data["shou_ji"].ToString().ToLower() == yong_hu_zhang_hao.ToLower() || yong_hu_data["Email"].ToString().ToLower() == yong_hu_zhang_hao.ToLower())
                             {
-                                if(mi_ma_xiang_fu(mi_mas, dataReader["mi_ma"].ToString()))
+                                if(mi_ma_xiang_fu(mi_ma, yong_hu_data["mi_ma"].ToString()))
                                 {
                                     #region 执行登陆部分
-                                    set_or_get_ip_admin(dataReader["id"].ToString(),"set");
+                                    set_or_get_ip_admin(yong_hu_data["id"].ToString(),"set");
                                     chuang_jian_deng_lu("qian_tai");
-                                    dataReader.Close();
+                                    yong_hu_data.Close();
                                     yong_hu.OleDbHelper16.Close();
                                     return "<script> alert('恭喜登录成功'); </script><meta http-equiv=refresh content='0;URL="+lai_yuan_ye()+"'>";
                                     #endregion
                                 }
                             }
                         }
-                        dataReader.Close();
-                        dataReader.Dispose();
+                        yong_hu_data.Close();
+                        yong_hu_data.Dispose();
                         yong_hu.OleDbHelper16.Close();
                         return "<script> alert('用户名或者密码错误'); </script><meta http-equiv=refresh content='0;URL="+lai_yuan_ye()+"'>";
                     }
