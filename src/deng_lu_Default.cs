@@ -62,29 +62,29 @@ public string zhu_kong()
 	string[] gen_xin_shi_jian = gen_xin_txt;
 	int fen_shi = Convert.ToInt32(gen_xin_shi_jian[0]);
 	int shi_fen_miao = Convert.ToInt32(gen_xin_shi_jian[1]);
-	DateTime quan_wang_zhi2 = new DateTime();
+	DateTime guo_qi_shi_jian = new DateTime();
 	
 	//把静态页加入到服务器缓存里面
 	if(shi_fen_miao == 1)
 	{
-		quan_wang_zhi2 = DateTime.Now.AddSeconds(fen_shi);
+		guo_qi_shi_jian = DateTime.Now.AddSeconds(fen_shi);
 	}
 	else if(shi_fen_miao == 2)
 	{
-		quan_wang_zhi2 = DateTime.Now.AddMinutes(fen_shi);
+		guo_qi_shi_jian = DateTime.Now.AddMinutes(fen_shi);
 	}
 	else if(shi_fen_miao == 3)
 	{
-		quan_wang_zhi2 = DateTime.Now.AddHours(fen_shi);
+		guo_qi_shi_jian = DateTime.Now.AddHours(fen_shi);
 	}
 	else if(shi_fen_miao == 4)
 	{
-		quan_wang_zhi2 = DateTime.Now.AddDays(fen_shi);
+		guo_qi_shi_jian = DateTime.Now.AddDays(fen_shi);
 	}
 	
 	string huan_cun_wen_ben = zhu_han_shu()+fang_dao_ban("no","yes");
 	
-	Cache.Insert(quan_wang_zhi, huan_cun_wen_ben,null,quan_wang_zhi2,System.Web.Caching.Cache.NoSlidingExpiration);
+	Cache.Insert(quan_wang_zhi, huan_cun_wen_ben,null,guo_qi_shi_jian,System.Web.Caching.Cache.NoSlidingExpiration);
 	}
 	return Cache[quan_wang_zhi].ToString();
 }
@@ -121,13 +121,11 @@ switch(xing_wei)
 	//尾标
 	pageStr += fo.readOneFile("\\mo_ban\\","wei.html");
 	
-	string fang_yuan_id2 = Request.QueryString["housesize"];
-	if(fang_yuan_id2 == "" || fang_yuan_id2 == null){fang_yuan_id2 = "0";}	
-	fang_yuan_id = fang_yuan_id2;
+	fang_yuan_id = Request.QueryString["housesize"];
+	if(fang_yuan_id == "" || fang_yuan_id == null){fang_yuan_id = "0";}	
 	
-	string fen_lei2 = Request.QueryString["type"];
-	if(fen_lei2 == "" || fen_lei2 == null){fen_lei2 = "0";}
-	fen_lei = fen_lei2;
+	fen_lei = Request.QueryString["type"];
+	if(fen_lei == "" || fen_lei == null){fen_lei = "0";}
 	
 	//替换标题
 	ping_dao_ming = "房源比较";	
@@ -211,74 +209,74 @@ switch(xing_wei)
 	
 	
 	//首页使用帮助
-	string shi_yong_bang_zu2 = "";
+	string shi_yong_bang_zu_biao_qian = "";
 	sql = "select top 5 id,biao_ti from [shi_yong_bang_zu]  order by id asc";
 	
 	OleDbDataReader shi_yong_bang_zu_du = shi_yong_bang_zu.OleDbHelper10.GetDataReader(sql);
 	while(shi_yong_bang_zu_du.Read())
 	{
-	shi_yong_bang_zu2 += "<div class=\"di_h_y_l_hang\">";
-	shi_yong_bang_zu2 += "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../sybz/n"+shi_yong_bang_zu_du["id"].ToString()+"\" target=\"_blank\">"+ti_qu_zi_fu(shi_yong_bang_zu_du["biao_ti"].ToString(),10)+"</a>";
-	shi_yong_bang_zu2 += "</div>";
+	shi_yong_bang_zu_biao_qian += "<div class=\"di_h_y_l_hang\">";
+	shi_yong_bang_zu_biao_qian += "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../sybz/n"+shi_yong_bang_zu_du["id"].ToString()+"\" target=\"_blank\">"+ti_qu_zi_fu(shi_yong_bang_zu_du["biao_ti"].ToString(),10)+"</a>";
+	shi_yong_bang_zu_biao_qian += "</div>";
 	
 	}
 	shi_yong_bang_zu_du.Close();
 	shi_yong_bang_zu_du.Dispose();
 	shi_yong_bang_zu.OleDbHelper10.Close();
-	pageStr = pageStr.Replace("{$shi_yong_bang_zu_biao_qian}",shi_yong_bang_zu2);
+	pageStr = pageStr.Replace("{$shi_yong_bang_zu_biao_qian}",shi_yong_bang_zu_biao_qian);
 	
 	
 	//首页售后服务
-	string shou_hou_fu_wu2 = "";
+	string shou_hou_fu_wu_biao_qian = "";
 	sql = "select top 5 id,biao_ti from [shou_hou_fu_wu]  order by id asc";
 	
 	OleDbDataReader shou_hou_fu_wu_du = shou_hou_fu_wu.OleDbHelper11.GetDataReader(sql);
 	while(shou_hou_fu_wu_du.Read())
 	{
-	shou_hou_fu_wu2 += "<div class=\"di_h_y_l_hang\">";
-	shou_hou_fu_wu2 += "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../shfw/n"+shou_hou_fu_wu_du["id"].ToString()+"\" target=\"_blank\">"+ti_qu_zi_fu(shou_hou_fu_wu_du["biao_ti"].ToString(),10)+"</a>";
-	shou_hou_fu_wu2 += "</div>";
+	shou_hou_fu_wu_biao_qian += "<div class=\"di_h_y_l_hang\">";
+	shou_hou_fu_wu_biao_qian += "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../shfw/n"+shou_hou_fu_wu_du["id"].ToString()+"\" target=\"_blank\">"+ti_qu_zi_fu(shou_hou_fu_wu_du["biao_ti"].ToString(),10)+"</a>";
+	shou_hou_fu_wu_biao_qian += "</div>";
 	
 	}
 	shou_hou_fu_wu_du.Close();
 	shou_hou_fu_wu_du.Dispose();
 	shou_hou_fu_wu.OleDbHelper11.Close();
-	pageStr = pageStr.Replace("{$shou_hou_fu_wu_biao_qian}",shou_hou_fu_wu2);
+	pageStr = pageStr.Replace("{$shou_hou_fu_wu_biao_qian}",shou_hou_fu_wu_biao_qian);
 	
 	//首页获取更新
-	string huo_qu_geng_xin2 = "";
+	string huo_qu_geng_xin_biao_qian = "";
 	sql = "select top 5 id,biao_ti from [huo_qu_geng_xin]  order by id asc";
 	
 	OleDbDataReader huo_qu_geng_xin_du = huo_qu_geng_xin.OleDbHelper12.GetDataReader(sql);
 	while(huo_qu_geng_xin_du.Read())
 	{
-	huo_qu_geng_xin2 += "<div class=\"di_h_y_l_hang\">";
-	huo_qu_geng_xin2 += "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../hqgx/n"+huo_qu_geng_xin_du["id"].ToString()+"\" target=\"_blank\">"+ti_qu_zi_fu(huo_qu_geng_xin_du["biao_ti"].ToString(),10)+"</a>";
-	huo_qu_geng_xin2 += "</div>";
+	huo_qu_geng_xin_biao_qian += "<div class=\"di_h_y_l_hang\">";
+	huo_qu_geng_xin_biao_qian += "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../hqgx/n"+huo_qu_geng_xin_du["id"].ToString()+"\" target=\"_blank\">"+ti_qu_zi_fu(huo_qu_geng_xin_du["biao_ti"].ToString(),10)+"</a>";
+	huo_qu_geng_xin_biao_qian += "</div>";
 	
 	}
 	huo_qu_geng_xin_du.Close();
 	huo_qu_geng_xin_du.Dispose();
 	huo_qu_geng_xin.OleDbHelper12.Close();
-	pageStr = pageStr.Replace("{$huo_qu_geng_xin_biao_qian}",huo_qu_geng_xin2);
+	pageStr = pageStr.Replace("{$huo_qu_geng_xin_biao_qian}",huo_qu_geng_xin_biao_qian);
 	
 	
 	//首页关于我们
-	string guan_yu_wo_men2 = "";
+	string guan_yu_wo_men_biao_qian = "";
 	sql = "select top 5 id,biao_ti from [guan_yu_wo_men]  order by id asc";
 	
 	OleDbDataReader guan_yu_wo_men_du = guan_yu_wo_men.OleDbHelper14.GetDataReader(sql);
 	while(guan_yu_wo_men_du.Read())
 	{
-	guan_yu_wo_men2 += "<div class=\"di_h_y_l_hang\">";
-	guan_yu_wo_men2 += "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../gywm/n"+guan_yu_wo_men_du["id"].ToString()+"\" target=\"_blank\">"+ti_qu_zi_fu(guan_yu_wo_men_du["biao_ti"].ToString(),10)+"</a>";
-	guan_yu_wo_men2 += "</div>";
+	guan_yu_wo_men_biao_qian += "<div class=\"di_h_y_l_hang\">";
+	guan_yu_wo_men_biao_qian += "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../gywm/n"+guan_yu_wo_men_du["id"].ToString()+"\" target=\"_blank\">"+ti_qu_zi_fu(guan_yu_wo_men_du["biao_ti"].ToString(),10)+"</a>";
+	guan_yu_wo_men_biao_qian += "</div>";
 	
 	}
 	guan_yu_wo_men_du.Close();
 	guan_yu_wo_men_du.Dispose();
 	guan_yu_wo_men.OleDbHelper14.Close();
-	pageStr = pageStr.Replace("{$guan_yu_wo_men_biao_qian}",guan_yu_wo_men2);
+	pageStr = pageStr.Replace("{$guan_yu_wo_men_biao_qian}",guan_yu_wo_men_biao_qian);
 	
 
 	
@@ -313,7 +311,7 @@ switch(xing_wei)
 	OleDbDataReader yong_hu_du = yong_hu.OleDbHelper16.GetDataReader(sql);
 	while(yong_hu_du.Read())
 	{
-	if(yong_hu_du["yong_hu_ming"].ToString().ToLower().ToString() == yong_hu_ming.ToLower().ToString() || yong_hu_du["shou_ji"].ToString().ToLower().ToString() == yong_hu_ming.ToLower().ToString() || yong_hu_du["Email"].ToString().ToLower().ToString() == yong_hu_ming.ToLower().ToString())
+	if(yong_hu_du["yong_hu_ming"].ToString().ToLower() == yong_hu_ming.ToLower() || yong_hu_du["shou_ji"].ToString().ToLower() == yong_hu_ming.ToLower() || yong_hu_du["Email"].ToString().ToLower() == yong_hu_ming.ToLower())
 	{
 	if(mi_ma_xiang_fu(mi_ma, yong_hu_du["mi_ma"].ToString()))
 	{
