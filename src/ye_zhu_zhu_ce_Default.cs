@@ -94,43 +94,43 @@ public partial class ye_zhu_zhu_ce_Default : PublicClass
         ping_dao_ming = "注册";//频道名称
         base.ping_dao_mu_lu_ming = "zhu_ce";
         #region 创建缓存
-        string filevalue = base.Request.Url.AbsoluteUri;
-        if (filevalue.Replace(".aspx?", "*") != filevalue)
+        string huan_cun_jian = base.Request.Url.AbsoluteUri;
+        if (huan_cun_jian.Replace(".aspx?", "*") != huan_cun_jian)
         {
-            filevalue = base.ping_dao_mu_lu_ming.Replace("\\", "") + base.liu_zi_mu_he_shu_zi(filevalue.Replace(".aspx?", "*").Split('*')[1]);
+            huan_cun_jian = base.ping_dao_mu_lu_ming.Replace("\\", "") + base.liu_zi_mu_he_shu_zi(huan_cun_jian.Replace(".aspx?", "*").Split('*')[1]);
         }
         else
         {
-            filevalue = base.ping_dao_mu_lu_ming.Replace("\\", "") + "Default";
+            huan_cun_jian = base.ping_dao_mu_lu_ming.Replace("\\", "") + "Default";
         }
 
 
-        if (base.Cache[filevalue] == null)
+        if (base.Cache[huan_cun_jian] == null)
         {
-            string[] gen_xin_xn = base.gen_xin_txt;
-            int ri_qi_fan_wei = System.Convert.ToInt32(gen_xin_xn[0]);
-            int fan_wei_shi_pin = System.Convert.ToInt32(gen_xin_xn[1]);
-            DateTime jue_dui_guo_qu = new DateTime();
-            if (fan_wei_shi_pin == 1)//秒钟
+            string[] gen_xin_shi_jian = base.gen_xin_txt;
+            int shi_chang = System.Convert.ToInt32(gen_xin_shi_jian[0]);
+            int dan_wei = System.Convert.ToInt32(gen_xin_shi_jian[1]);
+            DateTime guo_qi_shi_jian = new DateTime();
+            if (dan_wei == 1)//秒钟
             {
-                jue_dui_guo_qu = DateTime.Now.AddSeconds(ri_qi_fan_wei);
+                guo_qi_shi_jian = DateTime.Now.AddSeconds(shi_chang);
             }
-            else if (fan_wei_shi_pin == 2)//分钟
+            else if (dan_wei == 2)//分钟
             {
-                jue_dui_guo_qu = DateTime.Now.AddMinutes(ri_qi_fan_wei);
+                guo_qi_shi_jian = DateTime.Now.AddMinutes(shi_chang);
             }
-            else if (fan_wei_shi_pin == 3)//小时
+            else if (dan_wei == 3)//小时
             {
-                jue_dui_guo_qu = DateTime.Now.AddHours(ri_qi_fan_wei);
+                guo_qi_shi_jian = DateTime.Now.AddHours(shi_chang);
             }
-            else if (fan_wei_shi_pin == 4)//天
+            else if (dan_wei == 4)//天
             {
-                jue_dui_guo_qu = DateTime.Now.AddDays(ri_qi_fan_wei);
+                guo_qi_shi_jian = DateTime.Now.AddDays(shi_chang);
             }
-            string cc = zhu_han_shu() + base.fang_dao_ban("no", "yes");
-            base.Cache.Insert(filevalue, cc, null, jue_dui_guo_qu, System.Web.Caching.Cache.NoSlidingExpiration);
+            string huan_cun_wen_ben = zhu_han_shu() + base.fang_dao_ban("no", "yes");
+            base.Cache.Insert(huan_cun_jian, huan_cun_wen_ben, null, guo_qi_shi_jian, System.Web.Caching.Cache.NoSlidingExpiration);
         }
-        return base.Cache[filevalue].ToString();
+        return base.Cache[huan_cun_jian].ToString();
         #endregion
 
     }
@@ -146,19 +146,17 @@ public partial class ye_zhu_zhu_ce_Default : PublicClass
                 pageStr += fo.readOneFile("\\mo_ban\\", "wei.html");
                 //--------------- 参数 开始-------------//
                 //房源编号
-                    string sx = base.Request.QueryString["housesize"];
-                    if (sx == "" || sx == null)
+                    fang_yuan_id = base.Request.QueryString["housesize"];
+                    if (fang_yuan_id == "" || fang_yuan_id == null)
                     {
-                        sx = "0";
+                        fang_yuan_id = "0";
                     }
-                    fang_yuan_id = sx;
                 //租赁分类
-                   sx = base.Request.QueryString["type"];    
-                   if (sx == "" || sx == null)
+                   fen_lei = base.Request.QueryString["type"];    
+                   if (fen_lei == "" || fen_lei == null)
                    {
-                        sx = "0";
+                        fen_lei = "0";
                    }
-                    fen_lei = sx;
                 //--------------- 参数 结束-------------//
                 //替换页面信息
                 ping_dao_ming = "房源比较";
@@ -203,12 +201,12 @@ public partial class ye_zhu_zhu_ce_Default : PublicClass
                     {
                         pageStr = pageStr.Replace("{$qq3}", "");
                     }
-                    string str_fu_wu_fan_zhu = "";
+                    string str_fu_wu_fan_wei = "";
                     if (dr_main["fu_wu_fan_wei"].ToString() != "")
                     {
-                        str_fu_wu_fan_zhu = "<div class=\"di_nei_rong\">服务范围：" + dr_main["fu_wu_fan_wei"].ToString() + "</div>";
+                        str_fu_wu_fan_wei = "<div class=\"di_nei_rong\">服务范围：" + dr_main["fu_wu_fan_wei"].ToString() + "</div>";
                     }
-                    pageStr = pageStr.Replace("{$fu_wu_fan_wei}", str_fu_wu_fan_zhu);
+                    pageStr = pageStr.Replace("{$fu_wu_fan_wei}", str_fu_wu_fan_wei);
                     pageStr = pageStr.Replace("{$shuo_ming}", dr_main["fu_wu_fan_wei"].ToString());
                 //关闭数据读取器
                 dr_main.Close();
@@ -223,17 +221,17 @@ public partial class ye_zhu_zhu_ce_Default : PublicClass
                 //替换标签-读取使用帮助最新5篇文章
                 string shi_yong_bang_zu_biao_qian = "";
                 shu_ju_ku_yu_ju = "select top 5 id,biao_ti from [shi_yong_bang_zu]  order by id asc";
-                OleDbDataReader dr_usehelp = shi_yong_bang_zu.OleDbHelper10.GetDataReader(shu_ju_ku_yu_ju);
+                OleDbDataReader dr_shi_yong_bang_zu = shi_yong_bang_zu.OleDbHelper10.GetDataReader(shu_ju_ku_yu_ju);
 
-                while (dr_usehelp.Read())
+                while (dr_shi_yong_bang_zu.Read())
                 {
                     shi_yong_bang_zu_biao_qian += "<div class=\"di_h_y_l_hang\">";
-                    shi_yong_bang_zu_biao_qian += "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../sybz/n" + dr_usehelp["id"].ToString() + "\" target=\"_blank\">" + base.ti_qu_zi_fu(dr_usehelp["biao_ti"].ToString(), 10) + "</a>";
+                    shi_yong_bang_zu_biao_qian += "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../sybz/n" + dr_shi_yong_bang_zu["id"].ToString() + "\" target=\"_blank\">" + base.ti_qu_zi_fu(dr_shi_yong_bang_zu["biao_ti"].ToString(), 10) + "</a>";
                     shi_yong_bang_zu_biao_qian += "</div>";
                 }
                 //关闭数据读取器
-                dr_usehelp.Close();
-                dr_usehelp.Dispose();
+                dr_shi_yong_bang_zu.Close();
+                dr_shi_yong_bang_zu.Dispose();
                 //关闭数据库连接
                 shi_yong_bang_zu.OleDbHelper10.Close();
                 //页面赋值 -使用帮助
@@ -241,16 +239,16 @@ public partial class ye_zhu_zhu_ce_Default : PublicClass
                 //替换标签-读取售后服务
                 string shou_hou_fu_wu_biao_qian = "";
                 shu_ju_ku_yu_ju = "select top 5 id,biao_ti from [shou_hou_fu_wu]  order by id asc";
-                OleDbDataReader dr_after = shou_hou_fu_wu.OleDbHelper11.GetDataReader(shu_ju_ku_yu_ju);
-                while (dr_after.Read())
+                OleDbDataReader dr_shou_hou_fu_wu = shou_hou_fu_wu.OleDbHelper11.GetDataReader(shu_ju_ku_yu_ju);
+                while (dr_shou_hou_fu_wu.Read())
                 {
                     shou_hou_fu_wu_biao_qian += "<div class=\"di_h_y_l_hang\">";
-                    shou_hou_fu_wu_biao_qian += "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../shfw/n" + dr_after["id"].ToString() + "\" target=\"_blank\">" + base.ti_qu_zi_fu(dr_after["biao_ti"].ToString(), 10) + "</a>";
+                    shou_hou_fu_wu_biao_qian += "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../shfw/n" + dr_shou_hou_fu_wu["id"].ToString() + "\" target=\"_blank\">" + base.ti_qu_zi_fu(dr_shou_hou_fu_wu["biao_ti"].ToString(), 10) + "</a>";
                     shou_hou_fu_wu_biao_qian += "</div>";
                 }
                 //关闭数据读取器
-                dr_after.Close();
-                dr_after.Dispose();
+                dr_shou_hou_fu_wu.Close();
+                dr_shou_hou_fu_wu.Dispose();
                 //关闭数据库连接
                 shou_hou_fu_wu.OleDbHelper11.Close();
                 //页面赋值 -售后服务
@@ -259,16 +257,16 @@ public partial class ye_zhu_zhu_ce_Default : PublicClass
                 //替换标签-读取获取更新
                 string huo_qu_geng_xin_biao_qian = "";
                 shu_ju_ku_yu_ju = "select top 5 id,biao_ti from [huo_qu_geng_xin]  order by id asc";
-                OleDbDataReader dr_updata = huo_qu_geng_xin.OleDbHelper12.GetDataReader(shu_ju_ku_yu_ju);
-                while (dr_updata.Read())
+                OleDbDataReader dr_huo_qu_geng_xin = huo_qu_geng_xin.OleDbHelper12.GetDataReader(shu_ju_ku_yu_ju);
+                while (dr_huo_qu_geng_xin.Read())
                 {
                     huo_qu_geng_xin_biao_qian += "<div class=\"di_h_y_l_hang\">";
-                    huo_qu_geng_xin_biao_qian += "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../hqgx/n" + dr_updata["id"].ToString() + "\" target=\"_blank\">" + base.ti_qu_zi_fu(dr_updata["biao_ti"].ToString(), 10) + "</a>";
+                    huo_qu_geng_xin_biao_qian += "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../hqgx/n" + dr_huo_qu_geng_xin["id"].ToString() + "\" target=\"_blank\">" + base.ti_qu_zi_fu(dr_huo_qu_geng_xin["biao_ti"].ToString(), 10) + "</a>";
                     huo_qu_geng_xin_biao_qian += "</div>";
                 }
                 //关闭数据读取器
-                dr_updata.Close();
-                dr_updata.Dispose();
+                dr_huo_qu_geng_xin.Close();
+                dr_huo_qu_geng_xin.Dispose();
                 //关闭数据库连接
                 huo_qu_geng_xin.OleDbHelper12.Close();
                 //页面赋值 -获取更新
@@ -277,16 +275,16 @@ public partial class ye_zhu_zhu_ce_Default : PublicClass
                 //替换标签-读取关于我们
                 string guan_yu_wo_men_biao_qian = "";
                 shu_ju_ku_yu_ju = "select top 5 id,biao_ti from [guan_yu_wo_men]  order by id asc";
-                OleDbDataReader dr_lianxiwomen = guan_yu_wo_men.OleDbHelper14.GetDataReader(shu_ju_ku_yu_ju);
-                while (dr_lianxiwomen.Read())
+                OleDbDataReader dr_guan_yu_wo_men = guan_yu_wo_men.OleDbHelper14.GetDataReader(shu_ju_ku_yu_ju);
+                while (dr_guan_yu_wo_men.Read())
                 {
                     guan_yu_wo_men_biao_qian += "<div class=\"di_h_y_l_hang\">";
-                    guan_yu_wo_men_biao_qian += "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../gywm/n" + dr_lianxiwomen["id"].ToString() + "\" target=\"_blank\">" + base.ti_qu_zi_fu(dr_lianxiwomen["biao_ti"].ToString(), 10) + "</a>";
+                    guan_yu_wo_men_biao_qian += "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../gywm/n" + dr_guan_yu_wo_men["id"].ToString() + "\" target=\"_blank\">" + base.ti_qu_zi_fu(dr_guan_yu_wo_men["biao_ti"].ToString(), 10) + "</a>";
                     guan_yu_wo_men_biao_qian += "</div>";
                 }
                 //关闭数据读取器
-                dr_lianxiwomen.Close();
-                dr_lianxiwomen.Dispose();
+                dr_guan_yu_wo_men.Close();
+                dr_guan_yu_wo_men.Dispose();
                 //关闭数据库连接
                 guan_yu_wo_men.OleDbHelper14.Close();
                 //页面赋值 -关于我们
@@ -303,7 +301,7 @@ public partial class ye_zhu_zhu_ce_Default : PublicClass
                 string yan_zheng_ma =base.Request.Form["yan_zheng_ma"];
                 if (yan_zheng_ma_zheng_que(yan_zheng_ma))
                 {
-                    DateTime dangqi = DateTime.Now;
+                    DateTime dang_qian_shi_jian = DateTime.Now;
                     string yong_hu_ming = base.Request.Form["yong_hu_ming"];
                     string Email = base.Request.Form["Email"];
                     string shou_ji = base.Request.Form["shou_ji"];
@@ -311,59 +309,59 @@ public partial class ye_zhu_zhu_ce_Default : PublicClass
                     string mi_ma = base.Request.Form["mi_ma"];
 
                     shu_ju_ku_yu_ju = "select yong_hu_ming from [yong_hu] where yong_hu_ming like '%" + zhuan_yi_dan_yin_hao(yong_hu_ming) + "%'";
-                    OleDbDataReader dr_one = yong_hu.OleDbHelper16.GetDataReader(shu_ju_ku_yu_ju);
-                    while (dr_one.Read())
+                    OleDbDataReader dr_yong_hu_ming = yong_hu.OleDbHelper16.GetDataReader(shu_ju_ku_yu_ju);
+                    while (dr_yong_hu_ming.Read())
                     {
-                        if (dr_one["yong_hu_ming"].ToString().ToLower().ToString() == yong_hu_ming.ToLower().ToString())
+                        if (dr_yong_hu_ming["yong_hu_ming"].ToString().ToLower() == yong_hu_ming.ToLower())
                         {
                             return "<script> alert('用户名已经被别人抢注了'); </script><meta http-equiv=refresh content='0;URL=" + base.lai_yuan_ye() + "'>";
                         }
                     }
                     //关闭数据读取器
-                    dr_one.Close();
-                    dr_one.Dispose();
+                    dr_yong_hu_ming.Close();
+                    dr_yong_hu_ming.Dispose();
                     //关闭数据库连接
                     yong_hu.OleDbHelper16.Close();
 
                     shu_ju_ku_yu_ju = "select Email from [yong_hu] where Email like '%" + zhuan_yi_dan_yin_hao(Email) + "%'";
-                    OleDbDataReader dr_two = yong_hu.OleDbHelper16.GetDataReader(shu_ju_ku_yu_ju);
-                    while (dr_two.Read())
+                    OleDbDataReader dr_Email = yong_hu.OleDbHelper16.GetDataReader(shu_ju_ku_yu_ju);
+                    while (dr_Email.Read())
                     {
-                        if (dr_two["Email"].ToString().ToLower().ToString() == Email.ToLower().ToString())
+                        if (dr_Email["Email"].ToString().ToLower() == Email.ToLower())
                         {
                             return "<script> alert('邮箱已经被别人抢注了'); </script><meta http-equiv=refresh content='0;URL=" + base.lai_yuan_ye() + "'>";
                         }
                     }
                     //关闭数据读取器
-                    dr_two.Close();
-                    dr_two.Dispose();
+                    dr_Email.Close();
+                    dr_Email.Dispose();
                     //关闭数据库连接
                     yong_hu.OleDbHelper16.Close();
 
 
                     shu_ju_ku_yu_ju = "select shou_ji from [yong_hu] where shou_ji like '%" + zhuan_yi_dan_yin_hao(shou_ji) + "%'";
-                    OleDbDataReader dr_three = yong_hu.OleDbHelper16.GetDataReader(shu_ju_ku_yu_ju);
-                    while (dr_three.Read())
+                    OleDbDataReader dr_shou_ji = yong_hu.OleDbHelper16.GetDataReader(shu_ju_ku_yu_ju);
+                    while (dr_shou_ji.Read())
                     {
-                        if (dr_three["shou_ji"].ToString().ToLower().ToString() == shou_ji.ToLower().ToString())
+                        if (dr_shou_ji["shou_ji"].ToString().ToLower() == shou_ji.ToLower())
                         {
                             return "<script> alert('手机号码已经被别人抢注了'); </script><meta http-equiv=refresh content='0;URL=" + base.lai_yuan_ye() + "'>";
                         }
                     }
                     //关闭数据读取器
-                    dr_three.Close();
-                    dr_three.Dispose();
+                    dr_shou_ji.Close();
+                    dr_shou_ji.Dispose();
                     //关闭数据库连接
                     yong_hu.OleDbHelper16.Close();
 
-                    shu_ju_ku_yu_ju = "insert into [yong_hu](yong_hu_ming,mi_ma,Email,shou_ji,xing_ming,zhu_ce_shi_jian,yong_hu_lei_xing) values('" + zhuan_yi_dan_yin_hao(yong_hu_ming) + "','" + mi_ma_san_lie(mi_ma) + "','" + zhuan_yi_dan_yin_hao(Email) + "','" + zhuan_yi_dan_yin_hao(shou_ji) + "','" + zhuan_yi_dan_yin_hao(xing_ming) + "','" + dangqi.ToString() + "','1')";
+                    shu_ju_ku_yu_ju = "insert into [yong_hu](yong_hu_ming,mi_ma,Email,shou_ji,xing_ming,zhu_ce_shi_jian,yong_hu_lei_xing) values('" + zhuan_yi_dan_yin_hao(yong_hu_ming) + "','" + mi_ma_san_lie(mi_ma) + "','" + zhuan_yi_dan_yin_hao(Email) + "','" + zhuan_yi_dan_yin_hao(shou_ji) + "','" + zhuan_yi_dan_yin_hao(xing_ming) + "','" + dang_qian_shi_jian.ToString() + "','1')";
                     yong_hu.OleDbHelper16.ExecuteCmd(shu_ju_ku_yu_ju);
                     yong_hu.OleDbHelper16.Close();
 
                                             //创建前端登录信息，以便注册后自动成为登录状态
                         base.chuang_jian_deng_lu("qian_tai");
 
-                    int id = (int)yong_hu.OleDbHelper16.ExecuteScalar("select id from [yong_hu] where yong_hu_ming = '" + zhuan_yi_dan_yin_hao(yong_hu_ming) + "' order by id desc");
+                    int id = yong_hu.OleDbHelper16.ExecuteScalar("select id from [yong_hu] where yong_hu_ming = '" + zhuan_yi_dan_yin_hao(yong_hu_ming) + "' order by id desc");
                     yong_hu.OleDbHelper16.Close();
                     base.set_or_get_ip_admin(id.ToString(), "set");
                     return "<script> alert('恭喜您注册成功'); </script><meta http-equiv=refresh content='0;URL=../../../deng_lu/'>";
