@@ -78,21 +78,21 @@ public partial class ding_dan_xiu_gai_Default : PublicClass, System.Web.SessionS
                 string di_da_cheng_shi = "";
                 string yong_hu_id = "";
                 sql = "select xia_dan_shi_jian,yong_hu_id,jin_e,zhuang_tai,zhi_fu,xu_lie_hao,zhi_fu_da_lei,zhi_fu_zi_lei,di_da_cheng_shi from [ding_dan] where id = " + ding_dan_id + " order by id desc";
-                System.Data.OleDb.OleDbDataReader my_read = ding_dan.OleDbHelper21.GetDataReader(sql);
-                if (my_read.Read())
+                System.Data.OleDb.OleDbDataReader ding_dan_read = ding_dan.OleDbHelper21.GetDataReader(sql);
+                if (ding_dan_read.Read())
                 {
-                    xia_dan_shi_jian = my_read["xia_dan_shi_jian"].ToString();
-                    yong_hu_id = my_read["yong_hu_id"].ToString();
-                    jin_e = my_read["jin_e"].ToString();
-                    zhuang_tai = my_read["zhuang_tai"].ToString();
-                    zhi_fu = my_read["zhi_fu"].ToString();
-                    xu_lie_hao = my_read["xu_lie_hao"].ToString();
-                    zhi_fu_da_lei = my_read["zhi_fu_da_lei"].ToString();
-                    zhi_fu_zi_lei = my_read["zhi_fu_zi_lei"].ToString();
-                    di_da_cheng_shi = my_read["di_da_cheng_shi"].ToString();
+                    xia_dan_shi_jian = ding_dan_read["xia_dan_shi_jian"].ToString();
+                    yong_hu_id = ding_dan_read["yong_hu_id"].ToString();
+                    jin_e = ding_dan_read["jin_e"].ToString();
+                    zhuang_tai = ding_dan_read["zhuang_tai"].ToString();
+                    zhi_fu = ding_dan_read["zhi_fu"].ToString();
+                    xu_lie_hao = ding_dan_read["xu_lie_hao"].ToString();
+                    zhi_fu_da_lei = ding_dan_read["zhi_fu_da_lei"].ToString();
+                    zhi_fu_zi_lei = ding_dan_read["zhi_fu_zi_lei"].ToString();
+                    di_da_cheng_shi = ding_dan_read["di_da_cheng_shi"].ToString();
                 }
-                my_read.Close();
-                my_read.Dispose();
+                ding_dan_read.Close();
+                ding_dan_read.Dispose();
                 ding_dan.OleDbHelper21.Close();
 
                 pageStr = pageStr.Replace("{$xia_dan_shi_jian}", xia_dan_shi_jian);
