@@ -74,7 +74,7 @@ public partial class yong_hu_Default : PublicClass
     {
         //取得querystring中的xing_wei值
                string xing_wei = "";
-                if ((Request.QueryString["xing_wei"]  == null))
+                if (Request.QueryString["xing_wei"]  == null)
                 {
                     xing_wei = "";
                 }
@@ -105,27 +105,27 @@ public partial class yong_hu_Default : PublicClass
 
                 string sql = "select gong_si_qu_yu,lian_xi_ren,di_zhi,dian_hua1,dian_hua2,dian_hua3,you_xiang,bie_an,wan_zhan_ming,gong_zuo_shi_jian,tong_ji_dai_ma,fu_wu_fan_wei,qq1,qq2,qq3 " +
                        "from [guang_li_yuan] where id = 1";
-                OleDbDataReader serl = guang_li_yuan.OleDbHelper2.GetDataReader(sql);
-                serl.Read();
-                pageStr = pageStr.Replace("{$gong_si_qu_yu}", huan_yuan_te_shu_fu_hao(serl["gong_si_qu_yu"].ToString()));
-                pageStr = pageStr.Replace("{$lian_xi_ren}", huan_yuan_te_shu_fu_hao(serl["lian_xi_ren"].ToString()));
-                pageStr = pageStr.Replace("{$di_zhi}", huan_yuan_te_shu_fu_hao(serl["di_zhi"].ToString()));
-                string dian_hua1 = huan_yuan_te_shu_fu_hao(serl["dian_hua1"].ToString());
-                string dian_hua2 = huan_yuan_te_shu_fu_hao(serl["dian_hua2"].ToString());
-                string dian_hua3 = huan_yuan_te_shu_fu_hao(serl["dian_hua3"].ToString());
+                OleDbDataReader guang_li_yuan_du = guang_li_yuan.OleDbHelper2.GetDataReader(sql);
+                guang_li_yuan_du.Read();
+                pageStr = pageStr.Replace("{$gong_si_qu_yu}", huan_yuan_te_shu_fu_hao(guang_li_yuan_du["gong_si_qu_yu"].ToString()));
+                pageStr = pageStr.Replace("{$lian_xi_ren}", huan_yuan_te_shu_fu_hao(guang_li_yuan_du["lian_xi_ren"].ToString()));
+                pageStr = pageStr.Replace("{$di_zhi}", huan_yuan_te_shu_fu_hao(guang_li_yuan_du["di_zhi"].ToString()));
+                string dian_hua1 = huan_yuan_te_shu_fu_hao(guang_li_yuan_du["dian_hua1"].ToString());
+                string dian_hua2 = huan_yuan_te_shu_fu_hao(guang_li_yuan_du["dian_hua2"].ToString());
+                string dian_hua3 = huan_yuan_te_shu_fu_hao(guang_li_yuan_du["dian_hua3"].ToString());
                 pageStr = pageStr.Replace("{$dian_hua1}", dian_hua1);
                 pageStr = pageStr.Replace("{$dian_hua2}", " - " + dian_hua2);
                 pageStr = pageStr.Replace("{$dian_hua3}", " - " + dian_hua3);
-                pageStr = pageStr.Replace("{$you_xiang}", huan_yuan_te_shu_fu_hao(serl["you_xiang"].ToString()));
-                pageStr = pageStr.Replace("{$bie_an}", huan_yuan_te_shu_fu_hao(serl["bie_an"].ToString()));
-                string wang_zhan_ming = huan_yuan_te_shu_fu_hao(serl["wan_zhan_ming"].ToString());
+                pageStr = pageStr.Replace("{$you_xiang}", huan_yuan_te_shu_fu_hao(guang_li_yuan_du["you_xiang"].ToString()));
+                pageStr = pageStr.Replace("{$bie_an}", huan_yuan_te_shu_fu_hao(guang_li_yuan_du["bie_an"].ToString()));
+                string wang_zhan_ming = huan_yuan_te_shu_fu_hao(guang_li_yuan_du["wan_zhan_ming"].ToString());
                 pageStr = pageStr.Replace("{$wang_zhan_ming}", wang_zhan_ming);
-                pageStr = pageStr.Replace("{$biao_ti}", huan_yuan_te_shu_fu_hao(serl["wan_zhan_ming"].ToString()));
-                pageStr = pageStr.Replace("{$gong_zuo_shi_jian}", huan_yuan_te_shu_fu_hao(serl["gong_zuo_shi_jian"].ToString()));
-                pageStr = pageStr.Replace("{$tong_ji_dai_ma}", huan_yuan_te_shu_fu_hao(serl["tong_ji_dai_ma"].ToString()));
+                pageStr = pageStr.Replace("{$biao_ti}", huan_yuan_te_shu_fu_hao(guang_li_yuan_du["wan_zhan_ming"].ToString()));
+                pageStr = pageStr.Replace("{$gong_zuo_shi_jian}", huan_yuan_te_shu_fu_hao(guang_li_yuan_du["gong_zuo_shi_jian"].ToString()));
+                pageStr = pageStr.Replace("{$tong_ji_dai_ma}", huan_yuan_te_shu_fu_hao(guang_li_yuan_du["tong_ji_dai_ma"].ToString()));
 
 
-                string qq1 = serl["qq1"].ToString();
+                string qq1 = guang_li_yuan_du["qq1"].ToString();
                 if (qq1 != "")
                 {
                     pageStr = pageStr.Replace("{$qq1}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + qq1 + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + qq1 + ":41\" alt=\"点击这里给" + wang_zhan_ming + "发消息\" title=\"点击这里给" + wang_zhan_ming + "发消息\"></a>");
@@ -134,7 +134,7 @@ public partial class yong_hu_Default : PublicClass
                 {
                     pageStr = pageStr.Replace("{$qq1}", "");
                 }
-                string qq2 = serl["qq2"].ToString();
+                string qq2 = guang_li_yuan_du["qq2"].ToString();
                 if (qq2 != "")
                 {
                     pageStr = pageStr.Replace("{$qq2}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + qq2 + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + qq2 + ":41\" alt=\"点击这里给" + wang_zhan_ming + "发消息\" title=\"点击这里给" + wang_zhan_ming + "发消息\"></a>");
@@ -143,7 +143,7 @@ public partial class yong_hu_Default : PublicClass
                 {
                     pageStr = pageStr.Replace("{$qq2}", "");
                 }
-                string qq3 = serl["qq3"].ToString();
+                string qq3 = guang_li_yuan_du["qq3"].ToString();
                 if (qq3 != "")
                 {
                     pageStr = pageStr.Replace("{$qq3}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + qq3 + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + qq3 + ":41\" alt=\"点击这里给" + wang_zhan_ming + "发消息\" title=\"点击这里给" + wang_zhan_ming + "发消息\"></a>");
@@ -156,14 +156,14 @@ public partial class yong_hu_Default : PublicClass
 
 
                 string fu_wu_fan_wei = "";
-                if (serl["fu_wu_fan_wei"].ToString() != "")
+                if (guang_li_yuan_du["fu_wu_fan_wei"].ToString() != "")
                 {
-                    fu_wu_fan_wei = "<div class=\"di_nei_rong\">服务范围：" + serl["fu_wu_fan_wei"].ToString() + "</div>";
+                    fu_wu_fan_wei = "<div class=\"di_nei_rong\">服务范围：" + guang_li_yuan_du["fu_wu_fan_wei"].ToString() + "</div>";
                 }
                 pageStr = pageStr.Replace("{$fu_wu_fan_wei}", fu_wu_fan_wei);
-                pageStr = pageStr.Replace("{$shuo_ming}", serl["fu_wu_fan_wei"].ToString());
-                serl.Close();
-                serl.Dispose();
+                pageStr = pageStr.Replace("{$shuo_ming}", guang_li_yuan_du["fu_wu_fan_wei"].ToString());
+                guang_li_yuan_du.Close();
+                guang_li_yuan_du.Dispose();
                 guang_li_yuan.OleDbHelper2.Close();
 
 
@@ -173,59 +173,55 @@ public partial class yong_hu_Default : PublicClass
 
                 sql = "select yu_e_you_xian_ma,zhi_fu_zi_lei,zhi_fu_da_lei,yong_hu_ming,mi_ma,zhuang_tai,wen_ti,da_an,xing_ming,qq,Email,shou_ji,gu_ding_dian_hua,sheng_ri,tou_xiang,xing_bie,shou_huo_di_zhi,you_bian,cheng_shi,ji_fen,shou_huo_shi_jian,zhu_ce_shi_jian,yong_hu_lei_xing,yu_e,zhi_fu_mi_ma,ti_xian_mi_ma,sheng_fen_id,di_qu_id,xian_id,te_shu_shuo_ming "
                     + "from [yong_hu] where id = " + yong_hu_id_shu + "";
-                OleDbDataReader dataReader = global::yong_hu.OleDbHelper16.GetDataReader(sql);
-                if (dataReader.Read())
+                OleDbDataReader yong_hu_du = global::yong_hu.OleDbHelper16.GetDataReader(sql);
+                if (yong_hu_du.Read())
                 {
-                    string yong_hu_ming = dataReader["yong_hu_ming"].ToString();
-                    string mi_ma = dataReader["mi_ma"].ToString();
-                    string zhuang_tai = dataReader["zhuang_tai"].ToString();//状态
-                    string wen_ti = dataReader["wen_ti"].ToString();
-                    string da_an = dataReader["da_an"].ToString();
-                    string xing_ming = dataReader["xing_ming"].ToString();
-                    string qq = dataReader["qq"].ToString();
-                    string Email = dataReader["Email"].ToString();
-                    string shou_ji = dataReader["shou_ji"].ToString();
-                    string gu_ding_dian_hua = dataReader["gu_ding_dian_hua"].ToString();
-                    string sheng_ri = dataReader["sheng_ri"].ToString();
-                    string tou_xiang = dataReader["tou_xiang"].ToString();
-                    string xing_bie = dataReader["xing_bie"].ToString();
-                    string shou_huo_di_zhi = dataReader["shou_huo_di_zhi"].ToString();
-                    string you_bian = dataReader["you_bian"].ToString();
-                    string cheng_shi = dataReader["cheng_shi"].ToString();
-                    string ji_fen = dataReader["ji_fen"].ToString();
-                    string shou_huo_shi_jian = dataReader["shou_huo_shi_jian"].ToString();
-                    string zhu_ce_shi_jian = dataReader["zhu_ce_shi_jian"].ToString();
-                    string yong_hu_lei_xing = dataReader["yong_hu_lei_xing"].ToString();
-                    string yu_e = dataReader["yu_e"].ToString();
-                    string zhi_fu_mi_ma = dataReader["zhi_fu_mi_ma"].ToString();
-                    string ti_xian_mi_ma = dataReader["ti_xian_mi_ma"].ToString();
-                    string sheng_fen_id = dataReader["sheng_fen_id"].ToString();
-                    string di_qu_id = dataReader["di_qu_id"].ToString();
-                    string xian_id = dataReader["xian_id"].ToString();
-                    string te_shu_shuo_ming = dataReader["te_shu_shuo_ming"].ToString();
-                    string zhi_fu_da_lei = dataReader["zhi_fu_da_lei"].ToString();
-                    string zhi_fu_zi_lei = dataReader["zhi_fu_zi_lei"].ToString();
-                    string yu_e_you_xian_ma = dataReader["yu_e_you_xian_ma"].ToString();
+                    string yong_hu_ming = yong_hu_du["yong_hu_ming"].ToString();
+                    string mi_ma = yong_hu_du["mi_ma"].ToString();
+                    string zhuang_tai = yong_hu_du["zhuang_tai"].ToString();//状态
+                    string wen_ti = yong_hu_du["wen_ti"].ToString();
+                    string da_an = yong_hu_du["da_an"].ToString();
+                    string xing_ming = yong_hu_du["xing_ming"].ToString();
+                    string qq = yong_hu_du["qq"].ToString();
+                    string Email = yong_hu_du["Email"].ToString();
+                    string shou_ji = yong_hu_du["shou_ji"].ToString();
+                    string gu_ding_dian_hua = yong_hu_du["gu_ding_dian_hua"].ToString();
+                    string sheng_ri = yong_hu_du["sheng_ri"].ToString();
+                    string tou_xiang = yong_hu_du["tou_xiang"].ToString();
+                    string xing_bie = yong_hu_du["xing_bie"].ToString();
+                    string shou_huo_di_zhi = yong_hu_du["shou_huo_di_zhi"].ToString();
+                    string you_bian = yong_hu_du["you_bian"].ToString();
+                    string cheng_shi = yong_hu_du["cheng_shi"].ToString();
+                    string ji_fen = yong_hu_du["ji_fen"].ToString();
+                    string shou_huo_shi_jian = yong_hu_du["shou_huo_shi_jian"].ToString();
+                    string zhu_ce_shi_jian = yong_hu_du["zhu_ce_shi_jian"].ToString();
+                    string yong_hu_lei_xing = yong_hu_du["yong_hu_lei_xing"].ToString();
+                    string yu_e = yong_hu_du["yu_e"].ToString();
+                    string zhi_fu_mi_ma = yong_hu_du["zhi_fu_mi_ma"].ToString();
+                    string ti_xian_mi_ma = yong_hu_du["ti_xian_mi_ma"].ToString();
+                    string sheng_fen_id = yong_hu_du["sheng_fen_id"].ToString();
+                    string di_qu_id = yong_hu_du["di_qu_id"].ToString();
+                    string xian_id = yong_hu_du["xian_id"].ToString();
+                    string te_shu_shuo_ming = yong_hu_du["te_shu_shuo_ming"].ToString();
+                    string zhi_fu_da_lei = yong_hu_du["zhi_fu_da_lei"].ToString();
+                    string zhi_fu_zi_lei = yong_hu_du["zhi_fu_zi_lei"].ToString();
+                    string yu_e_you_xian_ma = yong_hu_du["yu_e_you_xian_ma"].ToString();
 
                 }
                 else
                 {
-                    dataReader.Close();
+                    yong_hu_du.Close();
                     global::yong_hu.OleDbHelper16.Close();
                     return "<script> alert('没有此用户名 ！'); </script><meta http-equiv=refresh content='0;URL=../../../deng_lu/'>";
                 }
-                dataReader.Close();
-                dataReader.Dispose();
+                yong_hu_du.Close();
+                yong_hu_du.Dispose();
                 global::yong_hu.OleDbHelper16.Close();
 
-                string TmpStr = "";
-                TmpStr = fo.readOneFile("\\mo_ban\\yong_hu\\zuo\\", "pu_tong.html");
-                pageStr = pageStr.Replace("{$yong_hu_guan_li_zuo}", TmpStr);
+                pageStr = pageStr.Replace("{$yong_hu_guan_li_zuo}", fo.readOneFile("\\mo_ban\\yong_hu\\zuo\\", "pu_tong.html"));
                 
 
-                string TmpStr1 = "";
-                TmpStr1 = fo.readOneFile("\\mo_ban\\yong_hu\\you\\", "shou_ye.html");
-                pageStr = pageStr.Replace("{$yong_hu_guan_li_you}", TmpStr1);
+                pageStr = pageStr.Replace("{$yong_hu_guan_li_you}", fo.readOneFile("\\mo_ban\\yong_hu\\you\\", "shou_ye.html"));
                 pageStr = pageStr.Replace(">中心首页</a>", "><strong>中心首页</strong></a>");
                 //替换分类标题
                 string shi_yong_bang_zu_biao_qian = "";//替换分类标题
