@@ -112,13 +112,13 @@ public class dian_ping_xiang_qing_Default : PublicClass, System.Web.SessionState
             return "<meta http-equiv=refresh content='0;URL=../../../../admin/deng_lu.aspx'>";
         }
 
-        string ProgramForm = Request.QueryString["xing_wei"];
-        if (ProgramForm == null || ProgramForm == "")
+        string xing_wei = Request.QueryString["xing_wei"];
+        if (xing_wei == null || xing_wei == "")
         {
-            ProgramForm = Request.Form["xing_wei"];
-            if (ProgramForm == null || ProgramForm == "")
+            xing_wei = Request.Form["xing_wei"];
+            if (xing_wei == null || xing_wei == "")
             {
-                ProgramForm = "";
+                xing_wei = "";
             }
         }
 
@@ -133,7 +133,7 @@ public class dian_ping_xiang_qing_Default : PublicClass, System.Web.SessionState
         }
 
 
-        switch (ProgramForm)
+        switch (xing_wei)
         {
             case "":
                 string zu_jin = Request.QueryString["zu_jin"];
@@ -222,44 +222,44 @@ public class dian_ping_xiang_qing_Default : PublicClass, System.Web.SessionState
 
                 sql = "select id,nei_rong,hui_fu,yong_hu_id,Time,zhuang_tai from [dian_ping] where id = " + id + " order by id desc";
 
-                //define dataReader
-                OleDbDataReader dataReader = dian_ping.OleDbHelper15.GetDataReader(sql);
-                if (dataReader.Read())
+                //define dian_ping_du
+                OleDbDataReader dian_ping_du = dian_ping.OleDbHelper15.GetDataReader(sql);
+                if (dian_ping_du.Read())
                 {
-                    pageStr = pageStr.Replace("{$id}", dataReader["id"].ToString());
-                    pageStr = pageStr.Replace("{$nei_rong}", huan_yuan_te_shu_fu_hao(dataReader["nei_rong"].ToString()));
-                    pageStr = pageStr.Replace("{$hui_fu}", huan_yuan_te_shu_fu_hao(dataReader["hui_fu"].ToString()));
+                    pageStr = pageStr.Replace("{$id}", dian_ping_du["id"].ToString());
+                    pageStr = pageStr.Replace("{$nei_rong}", huan_yuan_te_shu_fu_hao(dian_ping_du["nei_rong"].ToString()));
+                    pageStr = pageStr.Replace("{$hui_fu}", huan_yuan_te_shu_fu_hao(dian_ping_du["hui_fu"].ToString()));
 
-                    zhuang_tai = dataReader["zhuang_tai"].ToString();
+                    zhuang_tai = dian_ping_du["zhuang_tai"].ToString();
 
-                    yong_hu_id = dataReader["yong_hu_id"].ToString();
+                    yong_hu_id = dian_ping_du["yong_hu_id"].ToString();
                     pageStr = pageStr.Replace("{$yong_hu_id}", yong_hu_id);
 
-                    string sql2 = "select xing_ming from [yong_hu] where id = " + dataReader["yong_hu_id"].ToString();
-                    OleDbDataReader dataReader2 = yong_hu.OleDbHelper16.GetDataReader(sql2);
+                    string sql2 = "select xing_ming from [yong_hu] where id = " + dian_ping_du["yong_hu_id"].ToString();
+                    OleDbDataReader yong_hu_du = yong_hu.OleDbHelper16.GetDataReader(sql2);
 
-                    if (dataReader2.Read())
+                    if (yong_hu_du.Read())
                     {
 
-                        pageStr = pageStr.Replace("{$xing_ming}", dataReader2["xing_ming"].ToString());
+                        pageStr = pageStr.Replace("{$xing_ming}", yong_hu_du["xing_ming"].ToString());
                     }
                     else
                     {
                         pageStr = pageStr.Replace("{$xing_ming}", "");
 
                     }
-                    dataReader2.Close();
-                    dataReader2.Dispose();
+                    yong_hu_du.Close();
+                    yong_hu_du.Dispose();
                     yong_hu.OleDbHelper16.Close();
 
 
-                    pageStr = pageStr.Replace("{$Time}", dataReader["Time"].ToString());
+                    pageStr = pageStr.Replace("{$Time}", dian_ping_du["Time"].ToString());
 
 
 
                 }
-                dataReader.Close();
-                dataReader.Dispose();
+                dian_ping_du.Close();
+                dian_ping_du.Dispose();
                 dian_ping.OleDbHelper15.Close();
                 //关闭对象
 
@@ -315,67 +315,67 @@ public class dian_ping_xiang_qing_Default : PublicClass, System.Web.SessionState
         string url = "?";
 
         //生成其它参数链接
-        string tmp = "";
+        string fen_ge_fu = "";
         if (dang_qian_biao_qian != "zu_jin" && zu_jin != "0")
         {
-            url += tmp + "zu_jin=" + zu_jin + "";
-            tmp = "&";
+            url += fen_ge_fu + "zu_jin=" + zu_jin + "";
+            fen_ge_fu = "&";
         }
 
         if (dang_qian_biao_qian != "fang_xing" && fang_xing != "0")
         {
-            url += tmp + "fang_xing=" + fang_xing + "";
-            tmp = "&";
+            url += fen_ge_fu + "fang_xing=" + fang_xing + "";
+            fen_ge_fu = "&";
         }
 
         if (dang_qian_biao_qian != "shou_jia" && shou_jia != "0")
         {
-            url += tmp + "shou_jia=" + shou_jia + "";
-            tmp = "&";
+            url += fen_ge_fu + "shou_jia=" + shou_jia + "";
+            fen_ge_fu = "&";
         }
 
 
         if (dang_qian_biao_qian != "guan_jian_ci2" && guan_jian_ci != "0")
         {
-            url += tmp + "guan_jian_ci2=" + guan_jian_ci + "";
-            tmp = "&";
+            url += fen_ge_fu + "guan_jian_ci2=" + guan_jian_ci + "";
+            fen_ge_fu = "&";
         }
 
 
         if (dang_qian_biao_qian != "fen_lei" && fen_lei != "0")
         {
-            url += tmp + "fen_lei=" + fen_lei + "";
-            tmp = "&";
+            url += fen_ge_fu + "fen_lei=" + fen_lei + "";
+            fen_ge_fu = "&";
         }
 
         if (dang_qian_biao_qian == "ye")
         {
-            url += tmp + "ye=" + zhi + "";
-            tmp = "&";
+            url += fen_ge_fu + "ye=" + zhi + "";
+            fen_ge_fu = "&";
         }
 
         if (dang_qian_biao_qian == "zu_jin")
         {
-            url += tmp + "zu_jin=" + zhi + "";
-            tmp = "&";
+            url += fen_ge_fu + "zu_jin=" + zhi + "";
+            fen_ge_fu = "&";
         }
 
         if (dang_qian_biao_qian == "fang_xing")
         {
-            url += tmp + "fang_xing=" + zhi + "";
-            tmp = "&";
+            url += fen_ge_fu + "fang_xing=" + zhi + "";
+            fen_ge_fu = "&";
         }
 
         if (dang_qian_biao_qian == "shou_jia")
         {
-            url += tmp + "shou_jia=" + zhi + "";
-            tmp = "&";
+            url += fen_ge_fu + "shou_jia=" + zhi + "";
+            fen_ge_fu = "&";
         }
 
         if (dang_qian_biao_qian == "guan_jian_ci2")
         {
-            url += tmp + "guan_jian_ci2=" + zhi + "";
-            tmp = "&";
+            url += fen_ge_fu + "guan_jian_ci2=" + zhi + "";
+            fen_ge_fu = "&";
         }
 
         return url;
