@@ -61,20 +61,20 @@ public partial class xiu_gai_shou_huo_shi_jian_Default : PublicClass, System.Web
         yong_hu_id = set_or_get_ip_admin("", "get");
         string yong_hu_ming, mi_ma, zhuang_tai, wen_ti, da_an, xing_ming, qq, Email, shou_ji, gu_ding_dian_hua, sheng_ri, tou_xiang, xing_bie, shou_huo_di_zhi, you_bian, cheng_shi, ji_fen, shou_huo_shi_jian, zhu_ce_shi_jian, yong_hu_lei_xing, yu_e, zhi_fu_mi_ma, ti_xian_mi_ma, sheng_fen_id, di_qu_id, xian_id, te_shu_shuo_ming, zhi_fu_da_lei, zhi_fu_zi_lei, yu_e_you_xian_ma;
         sql = "select yu_e_you_xian_ma,zhi_fu_zi_lei,zhi_fu_da_lei,yong_hu_ming,mi_ma,zhuang_tai,wen_ti,da_an,xing_ming,qq,Email,shou_ji,gu_ding_dian_hua,sheng_ri,tou_xiang,xing_bie,shou_huo_di_zhi,you_bian,cheng_shi,ji_fen,shou_huo_shi_jian,zhu_ce_shi_jian,yong_hu_lei_xing,yu_e,zhi_fu_mi_ma,ti_xian_mi_ma,sheng_fen_id,di_qu_id,xian_id,te_shu_shuo_ming from [yong_hu] where id = "+yong_hu_id+"";
-        System.Data.OleDb.OleDbDataReader rs = yong_hu.OleDbHelper16.GetDataReader(sql);
-        if (rs.Read())
+        System.Data.OleDb.OleDbDataReader yong_hu_du = yong_hu.OleDbHelper16.GetDataReader(sql);
+        if (yong_hu_du.Read())
         {
-            yong_hu_ming = rs["yong_hu_ming"].ToString();mi_ma = rs["mi_ma"].ToString();zhuang_tai = rs["zhuang_tai"].ToString();wen_ti = rs["wen_ti"].ToString();da_an = rs["da_an"].ToString();xing_ming = rs["xing_ming"].ToString();qq = rs["qq"].ToString();Email = rs["Email"].ToString();shou_ji = rs["shou_ji"].ToString();gu_ding_dian_hua = rs["gu_ding_dian_hua"].ToString();sheng_ri = rs["sheng_ri"].ToString();tou_xiang = rs["tou_xiang"].ToString();xing_bie = rs["xing_bie"].ToString();shou_huo_di_zhi = rs["shou_huo_di_zhi"].ToString();you_bian = rs["you_bian"].ToString();cheng_shi = rs["cheng_shi"].ToString();ji_fen = rs["ji_fen"].ToString();shou_huo_shi_jian = rs["shou_huo_shi_jian"].ToString();zhu_ce_shi_jian = rs["zhu_ce_shi_jian"].ToString();yong_hu_lei_xing = rs["yong_hu_lei_xing"].ToString();yu_e = rs["yu_e"].ToString();zhi_fu_mi_ma = rs["zhi_fu_mi_ma"].ToString();ti_xian_mi_ma = rs["ti_xian_mi_ma"].ToString();sheng_fen_id = rs["sheng_fen_id"].ToString();di_qu_id = rs["di_qu_id"].ToString();xian_id = rs["xian_id"].ToString();te_shu_shuo_ming = rs["te_shu_shuo_ming"].ToString();zhi_fu_da_lei = rs["zhi_fu_da_lei"].ToString();zhi_fu_zi_lei = rs["zhi_fu_zi_lei"].ToString();yu_e_you_xian_ma = rs["yu_e_you_xian_ma"].ToString();
+            yong_hu_ming = yong_hu_du["yong_hu_ming"].ToString();mi_ma = yong_hu_du["mi_ma"].ToString();zhuang_tai = yong_hu_du["zhuang_tai"].ToString();wen_ti = yong_hu_du["wen_ti"].ToString();da_an = yong_hu_du["da_an"].ToString();xing_ming = yong_hu_du["xing_ming"].ToString();qq = yong_hu_du["qq"].ToString();Email = yong_hu_du["Email"].ToString();shou_ji = yong_hu_du["shou_ji"].ToString();gu_ding_dian_hua = yong_hu_du["gu_ding_dian_hua"].ToString();sheng_ri = yong_hu_du["sheng_ri"].ToString();tou_xiang = yong_hu_du["tou_xiang"].ToString();xing_bie = yong_hu_du["xing_bie"].ToString();shou_huo_di_zhi = yong_hu_du["shou_huo_di_zhi"].ToString();you_bian = yong_hu_du["you_bian"].ToString();cheng_shi = yong_hu_du["cheng_shi"].ToString();ji_fen = yong_hu_du["ji_fen"].ToString();shou_huo_shi_jian = yong_hu_du["shou_huo_shi_jian"].ToString();zhu_ce_shi_jian = yong_hu_du["zhu_ce_shi_jian"].ToString();yong_hu_lei_xing = yong_hu_du["yong_hu_lei_xing"].ToString();yu_e = yong_hu_du["yu_e"].ToString();zhi_fu_mi_ma = yong_hu_du["zhi_fu_mi_ma"].ToString();ti_xian_mi_ma = yong_hu_du["ti_xian_mi_ma"].ToString();sheng_fen_id = yong_hu_du["sheng_fen_id"].ToString();di_qu_id = yong_hu_du["di_qu_id"].ToString();xian_id = yong_hu_du["xian_id"].ToString();te_shu_shuo_ming = yong_hu_du["te_shu_shuo_ming"].ToString();zhi_fu_da_lei = yong_hu_du["zhi_fu_da_lei"].ToString();zhi_fu_zi_lei = yong_hu_du["zhi_fu_zi_lei"].ToString();yu_e_you_xian_ma = yong_hu_du["yu_e_you_xian_ma"].ToString();
         }
         else
         {
-            rs.Close();
+            yong_hu_du.Close();
             yong_hu.OleDbHelper16.Close();
             pageStr = "<script> alert('没有此用户名 ！'); </script><meta http-equiv=refresh content='0;URL=../../../deng_lu/'>";
             return pageStr;
         }
-        rs.Close();
-        rs.Dispose();
+        yong_hu_du.Close();
+        yong_hu_du.Dispose();
         yong_hu.OleDbHelper16.Close();
 		switch(xing_wei)
 		{
@@ -118,56 +118,56 @@ public partial class xiu_gai_shou_huo_shi_jian_Default : PublicClass, System.Web
 
 				ping_dao_ming = "会员后台管理";
                 sql = "select gong_si_qu_yu,lian_xi_ren,di_zhi,dian_hua1,dian_hua2,dian_hua3,you_xiang,bie_an,wan_zhan_ming,gong_zuo_shi_jian,tong_ji_dai_ma,fu_wu_fan_wei,qq1,qq2,qq3 from [guang_li_yuan] where id = 1";
-                System.Data.OleDb.OleDbDataReader rs1 = guang_li_yuan.OleDbHelper2.GetDataReader(sql);
-                rs1.Read();
-                pageStr = pageStr.Replace("{$gong_si_qu_yu}", huan_yuan_te_shu_fu_hao(rs1["gong_si_qu_yu"].ToString()));
-                pageStr = pageStr.Replace("{$lian_xi_ren}", huan_yuan_te_shu_fu_hao(rs1["lian_xi_ren"].ToString()));
-                pageStr = pageStr.Replace("{$di_zhi}", huan_yuan_te_shu_fu_hao(rs1["di_zhi"].ToString()));
-                pageStr = pageStr.Replace("{$dian_hua1}", huan_yuan_te_shu_fu_hao(rs1["dian_hua1"].ToString()));
-                pageStr = pageStr.Replace("{$dian_hua2}", " - " + huan_yuan_te_shu_fu_hao(rs1["dian_hua2"].ToString()));
-                pageStr = pageStr.Replace("{$dian_hua3}", " - " + huan_yuan_te_shu_fu_hao(rs1["dian_hua3"].ToString()));
-                pageStr = pageStr.Replace("{$you_xiang}", huan_yuan_te_shu_fu_hao(rs1["you_xiang"].ToString()));
-                pageStr = pageStr.Replace("{$bie_an}", huan_yuan_te_shu_fu_hao(rs1["bie_an"].ToString()));
+                System.Data.OleDb.OleDbDataReader guang_li_yuan_du = guang_li_yuan.OleDbHelper2.GetDataReader(sql);
+                guang_li_yuan_du.Read();
+                pageStr = pageStr.Replace("{$gong_si_qu_yu}", huan_yuan_te_shu_fu_hao(guang_li_yuan_du["gong_si_qu_yu"].ToString()));
+                pageStr = pageStr.Replace("{$lian_xi_ren}", huan_yuan_te_shu_fu_hao(guang_li_yuan_du["lian_xi_ren"].ToString()));
+                pageStr = pageStr.Replace("{$di_zhi}", huan_yuan_te_shu_fu_hao(guang_li_yuan_du["di_zhi"].ToString()));
+                pageStr = pageStr.Replace("{$dian_hua1}", huan_yuan_te_shu_fu_hao(guang_li_yuan_du["dian_hua1"].ToString()));
+                pageStr = pageStr.Replace("{$dian_hua2}", " - " + huan_yuan_te_shu_fu_hao(guang_li_yuan_du["dian_hua2"].ToString()));
+                pageStr = pageStr.Replace("{$dian_hua3}", " - " + huan_yuan_te_shu_fu_hao(guang_li_yuan_du["dian_hua3"].ToString()));
+                pageStr = pageStr.Replace("{$you_xiang}", huan_yuan_te_shu_fu_hao(guang_li_yuan_du["you_xiang"].ToString()));
+                pageStr = pageStr.Replace("{$bie_an}", huan_yuan_te_shu_fu_hao(guang_li_yuan_du["bie_an"].ToString()));
 
-                wang_zhan_ming = huan_yuan_te_shu_fu_hao(rs1["wan_zhan_ming"].ToString());
+                wang_zhan_ming = huan_yuan_te_shu_fu_hao(guang_li_yuan_du["wan_zhan_ming"].ToString());
                 pageStr = pageStr.Replace("{$wang_zhan_ming}", wang_zhan_ming);
-                pageStr = pageStr.Replace("{$biao_ti}", huan_yuan_te_shu_fu_hao(rs1["wan_zhan_ming"].ToString()));
-                pageStr = pageStr.Replace("{$gong_zuo_shi_jian}", huan_yuan_te_shu_fu_hao(rs1["gong_zuo_shi_jian"].ToString()));
-                pageStr = pageStr.Replace("{$tong_ji_dai_ma}", huan_yuan_te_shu_fu_hao(rs1["tong_ji_dai_ma"].ToString()));
+                pageStr = pageStr.Replace("{$biao_ti}", huan_yuan_te_shu_fu_hao(guang_li_yuan_du["wan_zhan_ming"].ToString()));
+                pageStr = pageStr.Replace("{$gong_zuo_shi_jian}", huan_yuan_te_shu_fu_hao(guang_li_yuan_du["gong_zuo_shi_jian"].ToString()));
+                pageStr = pageStr.Replace("{$tong_ji_dai_ma}", huan_yuan_te_shu_fu_hao(guang_li_yuan_du["tong_ji_dai_ma"].ToString()));
                 
-                if (rs1["qq1"].ToString() != "")
+                if (guang_li_yuan_du["qq1"].ToString() != "")
                 {
-                    pageStr = pageStr.Replace("{$qq1}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + rs1["qq1"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + rs1["qq1"].ToString() + ":41\" alt=\"点击这里给" + wang_zhan_ming + "发消息\" title=\"点击这里给" + wang_zhan_ming + "发消息\"></a>");
+                    pageStr = pageStr.Replace("{$qq1}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + guang_li_yuan_du["qq1"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + guang_li_yuan_du["qq1"].ToString() + ":41\" alt=\"点击这里给" + wang_zhan_ming + "发消息\" title=\"点击这里给" + wang_zhan_ming + "发消息\"></a>");
                 }
                 else
                 {
                     pageStr = pageStr.Replace("{$qq1}", "");
                 }
-                if (rs1["qq2"].ToString() != "")
+                if (guang_li_yuan_du["qq2"].ToString() != "")
                 {
-                    pageStr = pageStr.Replace("{$qq2}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + rs1["qq2"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + rs1["qq2"].ToString() + ":41\" alt=\"点击这里给" + wang_zhan_ming + "发消息\" title=\"点击这里给" + wang_zhan_ming + "发消息\"></a>");
+                    pageStr = pageStr.Replace("{$qq2}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + guang_li_yuan_du["qq2"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + guang_li_yuan_du["qq2"].ToString() + ":41\" alt=\"点击这里给" + wang_zhan_ming + "发消息\" title=\"点击这里给" + wang_zhan_ming + "发消息\"></a>");
                 }
                 else
                 {
                     pageStr = pageStr.Replace("{$qq2}", "");
                 }
-                if (rs1["qq3"].ToString() != "")
+                if (guang_li_yuan_du["qq3"].ToString() != "")
                 {
-                    pageStr = pageStr.Replace("{$qq3}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + rs1["qq3"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + rs1["qq3"].ToString() + ":41\" alt=\"点击这里给" + wang_zhan_ming + "发消息\" title=\"点击这里给" + wang_zhan_ming + "发消息\"></a>");
+                    pageStr = pageStr.Replace("{$qq3}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + guang_li_yuan_du["qq3"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + guang_li_yuan_du["qq3"].ToString() + ":41\" alt=\"点击这里给" + wang_zhan_ming + "发消息\" title=\"点击这里给" + wang_zhan_ming + "发消息\"></a>");
                 }
                 else
                 {
                     pageStr = pageStr.Replace("{$qq3}", "");
                 }
                 string fu_wu_fan_wei1 = "";
-                if (rs1["fu_wu_fan_wei"].ToString() != "")
+                if (guang_li_yuan_du["fu_wu_fan_wei"].ToString() != "")
                 {
-                    fu_wu_fan_wei1 = "<div class=\"di_nei_rong\">服务范围：" + rs1["fu_wu_fan_wei"].ToString() + "</div>";
+                    fu_wu_fan_wei1 = "<div class=\"di_nei_rong\">服务范围：" + guang_li_yuan_du["fu_wu_fan_wei"].ToString() + "</div>";
                 }
                 pageStr = pageStr.Replace("{$fu_wu_fan_wei}", fu_wu_fan_wei1);
-                pageStr = pageStr.Replace("{$shuo_ming}", rs1["fu_wu_fan_wei"].ToString());
-                rs1.Close();
-                rs1.Dispose();
+                pageStr = pageStr.Replace("{$shuo_ming}", guang_li_yuan_du["fu_wu_fan_wei"].ToString());
+                guang_li_yuan_du.Close();
+                guang_li_yuan_du.Dispose();
                 guang_li_yuan.OleDbHelper2.Close();
                 
                 string guan_jian_ci1 = "", sql1;
@@ -189,13 +189,13 @@ public partial class xiu_gai_shou_huo_shi_jian_Default : PublicClass, System.Web
 
                 
                 //shou_huo_shi_jian
-                string[] a2lay3 = { "送货时间不限", "只工作日(双休日/节假日不用送)", "只双休日/节假日送货(工作日不用送)" };
-                string[] array = shou_huo_shi_jian.Split(',');
-                for (i = 0; i < a2lay3.Length; i++)
+                string[] shou_huo_shi_jian_xuan_xiang = { "送货时间不限", "只工作日(双休日/节假日不用送)", "只双休日/节假日送货(工作日不用送)" };
+                string[] yi_xuan_shi_jian = shou_huo_shi_jian.Split(',');
+                for (i = 0; i < shou_huo_shi_jian_xuan_xiang.Length; i++)
                 {
-                    for (j = 0; j < array.Length; j++)
+                    for (j = 0; j < yi_xuan_shi_jian.Length; j++)
                     {
-                        if (a2lay3[i].Trim() == array[j].Trim())
+                        if (shou_huo_shi_jian_xuan_xiang[i].Trim() == yi_xuan_shi_jian[j].Trim())
                         {
                             pageStr = pageStr.Replace("{$shou_huo_shi_jian" + (i + 1) + "}", "checked=\"true\"");
                         }
@@ -203,80 +203,80 @@ public partial class xiu_gai_shou_huo_shi_jian_Default : PublicClass, System.Web
                     }
                     pageStr = pageStr.Replace("{$shou_huo_shi_jian" + (i + 1) + "}", "");
                 }
-                string shi_yong_bang_zu1 = "";
+                string shi_yong_bang_zu_biao_qian = "";
                 sql = "select top 5 id,biao_ti from [shi_yong_bang_zu]  order by id asc";
-                System.Data.OleDb.OleDbDataReader a2rs31 = shi_yong_bang_zu.OleDbHelper10.GetDataReader(sql);
+                System.Data.OleDb.OleDbDataReader shi_yong_bang_zu_du = shi_yong_bang_zu.OleDbHelper10.GetDataReader(sql);
 
 
-                while (a2rs31.Read())
+                while (shi_yong_bang_zu_du.Read())
                 {
 
-                    shi_yong_bang_zu1 = shi_yong_bang_zu1 + "<div class=\"di_h_y_l_hang\">";
+                    shi_yong_bang_zu_biao_qian = shi_yong_bang_zu_biao_qian + "<div class=\"di_h_y_l_hang\">";
 
-                    shi_yong_bang_zu1 = shi_yong_bang_zu1 + "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../sybz/n" + a2rs31["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(a2rs31["biao_ti"].ToString(), 10) + "</a>"; ;
+                    shi_yong_bang_zu_biao_qian = shi_yong_bang_zu_biao_qian + "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../sybz/n" + shi_yong_bang_zu_du["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(shi_yong_bang_zu_du["biao_ti"].ToString(), 10) + "</a>"; ;
 
-                    shi_yong_bang_zu1 = shi_yong_bang_zu1 + "</div>";
+                    shi_yong_bang_zu_biao_qian = shi_yong_bang_zu_biao_qian + "</div>";
                 }
-                a2rs31.Close();
-                a2rs31.Dispose();
+                shi_yong_bang_zu_du.Close();
+                shi_yong_bang_zu_du.Dispose();
                 shi_yong_bang_zu.OleDbHelper10.Close();
-                pageStr = pageStr.Replace("{$shi_yong_bang_zu_biao_qian}", shi_yong_bang_zu1);
-                string shou_hou_fu_wu1 = "";
+                pageStr = pageStr.Replace("{$shi_yong_bang_zu_biao_qian}", shi_yong_bang_zu_biao_qian);
+                string shou_hou_fu_wu_biao_qian = "";
                 sql = "select top 5 id,biao_ti from [shou_hou_fu_wu]  order by id asc";
-                System.Data.OleDb.OleDbDataReader a2rs32 = shou_hou_fu_wu.OleDbHelper11.GetDataReader(sql);
+                System.Data.OleDb.OleDbDataReader shou_hou_fu_wu_du = shou_hou_fu_wu.OleDbHelper11.GetDataReader(sql);
 
 
-                while (a2rs32.Read())
+                while (shou_hou_fu_wu_du.Read())
                 {
 
-                    shou_hou_fu_wu1 = shou_hou_fu_wu1 + "<div class=\"di_h_y_l_hang\">";
+                    shou_hou_fu_wu_biao_qian = shou_hou_fu_wu_biao_qian + "<div class=\"di_h_y_l_hang\">";
 
-                    shou_hou_fu_wu1 = shou_hou_fu_wu1 + "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../shfw/n" + a2rs32["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(a2rs32["biao_ti"].ToString(), 10) + "</a>"; ;
+                    shou_hou_fu_wu_biao_qian = shou_hou_fu_wu_biao_qian + "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../shfw/n" + shou_hou_fu_wu_du["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(shou_hou_fu_wu_du["biao_ti"].ToString(), 10) + "</a>"; ;
 
-                    shou_hou_fu_wu1 = shou_hou_fu_wu1 + "</div>";
+                    shou_hou_fu_wu_biao_qian = shou_hou_fu_wu_biao_qian + "</div>";
                 }
-                a2rs32.Close();
-                a2rs32.Dispose();
+                shou_hou_fu_wu_du.Close();
+                shou_hou_fu_wu_du.Dispose();
                 shou_hou_fu_wu.OleDbHelper11.Close();
-                pageStr = pageStr.Replace("{$shou_hou_fu_wu_biao_qian}", shou_hou_fu_wu1);
+                pageStr = pageStr.Replace("{$shou_hou_fu_wu_biao_qian}", shou_hou_fu_wu_biao_qian);
 
 
-                string huo_qu_geng_xin1 = "";
+                string huo_qu_geng_xin_biao_qian = "";
                 sql = "select top 5 id,biao_ti from [huo_qu_geng_xin]  order by id asc";
-                System.Data.OleDb.OleDbDataReader a2rs33 = huo_qu_geng_xin.OleDbHelper12.GetDataReader(sql);
+                System.Data.OleDb.OleDbDataReader huo_qu_geng_xin_du = huo_qu_geng_xin.OleDbHelper12.GetDataReader(sql);
 
 
-                while (a2rs33.Read())
+                while (huo_qu_geng_xin_du.Read())
                 {
 
-                    huo_qu_geng_xin1 = huo_qu_geng_xin1 + "<div class=\"di_h_y_l_hang\">";
+                    huo_qu_geng_xin_biao_qian = huo_qu_geng_xin_biao_qian + "<div class=\"di_h_y_l_hang\">";
 
-                    huo_qu_geng_xin1 = huo_qu_geng_xin1 + "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../hqgx/n" + a2rs33["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(a2rs33["biao_ti"].ToString(), 10) + "</a>"; ;
+                    huo_qu_geng_xin_biao_qian = huo_qu_geng_xin_biao_qian + "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../hqgx/n" + huo_qu_geng_xin_du["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(huo_qu_geng_xin_du["biao_ti"].ToString(), 10) + "</a>"; ;
 
-                    huo_qu_geng_xin1 = huo_qu_geng_xin1 + "</div>";
+                    huo_qu_geng_xin_biao_qian = huo_qu_geng_xin_biao_qian + "</div>";
                 }
-                a2rs33.Close();
-                a2rs33.Dispose();
+                huo_qu_geng_xin_du.Close();
+                huo_qu_geng_xin_du.Dispose();
                 huo_qu_geng_xin.OleDbHelper12.Close();
-                pageStr = pageStr.Replace("{$huo_qu_geng_xin_biao_qian}", huo_qu_geng_xin1);
-                string guan_yu_wo_men1 = "";
+                pageStr = pageStr.Replace("{$huo_qu_geng_xin_biao_qian}", huo_qu_geng_xin_biao_qian);
+                string guan_yu_wo_men_biao_qian = "";
                 sql = "select top 5 id,biao_ti from [guan_yu_wo_men]  order by id asc";
-                System.Data.OleDb.OleDbDataReader a2rs34 = guan_yu_wo_men.OleDbHelper14.GetDataReader(sql);
+                System.Data.OleDb.OleDbDataReader guan_yu_wo_men_du = guan_yu_wo_men.OleDbHelper14.GetDataReader(sql);
 
 
-                while (a2rs34.Read())
+                while (guan_yu_wo_men_du.Read())
                 {
 
-                    guan_yu_wo_men1 = guan_yu_wo_men1 + "<div class=\"di_h_y_l_hang\">";
+                    guan_yu_wo_men_biao_qian = guan_yu_wo_men_biao_qian + "<div class=\"di_h_y_l_hang\">";
 
-                    guan_yu_wo_men1 = guan_yu_wo_men1 + "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../gywm/n" + a2rs34["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(a2rs34["biao_ti"].ToString(), 10) + "</a>"; ;
+                    guan_yu_wo_men_biao_qian = guan_yu_wo_men_biao_qian + "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../gywm/n" + guan_yu_wo_men_du["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(guan_yu_wo_men_du["biao_ti"].ToString(), 10) + "</a>"; ;
 
-                    guan_yu_wo_men1 = guan_yu_wo_men1 + "</div>";
+                    guan_yu_wo_men_biao_qian = guan_yu_wo_men_biao_qian + "</div>";
                 }
-                a2rs34.Close();
-                a2rs34.Dispose();
+                guan_yu_wo_men_du.Close();
+                guan_yu_wo_men_du.Dispose();
                 guan_yu_wo_men.OleDbHelper14.Close();
-                pageStr = pageStr.Replace("{$guan_yu_wo_men_biao_qian}", guan_yu_wo_men1);
+                pageStr = pageStr.Replace("{$guan_yu_wo_men_biao_qian}", guan_yu_wo_men_biao_qian);
 
                 pageStr = pageStr.Replace("{$wen_zi_link_hang}", "");
                 pageStr = pageStr.Replace("{$tu_pian_link_hang}", "");
@@ -307,14 +307,14 @@ public partial class xiu_gai_shou_huo_shi_jian_Default : PublicClass, System.Web
     public string zhi_zuo_url(string dang_qian_biao_qian,string zhi)
     {
         string zu_lianjie = "?";
-        string o = "";
+        string fen_ge_fu = "";
 
         if (dang_qian_biao_qian != "zu_jin")
         {
             if (zu_jin != "0")
             {
-                zu_lianjie = zu_lianjie + o + "zu_jin=" + zu_jin;
-                o = "&";
+                zu_lianjie = zu_lianjie + fen_ge_fu + "zu_jin=" + zu_jin;
+                fen_ge_fu = "&";
             }
         }
 
@@ -322,8 +322,8 @@ public partial class xiu_gai_shou_huo_shi_jian_Default : PublicClass, System.Web
         {
             if (fang_xing != "0")
             {
-                zu_lianjie = zu_lianjie + o + "fang_xing=" + fang_xing;
-                o = "&";
+                zu_lianjie = zu_lianjie + fen_ge_fu + "fang_xing=" + fang_xing;
+                fen_ge_fu = "&";
             }
         }
 
@@ -331,8 +331,8 @@ public partial class xiu_gai_shou_huo_shi_jian_Default : PublicClass, System.Web
         {
             if (shou_jia != "0")
             {
-                zu_lianjie = zu_lianjie + o + "shou_jia=" + shou_jia;
-                o = "&";
+                zu_lianjie = zu_lianjie + fen_ge_fu + "shou_jia=" + shou_jia;
+                fen_ge_fu = "&";
             }
         }
 
@@ -340,8 +340,8 @@ public partial class xiu_gai_shou_huo_shi_jian_Default : PublicClass, System.Web
         {
             if (guan_jian_ci != "0")
             {
-                zu_lianjie = zu_lianjie + o + "guan_jian_ci2=" + guan_jian_ci;
-                o = "&";
+                zu_lianjie = zu_lianjie + fen_ge_fu + "guan_jian_ci2=" + guan_jian_ci;
+                fen_ge_fu = "&";
             }
         }
 
@@ -350,35 +350,35 @@ public partial class xiu_gai_shou_huo_shi_jian_Default : PublicClass, System.Web
         {
             if (fen_lei != "0")
             {
-                zu_lianjie = zu_lianjie + o + "fen_lei=" + fen_lei;
-                o = "&";
+                zu_lianjie = zu_lianjie + fen_ge_fu + "fen_lei=" + fen_lei;
+                fen_ge_fu = "&";
             }
         }
         if (dang_qian_biao_qian == "ye")
         {
-            zu_lianjie = zu_lianjie + o + "ye=" + zhi;
-            o = "&";
+            zu_lianjie = zu_lianjie + fen_ge_fu + "ye=" + zhi;
+            fen_ge_fu = "&";
         }
 
         if (dang_qian_biao_qian == "zu_jin")
         {
-            zu_lianjie = zu_lianjie + o + "zu_jin=" + zhi;
-            o = "&";
+            zu_lianjie = zu_lianjie + fen_ge_fu + "zu_jin=" + zhi;
+            fen_ge_fu = "&";
         }
         if (dang_qian_biao_qian == "fang_xing")
         {
-            zu_lianjie = zu_lianjie + o + "fang_xing=" + zhi;
-            o = "&";
+            zu_lianjie = zu_lianjie + fen_ge_fu + "fang_xing=" + zhi;
+            fen_ge_fu = "&";
         }
         if (dang_qian_biao_qian == "shou_jia")
         {
-            zu_lianjie = zu_lianjie + o + "shou_jia=" + zhi;
-            o = "&";
+            zu_lianjie = zu_lianjie + fen_ge_fu + "shou_jia=" + zhi;
+            fen_ge_fu = "&";
         }
         if (dang_qian_biao_qian == "guan_jian_ci2")
         {
-            zu_lianjie = zu_lianjie + o + "guan_jian_ci2=" + zhi;
-            o = "&";
+            zu_lianjie = zu_lianjie + fen_ge_fu + "guan_jian_ci2=" + zhi;
+            fen_ge_fu = "&";
         }
 
         return zu_lianjie;
