@@ -194,7 +194,7 @@ public partial class xiu_gai_shou_huo_ren_Default : PublicClass, System.Web.Sess
 		int yong_hu_id_shu_zi;
 		int.TryParse(yong_hu_id, out yong_hu_id_shu_zi);
 		
-		string xin_shou_ren1 = "";
+		string xing_ming = "";
 		string qq = "";
 		string Email = "";
 		string shou_ji = "";
@@ -219,7 +219,7 @@ public partial class xiu_gai_shou_huo_ren_Default : PublicClass, System.Web.Sess
 			string zhuang_tai = dr["zhuang_tai"].ToString();
 			string wen_ti = dr["wen_ti"].ToString();
 			string da_an = dr["da_an"].ToString();
-			xin_shou_ren1 = dr["xing_ming"].ToString();
+			xing_ming = dr["xing_ming"].ToString();
 			qq = dr["qq"].ToString();
 			Email = dr["Email"].ToString();
 			shou_ji = dr["shou_ji"].ToString();
@@ -231,8 +231,8 @@ public partial class xiu_gai_shou_huo_ren_Default : PublicClass, System.Web.Sess
 			you_bian = dr["you_bian"].ToString();
 			cheng_shi = dr["cheng_shi"].ToString();
 			string ji_fen = dr["ji_fen"].ToString();
-			string dl_shi_jian = dr["shou_huo_shi_jian"].ToString();
-			string zh_shi_jian = dr["zhu_ce_shi_jian"].ToString();
+			string shou_huo_shi_jian = dr["shou_huo_shi_jian"].ToString();
+			string zhu_ce_shi_jian = dr["zhu_ce_shi_jian"].ToString();
 			string yong_hu_lei_xing = dr["yong_hu_lei_xing"].ToString();
 			string yu_e = dr["yu_e"].ToString();
 			string zhi_fu_mi_ma = dr["zhi_fu_mi_ma"].ToString();
@@ -241,9 +241,9 @@ public partial class xiu_gai_shou_huo_ren_Default : PublicClass, System.Web.Sess
 			string di_qu_id = dr["di_qu_id"].ToString();
 			string xian_id = dr["xian_id"].ToString();
 			string te_shu_shuo_ming = dr["te_shu_shuo_ming"].ToString();
-			string te_shu_shuo_ming1 = dr["zhi_fu_da_lei"].ToString();
-			string te_shu_shuo_ming12 = dr["zhi_fu_zi_lei"].ToString();
-			string te_shu_shuo_ming123 = dr["yu_e_you_xian_ma"].ToString();
+			string zhi_fu_da_lei = dr["zhi_fu_da_lei"].ToString();
+			string zhi_fu_zi_lei = dr["zhi_fu_zi_lei"].ToString();
+			string yu_e_you_xian_ma = dr["yu_e_you_xian_ma"].ToString();
 
 		}
 		else
@@ -253,7 +253,6 @@ public partial class xiu_gai_shou_huo_ren_Default : PublicClass, System.Web.Sess
 			return "<script> alert('没有此用户名 ！'); </script><meta http-equiv=refresh content='0;URL=../../../deng_lu/'>";
 		}
 
-		//code1 end
 		//下面是释放连接对象数据库连接对象
 		dr.Close();
 		dr.Dispose();
@@ -267,7 +266,7 @@ public partial class xiu_gai_shou_huo_ren_Default : PublicClass, System.Web.Sess
 
 			  case "xiu_gai":
 
-					xin_shou_ren1 = base.get_url_or_form_zhi("xing_ming","0");
+					xing_ming = base.get_url_or_form_zhi("xing_ming","0");
 					shou_ji = base.get_url_or_form_zhi("shou_ji","0");
 					gu_ding_dian_hua = base.get_url_or_form_zhi("gu_ding_dian_hua","0");
 					you_bian = base.get_url_or_form_zhi("you_bian", "0");
@@ -279,7 +278,7 @@ public partial class xiu_gai_shou_huo_ren_Default : PublicClass, System.Web.Sess
 					sql = sql + "cheng_shi = '" + zhuan_yi_dan_yin_hao(cheng_shi) + "',";
 					sql = sql + "you_bian = '" + zhuan_yi_dan_yin_hao(you_bian) + "',";
 					sql = sql + "gu_ding_dian_hua = '" + zhuan_yi_dan_yin_hao(gu_ding_dian_hua) + "',";
-					sql = sql + "xing_ming = '" + zhuan_yi_dan_yin_hao(xin_shou_ren1) + "' where id = " + yong_hu_id_shu_zi;
+					sql = sql + "xing_ming = '" + zhuan_yi_dan_yin_hao(xing_ming) + "' where id = " + yong_hu_id_shu_zi;
 
 
 					yong_hu.OleDbHelper16.ExecuteCmd(sql);
@@ -305,10 +304,8 @@ public partial class xiu_gai_shou_huo_ren_Default : PublicClass, System.Web.Sess
 
 		pageStr = fo.readOneFile("\\mo_ban\\", "tou.html");//获取文章内容
 
-		//code1 开始
 		pageStr += fo.readOneFile("\\mo_ban\\yong_hu\\", "Default.html");//获取文章内容
 		pageStr += fo.readOneFile("\\mo_ban\\", "wei.html");//获取文章内容
-		//code1 在这停止
 
 
 		//==============================================================================================================================================================================================================================================
@@ -318,67 +315,59 @@ public partial class xiu_gai_shou_huo_ren_Default : PublicClass, System.Web.Sess
 
 		//把URL参数赋给变量
 
-		string no_2 = "";
 		string bu_fen_url_new_20 = "";
 		string bu_fen_url_little_5 = "";
 
-		//code program2 start
 
 
 		if(Request.QueryString["zu_jin"] == "" || Request.QueryString["zu_jin"] == null)
 		{
-			no_2 = "0";
+			zu_jin = "0";
 		}
 		else
 		{
-			no_2 = Request.QueryString["zu_jin"];
+			zu_jin = Request.QueryString["zu_jin"];
 		}
-		zu_jin = no_2;
 
 
 		if(Request.QueryString["fang_xing"] == "" || Request.QueryString["fang_xing"] == null)
 		{
-				no_2 = "0";
+				fang_xing = "0";
 		}
 		else
 		{
-			no_2 = Request.QueryString["fang_xing"];
+			fang_xing = Request.QueryString["fang_xing"];
 		}
-		fang_xing = no_2;
 
 
 		if(Request.QueryString["shou_jia"] == "" || Request.QueryString["shou_jia"] == null)
 		{
-				no_2 = "0";
+				shou_jia = "0";
 		}
 		else
 		{
-			no_2 = Request.QueryString["shou_jia"];
+			shou_jia = Request.QueryString["shou_jia"];
 		}
-		shou_jia = no_2;
 
 		if(Request.QueryString["guan_jian_ci2"] == "" || Request.QueryString["guan_jian_ci2"] == null || Request.QueryString["guan_jian_ci2"] == "输入搜索关键词")
 		{
-				no_2 = "0";
+				guan_jian_ci = "0";
 		}
 		else
 		{
-			no_2 = Request.QueryString["guan_jian_ci2"];
+			guan_jian_ci = Request.QueryString["guan_jian_ci2"];
 		}
-		guan_jian_ci = no_2;
 
 		if(Request.QueryString["fen_lei"] == "" || Request.QueryString["fen_lei"] == null)
 		{
-				no_2 = "1";
+				fen_lei = "1";
 		}
 		else
 		{
-			no_2 = Request.QueryString["fen_lei"];
+			fen_lei = Request.QueryString["fen_lei"];
 		}
-		fen_lei = no_2;
 
 		ping_dao_ming = "会员后台管理";
-		//code end
 
 		//==============================================================================================================================================================================================================================================
 		//4广利园信息替换区
@@ -421,7 +410,6 @@ public partial class xiu_gai_shou_huo_ren_Default : PublicClass, System.Web.Sess
 		pageStr = pageStr.Replace("{$fu_wu_fan_wei}", fu_wu_fan_wei);
 		pageStr = pageStr.Replace("{$shuo_ming}", dr_wang_zhan["fu_wu_fan_wei"].ToString());
 
-		//code1 end
 		dr_wang_zhan.Close();
 		dr_wang_zhan.Dispose();
 
@@ -445,35 +433,32 @@ public partial class xiu_gai_shou_huo_ren_Default : PublicClass, System.Web.Sess
 		//6会员中心替换区
 		//==============================================================================================================================================================================================================================================
 
-		string mo_ban_you_hui_quan_list = "";//获取你的模板
+		string yong_hu_guan_li_zuo = "";//获取你的模板
 		//会员中心替换区左边
-		mo_ban_you_hui_quan_list = this.fo.readOneFile("\\mo_ban\\yong_hu\\zuo\\", "pu_tong.html");//获取你的模板
-		pageStr = pageStr.Replace("{$yong_hu_guan_li_zuo}", mo_ban_you_hui_quan_list);
+		yong_hu_guan_li_zuo = this.fo.readOneFile("\\mo_ban\\yong_hu\\zuo\\", "pu_tong.html");//获取你的模板
+		pageStr = pageStr.Replace("{$yong_hu_guan_li_zuo}", yong_hu_guan_li_zuo);
 
 		//m右边会员中心
 
-		string mo_ban_you_hui_quan_add = "";//获取你的模板
+		string yong_hu_guan_li_you = "";//获取你的模板
 
-		mo_ban_you_hui_quan_add  = fo.readOneFile("\\yong_hu\\wo_de_zi_liao\\zi_liao_xiu_gai\\xiu_gai_shou_huo_ren\\", "Default1.html");//获取你的模板
-		pageStr = pageStr.Replace("{$yong_hu_guan_li_you}", mo_ban_you_hui_quan_add);
+		yong_hu_guan_li_you  = fo.readOneFile("\\yong_hu\\wo_de_zi_liao\\zi_liao_xiu_gai\\xiu_gai_shou_huo_ren\\", "Default1.html");//获取你的模板
+		pageStr = pageStr.Replace("{$yong_hu_guan_li_you}", yong_hu_guan_li_you);
 
 
-		//**********************我添加的，替换左边菜单开始*****************************************
 		pageStr = pageStr.Replace(">资料修改</a>",  "><strong>资料修改</strong></a>");
-		//**********************我添加的，替换左边菜单结束*****************************************
 
-		//**********************我添加的，替换xin_shou_ren1开始*****************************************
-		pageStr = pageStr.Replace("{$xing_ming}",  HttpUtility.HtmlEncode(xin_shou_ren1));
+		pageStr = pageStr.Replace("{$xing_ming}",  HttpUtility.HtmlEncode(xing_ming));
 		pageStr = pageStr.Replace("{$shou_ji}",  HttpUtility.HtmlEncode(shou_ji));
 		pageStr = pageStr.Replace("{$gu_ding_dian_hua}",  HttpUtility.HtmlEncode(gu_ding_dian_hua));
         pageStr = pageStr.Replace("{$you_bian}",  HttpUtility.HtmlEncode(you_bian));
 
 
 		//性别对应的表格中开始
-		string[] strSource = {"男","女"};
-		for (int i = 0;i < strSource.Length;i++)
+		string[] xing_bie_xuan_xiang = {"男","女"};
+		for (int i = 0;i < xing_bie_xuan_xiang.Length;i++)
 		{
-			if(strSource[i].Trim() == xing_bie.Trim())
+			if(xing_bie_xuan_xiang[i].Trim() == xing_bie.Trim())
 			{
 				pageStr = pageStr.Replace("{$xing_bie" + (i + 1) + "}",  "selected=\"selected\"");
 			}
@@ -487,7 +472,6 @@ public partial class xiu_gai_shou_huo_ren_Default : PublicClass, System.Web.Sess
 		pageStr = pageStr.Replace("{$qq}",  HttpUtility.HtmlEncode(qq));
 		pageStr = pageStr.Replace("{$shou_huo_di_zhi}",  HttpUtility.HtmlEncode(di_zhi));
 		pageStr = pageStr.Replace("{$Email}",  HttpUtility.HtmlEncode(Email));
-		//**********************我添加的，替换xin_shou_ren1结束*****************************************
 
 
 
@@ -501,32 +485,32 @@ public partial class xiu_gai_shou_huo_ren_Default : PublicClass, System.Web.Sess
 		//==============================================================================================================================================================================================================================================
 
 
-		string shi_yong_bang_zu_link1 = "";
+		string shi_yong_bang_zu_biao_qian = "";
 
 
 		sql = "select top 5 id,biao_ti from [shi_yong_bang_zu]  order by id asc";
 
-		OleDbDataReader dr1 = shi_yong_bang_zu.OleDbHelper10.GetDataReader(sql);
+		OleDbDataReader shi_yong_bang_zu_dr = shi_yong_bang_zu.OleDbHelper10.GetDataReader(sql);
 	
-		while(dr1.Read())
+		while(shi_yong_bang_zu_dr.Read())
 		{
-			shi_yong_bang_zu_link1 += "<div class=\"di_h_y_l_hang\">";
+			shi_yong_bang_zu_biao_qian += "<div class=\"di_h_y_l_hang\">";
 
 
 			//取得记录中的 ID 替换到文章链接生成的页面.这里的 ID 只是要取得的值,不是  id_one  参数.
-			shi_yong_bang_zu_link1 += "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../sybz/n"+ dr1["id"].ToString() +"\" target=\"_blank\">" + this.ti_qu_zi_fu(dr1["biao_ti"].ToString(), 10) + "</a>";//替换生成的链接<%#Eval("id")%>
+			shi_yong_bang_zu_biao_qian += "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../sybz/n"+ shi_yong_bang_zu_dr["id"].ToString() +"\" target=\"_blank\">" + this.ti_qu_zi_fu(shi_yong_bang_zu_dr["biao_ti"].ToString(), 10) + "</a>";//替换生成的链接<%#Eval("id")%>
 
-			shi_yong_bang_zu_link1 += "</div>";
+			shi_yong_bang_zu_biao_qian += "</div>";
 		}
 
 
-		dr1.Close();
-		dr1.Dispose();
+		shi_yong_bang_zu_dr.Close();
+		shi_yong_bang_zu_dr.Dispose();
 
 		shi_yong_bang_zu.OleDbHelper10.Close();
 
 
-		pageStr = pageStr.Replace("{$shi_yong_bang_zu_biao_qian}",  shi_yong_bang_zu_link1);
+		pageStr = pageStr.Replace("{$shi_yong_bang_zu_biao_qian}",  shi_yong_bang_zu_biao_qian);
 		//==============================================================================================================================================================================================================================================
 		//7.1===替换使用帮组标签结束
 		//==============================================================================================================================================================================================================================================
@@ -536,27 +520,27 @@ public partial class xiu_gai_shou_huo_ren_Default : PublicClass, System.Web.Sess
 		//==============================================================================================================================================================================================================================================
 
 
-		string guan_yu_shou_hou_fu_wu_link1 = "";
+		string shou_hou_fu_wu_biao_qian = "";
 		sql = "select top 5 id,biao_ti from [shou_hou_fu_wu]  order by id asc";
 
-		OleDbDataReader dr2 = shou_hou_fu_wu.OleDbHelper11.GetDataReader(sql);
+		OleDbDataReader shou_hou_fu_wu_dr = shou_hou_fu_wu.OleDbHelper11.GetDataReader(sql);
 	
-		while(dr2.Read())
+		while(shou_hou_fu_wu_dr.Read())
 		{
-			guan_yu_shou_hou_fu_wu_link1 += "<div class=\"di_h_y_l_hang\">";
-			guan_yu_shou_hou_fu_wu_link1 += "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../shfw/n"+ dr2["id"].ToString() +"\" target=\"_blank\">" + this.ti_qu_zi_fu(dr2["biao_ti"].ToString(), 10) + "</a>";//替换生成的链接<%#Eval("id")%>
+			shou_hou_fu_wu_biao_qian += "<div class=\"di_h_y_l_hang\">";
+			shou_hou_fu_wu_biao_qian += "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../shfw/n"+ shou_hou_fu_wu_dr["id"].ToString() +"\" target=\"_blank\">" + this.ti_qu_zi_fu(shou_hou_fu_wu_dr["biao_ti"].ToString(), 10) + "</a>";//替换生成的链接<%#Eval("id")%>
 
-			guan_yu_shou_hou_fu_wu_link1 += "</div>";
+			shou_hou_fu_wu_biao_qian += "</div>";
 		}
 
 
-		dr2.Close();
-		dr2.Dispose();
+		shou_hou_fu_wu_dr.Close();
+		shou_hou_fu_wu_dr.Dispose();
 
 		shou_hou_fu_wu.OleDbHelper11.Close();
 
 
-		pageStr = pageStr.Replace("{$shou_hou_fu_wu_biao_qian}",  guan_yu_shou_hou_fu_wu_link1);
+		pageStr = pageStr.Replace("{$shou_hou_fu_wu_biao_qian}",  shou_hou_fu_wu_biao_qian);
 
 		//==============================================================================================================================================================================================================================================
 		//7.2======替换售后服务标签结束
@@ -568,27 +552,27 @@ public partial class xiu_gai_shou_huo_ren_Default : PublicClass, System.Web.Sess
 		//==============================================================================================================================================================================================================================================
 
 
-		string guan_yu_huo_qu_geng_xin_link1 = "";
+		string huo_qu_geng_xin_biao_qian = "";
 		sql = "select top 5 id,biao_ti from [huo_qu_geng_xin]  order by id asc";
 
-		OleDbDataReader dr3 = huo_qu_geng_xin.OleDbHelper12.GetDataReader(sql);
+		OleDbDataReader huo_qu_geng_xin_dr = huo_qu_geng_xin.OleDbHelper12.GetDataReader(sql);
 	
-		while(dr3.Read())
+		while(huo_qu_geng_xin_dr.Read())
 		{
-			guan_yu_huo_qu_geng_xin_link1 += "<div class=\"di_h_y_l_hang\">";
-			guan_yu_huo_qu_geng_xin_link1 += "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../hqgx/n"+ dr3["id"].ToString() +"\" target=\"_blank\">" + this.ti_qu_zi_fu(dr3["biao_ti"].ToString(), 10) + "</a>";//替换生成的链接<%#Eval("id")%>
+			huo_qu_geng_xin_biao_qian += "<div class=\"di_h_y_l_hang\">";
+			huo_qu_geng_xin_biao_qian += "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../hqgx/n"+ huo_qu_geng_xin_dr["id"].ToString() +"\" target=\"_blank\">" + this.ti_qu_zi_fu(huo_qu_geng_xin_dr["biao_ti"].ToString(), 10) + "</a>";//替换生成的链接<%#Eval("id")%>
 
-			guan_yu_huo_qu_geng_xin_link1 += "</div>";
+			huo_qu_geng_xin_biao_qian += "</div>";
 		}
 
 
-		dr3.Close();
-		dr3.Dispose();
+		huo_qu_geng_xin_dr.Close();
+		huo_qu_geng_xin_dr.Dispose();
 
 		huo_qu_geng_xin.OleDbHelper12.Close();
 
 
-		pageStr = pageStr.Replace("{$huo_qu_geng_xin_biao_qian}",  guan_yu_huo_qu_geng_xin_link1);
+		pageStr = pageStr.Replace("{$huo_qu_geng_xin_biao_qian}",  huo_qu_geng_xin_biao_qian);
 
 		//==============================================================================================================================================================================================================================================
 		//7.3======替换获取更新标签结束
@@ -600,27 +584,27 @@ public partial class xiu_gai_shou_huo_ren_Default : PublicClass, System.Web.Sess
 		//==============================================================================================================================================================================================================================================
 
 
-		string guan_yu_gu_yu_ao_mei_link1 = "";
+		string guan_yu_wo_men_biao_qian = "";
 		sql = "select top 5 id,biao_ti from [guan_yu_wo_men]  order by id asc";
 
-		OleDbDataReader dr4 = guan_yu_wo_men.OleDbHelper14.GetDataReader(sql);
+		OleDbDataReader guan_yu_wo_men_dr = guan_yu_wo_men.OleDbHelper14.GetDataReader(sql);
 	
-		while(dr4.Read())
+		while(guan_yu_wo_men_dr.Read())
 		{
-			guan_yu_gu_yu_ao_mei_link1 += "<div class=\"di_h_y_l_hang\">";
-			guan_yu_gu_yu_ao_mei_link1 += "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../gywm/n"+ dr4["id"].ToString() +"\" target=\"_blank\">" + this.ti_qu_zi_fu(dr4["biao_ti"].ToString(), 10) + "</a>";//替换生成的链接<%#Eval("id")%>
+			guan_yu_wo_men_biao_qian += "<div class=\"di_h_y_l_hang\">";
+			guan_yu_wo_men_biao_qian += "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../gywm/n"+ guan_yu_wo_men_dr["id"].ToString() +"\" target=\"_blank\">" + this.ti_qu_zi_fu(guan_yu_wo_men_dr["biao_ti"].ToString(), 10) + "</a>";//替换生成的链接<%#Eval("id")%>
 
-			guan_yu_gu_yu_ao_mei_link1 += "</div>";
+			guan_yu_wo_men_biao_qian += "</div>";
 		}
 
 
-		dr4.Close();
-		dr4.Dispose();
+		guan_yu_wo_men_dr.Close();
+		guan_yu_wo_men_dr.Dispose();
 
 		guan_yu_wo_men.OleDbHelper14.Close();
 
 
-		pageStr = pageStr.Replace("{$guan_yu_wo_men_biao_qian}",  guan_yu_gu_yu_ao_mei_link1);
+		pageStr = pageStr.Replace("{$guan_yu_wo_men_biao_qian}",  guan_yu_wo_men_biao_qian);
 
 
 
@@ -634,37 +618,37 @@ public partial class xiu_gai_shou_huo_ren_Default : PublicClass, System.Web.Sess
 		//==============================================================================================================================================================================================================================================
 
 
-		string wen_zi_link_hang2 = "";
+		string wen_zi_link_hang = "";
 		sql = "select   top 6  imagename,link,title,create_time from [wang_zhan_zi_yuan] where kind = '1' order by id desc";
 
-		OleDbDataReader dr212 = sp_tu_pian.OleDbHelper9.GetDataReader(sql);
-		while (dr212.Read())
+		OleDbDataReader wen_zi_link_dr = sp_tu_pian.OleDbHelper9.GetDataReader(sql);
+		while (wen_zi_link_dr.Read())
 		{
-			wen_zi_link_hang2 += "<div class=\"di_h_y_l_hang\"><img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"" + dr212["link"].ToString() + "\" target=\"_blank\">" + this.ti_qu_zi_fu(dr212["title"].ToString(), 35) + "</a></div>";//替换生成的链接<%#Eval("id")%>
+			wen_zi_link_hang += "<div class=\"di_h_y_l_hang\"><img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"" + wen_zi_link_dr["link"].ToString() + "\" target=\"_blank\">" + this.ti_qu_zi_fu(wen_zi_link_dr["title"].ToString(), 35) + "</a></div>";//替换生成的链接<%#Eval("id")%>
 		}
-		dr212.Close();
-		dr212.Dispose();
+		wen_zi_link_dr.Close();
+		wen_zi_link_dr.Dispose();
 		sp_tu_pian.OleDbHelper9.Close();
 
-		pageStr = pageStr.Replace("{$wen_zi_link_hang}",  wen_zi_link_hang2);
+		pageStr = pageStr.Replace("{$wen_zi_link_hang}",  wen_zi_link_hang);
 
 
 
 
 
 
-		string tu_pian_link_hang2 = "";
+		string tu_pian_link_hang = "";
 
-		OleDbDataReader dr2122 = sp_tu_pian.OleDbHelper9.GetDataReader(sql);
-		while (dr2122.Read())
+		OleDbDataReader tu_pian_link_dr = sp_tu_pian.OleDbHelper9.GetDataReader(sql);
+		while (tu_pian_link_dr.Read())
 		{
-			tu_pian_link_hang2 += "<a href=\"" + dr2122["link"].ToString() + "\"target=\"_blank\"><img src=\"../../../" + dr2122["imagename"].ToString() + "\"width=\"110\"height=\"100\"border=\"0\" onclick=\"\"/></a>";//替换生成的链接<%#Eval("id")%>
+			tu_pian_link_hang += "<a href=\"" + tu_pian_link_dr["link"].ToString() + "\"target=\"_blank\"><img src=\"../../../" + tu_pian_link_dr["imagename"].ToString() + "\"width=\"110\"height=\"100\"border=\"0\" onclick=\"\"/></a>";//替换生成的链接<%#Eval("id")%>
 		}
-		dr2122.Close();
-		dr2122.Dispose();
+		tu_pian_link_dr.Close();
+		tu_pian_link_dr.Dispose();
 		sp_tu_pian.OleDbHelper9.Close();
 
-		pageStr = pageStr.Replace("{$tu_pian_link_hang}",  tu_pian_link_hang2);
+		pageStr = pageStr.Replace("{$tu_pian_link_hang}",  tu_pian_link_hang);
 
 
 
@@ -696,9 +680,7 @@ public partial class xiu_gai_shou_huo_ren_Default : PublicClass, System.Web.Sess
 		//*页面主体替换区 END
 		//==============================================================================================================================================================================================================================================
 
-		//code1 response
 
-		//编辑=========================================================================================
 		//转向页面返回值
 		return pageStr;
 
@@ -716,13 +698,13 @@ public partial class xiu_gai_shou_huo_ren_Default : PublicClass, System.Web.Sess
 	/// </summary>
 	public string zhi_zuo_url(string dang_qian_biao_qian , string zhi)
 	{
-		string requestPath_string = "?";//重置
+		string url = "?";//重置
 		string fen_ge_fu = "";
 		if(dang_qian_biao_qian != "zu_jin")
 		{
 			if(this.zu_jin != "0")
 			{
-				requestPath_string = requestPath_string + fen_ge_fu + "zu_jin=" + this.zu_jin  + "";//个人荐出租
+				url = url + fen_ge_fu + "zu_jin=" + this.zu_jin  + "";//个人荐出租
 				fen_ge_fu = "&";
 			}
 
@@ -731,7 +713,7 @@ public partial class xiu_gai_shou_huo_ren_Default : PublicClass, System.Web.Sess
 		{
 			if(this.fang_xing != "0")
 			{
-				requestPath_string = requestPath_string + fen_ge_fu + "fang_xing=" + this.fang_xing  + "";//个人荐出租
+				url = url + fen_ge_fu + "fang_xing=" + this.fang_xing  + "";//个人荐出租
 				fen_ge_fu = "&";
 			}
 
@@ -741,7 +723,7 @@ public partial class xiu_gai_shou_huo_ren_Default : PublicClass, System.Web.Sess
 		{
 			if(this.shou_jia != "0")
 			{
-				requestPath_string = requestPath_string + fen_ge_fu + "shou_jia=" + this.shou_jia  + "";//个人荐出租
+				url = url + fen_ge_fu + "shou_jia=" + this.shou_jia  + "";//个人荐出租
 				fen_ge_fu = "&";
 			}
 
@@ -750,7 +732,7 @@ public partial class xiu_gai_shou_huo_ren_Default : PublicClass, System.Web.Sess
 		{
 			if(this.guan_jian_ci != "0")
 			{
-				requestPath_string = requestPath_string + fen_ge_fu + "guan_jian_ci2=" + this.guan_jian_ci  + "";//个人荐出租
+				url = url + fen_ge_fu + "guan_jian_ci2=" + this.guan_jian_ci  + "";//个人荐出租
 				fen_ge_fu = "&";
 			}
 
@@ -759,7 +741,7 @@ public partial class xiu_gai_shou_huo_ren_Default : PublicClass, System.Web.Sess
 		{
 			if (this.fen_lei != "0")
 			{
-				requestPath_string = requestPath_string + fen_ge_fu + "fen_lei=" + this.fen_lei + "";//个人荐出租
+				url = url + fen_ge_fu + "fen_lei=" + this.fen_lei + "";//个人荐出租
 				fen_ge_fu = "&";
 			}
 
@@ -767,37 +749,37 @@ public partial class xiu_gai_shou_huo_ren_Default : PublicClass, System.Web.Sess
 
 		if(dang_qian_biao_qian == "ye")
 		{
-			requestPath_string = requestPath_string + fen_ge_fu + "ye=" + zhi  + "";//第几分类
+			url = url + fen_ge_fu + "ye=" + zhi  + "";//第几分类
 			fen_ge_fu = "&";
 		}
 
 
 		if(dang_qian_biao_qian == "zu_jin")
 		{
-			requestPath_string = requestPath_string + fen_ge_fu + "zu_jin=" + zhi + "";//租金
+			url = url + fen_ge_fu + "zu_jin=" + zhi + "";//租金
 			fen_ge_fu = "&";
 		}
 
 		if(dang_qian_biao_qian == "fang_xing")
 		{
-			requestPath_string = requestPath_string + fen_ge_fu + "fang_xing=" + zhi + "";//房型
+			url = url + fen_ge_fu + "fang_xing=" + zhi + "";//房型
 			fen_ge_fu = "&";
 		}
 
 		if(dang_qian_biao_qian == "shou_jia")
 		{
-			requestPath_string = requestPath_string + fen_ge_fu + "shou_jia=" + zhi + "";//售价
+			url = url + fen_ge_fu + "shou_jia=" + zhi + "";//售价
 			fen_ge_fu = "&";
 		}
 
 		if(dang_qian_biao_qian == "guan_jian_ci2")
 		{
-			requestPath_string = requestPath_string + fen_ge_fu + "guan_jian_ci2=" + zhi + "";//关键词
+			url = url + fen_ge_fu + "guan_jian_ci2=" + zhi + "";//关键词
 			fen_ge_fu = "&";
 		}
 
 
-		return requestPath_string;
+		return url;
 	}
 	//==============================================================================================================================================================================================================================================
 	//3.1查询条件参数
