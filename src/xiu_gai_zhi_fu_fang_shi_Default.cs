@@ -153,21 +153,21 @@ public class xiu_gai_zhi_fu_fang_shi_Default : PublicClass, System.Web.SessionSt
         string yu_e_you_xian_ma = "";
         #region 从数据库获得当前会员数据
         SQL = "select yu_e_you_xian_ma,zhi_fu_zi_lei,zhi_fu_da_lei,yong_hu_ming,mi_ma,zhuang_tai,wen_ti,da_an,xing_ming,qq,Email,shou_ji,gu_ding_dian_hua,sheng_ri,tou_xiang,xing_bie,shou_huo_di_zhi,you_bian,cheng_shi,ji_fen,shou_huo_shi_jian,zhu_ce_shi_jian,yong_hu_lei_xing,yu_e,zhi_fu_mi_ma,ti_xian_mi_ma,sheng_fen_id,di_qu_id,xian_id,te_shu_shuo_ming from [yong_hu] where id = "+yong_hu_id+"";
-        OleDbDataReader myreader = yong_hu.OleDbHelper16.GetDataReader(SQL);
-        if(myreader.Read())
+        OleDbDataReader myreader_yong_hu = yong_hu.OleDbHelper16.GetDataReader(SQL);
+        if(myreader_yong_hu.Read())
         {
-            zhi_fu_da_lei = myreader["zhi_fu_da_lei"].ToString();
-            zhi_fu_zi_lei = myreader["zhi_fu_zi_lei"].ToString();
-            yu_e_you_xian_ma = myreader["yu_e_you_xian_ma"].ToString();
+            zhi_fu_da_lei = myreader_yong_hu["zhi_fu_da_lei"].ToString();
+            zhi_fu_zi_lei = myreader_yong_hu["zhi_fu_zi_lei"].ToString();
+            yu_e_you_xian_ma = myreader_yong_hu["yu_e_you_xian_ma"].ToString();
         }
         else
         {
-            myreader.Close();
+            myreader_yong_hu.Close();
             yong_hu.OleDbHelper16.Close();
             return "<script> alert('没有此用户名 ！'); </script><meta http-equiv=refresh content='0;URL=../../../deng_lu/'>";
         }
-        myreader.Close();
-        myreader.Dispose();
+        myreader_yong_hu.Close();
+        myreader_yong_hu.Dispose();
         yong_hu.OleDbHelper16.Close();
         #endregion
         switch(xing_wei)
@@ -179,89 +179,83 @@ public class xiu_gai_zhi_fu_fang_shi_Default : PublicClass, System.Web.SessionSt
             pageStr += fo.readOneFile("\\mo_ban\\yong_hu\\", "Default.html");
             pageStr += fo.readOneFile("\\mo_ban\\", "wei.html");
             #region 获取URL参数
-            string url_zu_jin = Request.QueryString["zu_jin"];
-            if(url_zu_jin=="" || url_zu_jin==null)
+            zu_jin = Request.QueryString["zu_jin"];
+            if(zu_jin=="" || zu_jin==null)
             {
-                url_zu_jin="0";
+                zu_jin="0";
             }
-            zu_jin = url_zu_jin;
-            string url_fang_xing = Request.QueryString["fang_xing"];
-            if(url_fang_xing=="" || url_fang_xing==null)
+            fang_xing = Request.QueryString["fang_xing"];
+            if(fang_xing=="" || fang_xing==null)
             {
-                url_fang_xing="0";
+                fang_xing="0";
             }
-            fang_xing = url_fang_xing;
-            string url_shou_jia = Request.QueryString["shou_jia"];
-            if(url_shou_jia=="" || url_shou_jia==null)
+            shou_jia = Request.QueryString["shou_jia"];
+            if(shou_jia=="" || shou_jia==null)
             {
-                url_shou_jia="0";
+                shou_jia="0";
             }
-            shou_jia = url_shou_jia;
-            string url_guan_jian_ci = Request.QueryString["guan_jian_ci2"];
-            if(url_guan_jian_ci=="" || url_guan_jian_ci==null || url_guan_jian_ci=="输入搜索关键词")
+            guan_jian_ci = Request.QueryString["guan_jian_ci2"];
+            if(guan_jian_ci=="" || guan_jian_ci==null || guan_jian_ci=="输入搜索关键词")
             {
-                url_guan_jian_ci="0";
+                guan_jian_ci="0";
             }
-            guan_jian_ci = url_guan_jian_ci;
-            string url_fen_lei = Request.QueryString["fen_lei"];
-            if(url_fen_lei=="" || url_fen_lei==null)
+            fen_lei = Request.QueryString["fen_lei"];
+            if(fen_lei=="" || fen_lei==null)
             {
-                url_fen_lei="1";
+                fen_lei="1";
             }
-            fen_lei = url_fen_lei;
             #endregion
             ping_dao_ming = "会员后台管理";
             #region 从数据库获取数据并赋值
             SQL = "select gong_si_qu_yu,lian_xi_ren,di_zhi,dian_hua1,dian_hua2,dian_hua3,you_xiang,bie_an,wan_zhan_ming,gong_zuo_shi_jian,tong_ji_dai_ma,fu_wu_fan_wei,qq1,qq2,qq3 from [guang_li_yuan] where id = 1";
-            OleDbDataReader g;
-            g = guang_li_yuan.OleDbHelper2.GetDataReader(SQL);
-            g.Read();
-            pageStr = pageStr.Replace("{$gong_si_qu_yu}", huan_yuan_te_shu_fu_hao(g["gong_si_qu_yu"].ToString()));
-            pageStr = pageStr.Replace("{$lian_xi_ren}", huan_yuan_te_shu_fu_hao(g["lian_xi_ren"].ToString()));
-            pageStr = pageStr.Replace("{$di_zhi}", huan_yuan_te_shu_fu_hao(g["di_zhi"].ToString()));
-            pageStr = pageStr.Replace("{$dian_hua1}", huan_yuan_te_shu_fu_hao(g["dian_hua1"].ToString()));
-            pageStr = pageStr.Replace("{$dian_hua2}", " - " + huan_yuan_te_shu_fu_hao(g["dian_hua2"].ToString()));
-            pageStr = pageStr.Replace("{$dian_hua3}", " - " + huan_yuan_te_shu_fu_hao(g["dian_hua3"].ToString()));
-            pageStr = pageStr.Replace("{$you_xiang}", huan_yuan_te_shu_fu_hao(g["you_xiang"].ToString()));
-            pageStr = pageStr.Replace("{$bie_an}", huan_yuan_te_shu_fu_hao(g["bie_an"].ToString()));
-            string wang_zhan_ming = huan_yuan_te_shu_fu_hao(g["wan_zhan_ming"].ToString());
+            OleDbDataReader myreader_guang_li_yuan = guang_li_yuan.OleDbHelper2.GetDataReader(SQL);
+            myreader_guang_li_yuan.Read();
+            pageStr = pageStr.Replace("{$gong_si_qu_yu}", huan_yuan_te_shu_fu_hao(myreader_guang_li_yuan["gong_si_qu_yu"].ToString()));
+            pageStr = pageStr.Replace("{$lian_xi_ren}", huan_yuan_te_shu_fu_hao(myreader_guang_li_yuan["lian_xi_ren"].ToString()));
+            pageStr = pageStr.Replace("{$di_zhi}", huan_yuan_te_shu_fu_hao(myreader_guang_li_yuan["di_zhi"].ToString()));
+            pageStr = pageStr.Replace("{$dian_hua1}", huan_yuan_te_shu_fu_hao(myreader_guang_li_yuan["dian_hua1"].ToString()));
+            pageStr = pageStr.Replace("{$dian_hua2}", " - " + huan_yuan_te_shu_fu_hao(myreader_guang_li_yuan["dian_hua2"].ToString()));
+            pageStr = pageStr.Replace("{$dian_hua3}", " - " + huan_yuan_te_shu_fu_hao(myreader_guang_li_yuan["dian_hua3"].ToString()));
+            pageStr = pageStr.Replace("{$you_xiang}", huan_yuan_te_shu_fu_hao(myreader_guang_li_yuan["you_xiang"].ToString()));
+            pageStr = pageStr.Replace("{$bie_an}", huan_yuan_te_shu_fu_hao(myreader_guang_li_yuan["bie_an"].ToString()));
+            string wang_zhan_ming = huan_yuan_te_shu_fu_hao(myreader_guang_li_yuan["wan_zhan_ming"].ToString());
             pageStr = pageStr.Replace("{$wang_zhan_ming}", wang_zhan_ming);
-            pageStr = pageStr.Replace("{$biao_ti}", huan_yuan_te_shu_fu_hao(g["wan_zhan_ming"].ToString()));
-            pageStr = pageStr.Replace("{$gong_zuo_shi_jian}", huan_yuan_te_shu_fu_hao(g["gong_zuo_shi_jian"].ToString()));
-            pageStr = pageStr.Replace("{$tong_ji_dai_ma}", huan_yuan_te_shu_fu_hao(g["tong_ji_dai_ma"].ToString()));
-            if(g["qq1"].ToString()!="")
+            pageStr = pageStr.Replace("{$biao_ti}", huan_yuan_te_shu_fu_hao(myreader_guang_li_yuan["wan_zhan_ming"].ToString()));
+            pageStr = pageStr.Replace("{$gong_zuo_shi_jian}", huan_yuan_te_shu_fu_hao(myreader_guang_li_yuan["gong_zuo_shi_jian"].ToString()));
+            pageStr = pageStr.Replace("{$tong_ji_dai_ma}", huan_yuan_te_shu_fu_hao(myreader_guang_li_yuan["tong_ji_dai_ma"].ToString()));
+            if(myreader_guang_li_yuan["qq1"].ToString()!="")
             {
-                pageStr = pageStr.Replace("{$qq1}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin="+g["qq1"].ToString()+"&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:"+g["qq1"].ToString()+":41\" alt=\"点击这里给"+wang_zhan_ming+"发消息\" title=\"点击这里给"+wang_zhan_ming+"发消息\"></a>");
+                pageStr = pageStr.Replace("{$qq1}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin="+myreader_guang_li_yuan["qq1"].ToString()+"&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:"+myreader_guang_li_yuan["qq1"].ToString()+":41\" alt=\"点击这里给"+wang_zhan_ming+"发消息\" title=\"点击这里给"+wang_zhan_ming+"发消息\"></a>");
             }
             else
             {
                 pageStr = pageStr.Replace("{$qq1}", "");
             }
-            if(g["qq2"].ToString()!="")
+            if(myreader_guang_li_yuan["qq2"].ToString()!="")
             {
-                pageStr = pageStr.Replace("{$qq2}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin="+g["qq2"].ToString()+"&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:"+g["qq2"].ToString()+":41\" alt=\"点击这里给"+wang_zhan_ming+"发消息\" title=\"点击这里给"+wang_zhan_ming+"发消息\"></a>");
+                pageStr = pageStr.Replace("{$qq2}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin="+myreader_guang_li_yuan["qq2"].ToString()+"&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:"+myreader_guang_li_yuan["qq2"].ToString()+":41\" alt=\"点击这里给"+wang_zhan_ming+"发消息\" title=\"点击这里给"+wang_zhan_ming+"发消息\"></a>");
             }
             else
             {
                 pageStr = pageStr.Replace("{$qq2}", "");
             }
-            if(g["qq3"].ToString()!="")
+            if(myreader_guang_li_yuan["qq3"].ToString()!="")
             {
-                pageStr = pageStr.Replace("{$qq3}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin="+g["qq3"].ToString()+"&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:"+g["qq3"].ToString()+":41\" alt=\"点击这里给"+wang_zhan_ming+"发消息\" title=\"点击这里给"+wang_zhan_ming+"发消息\"></a>");
+                pageStr = pageStr.Replace("{$qq3}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin="+myreader_guang_li_yuan["qq3"].ToString()+"&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:"+myreader_guang_li_yuan["qq3"].ToString()+":41\" alt=\"点击这里给"+wang_zhan_ming+"发消息\" title=\"点击这里给"+wang_zhan_ming+"发消息\"></a>");
             }
             else
             {
                 pageStr = pageStr.Replace("{$qq3}", "");
             }
-            string fuwufanwei = "";
-            if(g["fu_wu_fan_wei"].ToString()!="")
+            string fu_wu_fan_wei = "";
+            if(myreader_guang_li_yuan["fu_wu_fan_wei"].ToString()!="")
             {
-                fuwufanwei = "<div class=\"di_nei_rong\">服务范围："+g["fu_wu_fan_wei"].ToString()+"</div>";
+                fu_wu_fan_wei = "<div class=\"di_nei_rong\">服务范围："+myreader_guang_li_yuan["fu_wu_fan_wei"].ToString()+"</div>";
             }
-            pageStr = pageStr.Replace("{$fu_wu_fan_wei}", fuwufanwei);
-            pageStr = pageStr.Replace("{$shuo_ming}", g["fu_wu_fan_wei"].ToString());
-            g.Close();
-            g.Dispose();
+            pageStr = pageStr.Replace("{$fu_wu_fan_wei}", fu_wu_fan_wei);
+            pageStr = pageStr.Replace("{$shuo_ming}", myreader_guang_li_yuan["fu_wu_fan_wei"].ToString());
+            myreader_guang_li_yuan.Close();
+            myreader_guang_li_yuan.Dispose();
             guang_li_yuan.OleDbHelper2.Close();
             #endregion
             string yong_hu_guan_li_zuo = "";
@@ -460,56 +454,56 @@ public class xiu_gai_zhi_fu_fang_shi_Default : PublicClass, System.Web.SessionSt
     public string zhi_zuo_url(string dang_qian_biao_qian,string zhi)
     {//dang_qian_biao_qian等于当前URL标签，zhi等于给此URL填的值
         string url = "?";
-        string fu_he = "";
+        string fu_hao = "";
         if(dang_qian_biao_qian != "zu_jin" && zu_jin != "0")
         {
-            url = url + fu_he + "zu_jin=" + HttpUtility.UrlEncode(zu_jin);
-            fu_he = "&";
+            url = url + fu_hao + "zu_jin=" + HttpUtility.UrlEncode(zu_jin);
+            fu_hao = "&";
         }
         if(dang_qian_biao_qian != "fang_xing" && fang_xing != "0")
         {
-            url = url + fu_he + "fang_xing=" + HttpUtility.UrlEncode(fang_xing);
-            fu_he = "&";
+            url = url + fu_hao + "fang_xing=" + HttpUtility.UrlEncode(fang_xing);
+            fu_hao = "&";
         }
         if(dang_qian_biao_qian != "shou_jia" && shou_jia != "0")
         {
-            url = url + fu_he + "shou_jia=" + HttpUtility.UrlEncode(shou_jia);
-            fu_he = "&";
+            url = url + fu_hao + "shou_jia=" + HttpUtility.UrlEncode(shou_jia);
+            fu_hao = "&";
         }
         if(dang_qian_biao_qian != "guan_jian_ci2" && guan_jian_ci != "0")
         {
-            url = url + fu_he + "guan_jian_ci2=" + HttpUtility.UrlEncode(guan_jian_ci);
-            fu_he = "&";
+            url = url + fu_hao + "guan_jian_ci2=" + HttpUtility.UrlEncode(guan_jian_ci);
+            fu_hao = "&";
         }
         if(dang_qian_biao_qian != "fen_lei" && fen_lei != "0")
         {
-            url = url + fu_he + "fen_lei=" + HttpUtility.UrlEncode(fen_lei);
-            fu_he = "&";
+            url = url + fu_hao + "fen_lei=" + HttpUtility.UrlEncode(fen_lei);
+            fu_hao = "&";
         }
         if(dang_qian_biao_qian == "ye")
         {
-            url = url + fu_he + "ye=" + HttpUtility.UrlEncode(zhi);
-            fu_he = "&";
+            url = url + fu_hao + "ye=" + HttpUtility.UrlEncode(zhi);
+            fu_hao = "&";
         }
         if(dang_qian_biao_qian == "zu_jin")
         {
-            url = url + fu_he + "zu_jin=" + HttpUtility.UrlEncode(zhi);
-            fu_he = "&";
+            url = url + fu_hao + "zu_jin=" + HttpUtility.UrlEncode(zhi);
+            fu_hao = "&";
         }
         if(dang_qian_biao_qian == "fang_xing")
         {
-            url = url + fu_he + "fang_xing=" + HttpUtility.UrlEncode(zhi);
-            fu_he = "&";
+            url = url + fu_hao + "fang_xing=" + HttpUtility.UrlEncode(zhi);
+            fu_hao = "&";
         }
         if(dang_qian_biao_qian == "shou_jia")
         {
-            url = url + fu_he + "shou_jia=" + HttpUtility.UrlEncode(zhi);
-            fu_he = "&";
+            url = url + fu_hao + "shou_jia=" + HttpUtility.UrlEncode(zhi);
+            fu_hao = "&";
         }
         if(dang_qian_biao_qian == "guan_jian_ci2")
         {
-            url = url + fu_he + "guan_jian_ci2=" + HttpUtility.UrlEncode(zhi);
-            fu_he = "&";
+            url = url + fu_hao + "guan_jian_ci2=" + HttpUtility.UrlEncode(zhi);
+            fu_hao = "&";
         }
         return url;
     }
