@@ -173,7 +173,7 @@ public partial class zi_liao_xiu_gai_Default : PublicClass, System.Web.SessionSt
                 xing_wei = "";
             }
         }
-        string bian_liang = "";
+        string sql = "";
 
 
         yong_hu_id = set_or_get_ip_admin("", "get");
@@ -213,8 +213,8 @@ public partial class zi_liao_xiu_gai_Default : PublicClass, System.Web.SessionSt
         #endregion
 
         //------------------------------
-        bian_liang = "select yu_e_you_xian_ma,zhi_fu_zi_lei,zhi_fu_da_lei,yong_hu_ming,mi_ma,zhuang_tai,wen_ti,da_an,xing_ming,qq,Email,shou_ji,gu_ding_dian_hua,sheng_ri,tou_xiang,xing_bie,shou_huo_di_zhi,you_bian,cheng_shi,ji_fen,shou_huo_shi_jian,zhu_ce_shi_jian,yong_hu_lei_xing,yu_e,zhi_fu_mi_ma,ti_xian_mi_ma,sheng_fen_id,di_qu_id,xian_id,te_shu_shuo_ming from [yong_hu] where id = " + yong_hu_id + "";
-        OleDbDataReader dr_yong_hu = yong_hu.OleDbHelper16.GetDataReader(bian_liang);
+        sql = "select yu_e_you_xian_ma,zhi_fu_zi_lei,zhi_fu_da_lei,yong_hu_ming,mi_ma,zhuang_tai,wen_ti,da_an,xing_ming,qq,Email,shou_ji,gu_ding_dian_hua,sheng_ri,tou_xiang,xing_bie,shou_huo_di_zhi,you_bian,cheng_shi,ji_fen,shou_huo_shi_jian,zhu_ce_shi_jian,yong_hu_lei_xing,yu_e,zhi_fu_mi_ma,ti_xian_mi_ma,sheng_fen_id,di_qu_id,xian_id,te_shu_shuo_ming from [yong_hu] where id = " + yong_hu_id + "";
+        OleDbDataReader dr_yong_hu = yong_hu.OleDbHelper16.GetDataReader(sql);
         if (dr_yong_hu.Read())
         {
 
@@ -279,14 +279,14 @@ public partial class zi_liao_xiu_gai_Default : PublicClass, System.Web.SessionSt
                 shou_huo_di_zhi = get_url_or_form_zhi("shou_huo_di_zhi", "0");
                 Email = get_url_or_form_zhi("Email", "0");
 
-                bian_liang = "update [yong_hu] set shou_ji = '" + zhuan_yi_dan_yin_hao(shou_ji) +
+                sql = "update [yong_hu] set shou_ji = '" + zhuan_yi_dan_yin_hao(shou_ji) +
                     "',Email = '" + zhuan_yi_dan_yin_hao(Email) + "',shou_huo_di_zhi = '" + zhuan_yi_dan_yin_hao(shou_huo_di_zhi) +
                     "',qq = '" + zhuan_yi_dan_yin_hao(qq) + "',cheng_shi = '" + zhuan_yi_dan_yin_hao(cheng_shi) +
                     "',sheng_ri = '" + zhuan_yi_dan_yin_hao(sheng_ri) + "',xing_bie = '" + zhuan_yi_dan_yin_hao(xing_bie) +
                     "',you_bian = '" + zhuan_yi_dan_yin_hao(you_bian) + "',gu_ding_dian_hua = '" + zhuan_yi_dan_yin_hao(gu_ding_dian_hua) + "'" +
                     ",xing_ming = '" + zhuan_yi_dan_yin_hao(xing_ming) + "' where id = " + yong_hu_id + "";
 
-                yong_hu.OleDbHelper16.ExecuteCmd(bian_liang);
+                yong_hu.OleDbHelper16.ExecuteCmd(sql);
                 yong_hu.OleDbHelper16.Close();
                 return "<script> alert('您的资料已修改(*^__^*)'); </script><meta http-equiv=refresh content='0;URL=" + lai_yuan_ye() + "'>";
 
@@ -295,41 +295,31 @@ public partial class zi_liao_xiu_gai_Default : PublicClass, System.Web.SessionSt
                 pageStr += fo.readOneFile("\\mo_ban\\yong_hu\\", "Default.html");
                 pageStr += fo.readOneFile("\\mo_ban\\", "wei.html");
                 #region 取参数组
-                string get_zu_jin;
-                get_zu_jin = Request.QueryString["zu_jin"];
-                if (get_zu_jin == "" || get_zu_jin == null)
+                zu_jin = Request.QueryString["zu_jin"];
+                if (zu_jin == "" || zu_jin == null)
                 {
-                    get_zu_jin = "0";
+                    zu_jin = "0";
                 }
-                zu_jin = get_zu_jin;
-                string get_fang_xing;
-                get_fang_xing = Request.QueryString["fang_xing"];
-                if (get_fang_xing == "" || get_fang_xing == null)
+                fang_xing = Request.QueryString["fang_xing"];
+                if (fang_xing == "" || fang_xing == null)
                 {
-                    get_fang_xing = "0";
+                    fang_xing = "0";
                 }
-                fang_xing = get_fang_xing;
-                string get_shou_jia;
-                get_shou_jia = Request.QueryString["shou_jia"];
-                if (get_shou_jia == "" || get_shou_jia == null)
+                shou_jia = Request.QueryString["shou_jia"];
+                if (shou_jia == "" || shou_jia == null)
                 {
-                    get_shou_jia = "0";
+                    shou_jia = "0";
                 }
-                shou_jia = get_shou_jia;
-                string get_guan_jian_ci;
-                get_guan_jian_ci = Request.QueryString["guan_jian_ci2"];
-                if (get_guan_jian_ci == "" || get_guan_jian_ci == null || get_guan_jian_ci == "输入搜索关键词")
+                guan_jian_ci = Request.QueryString["guan_jian_ci2"];
+                if (guan_jian_ci == "" || guan_jian_ci == null || guan_jian_ci == "输入搜索关键词")
                 {
-                    get_guan_jian_ci = "0";
+                    guan_jian_ci = "0";
                 }
-                guan_jian_ci = get_guan_jian_ci;
-                string get_fen_lei;
-                get_fen_lei = Request.QueryString["fen_lei"];
-                if (get_fen_lei == "" || get_fen_lei == null)
+                fen_lei = Request.QueryString["fen_lei"];
+                if (fen_lei == "" || fen_lei == null)
                 {
-                    get_fen_lei = "1";
+                    fen_lei = "1";
                 }
-                fen_lei = get_fen_lei;
                 #endregion
                 //======================================================
                 ping_dao_ming = "会员后台管理";
@@ -338,34 +328,34 @@ public partial class zi_liao_xiu_gai_Default : PublicClass, System.Web.SessionSt
 
                 //============================================
                 //============================================
-                bian_liang = "select gong_si_qu_yu,lian_xi_ren,di_zhi,dian_hua1,dian_hua2,dian_hua3,you_xiang,bie_an,wan_zhan_ming,gong_zuo_shi_jian,tong_ji_dai_ma,fu_wu_fan_wei,qq1,qq2,qq3 from [guang_li_yuan] where id = 1";
-                OleDbDataReader dr = guang_li_yuan.OleDbHelper2.GetDataReader(bian_liang);
-                dr.Read();
-                pageStr = pageStr.Replace("{$gong_si_qu_yu}", huan_yuan_te_shu_fu_hao(dr["gong_si_qu_yu"].ToString()));
-                pageStr = pageStr.Replace("{$lian_xi_ren}", huan_yuan_te_shu_fu_hao(dr["lian_xi_ren"].ToString()));
-                pageStr = pageStr.Replace("{$di_zhi}", huan_yuan_te_shu_fu_hao(dr["di_zhi"].ToString()));
-                pageStr = pageStr.Replace("{$dian_hua1}", huan_yuan_te_shu_fu_hao(dr["dian_hua1"].ToString()));
-                pageStr = pageStr.Replace("{$dian_hua2}", " - " + huan_yuan_te_shu_fu_hao(dr["dian_hua2"].ToString()));
-                pageStr = pageStr.Replace("{$dian_hua3}", " - " + huan_yuan_te_shu_fu_hao(dr["dian_hua3"].ToString()));
-                pageStr = pageStr.Replace("{$you_xiang}", huan_yuan_te_shu_fu_hao(dr["you_xiang"].ToString()));
-                pageStr = pageStr.Replace("{$bie_an}", huan_yuan_te_shu_fu_hao(dr["bie_an"].ToString()));
+                sql = "select gong_si_qu_yu,lian_xi_ren,di_zhi,dian_hua1,dian_hua2,dian_hua3,you_xiang,bie_an,wan_zhan_ming,gong_zuo_shi_jian,tong_ji_dai_ma,fu_wu_fan_wei,qq1,qq2,qq3 from [guang_li_yuan] where id = 1";
+                OleDbDataReader dr_guang_li_yuan = guang_li_yuan.OleDbHelper2.GetDataReader(sql);
+                dr_guang_li_yuan.Read();
+                pageStr = pageStr.Replace("{$gong_si_qu_yu}", huan_yuan_te_shu_fu_hao(dr_guang_li_yuan["gong_si_qu_yu"].ToString()));
+                pageStr = pageStr.Replace("{$lian_xi_ren}", huan_yuan_te_shu_fu_hao(dr_guang_li_yuan["lian_xi_ren"].ToString()));
+                pageStr = pageStr.Replace("{$di_zhi}", huan_yuan_te_shu_fu_hao(dr_guang_li_yuan["di_zhi"].ToString()));
+                pageStr = pageStr.Replace("{$dian_hua1}", huan_yuan_te_shu_fu_hao(dr_guang_li_yuan["dian_hua1"].ToString()));
+                pageStr = pageStr.Replace("{$dian_hua2}", " - " + huan_yuan_te_shu_fu_hao(dr_guang_li_yuan["dian_hua2"].ToString()));
+                pageStr = pageStr.Replace("{$dian_hua3}", " - " + huan_yuan_te_shu_fu_hao(dr_guang_li_yuan["dian_hua3"].ToString()));
+                pageStr = pageStr.Replace("{$you_xiang}", huan_yuan_te_shu_fu_hao(dr_guang_li_yuan["you_xiang"].ToString()));
+                pageStr = pageStr.Replace("{$bie_an}", huan_yuan_te_shu_fu_hao(dr_guang_li_yuan["bie_an"].ToString()));
 
-                string wang_ming = huan_yuan_te_shu_fu_hao(dr["wan_zhan_ming"].ToString());
+                string wang_zhan_ming = huan_yuan_te_shu_fu_hao(dr_guang_li_yuan["wan_zhan_ming"].ToString());
 
-                pageStr = pageStr.Replace("{$wang_zhan_ming}", wang_ming);
-                pageStr = pageStr.Replace("{$biao_ti}", huan_yuan_te_shu_fu_hao(dr["wan_zhan_ming"].ToString()));
+                pageStr = pageStr.Replace("{$wang_zhan_ming}", wang_zhan_ming);
+                pageStr = pageStr.Replace("{$biao_ti}", huan_yuan_te_shu_fu_hao(dr_guang_li_yuan["wan_zhan_ming"].ToString()));
 
 
-                pageStr = pageStr.Replace("{$gong_zuo_shi_jian}", huan_yuan_te_shu_fu_hao(dr["gong_zuo_shi_jian"].ToString()));
-                pageStr = pageStr.Replace("{$tong_ji_dai_ma}", huan_yuan_te_shu_fu_hao(dr["tong_ji_dai_ma"].ToString()));
+                pageStr = pageStr.Replace("{$gong_zuo_shi_jian}", huan_yuan_te_shu_fu_hao(dr_guang_li_yuan["gong_zuo_shi_jian"].ToString()));
+                pageStr = pageStr.Replace("{$tong_ji_dai_ma}", huan_yuan_te_shu_fu_hao(dr_guang_li_yuan["tong_ji_dai_ma"].ToString()));
                 //替换qq
-                if (dr["qq1"].ToString() != "")
+                if (dr_guang_li_yuan["qq1"].ToString() != "")
                 {
                     pageStr = pageStr.Replace("{$qq1}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" +
-                        dr["qq1"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" +
-                        dr["qq1"].ToString() + ":41\" alt=\"点击这里给" +
-                        wang_ming + "发消息\" title=\"点击这里给" +
-                        wang_ming + "发消息\"></a>");
+                        dr_guang_li_yuan["qq1"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" +
+                        dr_guang_li_yuan["qq1"].ToString() + ":41\" alt=\"点击这里给" +
+                        wang_zhan_ming + "发消息\" title=\"点击这里给" +
+                        wang_zhan_ming + "发消息\"></a>");
                 }
                 else
                 {
@@ -373,13 +363,13 @@ public partial class zi_liao_xiu_gai_Default : PublicClass, System.Web.SessionSt
                     pageStr = pageStr.Replace("{$qq1}", "");
 
                 }
-                if (dr["qq2"].ToString() != "")
+                if (dr_guang_li_yuan["qq2"].ToString() != "")
                 {
                     pageStr = pageStr.Replace("{$qq2}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" +
-                        dr["qq2"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" +
-                        dr["qq2"].ToString() + ":41\" alt=\"点击这里给" +
-                        wang_ming + "发消息\" title=\"点击这里给" +
-                        wang_ming + "发消息\"></a>");
+                        dr_guang_li_yuan["qq2"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" +
+                        dr_guang_li_yuan["qq2"].ToString() + ":41\" alt=\"点击这里给" +
+                        wang_zhan_ming + "发消息\" title=\"点击这里给" +
+                        wang_zhan_ming + "发消息\"></a>");
                 }
                 else
                 {
@@ -387,13 +377,13 @@ public partial class zi_liao_xiu_gai_Default : PublicClass, System.Web.SessionSt
                     pageStr = pageStr.Replace("{$qq2}", "");
 
                 }
-                if (dr["qq3"].ToString() != "")
+                if (dr_guang_li_yuan["qq3"].ToString() != "")
                 {
                     pageStr = pageStr.Replace("{$qq3}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" +
-                        dr["qq3"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" +
-                        dr["qq3"].ToString() + ":41\" alt=\"点击这里给" +
-                        wang_ming + "发消息\" title=\"点击这里给" +
-                        wang_ming + "发消息\"></a>");
+                        dr_guang_li_yuan["qq3"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" +
+                        dr_guang_li_yuan["qq3"].ToString() + ":41\" alt=\"点击这里给" +
+                        wang_zhan_ming + "发消息\" title=\"点击这里给" +
+                        wang_zhan_ming + "发消息\"></a>");
                 }
                 else
                 {
@@ -403,26 +393,26 @@ public partial class zi_liao_xiu_gai_Default : PublicClass, System.Web.SessionSt
                 }
 
 
-                string fuwufanwei1 = "";
-                if (dr["fu_wu_fan_wei"].ToString() != "")
+                string fu_wu_fan_wei = "";
+                if (dr_guang_li_yuan["fu_wu_fan_wei"].ToString() != "")
                 {
-                    fuwufanwei1 = "<div class=\"di_nei_rong\">服务范围：" + dr["fu_wu_fan_wei"].ToString() + "</div>";
+                    fu_wu_fan_wei = "<div class=\"di_nei_rong\">服务范围：" + dr_guang_li_yuan["fu_wu_fan_wei"].ToString() + "</div>";
                 }
-                pageStr = pageStr.Replace("{$fu_wu_fan_wei}", fuwufanwei1);
-                pageStr = pageStr.Replace("{$shuo_ming}", dr["fu_wu_fan_wei"].ToString());
+                pageStr = pageStr.Replace("{$fu_wu_fan_wei}", fu_wu_fan_wei);
+                pageStr = pageStr.Replace("{$shuo_ming}", dr_guang_li_yuan["fu_wu_fan_wei"].ToString());
 
 
-                dr.Close();
-                dr.Dispose();
+                dr_guang_li_yuan.Close();
+                dr_guang_li_yuan.Dispose();
                 guang_li_yuan.OleDbHelper2.Close();
 
 
-                string strjingDian = "";
-                strjingDian = fo.readOneFile("\\mo_ban\\yong_hu\\zuo\\", "pu_tong.html");
-                pageStr = pageStr.Replace("{$yong_hu_guan_li_zuo}", strjingDian);
-                string strxinFangLeft = "";
-                strxinFangLeft = fo.readOneFile("\\yong_hu\\wo_de_zi_liao\\zi_liao_xiu_gai\\", "Default1.html");
-                pageStr = pageStr.Replace("{$yong_hu_guan_li_you}", strxinFangLeft);
+                string yong_hu_guan_li_zuo = "";
+                yong_hu_guan_li_zuo = fo.readOneFile("\\mo_ban\\yong_hu\\zuo\\", "pu_tong.html");
+                pageStr = pageStr.Replace("{$yong_hu_guan_li_zuo}", yong_hu_guan_li_zuo);
+                string yong_hu_guan_li_you = "";
+                yong_hu_guan_li_you = fo.readOneFile("\\yong_hu\\wo_de_zi_liao\\zi_liao_xiu_gai\\", "Default1.html");
+                pageStr = pageStr.Replace("{$yong_hu_guan_li_you}", yong_hu_guan_li_you);
 
                 pageStr = pageStr.Replace(">资料修改</a>", "><strong>资料修改</strong></a>");
 
@@ -431,11 +421,11 @@ public partial class zi_liao_xiu_gai_Default : PublicClass, System.Web.SessionSt
                 pageStr = pageStr.Replace("{$shou_ji}", shou_ji);
                 pageStr = pageStr.Replace("{$gu_ding_dian_hua}", gu_ding_dian_hua);
                 pageStr = pageStr.Replace("{$you_bian}", you_bian);
-                string[] xingBie = { "男", "女" };
-                for (int i = 0; i < xingBie.Length; i++)
+                string[] xing_bie_xuan_xiang = { "男", "女" };
+                for (int i = 0; i < xing_bie_xuan_xiang.Length; i++)
                 {
 
-                    if (xingBie[i].Trim() == xing_bie.Trim())
+                    if (xing_bie_xuan_xiang[i].Trim() == xing_bie.Trim())
                     {
                         pageStr = pageStr.Replace("{$xing_bie" + (i + 1) + "}", "selected=\"selected\"");
 
@@ -458,68 +448,68 @@ public partial class zi_liao_xiu_gai_Default : PublicClass, System.Web.SessionSt
 
 
                 //------------实用邦组标签---------------
-                string Tem_four;
-                Tem_four = "";
-                bian_liang = "select top 5 id,biao_ti from [shi_yong_bang_zu]  order by id asc";
-                OleDbDataReader dr_three = shi_yong_bang_zu.OleDbHelper10.GetDataReader(bian_liang);
-                while (dr_three.Read())
+                string shi_yong_bang_zu_biao_qian;
+                shi_yong_bang_zu_biao_qian = "";
+                sql = "select top 5 id,biao_ti from [shi_yong_bang_zu]  order by id asc";
+                OleDbDataReader dr_shi_yong_bang_zu = shi_yong_bang_zu.OleDbHelper10.GetDataReader(sql);
+                while (dr_shi_yong_bang_zu.Read())
                 {
-                    Tem_four += "<div class=\"di_h_y_l_hang\">";
-                    Tem_four += "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../sybz/n" + dr_three["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(dr_three["biao_ti"].ToString(), 10) + "</a>";
-                    Tem_four += "</div>";
+                    shi_yong_bang_zu_biao_qian += "<div class=\"di_h_y_l_hang\">";
+                    shi_yong_bang_zu_biao_qian += "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../sybz/n" + dr_shi_yong_bang_zu["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(dr_shi_yong_bang_zu["biao_ti"].ToString(), 10) + "</a>";
+                    shi_yong_bang_zu_biao_qian += "</div>";
                 }
-                dr_three.Close();
-                dr_three.Dispose();
+                dr_shi_yong_bang_zu.Close();
+                dr_shi_yong_bang_zu.Dispose();
                 shi_yong_bang_zu.OleDbHelper10.Close();
-                pageStr = pageStr.Replace("{$shi_yong_bang_zu_biao_qian}", Tem_four);
+                pageStr = pageStr.Replace("{$shi_yong_bang_zu_biao_qian}", shi_yong_bang_zu_biao_qian);
 
                 //------------售后服务组标签---------------
-                string Tem_secen;
-                Tem_secen = "";
-                bian_liang = "select top 5 id,biao_ti from [shou_hou_fu_wu]  order by id asc";
-                OleDbDataReader dr_six = shou_hou_fu_wu.OleDbHelper11.GetDataReader(bian_liang);
-                while (dr_six.Read())
+                string shou_hou_fu_wu_biao_qian;
+                shou_hou_fu_wu_biao_qian = "";
+                sql = "select top 5 id,biao_ti from [shou_hou_fu_wu]  order by id asc";
+                OleDbDataReader dr_shou_hou_fu_wu = shou_hou_fu_wu.OleDbHelper11.GetDataReader(sql);
+                while (dr_shou_hou_fu_wu.Read())
                 {
-                    Tem_secen += "<div class=\"di_h_y_l_hang\">";
-                    Tem_secen += "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../shfw/n" + dr_six["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(dr_six["biao_ti"].ToString(), 10) + "</a>";
-                    Tem_secen += "</div>";
+                    shou_hou_fu_wu_biao_qian += "<div class=\"di_h_y_l_hang\">";
+                    shou_hou_fu_wu_biao_qian += "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../shfw/n" + dr_shou_hou_fu_wu["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(dr_shou_hou_fu_wu["biao_ti"].ToString(), 10) + "</a>";
+                    shou_hou_fu_wu_biao_qian += "</div>";
                 }
-                dr_six.Close();
-                dr_six.Dispose();
+                dr_shou_hou_fu_wu.Close();
+                dr_shou_hou_fu_wu.Dispose();
                 shou_hou_fu_wu.OleDbHelper11.Close();
-                pageStr = pageStr.Replace("{$shou_hou_fu_wu_biao_qian}", Tem_secen);
+                pageStr = pageStr.Replace("{$shou_hou_fu_wu_biao_qian}", shou_hou_fu_wu_biao_qian);
 
                 //------------相关组标签---------------
-                string Tem_five;
-                Tem_five = "";
-                bian_liang = "select top 5 id,biao_ti from [huo_qu_geng_xin]  order by id asc";
-                OleDbDataReader dr_five = huo_qu_geng_xin.OleDbHelper12.GetDataReader(bian_liang);
-                while (dr_five.Read())
+                string huo_qu_geng_xin_biao_qian;
+                huo_qu_geng_xin_biao_qian = "";
+                sql = "select top 5 id,biao_ti from [huo_qu_geng_xin]  order by id asc";
+                OleDbDataReader dr_huo_qu_geng_xin = huo_qu_geng_xin.OleDbHelper12.GetDataReader(sql);
+                while (dr_huo_qu_geng_xin.Read())
                 {
-                    Tem_five += "<div class=\"di_h_y_l_hang\">";
-                    Tem_five += "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../hqgx/n" + dr_five["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(dr_five["biao_ti"].ToString(), 10) + "</a>";
-                    Tem_five += "</div>";
+                    huo_qu_geng_xin_biao_qian += "<div class=\"di_h_y_l_hang\">";
+                    huo_qu_geng_xin_biao_qian += "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../hqgx/n" + dr_huo_qu_geng_xin["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(dr_huo_qu_geng_xin["biao_ti"].ToString(), 10) + "</a>";
+                    huo_qu_geng_xin_biao_qian += "</div>";
                 }
-                dr_five.Close();
-                dr_five.Dispose();
+                dr_huo_qu_geng_xin.Close();
+                dr_huo_qu_geng_xin.Dispose();
                 huo_qu_geng_xin.OleDbHelper12.Close();
-                pageStr = pageStr.Replace("{$huo_qu_geng_xin_biao_qian}", Tem_five);
+                pageStr = pageStr.Replace("{$huo_qu_geng_xin_biao_qian}", huo_qu_geng_xin_biao_qian);
 
                 //------------相关组标签---------------
-                string Tem_six;
-                Tem_six = "";
-                bian_liang = "select top 5 id,biao_ti from [guan_yu_wo_men]  order by id asc";
-                OleDbDataReader dr_six1 = guan_yu_wo_men.OleDbHelper14.GetDataReader(bian_liang);
-                while (dr_six1.Read())
+                string guan_yu_wo_men_biao_qian;
+                guan_yu_wo_men_biao_qian = "";
+                sql = "select top 5 id,biao_ti from [guan_yu_wo_men]  order by id asc";
+                OleDbDataReader dr_guan_yu_wo_men = guan_yu_wo_men.OleDbHelper14.GetDataReader(sql);
+                while (dr_guan_yu_wo_men.Read())
                 {
-                    Tem_six += "<div class=\"di_h_y_l_hang\">";
-                    Tem_six += "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../gywm/n" + dr_six1["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(dr_six1["biao_ti"].ToString(), 10) + "</a>";
-                    Tem_six += "</div>";
+                    guan_yu_wo_men_biao_qian += "<div class=\"di_h_y_l_hang\">";
+                    guan_yu_wo_men_biao_qian += "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../gywm/n" + dr_guan_yu_wo_men["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(dr_guan_yu_wo_men["biao_ti"].ToString(), 10) + "</a>";
+                    guan_yu_wo_men_biao_qian += "</div>";
                 }
-                dr_six1.Close();
-                dr_six1.Dispose();
+                dr_guan_yu_wo_men.Close();
+                dr_guan_yu_wo_men.Dispose();
                 guan_yu_wo_men.OleDbHelper14.Close();
-                pageStr = pageStr.Replace("{$guan_yu_wo_men_biao_qian}", Tem_six);
+                pageStr = pageStr.Replace("{$guan_yu_wo_men_biao_qian}", guan_yu_wo_men_biao_qian);
                 //------------相关组标签end-----------
 
                 pageStr = pageStr.Replace("{$wen_zi_link_hang}", "");
@@ -549,61 +539,61 @@ public partial class zi_liao_xiu_gai_Default : PublicClass, System.Web.SessionSt
     private string pageStr = string.Empty;
     public string zhi_zuo_url(string dang_qian_biao_qian, string zhi)
     {
-        string an = "?";
-        string tm = "";
+        string url = "?";
+        string fu_hao = "";
 
         if (dang_qian_biao_qian != "zu_jin" && zu_jin != "0")
         {
-            an += tm + "zu_jin=" + zu_jin;
-            tm = "&";
+            url += fu_hao + "zu_jin=" + zu_jin;
+            fu_hao = "&";
         }
 
         if (dang_qian_biao_qian != "fang_xing" && fang_xing != "0")
         {
-            an += tm + "fang_xing=" + fang_xing;
-            tm = "&";
+            url += fu_hao + "fang_xing=" + fang_xing;
+            fu_hao = "&";
         }
         if (dang_qian_biao_qian != "shou_jia" && shou_jia != "0")
         {
-            an += tm + "shou_jia=" + shou_jia;
-            tm = "&";
+            url += fu_hao + "shou_jia=" + shou_jia;
+            fu_hao = "&";
         }
         if (dang_qian_biao_qian != "guan_jian_ci2" && guan_jian_ci != "0")
         {
-            an += tm + "guan_jian_ci2=" + guan_jian_ci;
-            tm = "&";
+            url += fu_hao + "guan_jian_ci2=" + guan_jian_ci;
+            fu_hao = "&";
         }
         if (dang_qian_biao_qian != "fen_lei" && fen_lei != "0")
         {
-            an += tm + "fen_lei=" + fen_lei;
-            tm = "&";
+            url += fu_hao + "fen_lei=" + fen_lei;
+            fu_hao = "&";
         }
 
         if (dang_qian_biao_qian == "ye")
         {
-            an += tm + "ye=" + zhi;
-            tm = "&";
+            url += fu_hao + "ye=" + zhi;
+            fu_hao = "&";
         }
         if (dang_qian_biao_qian == "zu_jin")
         {
-            an += tm + "zu_jin=" + zhi;
-            tm = "&";
+            url += fu_hao + "zu_jin=" + zhi;
+            fu_hao = "&";
         }
         if (dang_qian_biao_qian == "fang_xing")
         {
-            an += tm + "fang_xing=" + zhi;
-            tm = "&";
+            url += fu_hao + "fang_xing=" + zhi;
+            fu_hao = "&";
         }
         if (dang_qian_biao_qian == "shou_jia")
         {
-            an += tm + "shou_jia=" + zhi;
-            tm = "&";
+            url += fu_hao + "shou_jia=" + zhi;
+            fu_hao = "&";
         }
         if (dang_qian_biao_qian == "guan_jian_ci2")
         {
-            an += tm + "guan_jian_ci2=" + zhi;
-            tm = "&";
+            url += fu_hao + "guan_jian_ci2=" + zhi;
+            fu_hao = "&";
         }
-        return an;
+        return url;
     }
 }
