@@ -107,15 +107,15 @@ public partial class mi_ma_xiu_gai_Default : PublicClass, System.Web.SessionStat
         yong_hu_id = this.set_or_get_ip_admin("", "get");
 
         sql = "select yu_e_you_xian_ma,zhi_fu_zi_lei,zhi_fu_da_lei,yong_hu_ming,mi_ma,zhuang_tai,wen_ti,da_an,xing_ming,qq,Email,shou_ji,gu_ding_dian_hua,sheng_ri,tou_xiang,xing_bie,shou_huo_di_zhi,you_bian,cheng_shi,ji_fen,shou_huo_shi_jian,zhu_ce_shi_jian,yong_hu_lei_xing,yu_e,zhi_fu_mi_ma,ti_xian_mi_ma,sheng_fen_id,di_qu_id,xian_id,te_shu_shuo_ming from [yong_hu] where id = " + yong_hu_id + "";
-        OleDbDataReader read = yong_hu.OleDbHelper16.GetDataReader(sql);
-        if (!read.Read())
+        OleDbDataReader dr_yong_hu = yong_hu.OleDbHelper16.GetDataReader(sql);
+        if (!dr_yong_hu.Read())
         {
-            read.Close();
+            dr_yong_hu.Close();
             yong_hu.OleDbHelper16.Close();
             return "<script> alert('没有此用户名 ！'); </script>" + "<meta http-equiv=refresh content='0;URL=../../../deng_lu/'>";
         }
-        read.Close();
-        read.Dispose();
+        dr_yong_hu.Close();
+        dr_yong_hu.Dispose();
         yong_hu.OleDbHelper16.Close();
 
 
@@ -126,21 +126,16 @@ public partial class mi_ma_xiu_gai_Default : PublicClass, System.Web.SessionStat
                 pageStr += fo.readOneFile("\\mo_ban\\yong_hu\\", "Default.html");
                 pageStr += fo.readOneFile("\\mo_ban\\", "wei.html");
                 #region 获取状态参数
-                string zu_jinq = Request.QueryString["zu_jin"];
-                if (zu_jinq == "" || zu_jinq == null) { zu_jinq = "0"; }
-                zu_jin = zu_jinq;
-                string fang_xingq = Request.QueryString["fang_xing"];
-                if (fang_xingq == "" || fang_xingq == null) { fang_xingq = "0"; }
-                fang_xing = fang_xingq;
-                string shou_jiaq = Request.QueryString["shou_jia"];
-                if (shou_jiaq == "" || shou_jiaq == null) { shou_jiaq = "0"; }
-                shou_jia = shou_jiaq;
-                string guan_jian_ciq = Request.QueryString["guan_jian_ci2"];
-                if (guan_jian_ciq == "" || guan_jian_ciq == null || guan_jian_ciq == "输入搜索关键词") { guan_jian_ciq = "0"; }
-                guan_jian_ci = guan_jian_ciq;
-                string fen_leiq = Request.QueryString["fen_lei"];
-                if (fen_leiq == "" || fen_leiq == null) { fen_leiq = "1"; }
-                fen_lei = fen_leiq;
+                zu_jin = Request.QueryString["zu_jin"];
+                if (zu_jin == "" || zu_jin == null) { zu_jin = "0"; }
+                fang_xing = Request.QueryString["fang_xing"];
+                if (fang_xing == "" || fang_xing == null) { fang_xing = "0"; }
+                shou_jia = Request.QueryString["shou_jia"];
+                if (shou_jia == "" || shou_jia == null) { shou_jia = "0"; }
+                guan_jian_ci = Request.QueryString["guan_jian_ci2"];
+                if (guan_jian_ci == "" || guan_jian_ci == null || guan_jian_ci == "输入搜索关键词") { guan_jian_ci = "0"; }
+                fen_lei = Request.QueryString["fen_lei"];
+                if (fen_lei == "" || fen_lei == null) { fen_lei = "1"; }
                 #endregion
                 ping_dao_ming = "会员后台管理";
                 #region 读取广告联系信息
@@ -282,11 +277,11 @@ public partial class mi_ma_xiu_gai_Default : PublicClass, System.Web.SessionStat
             case "xiu_gai":
                 string xin_mi_ma = Request.Form["xin_mi_ma"];
                 string que_ren_mi_ma = Request.Form["que_ren_mi_ma"];
-                string mi_ma2 = Request.Form["mi_ma"];
+                string yuan_mi_ma = Request.Form["mi_ma"];
                 if (Session["xiu_gai_guang_li_yuan_mi_ma"] == null) { Session["xiu_gai_guang_li_yuan_mi_ma"] = "0"; }
                 if (Convert.ToInt32(Session["xiu_gai_guang_li_yuan_mi_ma"].ToString()) < 3)//修改次数控制
                 {
-                    sql = this.jian_cha_mi_ma(mi_ma2);
+                    sql = this.jian_cha_mi_ma(yuan_mi_ma);
                     if (sql != "<font color='green'>正确</font>")
                     {
                         Response.Write("<script> alert(' " + wang_zhan_ming + " 提示 → 原始密码错误'); </script>");
@@ -294,9 +289,9 @@ public partial class mi_ma_xiu_gai_Default : PublicClass, System.Web.SessionStat
                     else
                     {
                         sql = "select mi_ma from [yong_hu] where id = " + yong_hu_id + "";
-                        OleDbDataReader yo = yong_hu.OleDbHelper16.GetDataReader(sql);
-                        yo.Read();
-                        if (mi_ma_xiang_fu(mi_ma2, yo["mi_ma"].ToString()) && !mi_ma_xiang_fu(xin_mi_ma, yo["mi_ma"].ToString()))
+                        OleDbDataReader dr_mi_ma = yong_hu.OleDbHelper16.GetDataReader(sql);
+                        dr_mi_ma.Read();
+                        if (mi_ma_xiang_fu(yuan_mi_ma, dr_mi_ma["mi_ma"].ToString()) && !mi_ma_xiang_fu(xin_mi_ma, dr_mi_ma["mi_ma"].ToString()))
                         {//检查原始密码和输入的是否一样
                             sql = this.jian_cha_mi_ma(xin_mi_ma);
                             if (sql != "<font color='green'>正确</font>")
@@ -326,8 +321,8 @@ public partial class mi_ma_xiu_gai_Default : PublicClass, System.Web.SessionStat
                         {
                             Response.Write("<script> alert(' " + wang_zhan_ming + " 提示 → 原始密码错误'); </script>");
                         }
-                        yo.Close();
-                        yo.Dispose();
+                        dr_mi_ma.Close();
+                        dr_mi_ma.Dispose();
                         yong_hu.OleDbHelper16.Close();
                     }
                 }
@@ -349,19 +344,19 @@ public partial class mi_ma_xiu_gai_Default : PublicClass, System.Web.SessionStat
     /// <param name="zhi">标签值</param>
     public string zhi_zuo_url(string dang_qian_biao_qian, string zhi)
     {
-        string url_string = "?";
-        string ccf = "";
-        if (dang_qian_biao_qian != "zu_jin" && (zu_jin != "0")) { url_string += ccf + "zu_jin=" + zu_jin; ccf = "&"; }
-        if (dang_qian_biao_qian != "fang_xing" && (fang_xing != "0")) { url_string += ccf + "fang_xing=" + fang_xing; ccf = "&"; }
-        if (dang_qian_biao_qian != "shou_jia" && (shou_jia != "0")) { url_string += ccf + "shou_jia=" + shou_jia; ccf = "&"; }
-        if (dang_qian_biao_qian != "guan_jian_ci2" && (guan_jian_ci != "0")) { url_string += ccf + "guan_jian_ci2=" + guan_jian_ci; ccf = "&"; }
-        if (dang_qian_biao_qian != "fen_lei" && (fen_lei != "0")) { url_string += ccf + "fen_lei=" + fen_lei; ccf = "&"; }
+        string url = "?";
+        string fu_hao = "";
+        if (dang_qian_biao_qian != "zu_jin" && (zu_jin != "0")) { url += fu_hao + "zu_jin=" + zu_jin; fu_hao = "&"; }
+        if (dang_qian_biao_qian != "fang_xing" && (fang_xing != "0")) { url += fu_hao + "fang_xing=" + fang_xing; fu_hao = "&"; }
+        if (dang_qian_biao_qian != "shou_jia" && (shou_jia != "0")) { url += fu_hao + "shou_jia=" + shou_jia; fu_hao = "&"; }
+        if (dang_qian_biao_qian != "guan_jian_ci2" && (guan_jian_ci != "0")) { url += fu_hao + "guan_jian_ci2=" + guan_jian_ci; fu_hao = "&"; }
+        if (dang_qian_biao_qian != "fen_lei" && (fen_lei != "0")) { url += fu_hao + "fen_lei=" + fen_lei; fu_hao = "&"; }
 
-        if (dang_qian_biao_qian == "ye") { url_string += ccf + "ye=" + zhi; ccf = "&"; }
-        if (dang_qian_biao_qian == "zu_jin") { url_string += ccf + "zu_jin=" + zhi; ccf = "&"; }
-        if (dang_qian_biao_qian == "fang_xing") { url_string += ccf + "fang_xing=" + zhi; ccf = "&"; }
-        if (dang_qian_biao_qian == "shou_jia") { url_string += ccf + "shou_jia=" + zhi; ccf = "&"; }
-        if (dang_qian_biao_qian == "guan_jian_ci2") { url_string += ccf + "guan_jian_ci2=" + zhi; ccf = "&"; }
-        return url_string;
+        if (dang_qian_biao_qian == "ye") { url += fu_hao + "ye=" + zhi; fu_hao = "&"; }
+        if (dang_qian_biao_qian == "zu_jin") { url += fu_hao + "zu_jin=" + zhi; fu_hao = "&"; }
+        if (dang_qian_biao_qian == "fang_xing") { url += fu_hao + "fang_xing=" + zhi; fu_hao = "&"; }
+        if (dang_qian_biao_qian == "shou_jia") { url += fu_hao + "shou_jia=" + zhi; fu_hao = "&"; }
+        if (dang_qian_biao_qian == "guan_jian_ci2") { url += fu_hao + "guan_jian_ci2=" + zhi; fu_hao = "&"; }
+        return url;
     }
 }
