@@ -210,7 +210,7 @@ public class mi_ma_xun_hui_Default : PublicClass, System.Web.SessionState.IRequi
         string shou_ji = "";
         string Email = "";
         string zhuang_tai = "";
-        string gong_si_ming = "";
+        string wang_zhan_ming = "";
 
         // 读取用户数据  ************************
         string sql_str = "select yu_e_you_xian_ma,zhi_fu_zi_lei,zhi_fu_da_lei,yong_hu_ming,mi_ma,zhuang_tai,wen_ti,da_an,"
@@ -219,50 +219,50 @@ public class mi_ma_xun_hui_Default : PublicClass, System.Web.SessionState.IRequi
             + "shou_huo_shi_jian,zhu_ce_shi_jian,yong_hu_lei_xing,yu_e,zhi_fu_mi_ma,"
             + "ti_xian_mi_ma,sheng_fen_id,di_qu_id,xian_id,te_shu_shuo_ming "
             + "from [yong_hu] where id = " + yong_hu_id;
-        OleDbDataReader dr = yong_hu.OleDbHelper16.GetDataReader(sql_str);
-        if (dr.Read())
+        OleDbDataReader yong_hu_dr = yong_hu.OleDbHelper16.GetDataReader(sql_str);
+        if (yong_hu_dr.Read())
         {
             // 赋值部分
-            yong_hu_ming = dr["yong_hu_ming"].ToString();
-            yong_hu_mi_ma = dr["mi_ma"].ToString();
-            zhuang_tai = dr["zhuang_tai"].ToString();
-            wen_ti = dr["wen_ti"].ToString();
-            da_an = dr["da_an"].ToString();
-            xing_ming = dr["xing_ming"].ToString();
-            qq = dr["qq"].ToString();
-            Email = dr["Email"].ToString();
-            shou_ji = dr["shou_ji"].ToString();
-            gu_ding_dian_hua = dr["gu_ding_dian_hua"].ToString();
-            sheng_ri = dr["sheng_ri"].ToString();
-            tou_xiang = dr["tou_xiang"].ToString();
-            xing_bie = dr["xing_bie"].ToString();
-            shou_huo_di_zhi = dr["shou_huo_di_zhi"].ToString();
-            you_bian = dr["you_bian"].ToString();
-            cheng_shi = dr["cheng_shi"].ToString();
-            ji_fen = dr["ji_fen"].ToString();
-            shou_huo_shi_jian = dr["shou_huo_shi_jian"].ToString();
-            zhu_ce_shi_jian = dr["zhu_ce_shi_jian"].ToString();
-            yong_hu_lei_xing = dr["yong_hu_lei_xing"].ToString();
-            yu_e = dr["yu_e"].ToString();
-            zhi_fu_mi_ma = dr["zhi_fu_mi_ma"].ToString();
-            ti_xian_mi_ma = dr["ti_xian_mi_ma"].ToString();
-            sheng_fen_id = dr["sheng_fen_id"].ToString();
-            di_qu_id = dr["di_qu_id"].ToString();
-            xian_id = dr["xian_id"].ToString();
-            te_shu_shuo_ming = dr["te_shu_shuo_ming"].ToString();
-            zhi_fu_da_lei = dr["zhi_fu_da_lei"].ToString();
-            zhi_fu_zi_lei = dr["zhi_fu_zi_lei"].ToString();
-            yu_e_you_xian_ma = dr["yu_e_you_xian_ma"].ToString();
+            yong_hu_ming = yong_hu_dr["yong_hu_ming"].ToString();
+            yong_hu_mi_ma = yong_hu_dr["mi_ma"].ToString();
+            zhuang_tai = yong_hu_dr["zhuang_tai"].ToString();
+            wen_ti = yong_hu_dr["wen_ti"].ToString();
+            da_an = yong_hu_dr["da_an"].ToString();
+            xing_ming = yong_hu_dr["xing_ming"].ToString();
+            qq = yong_hu_dr["qq"].ToString();
+            Email = yong_hu_dr["Email"].ToString();
+            shou_ji = yong_hu_dr["shou_ji"].ToString();
+            gu_ding_dian_hua = yong_hu_dr["gu_ding_dian_hua"].ToString();
+            sheng_ri = yong_hu_dr["sheng_ri"].ToString();
+            tou_xiang = yong_hu_dr["tou_xiang"].ToString();
+            xing_bie = yong_hu_dr["xing_bie"].ToString();
+            shou_huo_di_zhi = yong_hu_dr["shou_huo_di_zhi"].ToString();
+            you_bian = yong_hu_dr["you_bian"].ToString();
+            cheng_shi = yong_hu_dr["cheng_shi"].ToString();
+            ji_fen = yong_hu_dr["ji_fen"].ToString();
+            shou_huo_shi_jian = yong_hu_dr["shou_huo_shi_jian"].ToString();
+            zhu_ce_shi_jian = yong_hu_dr["zhu_ce_shi_jian"].ToString();
+            yong_hu_lei_xing = yong_hu_dr["yong_hu_lei_xing"].ToString();
+            yu_e = yong_hu_dr["yu_e"].ToString();
+            zhi_fu_mi_ma = yong_hu_dr["zhi_fu_mi_ma"].ToString();
+            ti_xian_mi_ma = yong_hu_dr["ti_xian_mi_ma"].ToString();
+            sheng_fen_id = yong_hu_dr["sheng_fen_id"].ToString();
+            di_qu_id = yong_hu_dr["di_qu_id"].ToString();
+            xian_id = yong_hu_dr["xian_id"].ToString();
+            te_shu_shuo_ming = yong_hu_dr["te_shu_shuo_ming"].ToString();
+            zhi_fu_da_lei = yong_hu_dr["zhi_fu_da_lei"].ToString();
+            zhi_fu_zi_lei = yong_hu_dr["zhi_fu_zi_lei"].ToString();
+            yu_e_you_xian_ma = yong_hu_dr["yu_e_you_xian_ma"].ToString();
         }
         else
         {
-            dr.Close();
+            yong_hu_dr.Close();
             yong_hu.OleDbHelper16.Close();
             return "<script> alert('没有此用户名 ！'); </script>"
                 + "<meta http-equiv=refresh content='0;URL=../../../deng_lu/'>";
         }
-        dr.Close();
-        dr.Dispose();
+        yong_hu_dr.Close();
+        yong_hu_dr.Dispose();
         yong_hu.OleDbHelper16.Close();
 
         // 根据操作码，分支操作
@@ -307,43 +307,38 @@ public class mi_ma_xun_hui_Default : PublicClass, System.Web.SessionState.IRequi
                 #region  ======  接收几个参数 =======
 
                 // 1.---------搜索条件 主体类型条件------------
-                string zu_jin1 = Request.QueryString["zu_jin"];
-                if (zu_jin1 == "" || zu_jin1 == null)
+                zu_jin = Request.QueryString["zu_jin"];
+                if (zu_jin == "" || zu_jin == null)
                 {
-                    zu_jin1 = "0";
+                    zu_jin = "0";
                 }
-                zu_jin = zu_jin1;
 
                 // 2.-------房型条件-------------------------
-                string fang_xing1 = Request.QueryString["fang_xing"];
-                if (fang_xing1 == "" || fang_xing1 == null)
+                fang_xing = Request.QueryString["fang_xing"];
+                if (fang_xing == "" || fang_xing == null)
                 {
-                    fang_xing1 = "0";
+                    fang_xing = "0";
                 }
-                fang_xing = fang_xing1;
 
                 // 3.--------售价搜索条件----------------------
-                string shou_jia1 = Request.QueryString["shou_jia"];
-                if (shou_jia1 == "" || shou_jia1 == null)
+                shou_jia = Request.QueryString["shou_jia"];
+                if (shou_jia == "" || shou_jia == null)
                 {
-                    shou_jia1 = "0";
+                    shou_jia = "0";
                 }
-                shou_jia = shou_jia1;
                 // 4.--------关键词搜索条件----------------------
-                string guan_jian_ci1 = Request.QueryString["guan_jian_ci2"];
-                if (guan_jian_ci1 == "" || guan_jian_ci1 == null || guan_jian_ci1 == "输入搜索关键词")
+                guan_jian_ci = Request.QueryString["guan_jian_ci2"];
+                if (guan_jian_ci == "" || guan_jian_ci == null || guan_jian_ci == "输入搜索关键词")
                 {
-                    guan_jian_ci1 = "0";
+                    guan_jian_ci = "0";
                 }
-                guan_jian_ci = guan_jian_ci1;
 
                 // 5.-------房间类型----------------
-                string fen_lei1 = Request.QueryString["fen_lei"];
-                if (fen_lei1 == "" || fen_lei1 == null)
+                fen_lei = Request.QueryString["fen_lei"];
+                if (fen_lei == "" || fen_lei == null)
                 {
-                    fen_lei1 = "1";
+                    fen_lei = "1";
                 }
-                fen_lei = fen_lei1;
 
                 #endregion ============= 接收几个参数 ============
 
@@ -355,48 +350,48 @@ public class mi_ma_xun_hui_Default : PublicClass, System.Web.SessionState.IRequi
                     + "gong_zuo_shi_jian,tong_ji_dai_ma,"
                     + "fu_wu_fan_wei,qq1,qq2,qq3 "
                     + " from [guang_li_yuan] where id = 1";
-                OleDbDataReader dr2 = guang_li_yuan.OleDbHelper2.GetDataReader(sql_str);
-                dr2.Read();
-                pageStr = pageStr.Replace("{$gong_si_qu_yu}", huan_yuan_te_shu_fu_hao(dr2["gong_si_qu_yu"].ToString()));
-                pageStr = pageStr.Replace("{$lian_xi_ren}", huan_yuan_te_shu_fu_hao(dr2["lian_xi_ren"].ToString()));
+                OleDbDataReader guang_li_yuan_dr = guang_li_yuan.OleDbHelper2.GetDataReader(sql_str);
+                guang_li_yuan_dr.Read();
+                pageStr = pageStr.Replace("{$gong_si_qu_yu}", huan_yuan_te_shu_fu_hao(guang_li_yuan_dr["gong_si_qu_yu"].ToString()));
+                pageStr = pageStr.Replace("{$lian_xi_ren}", huan_yuan_te_shu_fu_hao(guang_li_yuan_dr["lian_xi_ren"].ToString()));
 
-                gong_si_ming = huan_yuan_te_shu_fu_hao(dr2["wan_zhan_ming"].ToString()); //网站标题
+                wang_zhan_ming = huan_yuan_te_shu_fu_hao(guang_li_yuan_dr["wan_zhan_ming"].ToString()); //网站标题
 
-                pageStr = pageStr.Replace("{$di_zhi}", huan_yuan_te_shu_fu_hao(dr2["di_zhi"].ToString()));
-                pageStr = pageStr.Replace("{$dian_hua1}", huan_yuan_te_shu_fu_hao(dr2["dian_hua1"].ToString()));
-                pageStr = pageStr.Replace("{$dian_hua2}", " - " + huan_yuan_te_shu_fu_hao(dr2["dian_hua2"].ToString()));
-                pageStr = pageStr.Replace("{$dian_hua3}", " - " + huan_yuan_te_shu_fu_hao(dr2["dian_hua3"].ToString()));
-                pageStr = pageStr.Replace("{$you_xiang}", huan_yuan_te_shu_fu_hao(dr2["you_xiang"].ToString()));
-                pageStr = pageStr.Replace("{$bie_an}", huan_yuan_te_shu_fu_hao(dr2["bie_an"].ToString()));
+                pageStr = pageStr.Replace("{$di_zhi}", huan_yuan_te_shu_fu_hao(guang_li_yuan_dr["di_zhi"].ToString()));
+                pageStr = pageStr.Replace("{$dian_hua1}", huan_yuan_te_shu_fu_hao(guang_li_yuan_dr["dian_hua1"].ToString()));
+                pageStr = pageStr.Replace("{$dian_hua2}", " - " + huan_yuan_te_shu_fu_hao(guang_li_yuan_dr["dian_hua2"].ToString()));
+                pageStr = pageStr.Replace("{$dian_hua3}", " - " + huan_yuan_te_shu_fu_hao(guang_li_yuan_dr["dian_hua3"].ToString()));
+                pageStr = pageStr.Replace("{$you_xiang}", huan_yuan_te_shu_fu_hao(guang_li_yuan_dr["you_xiang"].ToString()));
+                pageStr = pageStr.Replace("{$bie_an}", huan_yuan_te_shu_fu_hao(guang_li_yuan_dr["bie_an"].ToString()));
 
-                pageStr = pageStr.Replace("{$wang_zhan_ming}", gong_si_ming);
+                pageStr = pageStr.Replace("{$wang_zhan_ming}", wang_zhan_ming);
 
-                pageStr = pageStr.Replace("{$biao_ti}", huan_yuan_te_shu_fu_hao(dr2["wan_zhan_ming"].ToString()));
+                pageStr = pageStr.Replace("{$biao_ti}", huan_yuan_te_shu_fu_hao(guang_li_yuan_dr["wan_zhan_ming"].ToString()));
 
-                pageStr = pageStr.Replace("{$gong_zuo_shi_jian}", huan_yuan_te_shu_fu_hao(dr2["gong_zuo_shi_jian"].ToString()));
-                pageStr = pageStr.Replace("{$tong_ji_dai_ma}", huan_yuan_te_shu_fu_hao(dr2["tong_ji_dai_ma"].ToString()));
+                pageStr = pageStr.Replace("{$gong_zuo_shi_jian}", huan_yuan_te_shu_fu_hao(guang_li_yuan_dr["gong_zuo_shi_jian"].ToString()));
+                pageStr = pageStr.Replace("{$tong_ji_dai_ma}", huan_yuan_te_shu_fu_hao(guang_li_yuan_dr["tong_ji_dai_ma"].ToString()));
 
                 #region ==== QQ显示部分 =========
 
-                if (dr2["qq1"].ToString() != "")
+                if (guang_li_yuan_dr["qq1"].ToString() != "")
                 {
-                    pageStr = pageStr.Replace("{$qq1}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + dr2["qq1"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + dr2["qq1"].ToString() + ":41\" alt=\"点击这里给" + gong_si_ming + "发消息\" title=\"点击这里给" + gong_si_ming + "发消息\"></a>");
+                    pageStr = pageStr.Replace("{$qq1}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + guang_li_yuan_dr["qq1"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + guang_li_yuan_dr["qq1"].ToString() + ":41\" alt=\"点击这里给" + wang_zhan_ming + "发消息\" title=\"点击这里给" + wang_zhan_ming + "发消息\"></a>");
                 }
                 else
                 {
                     pageStr = pageStr.Replace("{$qq1}", "");
                 }
-                if (dr2["qq2"].ToString() != "")
+                if (guang_li_yuan_dr["qq2"].ToString() != "")
                 {
-                    pageStr = pageStr.Replace("{$qq2}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + dr2["qq2"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + dr2["qq2"].ToString() + ":41\" alt=\"点击这里给" + gong_si_ming + "发消息\" title=\"点击这里给" + gong_si_ming + "发消息\"></a>");
+                    pageStr = pageStr.Replace("{$qq2}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + guang_li_yuan_dr["qq2"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + guang_li_yuan_dr["qq2"].ToString() + ":41\" alt=\"点击这里给" + wang_zhan_ming + "发消息\" title=\"点击这里给" + wang_zhan_ming + "发消息\"></a>");
                 }
                 else
                 {
                     pageStr = pageStr.Replace("{$qq2}", "");
                 }
-                if (dr2["qq3"].ToString() != "")
+                if (guang_li_yuan_dr["qq3"].ToString() != "")
                 {
-                    pageStr = pageStr.Replace("{$qq3}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + dr2["qq3"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + dr2["qq3"].ToString() + ":41\" alt=\"点击这里给" + gong_si_ming + "发消息\" title=\"点击这里给" + gong_si_ming + "发消息\"></a>");
+                    pageStr = pageStr.Replace("{$qq3}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + guang_li_yuan_dr["qq3"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + guang_li_yuan_dr["qq3"].ToString() + ":41\" alt=\"点击这里给" + wang_zhan_ming + "发消息\" title=\"点击这里给" + wang_zhan_ming + "发消息\"></a>");
                 }
                 else
                 {
@@ -406,18 +401,18 @@ public class mi_ma_xun_hui_Default : PublicClass, System.Web.SessionState.IRequi
                 #endregion ========== QQ显示部分 ============
 
                 string fu_wu_fan_wei = "";
-                if (dr2["fu_wu_fan_wei"].ToString() != "")
+                if (guang_li_yuan_dr["fu_wu_fan_wei"].ToString() != "")
                 {
-                    fu_wu_fan_wei = "<div class=\"di_nei_rong\">服务范围：" + dr2["fu_wu_fan_wei"].ToString() + "</div>";
+                    fu_wu_fan_wei = "<div class=\"di_nei_rong\">服务范围：" + guang_li_yuan_dr["fu_wu_fan_wei"].ToString() + "</div>";
                 }
 
                 pageStr = pageStr.Replace("{$fu_wu_fan_wei}", fu_wu_fan_wei);
 
-                pageStr = pageStr.Replace("{$shuo_ming}", dr2["fu_wu_fan_wei"].ToString());
+                pageStr = pageStr.Replace("{$shuo_ming}", guang_li_yuan_dr["fu_wu_fan_wei"].ToString());
 
 
-                dr2.Close();
-                dr2.Dispose();
+                guang_li_yuan_dr.Close();
+                guang_li_yuan_dr.Dispose();
                 guang_li_yuan.OleDbHelper2.Close();
 
                 #endregion ==== 右上角信息 ==========
@@ -566,7 +561,7 @@ public class mi_ma_xun_hui_Default : PublicClass, System.Web.SessionState.IRequi
     {
 
         string url = "?";
-        string he = "";
+        string fu_hao = "";
 
         // 1.------主体分类带参数------------
 
@@ -574,8 +569,8 @@ public class mi_ma_xun_hui_Default : PublicClass, System.Web.SessionState.IRequi
         {
             if (zu_jin != "0")
             {
-                url = url + he + "zu_jin=" + zu_jin;
-                he = "&";
+                url = url + fu_hao + "zu_jin=" + zu_jin;
+                fu_hao = "&";
             }
         }
 
@@ -585,8 +580,8 @@ public class mi_ma_xun_hui_Default : PublicClass, System.Web.SessionState.IRequi
         {
             if (fang_xing != "0")
             {
-                url = url + he + "fang_xing=" + fang_xing;
-                he = "&";
+                url = url + fu_hao + "fang_xing=" + fang_xing;
+                fu_hao = "&";
             }
         }
 
@@ -596,8 +591,8 @@ public class mi_ma_xun_hui_Default : PublicClass, System.Web.SessionState.IRequi
         {
             if (shou_jia != "0")
             {
-                url = url + he + "shou_jia=" + shou_jia;
-                he = "&";
+                url = url + fu_hao + "shou_jia=" + shou_jia;
+                fu_hao = "&";
             }
         }
 
@@ -607,8 +602,8 @@ public class mi_ma_xun_hui_Default : PublicClass, System.Web.SessionState.IRequi
         {
             if (guan_jian_ci != "0")
             {
-                url = url + he + "guan_jian_ci2=" + guan_jian_ci;
-                he = "&";
+                url = url + fu_hao + "guan_jian_ci2=" + guan_jian_ci;
+                fu_hao = "&";
             }
         }
 
@@ -618,8 +613,8 @@ public class mi_ma_xun_hui_Default : PublicClass, System.Web.SessionState.IRequi
         {
             if (fen_lei != "0")
             {
-                url = url + he + "fen_lei=" + fen_lei;
-                he = "&";
+                url = url + fu_hao + "fen_lei=" + fen_lei;
+                fu_hao = "&";
             }
         }
 
@@ -629,35 +624,35 @@ public class mi_ma_xun_hui_Default : PublicClass, System.Web.SessionState.IRequi
         // 页码部分
         if (dang_qian_biao_qian == "ye")
         {
-            url = url + he + "ye=" + zhi;
-            he = "&";
+            url = url + fu_hao + "ye=" + zhi;
+            fu_hao = "&";
         }
 
         // 主体类型-----------------
         if (dang_qian_biao_qian == "zu_jin")
         {
-            url = url + he + "zu_jin=" + zhi;
-            he = "&";
+            url = url + fu_hao + "zu_jin=" + zhi;
+            fu_hao = "&";
         }
         // 房型类型-----------------
         if (dang_qian_biao_qian == "fang_xing")
         {
-            url = url + he + "fang_xing=" + zhi;
-            he = "&";
+            url = url + fu_hao + "fang_xing=" + zhi;
+            fu_hao = "&";
         }
 
         // 售价类型---------------------
         if (dang_qian_biao_qian == "shou_jia")
         {
-            url = url + he + "shou_jia=" + zhi;
-            he = "&";
+            url = url + fu_hao + "shou_jia=" + zhi;
+            fu_hao = "&";
         }
 
         // 关键词搜索类型---------------
         if (dang_qian_biao_qian == "guan_jian_ci2")
         {
-            url = url + he + "guan_jian_ci2=" + zhi;
-            he = "&";
+            url = url + fu_hao + "guan_jian_ci2=" + zhi;
+            fu_hao = "&";
         }
 
         return url;
