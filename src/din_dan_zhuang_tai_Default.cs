@@ -109,9 +109,9 @@ public class din_dan_zhuang_tai_Default : PublicClass, System.Web.SessionState.I
         int ding_dan_id_shu;
         ding_dan_id = int.TryParse(ding_dan_id, out ding_dan_id_shu) ? ding_dan_id_shu.ToString() : "0";
         //ip格式用户名
-        string yong_hu_ming = set_or_get_ip_admin("", "get");
+        string yong_hu_id = set_or_get_ip_admin("", "get");
         int yong_hu_id_shu;
-        yong_hu_ming = int.TryParse(yong_hu_ming, out yong_hu_id_shu) ? yong_hu_id_shu.ToString() : "0";
+        yong_hu_id = int.TryParse(yong_hu_id, out yong_hu_id_shu) ? yong_hu_id_shu.ToString() : "0";
 		//读取数据库
 		string sql = "";
 		//收货地址
@@ -165,12 +165,12 @@ public class din_dan_zhuang_tai_Default : PublicClass, System.Web.SessionState.I
 		+",di_qu_id"
 		+",xian_id"
 		+",te_shu_shuo_ming"
-		+" from [yong_hu] where id = "+ yong_hu_ming;
+		+" from [yong_hu] where id = "+ yong_hu_id;
         OleDbDataReader reader;
 		reader = yong_hu.OleDbHelper16.GetDataReader(sql);
 		if (reader.Read())
 		{
-            string yong_hu_ming1 = reader["yong_hu_ming"].ToString();
+            string yong_hu_ming = reader["yong_hu_ming"].ToString();
             string mi_ma = reader["mi_ma"].ToString();
             reader["zhuang_tai"].ToString();
             string wen_ti = reader["wen_ti"].ToString();
@@ -220,7 +220,7 @@ public class din_dan_zhuang_tai_Default : PublicClass, System.Web.SessionState.I
 		+",zhi_fu_da_lei"
 		+",zhi_fu_zi_lei"
 		+",di_da_cheng_shi"
-		+" from [ding_dan] where id = "+ ding_dan_id+ " and yong_hu_id = " + yong_hu_ming + " order by id desc";
+		+" from [ding_dan] where id = "+ ding_dan_id+ " and yong_hu_id = " + yong_hu_id + " order by id desc";
 		string xia_dan_shi_jian="";
 		string zhuang_tai="";
 		string zhi_fu="";
@@ -274,40 +274,35 @@ public class din_dan_zhuang_tai_Default : PublicClass, System.Web.SessionState.I
      pageStr += fo.readOneFile("\\mo_ban\\yong_hu\\", "Default.html");
      pageStr += fo.readOneFile("\\mo_ban\\", "wei.html");
      //动态获取
-     string zu_jin1 = Request.QueryString["zu_jin"];
-     if (zu_jin1 == "" || zu_jin1 == null)
+     zu_jin = Request.QueryString["zu_jin"];
+     if (zu_jin == "" || zu_jin == null)
      {
-         zu_jin1 = "0";
+         zu_jin = "0";
      }
-     zu_jin = zu_jin1;
 
-     string fang_xing1 = Request.QueryString["fang_xing"];
-     if (fang_xing1 == "" || fang_xing1 == null)
+     fang_xing = Request.QueryString["fang_xing"];
+     if (fang_xing == "" || fang_xing == null)
      {
-         fang_xing1 = "0";
+         fang_xing = "0";
      }
-     fang_xing = fang_xing1;
 
-     string shou_jia1 = Request.QueryString["shou_jia"];
-     if (shou_jia1 == "" || shou_jia1 == null)
+     shou_jia = Request.QueryString["shou_jia"];
+     if (shou_jia == "" || shou_jia == null)
      {
-         shou_jia1 = "0";
+         shou_jia = "0";
      }
-     shou_jia = shou_jia1;
 
-     string guan_jian_ci1 = Request.QueryString["guan_jian_ci2"];
-     if (guan_jian_ci1 == "" || guan_jian_ci1 == null || guan_jian_ci1 == "输入搜索关键词")
+     guan_jian_ci = Request.QueryString["guan_jian_ci2"];
+     if (guan_jian_ci == "" || guan_jian_ci == null || guan_jian_ci == "输入搜索关键词")
      {
-         guan_jian_ci1 = "0";
+         guan_jian_ci = "0";
      }
-     guan_jian_ci = guan_jian_ci1;
 
-     string fen_lei1 = Request.QueryString["fen_lei"];
-     if (fen_lei1 == "" || fen_lei1 == null)
+     fen_lei = Request.QueryString["fen_lei"];
+     if (fen_lei == "" || fen_lei == null)
      {
-         fen_lei1 = "1";
+         fen_lei = "1";
      }
-     fen_lei = fen_lei1;
      ping_dao_ming = "会员后台管理";
 
      //读参数
@@ -329,26 +324,26 @@ public class din_dan_zhuang_tai_Default : PublicClass, System.Web.SessionState.I
      string qq3 = "";
 
      sql = "select gong_si_qu_yu,lian_xi_ren,di_zhi,dian_hua1,dian_hua2,dian_hua3,you_xiang,bie_an,wan_zhan_ming,gong_zuo_shi_jian,yun_fei,mian_yun_fei,tong_ji_dai_ma,fu_wu_fan_wei,qq1,qq2,qq3 from [guang_li_yuan] where id = 1";
-     OleDbDataReader guang_li_yuan1;
-     guang_li_yuan1 = guang_li_yuan.OleDbHelper2.GetDataReader(sql);
-     guang_li_yuan1.Read();
-     gong_si_qu_yu = guang_li_yuan1["gong_si_qu_yu"].ToString();
-     lian_xi_ren = guang_li_yuan1["lian_xi_ren"].ToString();
-     di_zhi = guang_li_yuan1["di_zhi"].ToString();
-     dian_hua1 = guang_li_yuan1["dian_hua1"].ToString();
-     dian_hua2 = guang_li_yuan1["dian_hua2"].ToString();
-     dian_hua3 = guang_li_yuan1["dian_hua3"].ToString();
-     you_xiang = guang_li_yuan1["you_xiang"].ToString();
-     bie_an = guang_li_yuan1["bie_an"].ToString();
-     wang_zhan_ming = guang_li_yuan1["wan_zhan_ming"].ToString();
-     gong_zuo_shi_jian = guang_li_yuan1["gong_zuo_shi_jian"].ToString();
-     yun_fei = guang_li_yuan1["yun_fei"].ToString();
-     mian_yun_fei = guang_li_yuan1["mian_yun_fei"].ToString();
-     tong_ji_dai_ma = guang_li_yuan1["tong_ji_dai_ma"].ToString();
-     fu_wu_fan_wei = guang_li_yuan1["fu_wu_fan_wei"].ToString();
-     qq1 = guang_li_yuan1["qq1"].ToString();
-     qq2 = guang_li_yuan1["qq2"].ToString();
-     qq3 = guang_li_yuan1["qq3"].ToString();
+     OleDbDataReader guang_li_yuan_reader;
+     guang_li_yuan_reader = guang_li_yuan.OleDbHelper2.GetDataReader(sql);
+     guang_li_yuan_reader.Read();
+     gong_si_qu_yu = guang_li_yuan_reader["gong_si_qu_yu"].ToString();
+     lian_xi_ren = guang_li_yuan_reader["lian_xi_ren"].ToString();
+     di_zhi = guang_li_yuan_reader["di_zhi"].ToString();
+     dian_hua1 = guang_li_yuan_reader["dian_hua1"].ToString();
+     dian_hua2 = guang_li_yuan_reader["dian_hua2"].ToString();
+     dian_hua3 = guang_li_yuan_reader["dian_hua3"].ToString();
+     you_xiang = guang_li_yuan_reader["you_xiang"].ToString();
+     bie_an = guang_li_yuan_reader["bie_an"].ToString();
+     wang_zhan_ming = guang_li_yuan_reader["wan_zhan_ming"].ToString();
+     gong_zuo_shi_jian = guang_li_yuan_reader["gong_zuo_shi_jian"].ToString();
+     yun_fei = guang_li_yuan_reader["yun_fei"].ToString();
+     mian_yun_fei = guang_li_yuan_reader["mian_yun_fei"].ToString();
+     tong_ji_dai_ma = guang_li_yuan_reader["tong_ji_dai_ma"].ToString();
+     fu_wu_fan_wei = guang_li_yuan_reader["fu_wu_fan_wei"].ToString();
+     qq1 = guang_li_yuan_reader["qq1"].ToString();
+     qq2 = guang_li_yuan_reader["qq2"].ToString();
+     qq3 = guang_li_yuan_reader["qq3"].ToString();
 
 
      pageStr = pageStr.Replace("{$gong_si_qu_yu}", huan_yuan_te_shu_fu_hao(gong_si_qu_yu));
@@ -368,27 +363,27 @@ public class din_dan_zhuang_tai_Default : PublicClass, System.Web.SessionState.I
      pageStr = pageStr.Replace("{$mian_yun_fei}", mian_yun_fei);
      pageStr = pageStr.Replace("{$tong_ji_dai_ma}", huan_yuan_te_shu_fu_hao(tong_ji_dai_ma));
      //QQ客服
-     if (guang_li_yuan1["qq1"].ToString() != "")
+     if (guang_li_yuan_reader["qq1"].ToString() != "")
      {
-         pageStr = pageStr.Replace("{$qq1}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + guang_li_yuan1["qq1"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + guang_li_yuan1["qq1"].ToString() + ":41\" alt=\"点击这里给" + wang_zhan_ming + "发消息\" title=\"点击这里给" + wang_zhan_ming + "发消息\"></a>");
+         pageStr = pageStr.Replace("{$qq1}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + guang_li_yuan_reader["qq1"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + guang_li_yuan_reader["qq1"].ToString() + ":41\" alt=\"点击这里给" + wang_zhan_ming + "发消息\" title=\"点击这里给" + wang_zhan_ming + "发消息\"></a>");
      }
      else
      {
          pageStr = pageStr.Replace("{$qq1}", "");
      }
 
-     if (guang_li_yuan1["qq2"].ToString() != "")
+     if (guang_li_yuan_reader["qq2"].ToString() != "")
      {
-         pageStr = pageStr.Replace("{$qq2}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + guang_li_yuan1["qq2"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + guang_li_yuan1["qq2"].ToString() + ":41\" alt=\"点击这里给" + wang_zhan_ming + "发消息\" title=\"点击这里给" + wang_zhan_ming + "发消息\"></a>");
+         pageStr = pageStr.Replace("{$qq2}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + guang_li_yuan_reader["qq2"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + guang_li_yuan_reader["qq2"].ToString() + ":41\" alt=\"点击这里给" + wang_zhan_ming + "发消息\" title=\"点击这里给" + wang_zhan_ming + "发消息\"></a>");
      }
      else
      {
          pageStr = pageStr.Replace("{$qq2}", "");
      }
 
-     if (guang_li_yuan1["qq3"].ToString() != "")
+     if (guang_li_yuan_reader["qq3"].ToString() != "")
      {
-         pageStr = pageStr.Replace("{$qq3}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + guang_li_yuan1["qq3"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + guang_li_yuan1["qq3"].ToString() + ":41\" alt=\"点击这里给" + wang_zhan_ming + "发消息\" title=\"点击这里给" + wang_zhan_ming + "发消息\"></a>");
+         pageStr = pageStr.Replace("{$qq3}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + guang_li_yuan_reader["qq3"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + guang_li_yuan_reader["qq3"].ToString() + ":41\" alt=\"点击这里给" + wang_zhan_ming + "发消息\" title=\"点击这里给" + wang_zhan_ming + "发消息\"></a>");
      }
      else
      {
@@ -396,17 +391,17 @@ public class din_dan_zhuang_tai_Default : PublicClass, System.Web.SessionState.I
      }
 
      //服务范围
-     string fu_wu_fan_wei1 = "";
-     if (guang_li_yuan1["fu_wu_fan_wei"].ToString() != "")
+     string fu_wu_fan_wei_html = "";
+     if (guang_li_yuan_reader["fu_wu_fan_wei"].ToString() != "")
      {
-         fu_wu_fan_wei1 = "<div class=\"di_nei_rong\">服务范围：" + guang_li_yuan1["fu_wu_fan_wei"].ToString() + "</div>";
+         fu_wu_fan_wei_html = "<div class=\"di_nei_rong\">服务范围：" + guang_li_yuan_reader["fu_wu_fan_wei"].ToString() + "</div>";
      }
-     pageStr = pageStr.Replace("{$fu_wu_fan_wei}", fu_wu_fan_wei1);
+     pageStr = pageStr.Replace("{$fu_wu_fan_wei}", fu_wu_fan_wei_html);
      //关于shuo_ming
-     pageStr = pageStr.Replace("{$shuo_ming}", guang_li_yuan1["fu_wu_fan_wei"].ToString());
+     pageStr = pageStr.Replace("{$shuo_ming}", guang_li_yuan_reader["fu_wu_fan_wei"].ToString());
 
-     guang_li_yuan1.Close();
-     guang_li_yuan1.Dispose();
+     guang_li_yuan_reader.Close();
+     guang_li_yuan_reader.Dispose();
      guang_li_yuan.OleDbHelper2.Close();
      string yong_hu_guan_li_you = "";
 
@@ -542,15 +537,15 @@ public class din_dan_zhuang_tai_Default : PublicClass, System.Web.SessionState.I
 
      string shi_yong_bang_zu_biao_qian = "";
      sql = "select top 5 id,biao_ti from [shi_yong_bang_zu]  order by id asc";
-     OleDbDataReader shi_yong_bang_zu1 = shi_yong_bang_zu.OleDbHelper10.GetDataReader(sql);
-     while (shi_yong_bang_zu1.Read())
+     OleDbDataReader shi_yong_bang_zu_reader = shi_yong_bang_zu.OleDbHelper10.GetDataReader(sql);
+     while (shi_yong_bang_zu_reader.Read())
      {
          shi_yong_bang_zu_biao_qian += "<div class=\"di_h_y_l_hang\">";
-         shi_yong_bang_zu_biao_qian += "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../sybz/n" + shi_yong_bang_zu1["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(shi_yong_bang_zu1["biao_ti"].ToString(), 10) + "</a>";
+         shi_yong_bang_zu_biao_qian += "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../sybz/n" + shi_yong_bang_zu_reader["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(shi_yong_bang_zu_reader["biao_ti"].ToString(), 10) + "</a>";
          shi_yong_bang_zu_biao_qian += "</div>";
      }
-     shi_yong_bang_zu1.Close();
-     shi_yong_bang_zu1.Dispose();
+     shi_yong_bang_zu_reader.Close();
+     shi_yong_bang_zu_reader.Dispose();
      shi_yong_bang_zu.OleDbHelper10.Close();
      pageStr = pageStr.Replace("{$shi_yong_bang_zu_biao_qian}", shi_yong_bang_zu_biao_qian);
 
@@ -560,15 +555,15 @@ public class din_dan_zhuang_tai_Default : PublicClass, System.Web.SessionState.I
 
      string shou_hou_fu_wu_biao_qian = "";
      sql = "select top 5 id,biao_ti from [shou_hou_fu_wu]  order by id asc";
-     OleDbDataReader shou_hou_fu_wu1 = shou_hou_fu_wu.OleDbHelper11.GetDataReader(sql);
-     while (shou_hou_fu_wu1.Read())
+     OleDbDataReader shou_hou_fu_wu_reader = shou_hou_fu_wu.OleDbHelper11.GetDataReader(sql);
+     while (shou_hou_fu_wu_reader.Read())
      {
          shou_hou_fu_wu_biao_qian += "<div class=\"di_h_y_l_hang\">";
-         shou_hou_fu_wu_biao_qian += "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../shfw/n" + shou_hou_fu_wu1["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(shou_hou_fu_wu1["biao_ti"].ToString(), 10) + "</a>";
+         shou_hou_fu_wu_biao_qian += "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../shfw/n" + shou_hou_fu_wu_reader["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(shou_hou_fu_wu_reader["biao_ti"].ToString(), 10) + "</a>";
          shou_hou_fu_wu_biao_qian += "</div>";
      }
-     shou_hou_fu_wu1.Close();
-     shou_hou_fu_wu1.Dispose();
+     shou_hou_fu_wu_reader.Close();
+     shou_hou_fu_wu_reader.Dispose();
      shou_hou_fu_wu.OleDbHelper11.Close();
      pageStr = pageStr.Replace("{$shou_hou_fu_wu_biao_qian}", shou_hou_fu_wu_biao_qian);
 
@@ -577,15 +572,15 @@ public class din_dan_zhuang_tai_Default : PublicClass, System.Web.SessionState.I
 
      string huo_qu_geng_xin_biao_qian = "";
      sql = "select top 5 id,biao_ti from [huo_qu_geng_xin]  order by id asc";
-     OleDbDataReader huo_qu_geng_xin1 = huo_qu_geng_xin.OleDbHelper12.GetDataReader(sql);
-     while (huo_qu_geng_xin1.Read())
+     OleDbDataReader huo_qu_geng_xin_reader = huo_qu_geng_xin.OleDbHelper12.GetDataReader(sql);
+     while (huo_qu_geng_xin_reader.Read())
      {
          huo_qu_geng_xin_biao_qian += "<div class=\"di_h_y_l_hang\">";
-         huo_qu_geng_xin_biao_qian += "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../hqgx/n" + huo_qu_geng_xin1["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(huo_qu_geng_xin1["biao_ti"].ToString(), 10) + "</a>";
+         huo_qu_geng_xin_biao_qian += "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../hqgx/n" + huo_qu_geng_xin_reader["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(huo_qu_geng_xin_reader["biao_ti"].ToString(), 10) + "</a>";
          huo_qu_geng_xin_biao_qian += "</div>";
      }
-     huo_qu_geng_xin1.Close();
-     huo_qu_geng_xin1.Dispose();
+     huo_qu_geng_xin_reader.Close();
+     huo_qu_geng_xin_reader.Dispose();
      huo_qu_geng_xin.OleDbHelper12.Close();
      pageStr = pageStr.Replace("{$huo_qu_geng_xin_biao_qian}", huo_qu_geng_xin_biao_qian);
 
@@ -593,15 +588,15 @@ public class din_dan_zhuang_tai_Default : PublicClass, System.Web.SessionState.I
 
      string guan_yu_wo_men_biao_qian = "";
      sql = "select top 5 id,biao_ti from [guan_yu_wo_men]  order by id asc";
-     OleDbDataReader guan_yu_wo_men1 = guan_yu_wo_men.OleDbHelper14.GetDataReader(sql);
-     while (guan_yu_wo_men1.Read())
+     OleDbDataReader guan_yu_wo_men_reader = guan_yu_wo_men.OleDbHelper14.GetDataReader(sql);
+     while (guan_yu_wo_men_reader.Read())
      {
          guan_yu_wo_men_biao_qian += "<div class=\"di_h_y_l_hang\">";
-         guan_yu_wo_men_biao_qian += "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../gywm/n" + guan_yu_wo_men1["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(guan_yu_wo_men1["biao_ti"].ToString(), 10) + "</a>";
+         guan_yu_wo_men_biao_qian += "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../gywm/n" + guan_yu_wo_men_reader["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(guan_yu_wo_men_reader["biao_ti"].ToString(), 10) + "</a>";
          guan_yu_wo_men_biao_qian += "</div>";
      }
-     guan_yu_wo_men1.Close();
-     guan_yu_wo_men1.Dispose();
+     guan_yu_wo_men_reader.Close();
+     guan_yu_wo_men_reader.Dispose();
      guan_yu_wo_men.OleDbHelper14.Close();
      pageStr = pageStr.Replace("{$guan_yu_wo_men_biao_qian}", guan_yu_wo_men_biao_qian);
 
@@ -634,7 +629,7 @@ public class din_dan_zhuang_tai_Default : PublicClass, System.Web.SessionState.I
     {
         string zhi_zuo_url = "?";
 
-        string fuh = "";
+        string fu_hao = "";
 
 
         //租金
@@ -642,8 +637,8 @@ public class din_dan_zhuang_tai_Default : PublicClass, System.Web.SessionState.I
         {
             if (zu_jin != "0")
             {
-                zhi_zuo_url = zhi_zuo_url + fuh + "zu_jin=" + zu_jin;
-                fuh = "&";
+                zhi_zuo_url = zhi_zuo_url + fu_hao + "zu_jin=" + zu_jin;
+                fu_hao = "&";
             }
         }
 
@@ -655,8 +650,8 @@ public class din_dan_zhuang_tai_Default : PublicClass, System.Web.SessionState.I
         {
             if (fang_xing != "0")
             {
-                zhi_zuo_url = zhi_zuo_url + fuh + "fang_xing=" + fang_xing;
-                fuh = "&";
+                zhi_zuo_url = zhi_zuo_url + fu_hao + "fang_xing=" + fang_xing;
+                fu_hao = "&";
             }
         }
 
@@ -671,8 +666,8 @@ public class din_dan_zhuang_tai_Default : PublicClass, System.Web.SessionState.I
         {
             if (shou_jia != "0")
             {
-                zhi_zuo_url = zhi_zuo_url + fuh + "shou_jia=" + shou_jia;
-                fuh = "&";
+                zhi_zuo_url = zhi_zuo_url + fu_hao + "shou_jia=" + shou_jia;
+                fu_hao = "&";
             }
         }
 
@@ -689,8 +684,8 @@ public class din_dan_zhuang_tai_Default : PublicClass, System.Web.SessionState.I
         {
             if (guan_jian_ci != "0")
             {
-                zhi_zuo_url = zhi_zuo_url + fuh + "guan_jian_ci2=" + guan_jian_ci;
-                fuh = "&";
+                zhi_zuo_url = zhi_zuo_url + fu_hao + "guan_jian_ci2=" + guan_jian_ci;
+                fu_hao = "&";
             }
         }
 
@@ -704,24 +699,24 @@ public class din_dan_zhuang_tai_Default : PublicClass, System.Web.SessionState.I
         {
             if (fen_lei != "0")
             {
-                zhi_zuo_url = zhi_zuo_url + fuh + "fen_lei=" + fen_lei;
-                fuh = "&";
+                zhi_zuo_url = zhi_zuo_url + fu_hao + "fen_lei=" + fen_lei;
+                fu_hao = "&";
             }
         }
 
         //当前页
         if (dang_qian_biao_qian == "ye")
         {
-            zhi_zuo_url = zhi_zuo_url + fuh + "ye=" + zhi;
-            fuh = "&";
+            zhi_zuo_url = zhi_zuo_url + fu_hao + "ye=" + zhi;
+            fu_hao = "&";
         }
 
 
         //租金
         if (dang_qian_biao_qian == "zu_jin")
         {
-            zhi_zuo_url = zhi_zuo_url + fuh + "zu_jin=" + zhi;
-            fuh = "&";
+            zhi_zuo_url = zhi_zuo_url + fu_hao + "zu_jin=" + zhi;
+            fu_hao = "&";
         }
 
 
@@ -730,8 +725,8 @@ public class din_dan_zhuang_tai_Default : PublicClass, System.Web.SessionState.I
         //房型
         if (dang_qian_biao_qian == "fang_xing")
         {
-            zhi_zuo_url = zhi_zuo_url + fuh + "fang_xing=" + zhi;
-            fuh = "&";
+            zhi_zuo_url = zhi_zuo_url + fu_hao + "fang_xing=" + zhi;
+            fu_hao = "&";
         }
 
 
@@ -740,8 +735,8 @@ public class din_dan_zhuang_tai_Default : PublicClass, System.Web.SessionState.I
         //售价
         if (dang_qian_biao_qian == "shou_jia")
         {
-            zhi_zuo_url = zhi_zuo_url + fuh + "shou_jia=" + zhi;
-            fuh = "&";
+            zhi_zuo_url = zhi_zuo_url + fu_hao + "shou_jia=" + zhi;
+            fu_hao = "&";
         }
 
 
@@ -750,8 +745,8 @@ public class din_dan_zhuang_tai_Default : PublicClass, System.Web.SessionState.I
         //关键词
         if (dang_qian_biao_qian == "guan_jian_ci2")
         {
-            zhi_zuo_url = zhi_zuo_url + fuh + "guan_jian_ci2=" + zhi;
-            fuh = "&";
+            zhi_zuo_url = zhi_zuo_url + fu_hao + "guan_jian_ci2=" + zhi;
+            fu_hao = "&";
         }
 
 
