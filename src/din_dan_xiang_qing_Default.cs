@@ -345,22 +345,22 @@ public class din_dan_xiang_qing_Default : PublicClass, System.Web.SessionState.I
 			//查询区————————————————————————————————————————————————————————————————————————————————————
 			//订单内容
 			//构建sql语句
-			string str = "";
-			string strA = " where zhuang_tai = 1 and ding_dan_id = " + ding_dan_id + " ";
-			if(str=="")
+			string tiao_jian = "";
+			string tiao_jian_where = " where zhuang_tai = 1 and ding_dan_id = " + ding_dan_id + " ";
+			if(tiao_jian=="")
 			{
-			str = strA;
+			tiao_jian = tiao_jian_where;
 			}
 
 
 			//构建【订单左侧】
-			string ding_dan_zuo = "";
-			ding_dan_zuo = fo.readOneFile("\\mo_ban\\yong_hu\\zuo\\","pu_tong.html");
-			pageStr = pageStr.Replace("{$yong_hu_guan_li_zuo}",ding_dan_zuo);
+			string yong_hu_guan_li_zuo = "";
+			yong_hu_guan_li_zuo = fo.readOneFile("\\mo_ban\\yong_hu\\zuo\\","pu_tong.html");
+			pageStr = pageStr.Replace("{$yong_hu_guan_li_zuo}",yong_hu_guan_li_zuo);
 			//构建【订单右侧】
-			string ding_dan_you = "";
-			ding_dan_you = fo.readOneFile("\\yong_hu\\wo_de_din_dan\\din_dan_xiang_qing\\","Default1.html");
-			pageStr = pageStr.Replace("{$yong_hu_guan_li_you}",ding_dan_you);
+			string yong_hu_guan_li_you = "";
+			yong_hu_guan_li_you = fo.readOneFile("\\yong_hu\\wo_de_din_dan\\din_dan_xiang_qing\\","Default1.html");
+			pageStr = pageStr.Replace("{$yong_hu_guan_li_you}",yong_hu_guan_li_you);
 
 			//会员菜单加粗
 			pageStr = pageStr.Replace(">定单管理</a>","><strong>定单管理</strong></a>");
@@ -415,14 +415,14 @@ public class din_dan_xiang_qing_Default : PublicClass, System.Web.SessionState.I
 			double zhang_hu_zhi_fu_jin_e = 0;
 			if(yu_e_you_xian_ma=="1")
 			{
-			double _yu_e = System.Convert.ToDouble(yu_e);
-			if(_yu_e>=zong_jin_e)
+			double yu_e_shu = System.Convert.ToDouble(yu_e);
+			if(yu_e_shu>=zong_jin_e)
 			{
 			zhang_hu_zhi_fu_jin_e = zong_jin_e;
 			}
 			else
 			{
-			zhang_hu_zhi_fu_jin_e = _yu_e;
+			zhang_hu_zhi_fu_jin_e = yu_e_shu;
 			}
 			dai_zhi_fu_jin_e = zong_jin_e - zhang_hu_zhi_fu_jin_e;
 			}
@@ -453,28 +453,28 @@ public class din_dan_xiang_qing_Default : PublicClass, System.Web.SessionState.I
 			int dang_qian_ye = System.Convert.ToInt32(ye_zhi);
 			int ye_da_xiao = 10;
 			int ye_ma_kai_shi = (dang_qian_ye-1)*ye_da_xiao;
-			sql = "select top 666 id,sp_id,sp_ming_cheng,sp_tu_pian,xian_jia,yuan_jia,zong_shu,chi_ma_ming from [gou_wu_dai]" + str + " order by id desc";
-			System.Data.DataTable spGouWuDai = gou_wu_dai.OleDbHelper19.GetDataSet(sql).Tables[0];
-			int ye_biao_ji = spGouWuDai.Rows.Count;
-			int ye_ma_zhi_zhi;
-			if(ye_ma_kai_shi + ye_da_xiao>spGouWuDai.Rows.Count)
+			sql = "select top 666 id,sp_id,sp_ming_cheng,sp_tu_pian,xian_jia,yuan_jia,zong_shu,chi_ma_ming from [gou_wu_dai]" + tiao_jian + " order by id desc";
+			System.Data.DataTable gou_wu_dai_biao = gou_wu_dai.OleDbHelper19.GetDataSet(sql).Tables[0];
+			int ye_biao_ji = gou_wu_dai_biao.Rows.Count;
+			int ye_ma_zhong_zhi;
+			if(ye_ma_kai_shi + ye_da_xiao>gou_wu_dai_biao.Rows.Count)
 			{
-			ye_ma_zhi_zhi = spGouWuDai.Rows.Count;
+			ye_ma_zhong_zhi = gou_wu_dai_biao.Rows.Count;
 			}
 			else
 			{
-			ye_ma_zhi_zhi = ye_ma_kai_shi + ye_da_xiao;
+			ye_ma_zhong_zhi = ye_ma_kai_shi + ye_da_xiao;
 			}
 			sp_list = sp_list + "<table>";
 			int id = 1;
-			string spShiJian = "";
-			for (int i=ye_ma_kai_shi;i<ye_ma_zhi_zhi;i++)
+			string sp_shi_jian = "";
+			for (int i=ye_ma_kai_shi;i<ye_ma_zhong_zhi;i++)
 			{
-			sql = "select top 1 id,fa_bu_shi_jian from [shang_pin] where id = " + spGouWuDai.Rows[i]["sp_id"].ToString() + "";
+			sql = "select top 1 id,fa_bu_shi_jian from [shang_pin] where id = " + gou_wu_dai_biao.Rows[i]["sp_id"].ToString() + "";
 			System.Data.OleDb.OleDbDataReader sp_dr = shang_pin.OleDbHelper8.GetDataReader(sql);	
 			if(sp_dr.Read())
 			{
-			spShiJian = sp_dr["fa_bu_shi_jian"].ToString();
+			sp_shi_jian = sp_dr["fa_bu_shi_jian"].ToString();
 			}
 			sp_dr.Close();
 			sp_dr.Dispose();
@@ -482,17 +482,17 @@ public class din_dan_xiang_qing_Default : PublicClass, System.Web.SessionState.I
 			sp_list = sp_list + "<tr onmouseover=\"className='A'\" onmouseout=\"className='V'\"><td>";
 			sp_list = sp_list + "<div class=\"fygl_xin_xi_hang2\">";
 			sp_list = sp_list + "<div class=\"h_t_l_b_yuan_shu5px\" style=\"width:200px;\">";
-			sp_list = sp_list + "<div style=\"float:left;width:auto;\"><a href=\"../../../../sp" + shi_jian_mu_lu(spShiJian) + "" + spGouWuDai.Rows[i]["sp_id"].ToString() + ".html\" target=\"_blank\"><img src=\"" + spGouWuDai.Rows[i]["sp_tu_pian"].ToString() + "\" width=\"50\" height=\"62\" border=\"0\" alt=\"" + spGouWuDai.Rows[i]["sp_ming_cheng"].ToString() + "\"></a></div>";
-			sp_list = sp_list + "<div style=\"float:left;width:auto;margin:20px 0 0 0;\"><a href=\"../../../../sp" + shi_jian_mu_lu(spShiJian) + "" + spGouWuDai.Rows[i]["sp_id"].ToString() + ".html\" target=\"_blank\">" + ti_qu_zi_fu(spGouWuDai.Rows[i]["sp_ming_cheng"].ToString(),10) + " - " + ti_qu_zi_fu(spGouWuDai.Rows[i]["chi_ma_ming"].ToString(),5) + "</a></div>";
+			sp_list = sp_list + "<div style=\"float:left;width:auto;\"><a href=\"../../../../sp" + shi_jian_mu_lu(sp_shi_jian) + "" + gou_wu_dai_biao.Rows[i]["sp_id"].ToString() + ".html\" target=\"_blank\"><img src=\"" + gou_wu_dai_biao.Rows[i]["sp_tu_pian"].ToString() + "\" width=\"50\" height=\"62\" border=\"0\" alt=\"" + gou_wu_dai_biao.Rows[i]["sp_ming_cheng"].ToString() + "\"></a></div>";
+			sp_list = sp_list + "<div style=\"float:left;width:auto;margin:20px 0 0 0;\"><a href=\"../../../../sp" + shi_jian_mu_lu(sp_shi_jian) + "" + gou_wu_dai_biao.Rows[i]["sp_id"].ToString() + ".html\" target=\"_blank\">" + ti_qu_zi_fu(gou_wu_dai_biao.Rows[i]["sp_ming_cheng"].ToString(),10) + " - " + ti_qu_zi_fu(gou_wu_dai_biao.Rows[i]["chi_ma_ming"].ToString(),5) + "</a></div>";
 			sp_list = sp_list + "</div>";
-			sp_list = sp_list + "<div class=\"h_t_l_b_yuan_shu5px\" style=\"width:80px;;margin:20px 0 0 0;\">" + spGouWuDai.Rows[i]["sp_id"].ToString() + "</div>";
-			sp_list = sp_list + "<div class=\"h_t_l_b_yuan_shu5px\" style=\"width:80px;;margin:20px 0 0 0;\">" + spGouWuDai.Rows[i]["zong_shu"].ToString() + "</div>";
-			sp_list = sp_list + "<div class=\"h_t_l_b_yuan_shu5px\" style=\"width:150px;;margin:20px 0 0 0;\">￥" + spGouWuDai.Rows[i]["xian_jia"].ToString() + "</div>";
-			sp_list = sp_list + "<div class=\"h_t_l_b_yuan_shu5px\" style=\"width:150px;;margin:20px 0 0 0;\">￥" + (System.Convert.ToDouble(spGouWuDai.Rows[i]["xian_jia"].ToString())*System.Convert.ToDouble(spGouWuDai.Rows[i]["zong_shu"].ToString())).ToString() + "</div>";
+			sp_list = sp_list + "<div class=\"h_t_l_b_yuan_shu5px\" style=\"width:80px;;margin:20px 0 0 0;\">" + gou_wu_dai_biao.Rows[i]["sp_id"].ToString() + "</div>";
+			sp_list = sp_list + "<div class=\"h_t_l_b_yuan_shu5px\" style=\"width:80px;;margin:20px 0 0 0;\">" + gou_wu_dai_biao.Rows[i]["zong_shu"].ToString() + "</div>";
+			sp_list = sp_list + "<div class=\"h_t_l_b_yuan_shu5px\" style=\"width:150px;;margin:20px 0 0 0;\">￥" + gou_wu_dai_biao.Rows[i]["xian_jia"].ToString() + "</div>";
+			sp_list = sp_list + "<div class=\"h_t_l_b_yuan_shu5px\" style=\"width:150px;;margin:20px 0 0 0;\">￥" + (System.Convert.ToDouble(gou_wu_dai_biao.Rows[i]["xian_jia"].ToString())*System.Convert.ToDouble(gou_wu_dai_biao.Rows[i]["zong_shu"].ToString())).ToString() + "</div>";
 			id += 1;
 			sp_list = sp_list + "</td></tr>";
 			}
-			spGouWuDai.Dispose();
+			gou_wu_dai_biao.Dispose();
 			gou_wu_dai.OleDbHelper19.Close();
 			sp_list = sp_list + "</table>";
 			if(ye_biao_ji>ye_da_xiao)
@@ -582,63 +582,63 @@ public class din_dan_xiang_qing_Default : PublicClass, System.Web.SessionState.I
 	public string zhi_zuo_url(string dang_qian_biao_qian,string zhi)
 	{
 		//读取字符串信息
-		string str = "?";
+		string tiao_jian = "?";
 		string fu_hao = "";
 		//判断是否为第一个查询字符串
 		if(dang_qian_biao_qian != "zu_jin" && zu_jin != "0")
 		{
-			str = str + fu_hao + "zu_jin=" + zu_jin + "";
+			tiao_jian = tiao_jian + fu_hao + "zu_jin=" + zu_jin + "";
 			fu_hao = "&";
 		}
 		if(dang_qian_biao_qian != "fang_xing" && fang_xing != "0")
 		{
-			str = str + fu_hao + "fang_xing=" + fang_xing + "";
+			tiao_jian = tiao_jian + fu_hao + "fang_xing=" + fang_xing + "";
 			fu_hao = "&";
 		}
 		if(dang_qian_biao_qian != "shou_jia" && shou_jia != "0")
 		{
-			str = str + fu_hao + "shou_jia=" + shou_jia + "";
+			tiao_jian = tiao_jian + fu_hao + "shou_jia=" + shou_jia + "";
 			fu_hao = "&";
 		}
 		if(dang_qian_biao_qian != "guan_jian_ci2" && guan_jian_ci != "0")
 		{
-			str = str + fu_hao + "guan_jian_ci2=" + guan_jian_ci + "";
+			tiao_jian = tiao_jian + fu_hao + "guan_jian_ci2=" + guan_jian_ci + "";
 			fu_hao = "&";
 		}
 		if(dang_qian_biao_qian != "fen_lei" && fen_lei != "0")
 		{
-			str = str + fu_hao + "fen_lei=" + fen_lei + "";
+			tiao_jian = tiao_jian + fu_hao + "fen_lei=" + fen_lei + "";
 			fu_hao = "&";
 		}
 		
 		//构造参数1
 		if(dang_qian_biao_qian == "ye")
 		{
-			str = str + fu_hao + "ye=" + zhi + "";
+			tiao_jian = tiao_jian + fu_hao + "ye=" + zhi + "";
 			fu_hao = "&";
 		}
 		if(dang_qian_biao_qian == "zu_jin")
 		{
-			str = str + fu_hao + "zu_jin=" + zhi + "";
+			tiao_jian = tiao_jian + fu_hao + "zu_jin=" + zhi + "";
 			fu_hao = "&";
 		}
 		if(dang_qian_biao_qian == "fang_xing")
 		{
-			str = str + fu_hao + "fang_xing=" + zhi + "";
+			tiao_jian = tiao_jian + fu_hao + "fang_xing=" + zhi + "";
 			fu_hao = "&";
 		}
 		if(dang_qian_biao_qian == "shou_jia")
 		{
-			str = str + fu_hao + "shou_jia=" + zhi + "";
+			tiao_jian = tiao_jian + fu_hao + "shou_jia=" + zhi + "";
 			fu_hao = "&";
 		}
 		if(dang_qian_biao_qian == "guan_jian_ci2")
 		{
-			str = str + fu_hao + "guan_jian_ci2=" + zhi + "";
+			tiao_jian = tiao_jian + fu_hao + "guan_jian_ci2=" + zhi + "";
 			fu_hao = "&";
 		}
 		
-		return str;
+		return tiao_jian;
 	}
 	#endregion
     #endregion
