@@ -178,54 +178,54 @@ public partial class guang_li_chu_shou_Default : PublicClass, System.Web.Session
         #region 取出当前用户信息
         sql = "select yu_e_you_xian_ma,zhi_fu_zi_lei,zhi_fu_da_lei,yong_hu_ming,mi_ma,zhuang_tai,wen_ti,da_an,xing_ming,qq,Email,shou_ji,gu_ding_dian_hua,sheng_ri,tou_xiang,xing_bie,shou_huo_di_zhi,you_bian,cheng_shi,ji_fen,shou_huo_shi_jian,zhu_ce_shi_jian,yong_hu_lei_xing,yu_e,zhi_fu_mi_ma,ti_xian_mi_ma,sheng_fen_id,di_qu_id,xian_id,te_shu_shuo_ming from [yong_hu] where id = " + shu_zi(yong_hu_id);
 
-        OleDbDataReader dr = yong_hu.OleDbHelper16.GetDataReader(sql);
+        OleDbDataReader yong_hu_dr = yong_hu.OleDbHelper16.GetDataReader(sql);
 
-        if (dr.Read())
+        if (yong_hu_dr.Read())
         {
 
-            string yonghu_ming = dr["yong_hu_ming"].ToString();
-            string mi_ma = dr["mi_ma"].ToString();
-            string yong_hu_zhuang_tai = dr["zhuang_tai"].ToString();
-            string yong_hu_lei_xing = dr["yong_hu_lei_xing"].ToString();
-            string wen_ti = dr["wen_ti"].ToString();
-            string da_an = dr["da_an"].ToString();
-            xing_ming = dr["xing_ming"].ToString();
-            string qq = dr["qq"].ToString();
-            string Email = dr["Email"].ToString();
-            string shou_ji = dr["shou_ji"].ToString();
-            string gu_ding_dian_hua = dr["gu_ding_dian_hua"].ToString();
-            string sheng_ri = dr["sheng_ri"].ToString();
-            string tou_xiang = dr["tou_xiang"].ToString();
-            string xing_bie = dr["xing_bie"].ToString();
+            string yong_hu_ming = yong_hu_dr["yong_hu_ming"].ToString();
+            string mi_ma = yong_hu_dr["mi_ma"].ToString();
+            string yong_hu_zhuang_tai = yong_hu_dr["zhuang_tai"].ToString();
+            string yong_hu_lei_xing = yong_hu_dr["yong_hu_lei_xing"].ToString();
+            string wen_ti = yong_hu_dr["wen_ti"].ToString();
+            string da_an = yong_hu_dr["da_an"].ToString();
+            xing_ming = yong_hu_dr["xing_ming"].ToString();
+            string qq = yong_hu_dr["qq"].ToString();
+            string Email = yong_hu_dr["Email"].ToString();
+            string shou_ji = yong_hu_dr["shou_ji"].ToString();
+            string gu_ding_dian_hua = yong_hu_dr["gu_ding_dian_hua"].ToString();
+            string sheng_ri = yong_hu_dr["sheng_ri"].ToString();
+            string tou_xiang = yong_hu_dr["tou_xiang"].ToString();
+            string xing_bie = yong_hu_dr["xing_bie"].ToString();
 
-            string sheng_fen_id = dr["sheng_fen_id"].ToString();
-            string di_qu_id = dr["di_qu_id"].ToString();
-            string xian_id = dr["xian_id"].ToString();
+            string sheng_fen_id = yong_hu_dr["sheng_fen_id"].ToString();
+            string di_qu_id = yong_hu_dr["di_qu_id"].ToString();
+            string xian_id = yong_hu_dr["xian_id"].ToString();
 
-            string shou_huo_di_zhi = dr["shou_huo_di_zhi"].ToString();
-            string you_bian = dr["you_bian"].ToString();
-            string cheng_shi = dr["cheng_shi"].ToString();
-            string ji_fen = dr["ji_fen"].ToString();
-            string shou_huo_shi_jian = dr["shou_huo_shi_jian"].ToString();
-            string zhu_ce_shi_jian = dr["zhu_ce_shi_jian"].ToString();
-            string yu_e = dr["yu_e"].ToString();
-            string zhi_fu_mi_ma = dr["zhi_fu_mi_ma"].ToString();
-            string ti_xian_mi_ma = dr["ti_xian_mi_ma"].ToString();
+            string shou_huo_di_zhi = yong_hu_dr["shou_huo_di_zhi"].ToString();
+            string you_bian = yong_hu_dr["you_bian"].ToString();
+            string cheng_shi = yong_hu_dr["cheng_shi"].ToString();
+            string ji_fen = yong_hu_dr["ji_fen"].ToString();
+            string shou_huo_shi_jian = yong_hu_dr["shou_huo_shi_jian"].ToString();
+            string zhu_ce_shi_jian = yong_hu_dr["zhu_ce_shi_jian"].ToString();
+            string yu_e = yong_hu_dr["yu_e"].ToString();
+            string zhi_fu_mi_ma = yong_hu_dr["zhi_fu_mi_ma"].ToString();
+            string ti_xian_mi_ma = yong_hu_dr["ti_xian_mi_ma"].ToString();
 
-            string te_shu_shuo_ming = dr["te_shu_shuo_ming"].ToString();
+            string te_shu_shuo_ming = yong_hu_dr["te_shu_shuo_ming"].ToString();
 
-            string zhi_fu_da_lei = dr["zhi_fu_da_lei"].ToString();
-            string zhi_fu_zi_lei = dr["zhi_fu_zi_lei"].ToString();
-            string yu_e_you_xian_ma = dr["yu_e_you_xian_ma"].ToString();
+            string zhi_fu_da_lei = yong_hu_dr["zhi_fu_da_lei"].ToString();
+            string zhi_fu_zi_lei = yong_hu_dr["zhi_fu_zi_lei"].ToString();
+            string yu_e_you_xian_ma = yong_hu_dr["yu_e_you_xian_ma"].ToString();
         }
         else
         {
-            dr.Close();
+            yong_hu_dr.Close();
             yong_hu.OleDbHelper16.Close();
             return "<script> alert('没有此用户名 ！'); </script><meta http-equiv=refresh content='0;URL=../../../deng_lu/'>";
         }
-        dr.Close();
-        dr.Dispose();
+        yong_hu_dr.Close();
+        yong_hu_dr.Dispose();
         yong_hu.OleDbHelper16.Close();
         #endregion
 
@@ -309,50 +309,50 @@ public partial class guang_li_chu_shou_Default : PublicClass, System.Web.Session
 
         #region 广告语
         sql = "select gong_si_qu_yu,lian_xi_ren,di_zhi,dian_hua1,dian_hua2,dian_hua3,you_xiang,bie_an,wan_zhan_ming,gong_zuo_shi_jian,yun_fei,mian_yun_fei,tong_ji_dai_ma,fu_wu_fan_wei,qq1,qq2,qq3 from [guang_li_yuan] where id = 1";
-        OleDbDataReader dr1 = guang_li_yuan.OleDbHelper2.GetDataReader(sql);
-        dr1.Read();
-        pageStr = pageStr.Replace("{$gong_si_qu_yu}", huan_yuan_te_shu_fu_hao(dr1["gong_si_qu_yu"].ToString()));
-        pageStr = pageStr.Replace("{$lian_xi_ren}", huan_yuan_te_shu_fu_hao(dr1["lian_xi_ren"].ToString()));
-        pageStr = pageStr.Replace("{$di_zhi}", huan_yuan_te_shu_fu_hao(dr1["di_zhi"].ToString()));
-        pageStr = pageStr.Replace("{$dian_hua1}", huan_yuan_te_shu_fu_hao(dr1["dian_hua1"].ToString()));
-        pageStr = pageStr.Replace("{$dian_hua2}", " - "+huan_yuan_te_shu_fu_hao(dr1["dian_hua2"].ToString()));
-        pageStr = pageStr.Replace("{$dian_hua3}", " - "+huan_yuan_te_shu_fu_hao(dr1["dian_hua3"].ToString()));
-        pageStr = pageStr.Replace("{$you_xiang}", huan_yuan_te_shu_fu_hao(dr1["you_xiang"].ToString()));
-        pageStr = pageStr.Replace("{$bie_an}", huan_yuan_te_shu_fu_hao(dr1["bie_an"].ToString()));
+        OleDbDataReader guang_li_yuan_dr = guang_li_yuan.OleDbHelper2.GetDataReader(sql);
+        guang_li_yuan_dr.Read();
+        pageStr = pageStr.Replace("{$gong_si_qu_yu}", huan_yuan_te_shu_fu_hao(guang_li_yuan_dr["gong_si_qu_yu"].ToString()));
+        pageStr = pageStr.Replace("{$lian_xi_ren}", huan_yuan_te_shu_fu_hao(guang_li_yuan_dr["lian_xi_ren"].ToString()));
+        pageStr = pageStr.Replace("{$di_zhi}", huan_yuan_te_shu_fu_hao(guang_li_yuan_dr["di_zhi"].ToString()));
+        pageStr = pageStr.Replace("{$dian_hua1}", huan_yuan_te_shu_fu_hao(guang_li_yuan_dr["dian_hua1"].ToString()));
+        pageStr = pageStr.Replace("{$dian_hua2}", " - "+huan_yuan_te_shu_fu_hao(guang_li_yuan_dr["dian_hua2"].ToString()));
+        pageStr = pageStr.Replace("{$dian_hua3}", " - "+huan_yuan_te_shu_fu_hao(guang_li_yuan_dr["dian_hua3"].ToString()));
+        pageStr = pageStr.Replace("{$you_xiang}", huan_yuan_te_shu_fu_hao(guang_li_yuan_dr["you_xiang"].ToString()));
+        pageStr = pageStr.Replace("{$bie_an}", huan_yuan_te_shu_fu_hao(guang_li_yuan_dr["bie_an"].ToString()));
 
-        wang_zhan_ming = huan_yuan_te_shu_fu_hao(dr1["wan_zhan_ming"].ToString());
+        wang_zhan_ming = huan_yuan_te_shu_fu_hao(guang_li_yuan_dr["wan_zhan_ming"].ToString());
         pageStr = pageStr.Replace("{$wang_zhan_ming}", wang_zhan_ming);
         pageStr = pageStr.Replace("{$biao_ti}", biao_ti);
-        pageStr = pageStr.Replace("{$gong_zuo_shi_jian}", huan_yuan_te_shu_fu_hao(dr1["gong_zuo_shi_jian"].ToString()));
+        pageStr = pageStr.Replace("{$gong_zuo_shi_jian}", huan_yuan_te_shu_fu_hao(guang_li_yuan_dr["gong_zuo_shi_jian"].ToString()));
 
-        string yun_fei = dr1["yun_fei"].ToString();
-        string mian_yun_fei = dr1["mian_yun_fei"].ToString();
+        string yun_fei = guang_li_yuan_dr["yun_fei"].ToString();
+        string mian_yun_fei = guang_li_yuan_dr["mian_yun_fei"].ToString();
         pageStr = pageStr.Replace("{$yun_fei}", yun_fei);
         pageStr = pageStr.Replace("{$mian_yun_fei}", mian_yun_fei);
 
-        pageStr = pageStr.Replace("{$tong_ji_dai_ma}", huan_yuan_te_shu_fu_hao(dr1["tong_ji_dai_ma"].ToString()));
+        pageStr = pageStr.Replace("{$tong_ji_dai_ma}", huan_yuan_te_shu_fu_hao(guang_li_yuan_dr["tong_ji_dai_ma"].ToString()));
 
-        if (dr1["qq1"].ToString() != "")
+        if (guang_li_yuan_dr["qq1"].ToString() != "")
         {
-            pageStr = pageStr.Replace("{$qq1}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + dr1["qq1"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + dr1["qq1"].ToString() + ":41\" alt=\"点击这里给" + wang_zhan_ming + "发消息\" title=\"点击这里给" + wang_zhan_ming + "发消息\"></a>");
+            pageStr = pageStr.Replace("{$qq1}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + guang_li_yuan_dr["qq1"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + guang_li_yuan_dr["qq1"].ToString() + ":41\" alt=\"点击这里给" + wang_zhan_ming + "发消息\" title=\"点击这里给" + wang_zhan_ming + "发消息\"></a>");
         }
         else
         {
             pageStr = pageStr.Replace("{$qq1}", "");
         }
 
-        if (dr1["qq2"].ToString() != "")
+        if (guang_li_yuan_dr["qq2"].ToString() != "")
         {
-            pageStr = pageStr.Replace("{$qq2}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + dr1["qq2"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + dr1["qq2"].ToString() + ":41\" alt=\"点击这里给" + wang_zhan_ming + "发消息\" title=\"点击这里给" + wang_zhan_ming + "发消息\"></a>");
+            pageStr = pageStr.Replace("{$qq2}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + guang_li_yuan_dr["qq2"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + guang_li_yuan_dr["qq2"].ToString() + ":41\" alt=\"点击这里给" + wang_zhan_ming + "发消息\" title=\"点击这里给" + wang_zhan_ming + "发消息\"></a>");
         }
         else
         {
             pageStr = pageStr.Replace("{$qq2}", "");
         }
 
-        if (dr1["qq3"].ToString() != "")
+        if (guang_li_yuan_dr["qq3"].ToString() != "")
         {
-            pageStr = pageStr.Replace("{$qq3}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + dr1["qq3"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + dr1["qq3"].ToString() + ":41\" alt=\"点击这里给" + wang_zhan_ming + "发消息\" title=\"点击这里给" + wang_zhan_ming + "发消息\"></a>");
+            pageStr = pageStr.Replace("{$qq3}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + guang_li_yuan_dr["qq3"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + guang_li_yuan_dr["qq3"].ToString() + ":41\" alt=\"点击这里给" + wang_zhan_ming + "发消息\" title=\"点击这里给" + wang_zhan_ming + "发消息\"></a>");
         }
         else
         {
@@ -360,16 +360,16 @@ public partial class guang_li_chu_shou_Default : PublicClass, System.Web.Session
         }
 
         string fu_wu_fan_wei = "";
-        if (dr1["fu_wu_fan_wei"].ToString() != "")
+        if (guang_li_yuan_dr["fu_wu_fan_wei"].ToString() != "")
         {
-            fu_wu_fan_wei = "<div class=\"di_nei_rong\">服务范围：" + dr1["fu_wu_fan_wei"].ToString() + "</div>";
+            fu_wu_fan_wei = "<div class=\"di_nei_rong\">服务范围：" + guang_li_yuan_dr["fu_wu_fan_wei"].ToString() + "</div>";
         }
 
         pageStr = pageStr.Replace("{$fu_wu_fan_wei}", fu_wu_fan_wei);
-        pageStr = pageStr.Replace("{$shuo_ming}", dr1["fu_wu_fan_wei"].ToString());
+        pageStr = pageStr.Replace("{$shuo_ming}", guang_li_yuan_dr["fu_wu_fan_wei"].ToString());
 
-        dr1.Close();
-        dr1.Dispose();
+        guang_li_yuan_dr.Close();
+        guang_li_yuan_dr.Dispose();
         guang_li_yuan.OleDbHelper2.Close();
         #endregion
         #region 列表内容
@@ -446,66 +446,65 @@ public partial class guang_li_chu_shou_Default : PublicClass, System.Web.Session
 
         int mei_fen_ye_shu_liang = 10;
 
-        int g;
-        g = (di_ji_ye - 1) * mei_fen_ye_shu_liang;
+        int kai_shi = (di_ji_ye - 1) * mei_fen_ye_shu_liang;
         #endregion
 
         sql = "select top 666 id,xia_dan_shi_jian,jin_e,zhuang_tai,zhi_fu,xu_lie_hao,yong_hu_id,zhi_fu_da_lei,zhi_fu_zi_lei from [ding_dan]"+where+" order by id desc";
 
-        DataTable dt2 = ding_dan.OleDbHelper21.GetDataSet(sql).Tables[0];
+        DataTable ding_dan_biao = ding_dan.OleDbHelper21.GetDataSet(sql).Tables[0];
 
-        int zongshuliang = dt2.Rows.Count;
+        int zong_shu_liang = ding_dan_biao.Rows.Count;
 
-        int xunhaungruzhuangtai;
-        if (g + mei_fen_ye_shu_liang > dt2.Rows.Count)
+        int jie_shu;
+        if (kai_shi + mei_fen_ye_shu_liang > ding_dan_biao.Rows.Count)
         {
-            xunhaungruzhuangtai = dt2.Rows.Count;
+            jie_shu = ding_dan_biao.Rows.Count;
         }
         else
         {
-            xunhaungruzhuangtai = g + mei_fen_ye_shu_liang;
+            jie_shu = kai_shi + mei_fen_ye_shu_liang;
         }
 
         xin_xi_list += "<table>";
-        int jishu = 1;
+        int ji_shu = 1;
         int i;
-        string zhuangtai = "";
+        string zhuang_tai = "";
         string chang_cao_zuo = "";
 
-        for (i = g; i < xunhaungruzhuangtai; i++)
+        for (i = kai_shi; i < jie_shu; i++)
         {
             chang_cao_zuo = "";
-            if (dt2.Rows[i]["zhi_fu_da_lei"].ToString() == "70")//工程  
+            if (ding_dan_biao.Rows[i]["zhi_fu_da_lei"].ToString() == "70")//工程  
             {
-                if (dt2.Rows[i]["zhuang_tai"].ToString() != "1" && dt2.Rows[i]["zhuang_tai"].ToString() != "3")
+                if (ding_dan_biao.Rows[i]["zhuang_tai"].ToString() != "1" && ding_dan_biao.Rows[i]["zhuang_tai"].ToString() != "3")
                 {
                     chang_cao_zuo = "&nbsp;&nbsp;";
-                    chang_cao_zuo += "<a href=\"javascript:shang_chu(" + dt2.Rows[i]["id"].ToString() + ");\">删除</a>";
+                    chang_cao_zuo += "<a href=\"javascript:shang_chu(" + ding_dan_biao.Rows[i]["id"].ToString() + ");\">删除</a>";
                 }
             }
             else
             {
-                if (dt2.Rows[i]["zhi_fu"].ToString() == "0")
+                if (ding_dan_biao.Rows[i]["zhi_fu"].ToString() == "0")
                 {
-                    chang_cao_zuo = "<a href=\"?xing_wei=fang_ru_gou_wu_che&ding_dan_id=" + dt2.Rows[i]["id"].ToString() + "\">放入购物袋</a>";
+                    chang_cao_zuo = "<a href=\"?xing_wei=fang_ru_gou_wu_che&ding_dan_id=" + ding_dan_biao.Rows[i]["id"].ToString() + "\">放入购物袋</a>";
                     chang_cao_zuo += "&nbsp;&nbsp;";
-                    chang_cao_zuo += "<a href=\"javascript:shang_chu(" + dt2.Rows[i]["id"].ToString() + ");\">删除</a>";
+                    chang_cao_zuo += "<a href=\"javascript:shang_chu(" + ding_dan_biao.Rows[i]["id"].ToString() + ");\">删除</a>";
                 }
             }
 
-            if (dt2.Rows[i]["zhi_fu_da_lei"].ToString() == "70") //工程
+            if (ding_dan_biao.Rows[i]["zhi_fu_da_lei"].ToString() == "70") //工程
             {
-                zhuangtai = ding_dan_zhuang_tai(dt2.Rows[i]["zhuang_tai"].ToString());
+                zhuang_tai = ding_dan_zhuang_tai(ding_dan_biao.Rows[i]["zhuang_tai"].ToString());
             }
             else
             {
-                if (dt2.Rows[i]["zhi_fu"].ToString() == "0")
+                if (ding_dan_biao.Rows[i]["zhi_fu"].ToString() == "0")
                 {
-                    zhuangtai = "未支付定单";
+                    zhuang_tai = "未支付定单";
                 }
                 else
                 {
-                    zhuangtai = ding_dan_zhuang_tai(dt2.Rows[i]["zhuang_tai"].ToString());
+                    zhuang_tai = ding_dan_zhuang_tai(ding_dan_biao.Rows[i]["zhuang_tai"].ToString());
                 }
             }
             
@@ -514,26 +513,26 @@ public partial class guang_li_chu_shou_Default : PublicClass, System.Web.Session
             xin_xi_list += "<div class=\"fygl_xin_xi_hang2\">";
             xin_xi_list += "<div class=\"h_t_l_b_yuan_shu5px\" style=\"width:120px;\">" +
                 "<a href=\"../../../../../yong_hu/wo_de_din_dan/din_dan_xiang_qing/?ding_dan_id=" + 
-                dt2.Rows[i]["id"].ToString() + "\" >" + dt2.Rows[i]["xu_lie_hao"].ToString() + "</a></div>";
+                ding_dan_biao.Rows[i]["id"].ToString() + "\" >" + ding_dan_biao.Rows[i]["xu_lie_hao"].ToString() + "</a></div>";
             xin_xi_list += "<div class=\"h_t_l_b_yuan_shu5px\" style=\"width:70px;\">" + xing_ming + "</div>";
-            xin_xi_list += "<div class=\"h_t_l_b_yuan_shu5px\" style=\"width:120px;\">" + dt2.Rows[i]["jin_e"].ToString() + "</div>";
-            xin_xi_list += "<div class=\"h_t_l_b_yuan_shu5px\" style=\"width:130px;\">" + zhuangtai + "</div>";
-            xin_xi_list += "<div class=\"h_t_l_b_yuan_shu5px\" style=\"width:160px;\">" + dt2.Rows[i]["xia_dan_shi_jian"].ToString() + "</div>";
+            xin_xi_list += "<div class=\"h_t_l_b_yuan_shu5px\" style=\"width:120px;\">" + ding_dan_biao.Rows[i]["jin_e"].ToString() + "</div>";
+            xin_xi_list += "<div class=\"h_t_l_b_yuan_shu5px\" style=\"width:130px;\">" + zhuang_tai + "</div>";
+            xin_xi_list += "<div class=\"h_t_l_b_yuan_shu5px\" style=\"width:160px;\">" + ding_dan_biao.Rows[i]["xia_dan_shi_jian"].ToString() + "</div>";
             xin_xi_list += "<div class=\"h_t_l_b_yuan_shu5px\" style=\"width:132px;\">";
             xin_xi_list += chang_cao_zuo;
             xin_xi_list += "</div>";
-            jishu++;
+            ji_shu++;
             xin_xi_list += "</td></tr>";
         }
-        dt2.Dispose();
+        ding_dan_biao.Dispose();
         ding_dan.OleDbHelper21.Close();
 
         xin_xi_list += "</table>";
 
-        if (zongshuliang > mei_fen_ye_shu_liang)
+        if (zong_shu_liang > mei_fen_ye_shu_liang)
         {
             xin_xi_list += "<div class=\"ding_dan_fen_ye\">";
-            xin_xi_list += fen_ye_lan(dang_qian_ye, mei_fen_ye_shu_liang, zongshuliang, zhi_zuo_url("ye", "{$di_ji_ye}"), 7);
+            xin_xi_list += fen_ye_lan(dang_qian_ye, mei_fen_ye_shu_liang, zong_shu_liang, zhi_zuo_url("ye", "{$di_ji_ye}"), 7);
             xin_xi_list += "</div>";
         }
         #endregion
@@ -551,15 +550,15 @@ public partial class guang_li_chu_shou_Default : PublicClass, System.Web.Session
         string shi_yong_bang_zu_biao_qian = "";
         sql = "select top 5 id,biao_ti from [shi_yong_bang_zu]  order by id asc";
 
-        OleDbDataReader dr2 = shi_yong_bang_zu.OleDbHelper10.GetDataReader(sql);
-        while (dr2.Read())
+        OleDbDataReader shi_yong_bang_zu_dr = shi_yong_bang_zu.OleDbHelper10.GetDataReader(sql);
+        while (shi_yong_bang_zu_dr.Read())
         {
             shi_yong_bang_zu_biao_qian += "<div class=\"di_h_y_l_hang\">";
-            shi_yong_bang_zu_biao_qian += "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../sybz/n" + dr2["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(dr2["biao_ti"].ToString(), 10) + "</a>";
+            shi_yong_bang_zu_biao_qian += "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../sybz/n" + shi_yong_bang_zu_dr["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(shi_yong_bang_zu_dr["biao_ti"].ToString(), 10) + "</a>";
             shi_yong_bang_zu_biao_qian += "</div>";
         }
-        dr2.Close();
-        dr2.Dispose();
+        shi_yong_bang_zu_dr.Close();
+        shi_yong_bang_zu_dr.Dispose();
         shi_yong_bang_zu.OleDbHelper10.Close();
         pageStr = pageStr.Replace("{$shi_yong_bang_zu_biao_qian}", shi_yong_bang_zu_biao_qian);
         #endregion 使用帮助
@@ -568,16 +567,16 @@ public partial class guang_li_chu_shou_Default : PublicClass, System.Web.Session
         string shou_hou_fu_wu_biao_qian = "";
         sql = "select top 5 id,biao_ti from [shou_hou_fu_wu]  order by id asc";
 
-        OleDbDataReader dr3 = shou_hou_fu_wu.OleDbHelper11.GetDataReader(sql);
-        while (dr3.Read())
+        OleDbDataReader shou_hou_fu_wu_dr = shou_hou_fu_wu.OleDbHelper11.GetDataReader(sql);
+        while (shou_hou_fu_wu_dr.Read())
         {
             shou_hou_fu_wu_biao_qian += "<div class=\"di_h_y_l_hang\">";
-            shou_hou_fu_wu_biao_qian += "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../shfw/n" + dr3["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(dr3["biao_ti"].ToString(), 10) + "</a>";
+            shou_hou_fu_wu_biao_qian += "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../shfw/n" + shou_hou_fu_wu_dr["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(shou_hou_fu_wu_dr["biao_ti"].ToString(), 10) + "</a>";
             shou_hou_fu_wu_biao_qian += "</div>";
 
         }
-        dr3.Close();
-        dr3.Dispose();
+        shou_hou_fu_wu_dr.Close();
+        shou_hou_fu_wu_dr.Dispose();
         shou_hou_fu_wu.OleDbHelper11.Close();
         pageStr = pageStr.Replace("{$shou_hou_fu_wu_biao_qian}", shou_hou_fu_wu_biao_qian);
         #endregion 售后服务
@@ -586,17 +585,17 @@ public partial class guang_li_chu_shou_Default : PublicClass, System.Web.Session
         string huo_qu_geng_xin_biao_qian = "";
         sql = "select top 5 id,biao_ti from [huo_qu_geng_xin]  order by id asc";
 
-        OleDbDataReader dr4 = huo_qu_geng_xin.OleDbHelper12.GetDataReader(sql);
-        while (dr4.Read())
+        OleDbDataReader huo_qu_geng_xin_dr = huo_qu_geng_xin.OleDbHelper12.GetDataReader(sql);
+        while (huo_qu_geng_xin_dr.Read())
         {
 
             huo_qu_geng_xin_biao_qian += "<div class=\"di_h_y_l_hang\">";
-            huo_qu_geng_xin_biao_qian += "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../hqgx/n" + dr4["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(dr4["biao_ti"].ToString(), 10) + "</a>";
+            huo_qu_geng_xin_biao_qian += "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../hqgx/n" + huo_qu_geng_xin_dr["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(huo_qu_geng_xin_dr["biao_ti"].ToString(), 10) + "</a>";
             huo_qu_geng_xin_biao_qian += "</div>";
 
         }
-        dr4.Close();
-        dr4.Dispose();
+        huo_qu_geng_xin_dr.Close();
+        huo_qu_geng_xin_dr.Dispose();
         huo_qu_geng_xin.OleDbHelper12.Close();
         pageStr = pageStr.Replace("{$huo_qu_geng_xin_biao_qian}", huo_qu_geng_xin_biao_qian);
         #endregion 获取更新
@@ -605,15 +604,15 @@ public partial class guang_li_chu_shou_Default : PublicClass, System.Web.Session
         string guan_yu_wo_men_biao_qian = "";
         sql = "select top 5 id,biao_ti from [guan_yu_wo_men]  order by id asc";
 
-        OleDbDataReader dr5 = guan_yu_wo_men.OleDbHelper14.GetDataReader(sql);
-        while (dr5.Read())
+        OleDbDataReader guan_yu_wo_men_dr = guan_yu_wo_men.OleDbHelper14.GetDataReader(sql);
+        while (guan_yu_wo_men_dr.Read())
         {
             guan_yu_wo_men_biao_qian += "<div class=\"di_h_y_l_hang\">";
-            guan_yu_wo_men_biao_qian += "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../gywm/n" + dr5["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(dr5["biao_ti"].ToString(), 10) + "</a>";
+            guan_yu_wo_men_biao_qian += "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../gywm/n" + guan_yu_wo_men_dr["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(guan_yu_wo_men_dr["biao_ti"].ToString(), 10) + "</a>";
             guan_yu_wo_men_biao_qian += "</div>";
         }
-        dr5.Close();
-        dr5.Dispose();
+        guan_yu_wo_men_dr.Close();
+        guan_yu_wo_men_dr.Dispose();
         guan_yu_wo_men.OleDbHelper14.Close();
         pageStr = pageStr.Replace("{$guan_yu_wo_men_biao_qian}", guan_yu_wo_men_biao_qian);
         #endregion 关于我们
@@ -634,50 +633,50 @@ public partial class guang_li_chu_shou_Default : PublicClass, System.Web.Session
 
     public string zhi_zuo_url(string dang_qian_biao_qian, string zhi)
     {
-        string shuzhu = "?";
-        string fengeshuzhu = "";
+        string url = "?";
+        string fu_hao = "";
         if (dang_qian_biao_qian != "zu_jin" && zu_jin != "0")
         {
-            shuzhu = shuzhu + fengeshuzhu + "zu_jin=" + zu_jin; fengeshuzhu = "&";
+            url = url + fu_hao + "zu_jin=" + zu_jin; fu_hao = "&";
         }
         if (dang_qian_biao_qian != "fang_xing" && fang_xing != "0")
         {
-            shuzhu = shuzhu + fengeshuzhu + "fang_xing=" + fang_xing; fengeshuzhu = "&";
+            url = url + fu_hao + "fang_xing=" + fang_xing; fu_hao = "&";
         }
         if (dang_qian_biao_qian != "shou_jia" && shou_jia != "0")
         {
-            shuzhu = shuzhu + fengeshuzhu + "shou_jia=" + shou_jia; fengeshuzhu = "&";
+            url = url + fu_hao + "shou_jia=" + shou_jia; fu_hao = "&";
         }
         if (dang_qian_biao_qian != "guan_jian_ci2" && guan_jian_ci != "0")
         {
-            shuzhu = shuzhu + fengeshuzhu + "guan_jian_ci2=" + guan_jian_ci; fengeshuzhu = "&";
+            url = url + fu_hao + "guan_jian_ci2=" + guan_jian_ci; fu_hao = "&";
         }
         if (dang_qian_biao_qian != "fen_lei" && fen_lei != "0")
         {
-            shuzhu = shuzhu + fengeshuzhu + "fen_lei=" + fen_lei; fengeshuzhu = "&";
+            url = url + fu_hao + "fen_lei=" + fen_lei; fu_hao = "&";
         }
         if (dang_qian_biao_qian == "ye")
         {
-            shuzhu = shuzhu + fengeshuzhu + "ye=" + zhi; fengeshuzhu = "&";
+            url = url + fu_hao + "ye=" + zhi; fu_hao = "&";
         }
         if (dang_qian_biao_qian == "zu_jin")
         {
-            shuzhu = shuzhu + fengeshuzhu + "zu_jin=" + zhi; fengeshuzhu = "&";
+            url = url + fu_hao + "zu_jin=" + zhi; fu_hao = "&";
         }
         if (dang_qian_biao_qian == "fang_xing")
         {
-            shuzhu = shuzhu + fengeshuzhu + "fang_xing=" + zhi; fengeshuzhu = "&";
+            url = url + fu_hao + "fang_xing=" + zhi; fu_hao = "&";
         }
         if (dang_qian_biao_qian == "shou_jia")
         {
-            shuzhu = shuzhu + fengeshuzhu + "shou_jia=" + zhi; fengeshuzhu = "&";
+            url = url + fu_hao + "shou_jia=" + zhi; fu_hao = "&";
         }
         if (dang_qian_biao_qian == "guan_jian_ci2")
         {
-            shuzhu = shuzhu + fengeshuzhu + "guan_jian_ci2=" + zhi; fengeshuzhu = "&";
+            url = url + fu_hao + "guan_jian_ci2=" + zhi; fu_hao = "&";
         }
 
-        return shuzhu;
+        return url;
     }
 
     /// <summary>
