@@ -105,12 +105,12 @@ public class que_ren_ding_dan_Default : PublicClass, IRequiresSessionState
     public string shou_ye()
     {
         //用户ID，判断
-        string user_id = set_or_get_ip_admin("", "get");
+        string yong_hu_id = set_or_get_ip_admin("", "get");
 
-        user_id = set_or_get_ip_admin("", "get");
+        yong_hu_id = set_or_get_ip_admin("", "get");
 
-        long user_id_shu_zi;
-        if (!long.TryParse(user_id, out user_id_shu_zi))
+        long yong_hu_id_shu_zi;
+        if (!long.TryParse(yong_hu_id, out yong_hu_id_shu_zi))
         {
             return "<script> alert('没有此用户名 ！'); </script><meta http-equiv=refresh content='0;URL=../../../deng_lu/'>";
         }
@@ -125,117 +125,117 @@ public class que_ren_ding_dan_Default : PublicClass, IRequiresSessionState
         string zhi_fu_zi_lei = "";
         string yu_e_you_xian_ma = "";//余额优先？开关
         // 得到登录用户的信息
-        base.sql = "select yu_e_you_xian_ma,zhi_fu_zi_lei,zhi_fu_da_lei,yong_hu_ming,mi_ma,zhuang_tai,wen_ti,da_an,xing_ming,qq,Email,shou_ji,gu_ding_dian_hua,sheng_ri,tou_xiang,xing_bie,shou_huo_di_zhi,you_bian,cheng_shi,ji_fen,shou_huo_shi_jian,zhu_ce_shi_jian,yong_hu_lei_xing,yu_e,zhi_fu_mi_ma,ti_xian_mi_ma,sheng_fen_id,di_qu_id,xian_id,te_shu_shuo_ming from [yong_hu] where id = " + user_id;
-        OleDbDataReader dr = yong_hu.OleDbHelper16.GetDataReader(base.sql);
-        if (dr.Read())
+        base.sql = "select yu_e_you_xian_ma,zhi_fu_zi_lei,zhi_fu_da_lei,yong_hu_ming,mi_ma,zhuang_tai,wen_ti,da_an,xing_ming,qq,Email,shou_ji,gu_ding_dian_hua,sheng_ri,tou_xiang,xing_bie,shou_huo_di_zhi,you_bian,cheng_shi,ji_fen,shou_huo_shi_jian,zhu_ce_shi_jian,yong_hu_lei_xing,yu_e,zhi_fu_mi_ma,ti_xian_mi_ma,sheng_fen_id,di_qu_id,xian_id,te_shu_shuo_ming from [yong_hu] where id = " + yong_hu_id;
+        OleDbDataReader yong_hu_dr = yong_hu.OleDbHelper16.GetDataReader(base.sql);
+        if (yong_hu_dr.Read())
         {
 
             //同步数据库中的数据到变量
-            string yong_hu_ming = dr["yong_hu_ming"].ToString();
-            string mi_ma = dr["mi_ma"].ToString();
-            string zhuang_tai = dr["zhuang_tai"].ToString();
-            string wen_ti = dr["wen_ti"].ToString();
-            string da_an = dr["da_an"].ToString();
-            string xing_ming = dr["xing_ming"].ToString();
-            string qq = dr["qq"].ToString();
-            string Email = dr["Email"].ToString();
-            string shou_ji = dr["shou_ji"].ToString();
-            string gu_ding_dian_hua = dr["gu_ding_dian_hua"].ToString();
-            string sheng_ri = dr["sheng_ri"].ToString();
-            string tou_xiang = dr["tou_xiang"].ToString();
-            string xing_bie = dr["xing_bie"].ToString();
-            string shou_huo_di_zhi = dr["shou_huo_di_zhi"].ToString();
-            string you_bian = dr["you_bian"].ToString();
-            string cheng_shi = dr["cheng_shi"].ToString();
-            string ji_fen = dr["ji_fen"].ToString();
-            string shou_huo_shi_jian = dr["shou_huo_shi_jian"].ToString();
-            string zhu_ce_shi_jian = dr["zhu_ce_shi_jian"].ToString();
-            string yong_hu_lei_xing = dr["yong_hu_lei_xing"].ToString();
-            yu_e = dr["yu_e"].ToString();
-            string zhi_fu_mi_ma = dr["zhi_fu_mi_ma"].ToString();
-            string ti_xian_mi_ma = dr["ti_xian_mi_ma"].ToString();
-            string sheng_fen_id = dr["sheng_fen_id"].ToString();
-            string di_qu_id = dr["di_qu_id"].ToString();
-            string xian_id = dr["xian_id"].ToString();
-            string te_shu_shuo_ming = dr["te_shu_shuo_ming"].ToString();
+            string yong_hu_ming = yong_hu_dr["yong_hu_ming"].ToString();
+            string mi_ma = yong_hu_dr["mi_ma"].ToString();
+            string zhuang_tai = yong_hu_dr["zhuang_tai"].ToString();
+            string wen_ti = yong_hu_dr["wen_ti"].ToString();
+            string da_an = yong_hu_dr["da_an"].ToString();
+            string xing_ming = yong_hu_dr["xing_ming"].ToString();
+            string qq = yong_hu_dr["qq"].ToString();
+            string Email = yong_hu_dr["Email"].ToString();
+            string shou_ji = yong_hu_dr["shou_ji"].ToString();
+            string gu_ding_dian_hua = yong_hu_dr["gu_ding_dian_hua"].ToString();
+            string sheng_ri = yong_hu_dr["sheng_ri"].ToString();
+            string tou_xiang = yong_hu_dr["tou_xiang"].ToString();
+            string xing_bie = yong_hu_dr["xing_bie"].ToString();
+            string shou_huo_di_zhi = yong_hu_dr["shou_huo_di_zhi"].ToString();
+            string you_bian = yong_hu_dr["you_bian"].ToString();
+            string cheng_shi = yong_hu_dr["cheng_shi"].ToString();
+            string ji_fen = yong_hu_dr["ji_fen"].ToString();
+            string shou_huo_shi_jian = yong_hu_dr["shou_huo_shi_jian"].ToString();
+            string zhu_ce_shi_jian = yong_hu_dr["zhu_ce_shi_jian"].ToString();
+            string yong_hu_lei_xing = yong_hu_dr["yong_hu_lei_xing"].ToString();
+            yu_e = yong_hu_dr["yu_e"].ToString();
+            string zhi_fu_mi_ma = yong_hu_dr["zhi_fu_mi_ma"].ToString();
+            string ti_xian_mi_ma = yong_hu_dr["ti_xian_mi_ma"].ToString();
+            string sheng_fen_id = yong_hu_dr["sheng_fen_id"].ToString();
+            string di_qu_id = yong_hu_dr["di_qu_id"].ToString();
+            string xian_id = yong_hu_dr["xian_id"].ToString();
+            string te_shu_shuo_ming = yong_hu_dr["te_shu_shuo_ming"].ToString();
 
-            zhi_fu_da_lei = dr["zhi_fu_da_lei"].ToString();
-            zhi_fu_zi_lei = dr["zhi_fu_zi_lei"].ToString();
+            zhi_fu_da_lei = yong_hu_dr["zhi_fu_da_lei"].ToString();
+            zhi_fu_zi_lei = yong_hu_dr["zhi_fu_zi_lei"].ToString();
 
-            yu_e_you_xian_ma = dr["yu_e_you_xian_ma"].ToString();
+            yu_e_you_xian_ma = yong_hu_dr["yu_e_you_xian_ma"].ToString();
         }
         else
         {
-            dr.Close();
+            yong_hu_dr.Close();
             yong_hu.OleDbHelper16.Close();
             return "<script> alert('没有此用户名 ！'); </script><meta http-equiv=refresh content='0;URL=../../../deng_lu/'>";
         }
-        dr.Close();
-        dr.Dispose();
+        yong_hu_dr.Close();
+        yong_hu_dr.Dispose();
         yong_hu.OleDbHelper16.Close();
 
         //---------------
         // 公司信息
         base.sql = "select gong_si_qu_yu,lian_xi_ren,di_zhi,dian_hua1,dian_hua2,dian_hua3,you_xiang,bie_an,wan_zhan_ming,gong_zuo_shi_jian,yun_fei,mian_yun_fei,tong_ji_dai_ma,fu_wu_fan_wei,qq1,qq2,qq3 from [guang_li_yuan] where id = 1";
-        OleDbDataReader dr1 = guang_li_yuan.OleDbHelper2.GetDataReader(base.sql);
-        dr1.Read();
+        OleDbDataReader guang_li_yuan_dr = guang_li_yuan.OleDbHelper2.GetDataReader(base.sql);
+        guang_li_yuan_dr.Read();
 
         //同步数据库中的数据到变量
-        pageStr = pageStr.Replace("{$gong_si_qu_yu}", base.huan_yuan_te_shu_fu_hao((dr1["gong_si_qu_yu"]).ToString()));
-        pageStr = pageStr.Replace("{$lian_xi_ren}", base.huan_yuan_te_shu_fu_hao((dr1["lian_xi_ren"]).ToString()));
-        pageStr = pageStr.Replace("{$di_zhi}", base.huan_yuan_te_shu_fu_hao((dr1["di_zhi"]).ToString()));
-        pageStr = pageStr.Replace("{$dian_hua1}", base.huan_yuan_te_shu_fu_hao((dr1["dian_hua1"]).ToString()));
-        pageStr = pageStr.Replace("{$dian_hua2}", " - " + base.huan_yuan_te_shu_fu_hao((dr1["dian_hua2"]).ToString()));
-        pageStr = pageStr.Replace("{$dian_hua3}", " - " + base.huan_yuan_te_shu_fu_hao((dr1["dian_hua3"]).ToString()));
-        pageStr = pageStr.Replace("{$you_xiang}", base.huan_yuan_te_shu_fu_hao((dr1["you_xiang"]).ToString()));
-        pageStr = pageStr.Replace("{$bie_an}", base.huan_yuan_te_shu_fu_hao((dr1["bie_an"]).ToString()));
-        string wang_zhan_ming = base.huan_yuan_te_shu_fu_hao((dr1["wan_zhan_ming"]).ToString());
+        pageStr = pageStr.Replace("{$gong_si_qu_yu}", base.huan_yuan_te_shu_fu_hao((guang_li_yuan_dr["gong_si_qu_yu"]).ToString()));
+        pageStr = pageStr.Replace("{$lian_xi_ren}", base.huan_yuan_te_shu_fu_hao((guang_li_yuan_dr["lian_xi_ren"]).ToString()));
+        pageStr = pageStr.Replace("{$di_zhi}", base.huan_yuan_te_shu_fu_hao((guang_li_yuan_dr["di_zhi"]).ToString()));
+        pageStr = pageStr.Replace("{$dian_hua1}", base.huan_yuan_te_shu_fu_hao((guang_li_yuan_dr["dian_hua1"]).ToString()));
+        pageStr = pageStr.Replace("{$dian_hua2}", " - " + base.huan_yuan_te_shu_fu_hao((guang_li_yuan_dr["dian_hua2"]).ToString()));
+        pageStr = pageStr.Replace("{$dian_hua3}", " - " + base.huan_yuan_te_shu_fu_hao((guang_li_yuan_dr["dian_hua3"]).ToString()));
+        pageStr = pageStr.Replace("{$you_xiang}", base.huan_yuan_te_shu_fu_hao((guang_li_yuan_dr["you_xiang"]).ToString()));
+        pageStr = pageStr.Replace("{$bie_an}", base.huan_yuan_te_shu_fu_hao((guang_li_yuan_dr["bie_an"]).ToString()));
+        string wang_zhan_ming = base.huan_yuan_te_shu_fu_hao((guang_li_yuan_dr["wan_zhan_ming"]).ToString());
         pageStr = pageStr.Replace("{$wang_zhan_ming}", wang_zhan_ming);//注意网站名称是，wan_zhan_ming，而不是wang.
 
         pageStr = pageStr.Replace("{$biao_ti}", base.biao_ti);
 
-        pageStr = pageStr.Replace("{$gong_zuo_shi_jian}", base.huan_yuan_te_shu_fu_hao((dr1["gong_zuo_shi_jian"]).ToString()));
+        pageStr = pageStr.Replace("{$gong_zuo_shi_jian}", base.huan_yuan_te_shu_fu_hao((guang_li_yuan_dr["gong_zuo_shi_jian"]).ToString()));
 
         //运费
-        string yun_fei = (dr1["yun_fei"]).ToString();
-        string mian_yun_fei = (dr1["mian_yun_fei"]).ToString();
+        string yun_fei = (guang_li_yuan_dr["yun_fei"]).ToString();
+        string mian_yun_fei = (guang_li_yuan_dr["mian_yun_fei"]).ToString();
         pageStr = pageStr.Replace("{$yun_fei}", yun_fei);
         pageStr = pageStr.Replace("{$mian_yun_fei}", mian_yun_fei);
 
-        pageStr = pageStr.Replace("{$tong_ji_dai_ma}", base.huan_yuan_te_shu_fu_hao((dr1["tong_ji_dai_ma"]).ToString()));
+        pageStr = pageStr.Replace("{$tong_ji_dai_ma}", base.huan_yuan_te_shu_fu_hao((guang_li_yuan_dr["tong_ji_dai_ma"]).ToString()));
 
-        if (dr1["qq1"].ToString() != "")
+        if (guang_li_yuan_dr["qq1"].ToString() != "")
         {
-            pageStr = pageStr.Replace("{$qq1}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + dr1["qq1"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + dr1["qq1"].ToString() + ":41\" alt=\"点击这里给" + wang_zhan_ming + "发消息\" title=\"点击这里给" + wang_zhan_ming + "发消息\"></a>");
+            pageStr = pageStr.Replace("{$qq1}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + guang_li_yuan_dr["qq1"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + guang_li_yuan_dr["qq1"].ToString() + ":41\" alt=\"点击这里给" + wang_zhan_ming + "发消息\" title=\"点击这里给" + wang_zhan_ming + "发消息\"></a>");
         }
         else { pageStr = pageStr.Replace("{$qq1}", ""); }
-        if (dr1["qq2"].ToString() != "")
+        if (guang_li_yuan_dr["qq2"].ToString() != "")
         {
-            pageStr = pageStr.Replace("{$qq2}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + dr1["qq2"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + dr1["qq2"].ToString() + ":41\" alt=\"点击这里给" + wang_zhan_ming + "发消息\" title=\"点击这里给" + wang_zhan_ming + "发消息\"></a>");
+            pageStr = pageStr.Replace("{$qq2}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + guang_li_yuan_dr["qq2"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + guang_li_yuan_dr["qq2"].ToString() + ":41\" alt=\"点击这里给" + wang_zhan_ming + "发消息\" title=\"点击这里给" + wang_zhan_ming + "发消息\"></a>");
         }
         else { pageStr = pageStr.Replace("{$qq2}", ""); }
-        if (dr1["qq3"].ToString() != "")
+        if (guang_li_yuan_dr["qq3"].ToString() != "")
         {
-            pageStr = pageStr.Replace("{$qq3}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + dr1["qq3"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + dr1["qq3"].ToString() + ":41\" alt=\"点击这里给" + wang_zhan_ming + "发消息\" title=\"点击这里给" + wang_zhan_ming + "发消息\"></a>");
+            pageStr = pageStr.Replace("{$qq3}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + guang_li_yuan_dr["qq3"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + guang_li_yuan_dr["qq3"].ToString() + ":41\" alt=\"点击这里给" + wang_zhan_ming + "发消息\" title=\"点击这里给" + wang_zhan_ming + "发消息\"></a>");
         }
         else { pageStr = pageStr.Replace("{$qq3}", ""); }
 
         string fu_wu_fan_wei = "";
 
-        if (dr1["fu_wu_fan_wei"].ToString() != "")
+        if (guang_li_yuan_dr["fu_wu_fan_wei"].ToString() != "")
         {
-            fu_wu_fan_wei = "<div class=\"di_nei_rong\">" + "服务范围：" + dr1["fu_wu_fan_wei"].ToString() + "</div>";
+            fu_wu_fan_wei = "<div class=\"di_nei_rong\">" + "服务范围：" + guang_li_yuan_dr["fu_wu_fan_wei"].ToString() + "</div>";
         }
         pageStr = pageStr.Replace("{$fu_wu_fan_wei}", fu_wu_fan_wei);
 
 
 
 
-        pageStr = pageStr.Replace("{$shuo_ming}", dr1["fu_wu_fan_wei"].ToString());
+        pageStr = pageStr.Replace("{$shuo_ming}", guang_li_yuan_dr["fu_wu_fan_wei"].ToString());
 
 
-        dr1.Close();
-        dr1.Dispose();
+        guang_li_yuan_dr.Close();
+        guang_li_yuan_dr.Dispose();
         guang_li_yuan.OleDbHelper2.Close();
         /*------以上基本信息处理完成------*/
 
@@ -249,42 +249,42 @@ public class que_ren_ding_dan_Default : PublicClass, IRequiresSessionState
             string xing_wei = base.get_url_or_form_zhi("xing_wei", "");
             if (xing_wei == "")
             {
-                string zong_jia = ji_suan_gou_wu_dai_zong_jin_e(user_id);
-                double gou_wu_dai_jin_e = Convert.ToDouble((zong_jia.Split(','))[0]);//共 （总金额+运费）
+                string zong_jia = ji_suan_gou_wu_dai_zong_jin_e(yong_hu_id);
+                double gou_wu_dai_jin_e = Convert.ToDouble(zong_jia.Split(',')[0]);//共 （总金额+运费）
 
                 //不免运费判断
-                double yun_fei2 = Convert.ToDouble(yun_fei);
+                double yun_fei_jin_e = Convert.ToDouble(yun_fei);
                 if (gou_wu_dai_jin_e > Convert.ToDouble(mian_yun_fei))
                 {
-                    yun_fei2 = 0;
+                    yun_fei_jin_e = 0;
                 }
 
                 //满额免运费，活动允许，已经含运费以及免运费处理结束.
-                gou_wu_dai_jin_e = gou_wu_dai_jin_e + yun_fei2;
+                gou_wu_dai_jin_e = gou_wu_dai_jin_e + yun_fei_jin_e;
 
                 //余额支付
                 double yu_e_zhi_fu = 0;
                 if (yu_e_you_xian_ma == "1")
                 {
-                    double yu_e_convert = Convert.ToDouble(yu_e);
-                    if (yu_e_convert >= gou_wu_dai_jin_e)
+                    double yu_e_shu = Convert.ToDouble(yu_e);
+                    if (yu_e_shu >= gou_wu_dai_jin_e)
                     {
                         yu_e_zhi_fu = gou_wu_dai_jin_e;
                     }
                     else
                     {
-                        yu_e_zhi_fu = yu_e_convert;
+                        yu_e_zhi_fu = yu_e_shu;
                     }
                 }
 
 
                 // 处理商品摘要数据
-                pageStr = pageStr.Replace("{$shang_pin_zong_shu}", ((zong_jia.Split(','))[2]));
+                pageStr = pageStr.Replace("{$shang_pin_zong_shu}", zong_jia.Split(',')[2]);
 
                 // 开始新建定单
                 if (gou_wu_dai_jin_e > Convert.ToDouble(yun_fei))
                 {
-                    DateTime DT = DateTime.Now;
+                    DateTime dang_qian_shi_jian = DateTime.Now;
 
                     base.sql = "insert into [ding_dan](" +
                                         "xia_dan_shi_jian," +
@@ -296,15 +296,15 @@ public class que_ren_ding_dan_Default : PublicClass, IRequiresSessionState
                                         "di_da_cheng_shi" +
                                         ") values(" +
                                         //注意不要忘记单引号
-                                        "'" + DT.ToString() + "'," +
-                                        "'" + user_id + "'," +
+                                        "'" + dang_qian_shi_jian.ToString() + "'," +
+                                        "'" + yong_hu_id + "'," +
                                         "'" + gou_wu_dai_jin_e + "'," +
-                                        "'" + DT.ToString().Replace("-", "").Replace(" ", "").Replace(":", "") + "'," +
+                                        "'" + dang_qian_shi_jian.ToString().Replace("-", "").Replace(" ", "").Replace(":", "") + "'," +
                                         "'" + zhi_fu_da_lei.Replace("'", "''") + "'," +
                                         "'" + zhi_fu_zi_lei.Replace("'", "''") + "'," +
                                         "'" + gong_si_qu_yu_hq() + "'" +
                                         ")";
-                    int ding_dan_id_dui_feng_ding_dan = ding_dan.OleDbHelper21.ExecuteCmd(base.sql);
+                    int cha_ru_hang_shu = ding_dan.OleDbHelper21.ExecuteCmd(base.sql);
                     ding_dan.OleDbHelper21.Close();
 
                 }
@@ -316,7 +316,7 @@ public class que_ren_ding_dan_Default : PublicClass, IRequiresSessionState
 
 
                 // 订单提交完成，得到订单ID，值
-                base.sql = "select top 1 id,xia_dan_shi_jian,jin_e,zhi_fu,xu_lie_hao from [ding_dan]  where yong_hu_id = " + user_id + " order by id desc";
+                base.sql = "select top 1 id,xia_dan_shi_jian,jin_e,zhi_fu,xu_lie_hao from [ding_dan]  where yong_hu_id = " + yong_hu_id + " order by id desc";
                 OleDbDataReader ding_dan_dr = ding_dan.OleDbHelper21.GetDataReader(base.sql);
                 if (!ding_dan_dr.Read()) { ding_dan_dr.Close(); ding_dan.OleDbHelper21.Close(); return "<script> alert('购物袋中无商品 或者 您已经提交了订单(*^__^*)'); </script><meta http-equiv=refresh content='0;URL=../'>"; }
 
@@ -330,7 +330,7 @@ public class que_ren_ding_dan_Default : PublicClass, IRequiresSessionState
                 ding_dan.OleDbHelper21.Close();
 
                 // 刷新购物袋状态,已下单
-                base.sql = "update [gou_wu_dai] set zhuang_tai = '1',ding_dan_id = '" + ding_dan_id + "' where zhuang_tai = 0 and  yong_hu_id = " + user_id;
+                base.sql = "update [gou_wu_dai] set zhuang_tai = '1',ding_dan_id = '" + ding_dan_id + "' where zhuang_tai = 0 and  yong_hu_id = " + yong_hu_id;
                 gou_wu_dai.OleDbHelper19.ExecuteCmd(base.sql);
                 gou_wu_dai.OleDbHelper19.Close();
                 //------以上购物袋，下单结束------//
