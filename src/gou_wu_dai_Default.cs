@@ -206,62 +206,62 @@ public class gou_wu_dai_Default : PublicClass, System.Web.SessionState.IRequires
         }
         
         sql = "select gong_si_qu_yu,lian_xi_ren,di_zhi,dian_hua1,dian_hua2,dian_hua3,you_xiang,bie_an,wan_zhan_ming,gong_zuo_shi_jian,yun_fei,mian_yun_fei,tong_ji_dai_ma,fu_wu_fan_wei,qq1,qq2,qq3 from [guang_li_yuan] where id = 1";
-        System.Data.OleDb.OleDbDataReader odr = guang_li_yuan.OleDbHelper2.GetDataReader(sql);
-        odr.Read();
-        pageStr = pageStr.Replace("{$gong_si_qu_yu}", huan_yuan_te_shu_fu_hao(odr["gong_si_qu_yu"].ToString()));
-        pageStr = pageStr.Replace("{$lian_xi_ren}", huan_yuan_te_shu_fu_hao(odr["lian_xi_ren"].ToString()));
-        pageStr = pageStr.Replace("{$di_zhi}", huan_yuan_te_shu_fu_hao(odr["di_zhi"].ToString()));
-        pageStr = pageStr.Replace("{$dian_hua1}", huan_yuan_te_shu_fu_hao(odr["dian_hua1"].ToString()));
-        pageStr = pageStr.Replace("{$dian_hua2}", " - " + huan_yuan_te_shu_fu_hao(odr["dian_hua2"].ToString()));
-        pageStr = pageStr.Replace("{$dian_hua3}", " - " + huan_yuan_te_shu_fu_hao(odr["dian_hua3"].ToString()));
-        pageStr = pageStr.Replace("{$you_xiang}", huan_yuan_te_shu_fu_hao(odr["you_xiang"].ToString()));
-        pageStr = pageStr.Replace("{$bie_an}", huan_yuan_te_shu_fu_hao(odr["bie_an"].ToString()));
-        String wan_zhan_ming = huan_yuan_te_shu_fu_hao(odr["wan_zhan_ming"].ToString());
+        System.Data.OleDb.OleDbDataReader guang_li_yuan_odr = guang_li_yuan.OleDbHelper2.GetDataReader(sql);
+        guang_li_yuan_odr.Read();
+        pageStr = pageStr.Replace("{$gong_si_qu_yu}", huan_yuan_te_shu_fu_hao(guang_li_yuan_odr["gong_si_qu_yu"].ToString()));
+        pageStr = pageStr.Replace("{$lian_xi_ren}", huan_yuan_te_shu_fu_hao(guang_li_yuan_odr["lian_xi_ren"].ToString()));
+        pageStr = pageStr.Replace("{$di_zhi}", huan_yuan_te_shu_fu_hao(guang_li_yuan_odr["di_zhi"].ToString()));
+        pageStr = pageStr.Replace("{$dian_hua1}", huan_yuan_te_shu_fu_hao(guang_li_yuan_odr["dian_hua1"].ToString()));
+        pageStr = pageStr.Replace("{$dian_hua2}", " - " + huan_yuan_te_shu_fu_hao(guang_li_yuan_odr["dian_hua2"].ToString()));
+        pageStr = pageStr.Replace("{$dian_hua3}", " - " + huan_yuan_te_shu_fu_hao(guang_li_yuan_odr["dian_hua3"].ToString()));
+        pageStr = pageStr.Replace("{$you_xiang}", huan_yuan_te_shu_fu_hao(guang_li_yuan_odr["you_xiang"].ToString()));
+        pageStr = pageStr.Replace("{$bie_an}", huan_yuan_te_shu_fu_hao(guang_li_yuan_odr["bie_an"].ToString()));
+        String wan_zhan_ming = huan_yuan_te_shu_fu_hao(guang_li_yuan_odr["wan_zhan_ming"].ToString());
         pageStr = pageStr.Replace("{$wang_zhan_ming}", wan_zhan_ming);
         pageStr = pageStr.Replace("{$biao_ti}", biao_ti);
-        pageStr = pageStr.Replace("{$gong_zuo_shi_jian}", huan_yuan_te_shu_fu_hao(odr["gong_zuo_shi_jian"].ToString()));
-        String yun_fei_str = odr["yun_fei"].ToString(); // 运费
-        String mian_yun_fei_str = odr["mian_yun_fei"].ToString(); // 免运费
+        pageStr = pageStr.Replace("{$gong_zuo_shi_jian}", huan_yuan_te_shu_fu_hao(guang_li_yuan_odr["gong_zuo_shi_jian"].ToString()));
+        String yun_fei_str = guang_li_yuan_odr["yun_fei"].ToString(); // 运费
+        String mian_yun_fei_str = guang_li_yuan_odr["mian_yun_fei"].ToString(); // 免运费
         pageStr = pageStr.Replace("{$yun_fei}", yun_fei_str);
         pageStr = pageStr.Replace("{$mian_yun_fei}", mian_yun_fei_str);
-        pageStr = pageStr.Replace("{$tong_ji_dai_ma}", huan_yuan_te_shu_fu_hao(odr["tong_ji_dai_ma"].ToString()));
-        if(odr["qq1"].ToString() != "")
+        pageStr = pageStr.Replace("{$tong_ji_dai_ma}", huan_yuan_te_shu_fu_hao(guang_li_yuan_odr["tong_ji_dai_ma"].ToString()));
+        if(guang_li_yuan_odr["qq1"].ToString() != "")
         {
-            pageStr = pageStr.Replace("{$qq1}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + odr["qq1"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + odr["qq1"].ToString() + ":41\" alt=\"点击这里给" + wan_zhan_ming + "发消息\" title=\"点击这里给" + wan_zhan_ming + "发消息\"></a>");
+            pageStr = pageStr.Replace("{$qq1}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + guang_li_yuan_odr["qq1"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + guang_li_yuan_odr["qq1"].ToString() + ":41\" alt=\"点击这里给" + wan_zhan_ming + "发消息\" title=\"点击这里给" + wan_zhan_ming + "发消息\"></a>");
         }else
         {
             pageStr = pageStr.Replace("{$qq1}", "");
         }
-        if(odr["qq2"].ToString() != "")
+        if(guang_li_yuan_odr["qq2"].ToString() != "")
         {
-            pageStr = pageStr.Replace("{$qq2}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + odr["qq2"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + odr["qq2"].ToString() + ":41\" alt=\"点击这里给" + wan_zhan_ming + "发消息\" title=\"点击这里给" + wan_zhan_ming + "发消息\"></a>");
+            pageStr = pageStr.Replace("{$qq2}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + guang_li_yuan_odr["qq2"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + guang_li_yuan_odr["qq2"].ToString() + ":41\" alt=\"点击这里给" + wan_zhan_ming + "发消息\" title=\"点击这里给" + wan_zhan_ming + "发消息\"></a>");
         }else
         {
             pageStr = pageStr.Replace("{$qq2}", "");
         }
-        if(odr["qq3"].ToString() != "")
+        if(guang_li_yuan_odr["qq3"].ToString() != "")
         {
-            pageStr = pageStr.Replace("{$qq3}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + odr["qq3"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + odr["qq3"].ToString() + ":41\" alt=\"点击这里给" + wan_zhan_ming + "发消息\" title=\"点击这里给" + wan_zhan_ming + "发消息\"></a>");
+            pageStr = pageStr.Replace("{$qq3}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + guang_li_yuan_odr["qq3"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + guang_li_yuan_odr["qq3"].ToString() + ":41\" alt=\"点击这里给" + wan_zhan_ming + "发消息\" title=\"点击这里给" + wan_zhan_ming + "发消息\"></a>");
         }else
         {
             pageStr = pageStr.Replace("{$qq3}", "");
         }
         String fu_wu_fan_wei = ""; // 服务范围栏
-        if(odr["fu_wu_fan_wei"].ToString() != "")
+        if(guang_li_yuan_odr["fu_wu_fan_wei"].ToString() != "")
         {
-            fu_wu_fan_wei += "<div class=\"di_nei_rong\">服务范围：" + odr["fu_wu_fan_wei"].ToString() + "</div>";
+            fu_wu_fan_wei += "<div class=\"di_nei_rong\">服务范围：" + guang_li_yuan_odr["fu_wu_fan_wei"].ToString() + "</div>";
         }
         pageStr = pageStr.Replace("{$fu_wu_fan_wei}", fu_wu_fan_wei);
-        pageStr = pageStr.Replace("{$shuo_ming}", odr["fu_wu_fan_wei"].ToString());
-        odr.Close();
-        odr.Dispose();
+        pageStr = pageStr.Replace("{$shuo_ming}", guang_li_yuan_odr["fu_wu_fan_wei"].ToString());
+        guang_li_yuan_odr.Close();
+        guang_li_yuan_odr.Dispose();
         guang_li_yuan.OleDbHelper2.Close();
         // 大类
         String da_lei_biao_qian = "";
         Int32 di_ji_tiao = 0;
         sql = "select id,fen_lei_ming from [da_lei] order by id asc";
-        System.Data.OleDb.OleDbDataReader odr2 = global::da_lei.OleDbHelper4.GetDataReader(sql);
-        while(odr2.Read())
+        System.Data.OleDb.OleDbDataReader da_lei_odr = global::da_lei.OleDbHelper4.GetDataReader(sql);
+        while(da_lei_odr.Read())
         {
             if(di_ji_tiao == 0)
             {
@@ -274,18 +274,18 @@ public class gou_wu_dai_Default : PublicClass, System.Web.SessionState.IRequires
                     da_lei_biao_qian += "<div class=\"c_d_d_l_yuan_su\"><a href=\"../../../../?da_lei=0\">全部特卖</a></div>";
                 }
             }
-            if(this.da_lei == odr2["id"].ToString())
+            if(this.da_lei == da_lei_odr["id"].ToString())
             {
-                da_lei_biao_qian += "<div class=\"c_d_d_l_yuan_su2\"><div class=\"c_d_d_l_y_s2_nei\"><a href=\"../../../../?da_lei=" + odr2["id"].ToString() + "\">" + odr2["fen_lei_ming"].ToString() + "</a></div></div>"; //被选择时显示不同的颜色
+                da_lei_biao_qian += "<div class=\"c_d_d_l_yuan_su2\"><div class=\"c_d_d_l_y_s2_nei\"><a href=\"../../../../?da_lei=" + da_lei_odr["id"].ToString() + "\">" + da_lei_odr["fen_lei_ming"].ToString() + "</a></div></div>"; //被选择时显示不同的颜色
             }
             else
             {
-                da_lei_biao_qian += "<div class=\"c_d_d_l_yuan_su\"><a href=\"../../../../?da_lei=" + odr2["id"].ToString() + "\">" + odr2["fen_lei_ming"].ToString() + "</a></div>";
+                da_lei_biao_qian += "<div class=\"c_d_d_l_yuan_su\"><a href=\"../../../../?da_lei=" + da_lei_odr["id"].ToString() + "\">" + da_lei_odr["fen_lei_ming"].ToString() + "</a></div>";
             }
             di_ji_tiao ++;
         }
-        odr2.Close();
-        odr2.Dispose();
+        da_lei_odr.Close();
+        da_lei_odr.Dispose();
         global::da_lei.OleDbHelper4.Close();
         pageStr = pageStr.Replace("{$da_lei_biao_qian}", da_lei_biao_qian);
         // 品牌
@@ -304,32 +304,32 @@ public class gou_wu_dai_Default : PublicClass, System.Web.SessionState.IRequires
             wu = "style=\"display: none;\"";
             wu_xiao_shi = "";
         }
-        String hou_tai_str_a = "";
-        hou_tai_str_a += "<div class=\"c_d_z_l_hang1\" id=\"pp_a1\" " + wu + ">";
-        hou_tai_str_a += "<div class=\"c_d_z_l_h_zuo\">按品牌筛选</div>";
-        hou_tai_str_a += "<div class=\"c_d_z_l_h_zhong\">";
+        String pin_pai_shou_qi_html = "";
+        pin_pai_shou_qi_html += "<div class=\"c_d_z_l_hang1\" id=\"pp_a1\" " + wu + ">";
+        pin_pai_shou_qi_html += "<div class=\"c_d_z_l_h_zuo\">按品牌筛选</div>";
+        pin_pai_shou_qi_html += "<div class=\"c_d_z_l_h_zhong\">";
         
-        String hou_tai_str_b = ""; // 原循环生成区里的
-        hou_tai_str_b += "<div class=\"c_d_z_l_hang1\" id=\"pp_b1\" " + wu_xiao_shi + ">";
-        hou_tai_str_b += "<div class=\"c_d_z_l_h_zuo\">按品牌筛选</div>";
-        hou_tai_str_b += "<div class=\"c_d_z_l_h_zhong\">";
+        String pin_pai_quan_bu_html = ""; // 原循环生成区里的
+        pin_pai_quan_bu_html += "<div class=\"c_d_z_l_hang1\" id=\"pp_b1\" " + wu_xiao_shi + ">";
+        pin_pai_quan_bu_html += "<div class=\"c_d_z_l_h_zuo\">按品牌筛选</div>";
+        pin_pai_quan_bu_html += "<div class=\"c_d_z_l_h_zhong\">";
         
-        String gee_pin_pai = "";
-        String gee_pin_pai_2 = "";
+        String pin_pai_ming_lei_ji = "";
+        String pin_pai_ming_ben_hang = "";
         Int32 di_ji_ye = 0;
         sql = "select id,fen_lei_ming from [pin_pai]" + shai_xuan_tiao_jian + "order by id asc";
-        System.Data.OleDb.OleDbDataReader odr3 = global::pin_pai.OleDbHelper6.GetDataReader(sql);
-        while(odr3.Read())
+        System.Data.OleDb.OleDbDataReader pin_pai_odr = global::pin_pai.OleDbHelper6.GetDataReader(sql);
+        while(pin_pai_odr.Read())
         {
-            if(gee_pin_pai.Length < 52)
+            if(pin_pai_ming_lei_ji.Length < 52)
             {
-                if(this.pin_pai == odr3["id"].ToString())
+                if(this.pin_pai == pin_pai_odr["id"].ToString())
                 {
-                    hou_tai_str_a += "<div class=\"c_d_z_l_h_bei_dian\"><a href=\"../../../../?da_lei=" + this.da_lei + "&pin_pai=" + odr3["id"].ToString() + "&zhan_kai_zi_lei=ok\">" + odr3["fen_lei_ming"].ToString() + "</a></div>";
+                    pin_pai_shou_qi_html += "<div class=\"c_d_z_l_h_bei_dian\"><a href=\"../../../../?da_lei=" + this.da_lei + "&pin_pai=" + pin_pai_odr["id"].ToString() + "&zhan_kai_zi_lei=ok\">" + pin_pai_odr["fen_lei_ming"].ToString() + "</a></div>";
                 }
                 else
                 {
-                    hou_tai_str_a += "<div class=\"c_d_z_l_h_dai_dian\"><a href=\"../../../../?da_lei=" + this.da_lei + "&pin_pai=" + odr3["id"].ToString() + "&zhan_kai_zi_lei=ok\">" + odr3["fen_lei_ming"].ToString() + "</a></div>";
+                    pin_pai_shou_qi_html += "<div class=\"c_d_z_l_h_dai_dian\"><a href=\"../../../../?da_lei=" + this.da_lei + "&pin_pai=" + pin_pai_odr["id"].ToString() + "&zhan_kai_zi_lei=ok\">" + pin_pai_odr["fen_lei_ming"].ToString() + "</a></div>";
                 }
             }
             else
@@ -337,43 +337,43 @@ public class gou_wu_dai_Default : PublicClass, System.Web.SessionState.IRequires
                 wu = "ok";
             }
 
-            if(this.pin_pai == odr3["id"].ToString())
+            if(this.pin_pai == pin_pai_odr["id"].ToString())
             {
-                hou_tai_str_b += "<div class=\"c_d_z_l_h_bei_dian\"><a href=\"../../../../?da_lei=" + this.da_lei + "&pin_pai=" + odr3["id"].ToString() + "&pin_pai_geng_duo=ok&zhan_kai_zi_lei=ok\">" + odr3["fen_lei_ming"].ToString() + "</a></div>";
+                pin_pai_quan_bu_html += "<div class=\"c_d_z_l_h_bei_dian\"><a href=\"../../../../?da_lei=" + this.da_lei + "&pin_pai=" + pin_pai_odr["id"].ToString() + "&pin_pai_geng_duo=ok&zhan_kai_zi_lei=ok\">" + pin_pai_odr["fen_lei_ming"].ToString() + "</a></div>";
             }
             else
             {
-                hou_tai_str_b += "<div class=\"c_d_z_l_h_dai_dian\"><a href=\"../../../../?da_lei=" + this.da_lei + "&pin_pai=" + odr3["id"].ToString() + "&pin_pai_geng_duo=ok&zhan_kai_zi_lei=ok\">" + odr3["fen_lei_ming"].ToString() + "</a></div>";
+                pin_pai_quan_bu_html += "<div class=\"c_d_z_l_h_dai_dian\"><a href=\"../../../../?da_lei=" + this.da_lei + "&pin_pai=" + pin_pai_odr["id"].ToString() + "&pin_pai_geng_duo=ok&zhan_kai_zi_lei=ok\">" + pin_pai_odr["fen_lei_ming"].ToString() + "</a></div>";
             }
-            if((gee_pin_pai_2.Length > 52) && (di_ji_ye == 0))
+            if((pin_pai_ming_ben_hang.Length > 52) && (di_ji_ye == 0))
             {
                 di_ji_ye ++;
-                gee_pin_pai_2 = "";
-                hou_tai_str_b += "</div>";
-                hou_tai_str_b += "<div class=\"c_d_z_l_h_zhong2\">";
+                pin_pai_ming_ben_hang = "";
+                pin_pai_quan_bu_html += "</div>";
+                pin_pai_quan_bu_html += "<div class=\"c_d_z_l_h_zhong2\">";
             }
-            if(gee_pin_pai_2.Length > 62)
+            if(pin_pai_ming_ben_hang.Length > 62)
             {
-                gee_pin_pai_2 = "";
-                hou_tai_str_b += "</div>";
-                hou_tai_str_b += "<div class=\"c_d_z_l_h_zhong2\">";
+                pin_pai_ming_ben_hang = "";
+                pin_pai_quan_bu_html += "</div>";
+                pin_pai_quan_bu_html += "<div class=\"c_d_z_l_h_zhong2\">";
             }
-            gee_pin_pai += odr3["fen_lei_ming"].ToString();
-            gee_pin_pai_2 += odr3["fen_lei_ming"].ToString();
+            pin_pai_ming_lei_ji += pin_pai_odr["fen_lei_ming"].ToString();
+            pin_pai_ming_ben_hang += pin_pai_odr["fen_lei_ming"].ToString();
         }
-        odr3.Close();
-        odr3.Dispose();
+        pin_pai_odr.Close();
+        pin_pai_odr.Dispose();
         global::pin_pai.OleDbHelper6.Close();
-        hou_tai_str_a += "</div>";
+        pin_pai_shou_qi_html += "</div>";
         if(wu == "ok") // 为真就输出
         {
-            hou_tai_str_a += "<div class=\"c_d_z_l_h_you1\"><a href=\"javascript:dian_ji_pin_pai('1');\"  target=_top>查看更多</a></div>";
+            pin_pai_shou_qi_html += "<div class=\"c_d_z_l_h_you1\"><a href=\"javascript:dian_ji_pin_pai('1');\"  target=_top>查看更多</a></div>";
         }
-        hou_tai_str_a += "</div>";
-        hou_tai_str_b += "</div>";
-        hou_tai_str_b += "<div class=\"c_d_z_l_h_you2\"><a href=\"javascript:dian_ji_pin_pai('1');\" target=_top>收起更多</a></div>";
-        hou_tai_str_b += "</div>";
-        pin_pai_biao_qian = hou_tai_str_a + hou_tai_str_b;
+        pin_pai_shou_qi_html += "</div>";
+        pin_pai_quan_bu_html += "</div>";
+        pin_pai_quan_bu_html += "<div class=\"c_d_z_l_h_you2\"><a href=\"javascript:dian_ji_pin_pai('1');\" target=_top>收起更多</a></div>";
+        pin_pai_quan_bu_html += "</div>";
+        pin_pai_biao_qian = pin_pai_shou_qi_html + pin_pai_quan_bu_html;
         pageStr = pageStr.Replace("{$pin_pai_biao_qian}", pin_pai_biao_qian);
         
         // 子类
@@ -385,32 +385,32 @@ public class gou_wu_dai_Default : PublicClass, System.Web.SessionState.IRequires
             wu_2 = "style=\"display: none;\"";
             wu_xiao_shi_2 = "";
         }
-        String hou_tai_str_c = "";
-        hou_tai_str_c += "<div class=\"c_d_z_l_hang1\" id=\"pp_a2\" " + wu_2 + ">";
-        hou_tai_str_c += "<div class=\"c_d_z_l_h_zuo\">按子类筛选</div>";
-        hou_tai_str_c += "<div class=\"c_d_z_l_h_zhong\">";
+        String zi_lei_shou_qi_html = "";
+        zi_lei_shou_qi_html += "<div class=\"c_d_z_l_hang1\" id=\"pp_a2\" " + wu_2 + ">";
+        zi_lei_shou_qi_html += "<div class=\"c_d_z_l_h_zuo\">按子类筛选</div>";
+        zi_lei_shou_qi_html += "<div class=\"c_d_z_l_h_zhong\">";
         
-        String hou_tai_str_d = ""; // 原循环生成区里的
-        hou_tai_str_d += "<div class=\"c_d_z_l_hang1\" id=\"pp_b2\" " + wu_xiao_shi_2 + ">";
-        hou_tai_str_d += "<div class=\"c_d_z_l_h_zuo\">按子类筛选</div>";
-        hou_tai_str_d += "<div class=\"c_d_z_l_h_zhong\">";
+        String zi_lei_quan_bu_html = ""; // 原循环生成区里的
+        zi_lei_quan_bu_html += "<div class=\"c_d_z_l_hang1\" id=\"pp_b2\" " + wu_xiao_shi_2 + ">";
+        zi_lei_quan_bu_html += "<div class=\"c_d_z_l_h_zuo\">按子类筛选</div>";
+        zi_lei_quan_bu_html += "<div class=\"c_d_z_l_h_zhong\">";
         
-        String gee_zi_lei = "";
-        String gee_zi_lei_2 = "";
+        String zi_lei_ming_lei_ji = "";
+        String zi_lei_ming_ben_hang = "";
         Int32 di_ji_ye_2 = 0;
         sql = "select id,fen_lei_ming from [zi_lei]" + shai_xuan_tiao_jian + "order by id asc";
-        System.Data.OleDb.OleDbDataReader odr4 = global::zi_lei.OleDbHelper5.GetDataReader(sql);
-        while(odr4.Read())
+        System.Data.OleDb.OleDbDataReader zi_lei_odr = global::zi_lei.OleDbHelper5.GetDataReader(sql);
+        while(zi_lei_odr.Read())
         {
-            if(gee_zi_lei.Length < 52)
+            if(zi_lei_ming_lei_ji.Length < 52)
             {
-                if(this.zi_lei == odr4["id"].ToString())
+                if(this.zi_lei == zi_lei_odr["id"].ToString())
                 {
-                    hou_tai_str_c += "<div class=\"c_d_z_l_h_bei_dian\"><a href=\"../../../../?da_lei=" + this.da_lei + "&zi_lei=" + odr4["id"].ToString() + "&zhan_kai_zi_lei=ok\">" + odr4["fen_lei_ming"].ToString() + "</a></div>";
+                    zi_lei_shou_qi_html += "<div class=\"c_d_z_l_h_bei_dian\"><a href=\"../../../../?da_lei=" + this.da_lei + "&zi_lei=" + zi_lei_odr["id"].ToString() + "&zhan_kai_zi_lei=ok\">" + zi_lei_odr["fen_lei_ming"].ToString() + "</a></div>";
                 }
                 else
                 {
-                    hou_tai_str_c += "<div class=\"c_d_z_l_h_dai_dian\"><a href=\"../../../../?da_lei=" + this.da_lei + "&zi_lei=" + odr4["id"].ToString() + "&zhan_kai_zi_lei=ok\">" + odr4["fen_lei_ming"].ToString() + "</a></div>";
+                    zi_lei_shou_qi_html += "<div class=\"c_d_z_l_h_dai_dian\"><a href=\"../../../../?da_lei=" + this.da_lei + "&zi_lei=" + zi_lei_odr["id"].ToString() + "&zhan_kai_zi_lei=ok\">" + zi_lei_odr["fen_lei_ming"].ToString() + "</a></div>";
                 }
             }
             else
@@ -418,43 +418,43 @@ public class gou_wu_dai_Default : PublicClass, System.Web.SessionState.IRequires
                 wu_2 = "ok";
             }
 
-            if(this.zi_lei == odr4["id"].ToString())
+            if(this.zi_lei == zi_lei_odr["id"].ToString())
             {
-                hou_tai_str_d += "<div class=\"c_d_z_l_h_bei_dian\"><a href=\"../../../../?da_lei=" + this.da_lei + "&zi_lei=" + odr4["id"].ToString() + "&zi_lei_geng_duo=ok&zhan_kai_zi_lei=ok\">" + odr4["fen_lei_ming"].ToString() + "</a></div>";
+                zi_lei_quan_bu_html += "<div class=\"c_d_z_l_h_bei_dian\"><a href=\"../../../../?da_lei=" + this.da_lei + "&zi_lei=" + zi_lei_odr["id"].ToString() + "&zi_lei_geng_duo=ok&zhan_kai_zi_lei=ok\">" + zi_lei_odr["fen_lei_ming"].ToString() + "</a></div>";
             }
             else
             {
-                hou_tai_str_d += "<div class=\"c_d_z_l_h_dai_dian\"><a href=\"../../../../?da_lei=" + this.da_lei + "&zi_lei=" + odr4["id"].ToString() + "&zi_lei_geng_duo=ok&zhan_kai_zi_lei=ok\">" + odr4["fen_lei_ming"].ToString() + "</a></div>";
+                zi_lei_quan_bu_html += "<div class=\"c_d_z_l_h_dai_dian\"><a href=\"../../../../?da_lei=" + this.da_lei + "&zi_lei=" + zi_lei_odr["id"].ToString() + "&zi_lei_geng_duo=ok&zhan_kai_zi_lei=ok\">" + zi_lei_odr["fen_lei_ming"].ToString() + "</a></div>";
             }
-            if((gee_zi_lei_2.Length > 52) && (di_ji_ye_2 == 0))
+            if((zi_lei_ming_ben_hang.Length > 52) && (di_ji_ye_2 == 0))
             {
                 di_ji_ye_2 ++;
-                gee_zi_lei_2 = "";
-                hou_tai_str_d += "</div>";
-                hou_tai_str_d += "<div class=\"c_d_z_l_h_zhong2\">";
+                zi_lei_ming_ben_hang = "";
+                zi_lei_quan_bu_html += "</div>";
+                zi_lei_quan_bu_html += "<div class=\"c_d_z_l_h_zhong2\">";
             }
-            if(gee_zi_lei_2.Length > 62)
+            if(zi_lei_ming_ben_hang.Length > 62)
             {
-                gee_zi_lei_2 = "";
-                hou_tai_str_d += "</div>";
-                hou_tai_str_d += "<div class=\"c_d_z_l_h_zhong2\">";
+                zi_lei_ming_ben_hang = "";
+                zi_lei_quan_bu_html += "</div>";
+                zi_lei_quan_bu_html += "<div class=\"c_d_z_l_h_zhong2\">";
             }
-            gee_zi_lei += odr4["fen_lei_ming"].ToString();
-            gee_zi_lei_2 += odr4["fen_lei_ming"].ToString();
+            zi_lei_ming_lei_ji += zi_lei_odr["fen_lei_ming"].ToString();
+            zi_lei_ming_ben_hang += zi_lei_odr["fen_lei_ming"].ToString();
         }
-        odr4.Close();
-        odr4.Dispose();
+        zi_lei_odr.Close();
+        zi_lei_odr.Dispose();
         global::zi_lei.OleDbHelper5.Close();
-        hou_tai_str_c += "</div>";
+        zi_lei_shou_qi_html += "</div>";
         if(wu_2 == "ok") // 为真就输出
         {
-            hou_tai_str_c += "<div class=\"c_d_z_l_h_you1\"><a href=\"javascript:dian_ji_pin_pai('2');\"  target=_top>查看更多</a></div>";
+            zi_lei_shou_qi_html += "<div class=\"c_d_z_l_h_you1\"><a href=\"javascript:dian_ji_pin_pai('2');\"  target=_top>查看更多</a></div>";
         }
-        hou_tai_str_c += "</div>";
-        hou_tai_str_d += "</div>";
-        hou_tai_str_d += "<div class=\"c_d_z_l_h_you2\"><a href=\"javascript:dian_ji_pin_pai('2');\" target=_top>收起更多</a></div>";
-        hou_tai_str_d += "</div>";
-        zi_lei_biao_qian = hou_tai_str_c + hou_tai_str_d;
+        zi_lei_shou_qi_html += "</div>";
+        zi_lei_quan_bu_html += "</div>";
+        zi_lei_quan_bu_html += "<div class=\"c_d_z_l_h_you2\"><a href=\"javascript:dian_ji_pin_pai('2');\" target=_top>收起更多</a></div>";
+        zi_lei_quan_bu_html += "</div>";
+        zi_lei_biao_qian = zi_lei_shou_qi_html + zi_lei_quan_bu_html;
         pageStr = pageStr.Replace("{$zi_lei_biao_qian}", zi_lei_biao_qian);
         
         // 功效
@@ -466,75 +466,75 @@ public class gou_wu_dai_Default : PublicClass, System.Web.SessionState.IRequires
             wu_3 = "style=\"display: none;\"";
             wu_xiao_shi_3 = "";
         }
-        String hou_tai_str_e = "";
-        hou_tai_str_e += "<div class=\"c_d_z_l_hang1\" id=\"pp_a3\" " + wu_3 + ">";
-        hou_tai_str_e += "<div class=\"c_d_z_l_h_zuo\">按功效筛选</div>";
-        hou_tai_str_e += "<div class=\"c_d_z_l_h_zhong\">";
+        String gong_xiao_shou_qi_html = "";
+        gong_xiao_shou_qi_html += "<div class=\"c_d_z_l_hang1\" id=\"pp_a3\" " + wu_3 + ">";
+        gong_xiao_shou_qi_html += "<div class=\"c_d_z_l_h_zuo\">按功效筛选</div>";
+        gong_xiao_shou_qi_html += "<div class=\"c_d_z_l_h_zhong\">";
         
-        String hou_tai_str_f = ""; // 原循环生成区里的
-        hou_tai_str_f += "<div class=\"c_d_z_l_hang1\" id=\"pp_b3\" " + wu_xiao_shi_3 + ">";
-        hou_tai_str_f += "<div class=\"c_d_z_l_h_zuo\">按功效筛选</div>";
-        hou_tai_str_f += "<div class=\"c_d_z_l_h_zhong\">";
+        String gong_xiao_quan_bu_html = ""; // 原循环生成区里的
+        gong_xiao_quan_bu_html += "<div class=\"c_d_z_l_hang1\" id=\"pp_b3\" " + wu_xiao_shi_3 + ">";
+        gong_xiao_quan_bu_html += "<div class=\"c_d_z_l_h_zuo\">按功效筛选</div>";
+        gong_xiao_quan_bu_html += "<div class=\"c_d_z_l_h_zhong\">";
         
-        String gee_gong_xiao = "";
-        String gee_gong_xiao_2 = "";
+        String gong_xiao_ming_lei_ji = "";
+        String gong_xiao_ming_ben_hang = "";
         Int32 di_ji_ye_3 = 0;
         sql = "select id,fen_lei_ming from [gong_xiao]" + shai_xuan_tiao_jian + "order by id asc";
-        System.Data.OleDb.OleDbDataReader odr5 = global::gong_xiao.OleDbHelper7.GetDataReader(sql);
-        while(odr5.Read())
+        System.Data.OleDb.OleDbDataReader gong_xiao_odr = global::gong_xiao.OleDbHelper7.GetDataReader(sql);
+        while(gong_xiao_odr.Read())
         {
-            if(gee_gong_xiao.Length < 52)
+            if(gong_xiao_ming_lei_ji.Length < 52)
             {
-                if(this.gong_xiao == odr5["id"].ToString())
+                if(this.gong_xiao == gong_xiao_odr["id"].ToString())
                 {
-                    hou_tai_str_e += "<div class=\"c_d_z_l_h_bei_dian\"><a href=\"../../../../?da_lei=" + this.da_lei + "&gong_xiao=" + odr5["id"].ToString() + "&zhan_kai_zi_lei=ok\">" + odr5["fen_lei_ming"].ToString() + "</a></div>";
+                    gong_xiao_shou_qi_html += "<div class=\"c_d_z_l_h_bei_dian\"><a href=\"../../../../?da_lei=" + this.da_lei + "&gong_xiao=" + gong_xiao_odr["id"].ToString() + "&zhan_kai_zi_lei=ok\">" + gong_xiao_odr["fen_lei_ming"].ToString() + "</a></div>";
                 }
                 else
                 {
-                    hou_tai_str_e += "<div class=\"c_d_z_l_h_dai_dian\"><a href=\"../../../../?da_lei=" + this.da_lei + "&gong_xiao=" + odr5["id"].ToString() + "&zhan_kai_zi_lei=ok\">" + odr5["fen_lei_ming"].ToString() + "</a></div>";
+                    gong_xiao_shou_qi_html += "<div class=\"c_d_z_l_h_dai_dian\"><a href=\"../../../../?da_lei=" + this.da_lei + "&gong_xiao=" + gong_xiao_odr["id"].ToString() + "&zhan_kai_zi_lei=ok\">" + gong_xiao_odr["fen_lei_ming"].ToString() + "</a></div>";
                 }
             }
             else
             {
                 wu_3 = "ok";
             }
-            if(this.gong_xiao == odr5["id"].ToString())
+            if(this.gong_xiao == gong_xiao_odr["id"].ToString())
             {
-                hou_tai_str_f += "<div class=\"c_d_z_l_h_bei_dian\"><a href=\"../../../../?da_lei=" + this.da_lei + "&gong_xiao=" + odr5["id"].ToString() + "&gong_xiao_geng_duo=ok&zhan_kai_zi_lei=ok\">" + odr5["fen_lei_ming"].ToString() + "</a></div>";
+                gong_xiao_quan_bu_html += "<div class=\"c_d_z_l_h_bei_dian\"><a href=\"../../../../?da_lei=" + this.da_lei + "&gong_xiao=" + gong_xiao_odr["id"].ToString() + "&gong_xiao_geng_duo=ok&zhan_kai_zi_lei=ok\">" + gong_xiao_odr["fen_lei_ming"].ToString() + "</a></div>";
             }
             else
             {
-                hou_tai_str_f += "<div class=\"c_d_z_l_h_dai_dian\"><a href=\"../../../../?da_lei=" + this.da_lei + "&gong_xiao=" + odr5["id"].ToString() + "&gong_xiao_geng_duo=ok&zhan_kai_zi_lei=ok\">" + odr5["fen_lei_ming"].ToString() + "</a></div>";
+                gong_xiao_quan_bu_html += "<div class=\"c_d_z_l_h_dai_dian\"><a href=\"../../../../?da_lei=" + this.da_lei + "&gong_xiao=" + gong_xiao_odr["id"].ToString() + "&gong_xiao_geng_duo=ok&zhan_kai_zi_lei=ok\">" + gong_xiao_odr["fen_lei_ming"].ToString() + "</a></div>";
             }
-            if((gee_gong_xiao_2.Length > 52) && (di_ji_ye_3 == 0))
+            if((gong_xiao_ming_ben_hang.Length > 52) && (di_ji_ye_3 == 0))
             {
                 di_ji_ye_3 ++;
-                gee_gong_xiao_2 = "";
-                hou_tai_str_f += "</div>";
-                hou_tai_str_f += "<div class=\"c_d_z_l_h_zhong2\">";
+                gong_xiao_ming_ben_hang = "";
+                gong_xiao_quan_bu_html += "</div>";
+                gong_xiao_quan_bu_html += "<div class=\"c_d_z_l_h_zhong2\">";
             }
-            if(gee_gong_xiao_2.Length > 62)
+            if(gong_xiao_ming_ben_hang.Length > 62)
             {
-                gee_gong_xiao_2 = "";
-                hou_tai_str_f += "</div>";
-                hou_tai_str_f += "<div class=\"c_d_z_l_h_zhong2\">";
+                gong_xiao_ming_ben_hang = "";
+                gong_xiao_quan_bu_html += "</div>";
+                gong_xiao_quan_bu_html += "<div class=\"c_d_z_l_h_zhong2\">";
             }
-            gee_gong_xiao += odr5["fen_lei_ming"].ToString();
-            gee_gong_xiao_2 += odr5["fen_lei_ming"].ToString();
+            gong_xiao_ming_lei_ji += gong_xiao_odr["fen_lei_ming"].ToString();
+            gong_xiao_ming_ben_hang += gong_xiao_odr["fen_lei_ming"].ToString();
         }
-        odr5.Close();
-        odr5.Dispose();
+        gong_xiao_odr.Close();
+        gong_xiao_odr.Dispose();
         global::gong_xiao.OleDbHelper7.Close();
-        hou_tai_str_e += "</div>";
+        gong_xiao_shou_qi_html += "</div>";
         if(wu_3 == "ok") // 为真就输出
         {
-            hou_tai_str_e += "<div class=\"c_d_z_l_h_you1\"><a href=\"javascript:dian_ji_pin_pai('3');\"  target=_top>查看更多</a></div>";
+            gong_xiao_shou_qi_html += "<div class=\"c_d_z_l_h_you1\"><a href=\"javascript:dian_ji_pin_pai('3');\"  target=_top>查看更多</a></div>";
         }
-        hou_tai_str_e += "</div>";
-        hou_tai_str_f += "</div>";
-        hou_tai_str_f += "<div class=\"c_d_z_l_h_you2\"><a href=\"javascript:dian_ji_pin_pai('3');\" target=_top>收起更多</a></div>";
-        hou_tai_str_f += "</div>";
-        gong_xiao_biao_qian = hou_tai_str_e + hou_tai_str_f;
+        gong_xiao_shou_qi_html += "</div>";
+        gong_xiao_quan_bu_html += "</div>";
+        gong_xiao_quan_bu_html += "<div class=\"c_d_z_l_h_you2\"><a href=\"javascript:dian_ji_pin_pai('3');\" target=_top>收起更多</a></div>";
+        gong_xiao_quan_bu_html += "</div>";
+        gong_xiao_biao_qian = gong_xiao_shou_qi_html + gong_xiao_quan_bu_html;
         pageStr = pageStr.Replace("{$gong_xiao_biao_qian}", gong_xiao_biao_qian);
         
         // 展开子类按钮处理
@@ -570,9 +570,9 @@ public class gou_wu_dai_Default : PublicClass, System.Web.SessionState.IRequires
         }
         string an_zhao_shen_me_pai_xu = "id";
         string pai_xu_fang_shi = "desc";
-        string[] str = xin_xi_lie_biao_fen_ye(cha_xun_tiao_jian, an_zhao_shen_me_pai_xu, pai_xu_fang_shi, zhi_zuo_url("ye", "{$di_ji_ye}"));
-        pageStr = pageStr.Replace("{$xin_xi_lie_biao}", str[0]);
-        pageStr = pageStr.Replace("{$fen_ye_lan}", str[1]);
+        string[] xin_xi_lie_biao = xin_xi_lie_biao_fen_ye(cha_xun_tiao_jian, an_zhao_shen_me_pai_xu, pai_xu_fang_shi, zhi_zuo_url("ye", "{$di_ji_ye}"));
+        pageStr = pageStr.Replace("{$xin_xi_lie_biao}", xin_xi_lie_biao[0]);
+        pageStr = pageStr.Replace("{$fen_ye_lan}", xin_xi_lie_biao[1]);
         // 总金额
         String jin_e_str = ji_suan_gou_wu_dai_zong_jin_e(hui_yuan_id);
         pageStr = pageStr.Replace("{$zong_jin_e}", jin_e_str.Split(',')[0]);
@@ -589,11 +589,11 @@ public class gou_wu_dai_Default : PublicClass, System.Web.SessionState.IRequires
 
         // 文字链接栏
         sql = "select top 30 link_ming,link_url from [link] where lian_jie_lei_xing = 0";
-        System.Data.OleDb.OleDbDataReader odr7 = guang_li_yuan.OleDbHelper2.GetDataReader(sql);
+        System.Data.OleDb.OleDbDataReader wen_zi_link_odr = guang_li_yuan.OleDbHelper2.GetDataReader(sql);
         String wen_zi_link_hang = "<div class=\"di_nei_rong\">";
         String wen_zi_link_heng_xiang_changdu = "";
         Int32 zi_fu = 0;
-        while(odr7.Read())
+        while(wen_zi_link_odr.Read())
         {
             if(wen_zi_link_heng_xiang_changdu.Length > 60)
             {
@@ -607,22 +607,22 @@ public class gou_wu_dai_Default : PublicClass, System.Web.SessionState.IRequires
             {
                 wen_zi_link_hang += "<div class=\"you_qing_link\">";
             }
-            wen_zi_link_heng_xiang_changdu += odr7["link_ming"].ToString();
-            wen_zi_link_hang += "<a href=\"" + odr7["link_url"].ToString() + "\" target=\"_blank\">" + odr7["link_ming"].ToString() + "</a></div>";
+            wen_zi_link_heng_xiang_changdu += wen_zi_link_odr["link_ming"].ToString();
+            wen_zi_link_hang += "<a href=\"" + wen_zi_link_odr["link_url"].ToString() + "\" target=\"_blank\">" + wen_zi_link_odr["link_ming"].ToString() + "</a></div>";
             zi_fu ++;
         }
-        odr7.Close();
-        odr7.Dispose();
+        wen_zi_link_odr.Close();
+        wen_zi_link_odr.Dispose();
         guang_li_yuan.OleDbHelper2.Close();
         wen_zi_link_hang += "</div>";
         pageStr = pageStr.Replace("{$wen_zi_link_hang}", wen_zi_link_hang);
         
         // 图片链接栏
         sql = "select link_ming,link_url,tu_pian_url from [link] where lian_jie_lei_xing = 1";
-        System.Data.OleDb.OleDbDataReader odr8 = guang_li_yuan.OleDbHelper2.GetDataReader(sql);
+        System.Data.OleDb.OleDbDataReader tu_pian_link_odr = guang_li_yuan.OleDbHelper2.GetDataReader(sql);
         String tu_pian_link_hang = "<div class=\"di_nei_rong\">";
         Int32 tu_pian_link_heng_xiang_changdu = 0;
-        while(odr8.Read())
+        while(tu_pian_link_odr.Read())
         {
             if(tu_pian_link_heng_xiang_changdu == 0)
             {
@@ -635,11 +635,11 @@ public class gou_wu_dai_Default : PublicClass, System.Web.SessionState.IRequires
             {
                 break;
             }
-            tu_pian_link_hang += "<a href=\"" + odr8["link_url"].ToString() + "\" target=\"_blank\"><img src=\"" + odr8["tu_pian_url"].ToString() + "\" width=\"88\" height=\"31\" border=\"0\" alt=\"" + odr8["link_ming"].ToString() + "\"></a></div>";
+            tu_pian_link_hang += "<a href=\"" + tu_pian_link_odr["link_url"].ToString() + "\" target=\"_blank\"><img src=\"" + tu_pian_link_odr["tu_pian_url"].ToString() + "\" width=\"88\" height=\"31\" border=\"0\" alt=\"" + tu_pian_link_odr["link_ming"].ToString() + "\"></a></div>";
             tu_pian_link_heng_xiang_changdu ++;
         }
-        odr8.Close();
-        odr8.Dispose();
+        tu_pian_link_odr.Close();
+        tu_pian_link_odr.Dispose();
         guang_li_yuan.OleDbHelper2.Close();
         tu_pian_link_hang += "</div>";
         pageStr = pageStr.Replace("{$tu_pian_link_hang}", tu_pian_link_hang);
@@ -648,60 +648,60 @@ public class gou_wu_dai_Default : PublicClass, System.Web.SessionState.IRequires
         // 实用标志
         String shi_yong_bang_zu_biao_qian = "";
         sql = "select top 5 id,biao_ti from [shi_yong_bang_zu]  order by id asc";
-        System.Data.OleDb.OleDbDataReader odr9 = shi_yong_bang_zu.OleDbHelper10.GetDataReader(sql);
-        while(odr9.Read())
+        System.Data.OleDb.OleDbDataReader shi_yong_bang_zu_odr = shi_yong_bang_zu.OleDbHelper10.GetDataReader(sql);
+        while(shi_yong_bang_zu_odr.Read())
         {
             shi_yong_bang_zu_biao_qian += "<div class=\"di_h_y_l_hang\">";
-            shi_yong_bang_zu_biao_qian += "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../sybz/n" + odr9["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(odr9["biao_ti"].ToString(), 10) + "</a>";
+            shi_yong_bang_zu_biao_qian += "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../sybz/n" + shi_yong_bang_zu_odr["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(shi_yong_bang_zu_odr["biao_ti"].ToString(), 10) + "</a>";
             shi_yong_bang_zu_biao_qian += "</div>";
         }
-        odr9.Close();
-        odr9.Dispose();
+        shi_yong_bang_zu_odr.Close();
+        shi_yong_bang_zu_odr.Dispose();
         shi_yong_bang_zu.OleDbHelper10.Close();
         pageStr = pageStr.Replace("{$shi_yong_bang_zu_biao_qian}", shi_yong_bang_zu_biao_qian);
         
         // 售后服务
         String shou_hou_fu_wu_biao_qian = "";
         sql = "select top 5 id,biao_ti from [shou_hou_fu_wu]  order by id asc";
-        System.Data.OleDb.OleDbDataReader odr10 = shou_hou_fu_wu.OleDbHelper11.GetDataReader(sql);
-        while(odr10.Read())
+        System.Data.OleDb.OleDbDataReader shou_hou_fu_wu_odr = shou_hou_fu_wu.OleDbHelper11.GetDataReader(sql);
+        while(shou_hou_fu_wu_odr.Read())
         {
             shou_hou_fu_wu_biao_qian += "<div class=\"di_h_y_l_hang\">";
-            shou_hou_fu_wu_biao_qian += "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../shfw/n" + odr10["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(odr10["biao_ti"].ToString(), 10) + "</a>";
+            shou_hou_fu_wu_biao_qian += "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../shfw/n" + shou_hou_fu_wu_odr["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(shou_hou_fu_wu_odr["biao_ti"].ToString(), 10) + "</a>";
             shou_hou_fu_wu_biao_qian += "</div>";
         }
-        odr10.Close();
-        odr10.Dispose();
+        shou_hou_fu_wu_odr.Close();
+        shou_hou_fu_wu_odr.Dispose();
         shou_hou_fu_wu.OleDbHelper11.Close();
         pageStr = pageStr.Replace("{$shou_hou_fu_wu_biao_qian}", shou_hou_fu_wu_biao_qian);
         
         // 获取更新
         String huo_qu_geng_xin_biao_qian = "";
         sql = "select top 5 id,biao_ti from [huo_qu_geng_xin]  order by id asc";
-        System.Data.OleDb.OleDbDataReader odr11 = huo_qu_geng_xin.OleDbHelper12.GetDataReader(sql);
-        while(odr11.Read())
+        System.Data.OleDb.OleDbDataReader huo_qu_geng_xin_odr = huo_qu_geng_xin.OleDbHelper12.GetDataReader(sql);
+        while(huo_qu_geng_xin_odr.Read())
         {
             huo_qu_geng_xin_biao_qian += "<div class=\"di_h_y_l_hang\">";
-            huo_qu_geng_xin_biao_qian += "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../hqgx/n" + odr11["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(odr11["biao_ti"].ToString(), 10) + "</a>";
+            huo_qu_geng_xin_biao_qian += "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../hqgx/n" + huo_qu_geng_xin_odr["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(huo_qu_geng_xin_odr["biao_ti"].ToString(), 10) + "</a>";
             huo_qu_geng_xin_biao_qian += "</div>";
         }
-        odr11.Close();
-        odr11.Dispose();
+        huo_qu_geng_xin_odr.Close();
+        huo_qu_geng_xin_odr.Dispose();
         huo_qu_geng_xin.OleDbHelper12.Close();
         pageStr = pageStr.Replace("{$huo_qu_geng_xin_biao_qian}", huo_qu_geng_xin_biao_qian);
         
         // 关于我们
         String guan_yu_wo_men_biao_qian = "";
         sql = "select top 5 id,biao_ti from [guan_yu_wo_men]  order by id asc";
-        System.Data.OleDb.OleDbDataReader odr12 = guan_yu_wo_men.OleDbHelper14.GetDataReader(sql);
-        while(odr12.Read())
+        System.Data.OleDb.OleDbDataReader guan_yu_wo_men_odr = guan_yu_wo_men.OleDbHelper14.GetDataReader(sql);
+        while(guan_yu_wo_men_odr.Read())
         {
             guan_yu_wo_men_biao_qian += "<div class=\"di_h_y_l_hang\">";
-            guan_yu_wo_men_biao_qian += "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../gywm/n" + odr12["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(odr12["biao_ti"].ToString(), 10) + "</a>";
+            guan_yu_wo_men_biao_qian += "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../gywm/n" + guan_yu_wo_men_odr["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(guan_yu_wo_men_odr["biao_ti"].ToString(), 10) + "</a>";
             guan_yu_wo_men_biao_qian += "</div>";
         }
-        odr12.Close();
-        odr12.Dispose();
+        guan_yu_wo_men_odr.Close();
+        guan_yu_wo_men_odr.Dispose();
         guan_yu_wo_men.OleDbHelper14.Close();
         pageStr = pageStr.Replace("{$guan_yu_wo_men_biao_qian}", guan_yu_wo_men_biao_qian);
         
@@ -713,7 +713,7 @@ public class gou_wu_dai_Default : PublicClass, System.Web.SessionState.IRequires
     /// </summary>
     public String[] xin_xi_lie_biao_fen_ye(String cha_xun_tiao_jian, String an_zhao_shen_me_pai_xu, String pai_xu_fang_shi, String fen_ye_url)
     {
-        String[] str = new String[2]{"",""};
+        String[] jie_guo = new String[2]{"",""};
         int zhi = 0;
         string zhi_str = "";
         zhi_str = dang_qian_ye_ma(Request.QueryString["ye"]);
@@ -722,73 +722,72 @@ public class gou_wu_dai_Default : PublicClass, System.Web.SessionState.IRequires
         {
             zhi_str = "1";
         }
-        int dang_qian_yeshu = Convert.ToInt32(zhi_str); // 当前页数
-        int meiye_xianshi_jilu = 10; // 每页显示录数
-        int kaishihang = (dang_qian_yeshu - 1) * meiye_xianshi_jilu; // 开始行
+        int dang_qian_ye_shu = Convert.ToInt32(zhi_str); // 当前页数
+        int mei_ye_xian_shi_ji_lu = 10; // 每页显示录数
+        int kai_shi_hang = (dang_qian_ye_shu - 1) * mei_ye_xian_shi_ji_lu; // 开始行
         zhi_str = "select top 666 id,sp_id,sp_ming_cheng,sp_tu_pian,xian_jia,yuan_jia,zong_shu,chi_ma_ming from [gou_wu_dai] " + cha_xun_tiao_jian + " order by " + an_zhao_shen_me_pai_xu + " " + pai_xu_fang_shi + "";
-        DataTable dt_1 = gou_wu_dai.OleDbHelper19.GetDataSet(zhi_str).Tables[0];
-        int ji_lu_zong_shu = dt_1.Rows.Count; // 记录总数
-        int jieshuhang; // 结束行
+        DataTable gou_wu_dai_biao = gou_wu_dai.OleDbHelper19.GetDataSet(zhi_str).Tables[0];
+        int ji_lu_zong_shu = gou_wu_dai_biao.Rows.Count; // 记录总数
+        int jie_shu_hang; // 结束行
         // 判断结束行
-        if((kaishihang + meiye_xianshi_jilu) > dt_1.Rows.Count)
+        if((kai_shi_hang + mei_ye_xian_shi_ji_lu) > gou_wu_dai_biao.Rows.Count)
         {
-            jieshuhang = dt_1.Rows.Count;
+            jie_shu_hang = gou_wu_dai_biao.Rows.Count;
         }else
         {
-            jieshuhang = kaishihang + meiye_xianshi_jilu;
+            jie_shu_hang = kai_shi_hang + mei_ye_xian_shi_ji_lu;
         }
-        string[] htmlstr = str;
-        htmlstr[0] += "<table>";
+        jie_guo[0] += "<table>";
         Int32 zi_ce_lue_shu = 1;
         String shi_jian = "";
-        for(int i = kaishihang; i < jieshuhang; i++)
+        for(int i = kai_shi_hang; i < jie_shu_hang; i++)
         {
-            if(i < kaishihang + 3)
+            if(i < kai_shi_hang + 3)
             {
-                this.shuo_ming = this.shuo_ming + "," + dt_1.Rows[i]["sp_ming_cheng"].ToString();
+                this.shuo_ming = this.shuo_ming + "," + gou_wu_dai_biao.Rows[i]["sp_ming_cheng"].ToString();
                 if(this.shuo_ming.Length > 80)
                 {
                     this.shuo_ming = this.ti_qu_zi_fu(this.shuo_ming, 80);
                 }
             }
             // 发布时间
-            zhi_str = "select top 1 id,fa_bu_shi_jian from [shang_pin] where id = " + dt_1.Rows[i]["sp_id"].ToString() + "";
-            System.Data.OleDb.OleDbDataReader odr = shang_pin.OleDbHelper8.GetDataReader(zhi_str);
-            if(odr.Read())
+            zhi_str = "select top 1 id,fa_bu_shi_jian from [shang_pin] where id = " + gou_wu_dai_biao.Rows[i]["sp_id"].ToString() + "";
+            System.Data.OleDb.OleDbDataReader sp_odr = shang_pin.OleDbHelper8.GetDataReader(zhi_str);
+            if(sp_odr.Read())
             {
-                shi_jian = odr["fa_bu_shi_jian"].ToString();
+                shi_jian = sp_odr["fa_bu_shi_jian"].ToString();
             }
-            odr.Close();
-            odr.Dispose();
+            sp_odr.Close();
+            sp_odr.Dispose();
             shang_pin.OleDbHelper8.Close();
             // 表-中心
-            htmlstr[0] += "<tr onmouseover=\"className='A'\" onmouseout=\"className='V'\"><td>";
-            htmlstr[0] += "<div class=\"gwd_lie_biao2\">";
-            htmlstr[0] += "<div class=\"gwd_l_b_ming_cheng2\">";
-            htmlstr[0] += "<div class=\"gwd_l_b_m_c2_zuo\">";
-            htmlstr[0] += "<a href=\"../../../../sp" + this.shi_jian_mu_lu(shi_jian) + dt_1.Rows[i]["sp_id"].ToString() + ".html\" target=\"_blank\"><img src=\"" + dt_1.Rows[i]["sp_tu_pian"].ToString() + "\" width=\"50\" height=\"62\" border=\"0\" alt=\"" + dt_1.Rows[i]["sp_ming_cheng"].ToString() + "\"></a>";
-            htmlstr[0] += "</div>";
-            htmlstr[0] += "<div class=\"gwd_l_b_m_c2_you\">" + ti_qu_zi_fu(dt_1.Rows[i]["sp_ming_cheng"].ToString(), 20) + " - " + ti_qu_zi_fu(dt_1.Rows[i]["chi_ma_ming"].ToString(), 5) + "</div>";
-            htmlstr[0] += "</div>";
-            htmlstr[0] += "<div class=\"gwd_l_b_shu_liang2\"><input name=\"shu_liang" + zi_ce_lue_shu + "\" value=\"" + dt_1.Rows[i]["zong_shu"].ToString() + "\" style=\"width:53px;\" type=\"text\" maxlength=5 onKeyUp=\"javascript:liu_1(this,event)\"><input name=\"sp_id" + zi_ce_lue_shu + "\" id=\"sp_id" + zi_ce_lue_shu + "\" type=hidden  value=\"" + dt_1.Rows[i]["id"].ToString() + "\"><input type=\"button\" name=\"button\" value=\"修改数量\" onClick=\"return xiu_gai_shu_liang(" + zi_ce_lue_shu + ");\" class=sub></div>";
-            htmlstr[0] += "<div class=\"gwd_l_b_shu_liang2\">￥" + dt_1.Rows[i]["xian_jia"].ToString() + "</div>";
-            htmlstr[0] += "<div class=\"gwd_l_b_shu_liang2\">￥" + (Convert.ToDouble(dt_1.Rows[i]["xian_jia"].ToString()) * Convert.ToDouble(dt_1.Rows[i]["zong_shu"].ToString())) + "</div>";
-            htmlstr[0] += "<div class=\"gwd_l_b_cao_zuo2\"><a href=\"?xing_wei=shang_chu&gou_wu_dai_id=" + dt_1.Rows[i]["id"].ToString() + "\">删除</a></div>";
-            htmlstr[0] += "</div>";
-            htmlstr[0] += "</td></tr>";
+            jie_guo[0] += "<tr onmouseover=\"className='A'\" onmouseout=\"className='V'\"><td>";
+            jie_guo[0] += "<div class=\"gwd_lie_biao2\">";
+            jie_guo[0] += "<div class=\"gwd_l_b_ming_cheng2\">";
+            jie_guo[0] += "<div class=\"gwd_l_b_m_c2_zuo\">";
+            jie_guo[0] += "<a href=\"../../../../sp" + this.shi_jian_mu_lu(shi_jian) + gou_wu_dai_biao.Rows[i]["sp_id"].ToString() + ".html\" target=\"_blank\"><img src=\"" + gou_wu_dai_biao.Rows[i]["sp_tu_pian"].ToString() + "\" width=\"50\" height=\"62\" border=\"0\" alt=\"" + gou_wu_dai_biao.Rows[i]["sp_ming_cheng"].ToString() + "\"></a>";
+            jie_guo[0] += "</div>";
+            jie_guo[0] += "<div class=\"gwd_l_b_m_c2_you\">" + ti_qu_zi_fu(gou_wu_dai_biao.Rows[i]["sp_ming_cheng"].ToString(), 20) + " - " + ti_qu_zi_fu(gou_wu_dai_biao.Rows[i]["chi_ma_ming"].ToString(), 5) + "</div>";
+            jie_guo[0] += "</div>";
+            jie_guo[0] += "<div class=\"gwd_l_b_shu_liang2\"><input name=\"shu_liang" + zi_ce_lue_shu + "\" value=\"" + gou_wu_dai_biao.Rows[i]["zong_shu"].ToString() + "\" style=\"width:53px;\" type=\"text\" maxlength=5 onKeyUp=\"javascript:liu_1(this,event)\"><input name=\"sp_id" + zi_ce_lue_shu + "\" id=\"sp_id" + zi_ce_lue_shu + "\" type=hidden  value=\"" + gou_wu_dai_biao.Rows[i]["id"].ToString() + "\"><input type=\"button\" name=\"button\" value=\"修改数量\" onClick=\"return xiu_gai_shu_liang(" + zi_ce_lue_shu + ");\" class=sub></div>";
+            jie_guo[0] += "<div class=\"gwd_l_b_shu_liang2\">￥" + gou_wu_dai_biao.Rows[i]["xian_jia"].ToString() + "</div>";
+            jie_guo[0] += "<div class=\"gwd_l_b_shu_liang2\">￥" + (Convert.ToDouble(gou_wu_dai_biao.Rows[i]["xian_jia"].ToString()) * Convert.ToDouble(gou_wu_dai_biao.Rows[i]["zong_shu"].ToString())) + "</div>";
+            jie_guo[0] += "<div class=\"gwd_l_b_cao_zuo2\"><a href=\"?xing_wei=shang_chu&gou_wu_dai_id=" + gou_wu_dai_biao.Rows[i]["id"].ToString() + "\">删除</a></div>";
+            jie_guo[0] += "</div>";
+            jie_guo[0] += "</td></tr>";
             zi_ce_lue_shu ++;
         }
-        dt_1.Dispose();
+        gou_wu_dai_biao.Dispose();
         gou_wu_dai.OleDbHelper19.Close();
-        htmlstr[0] += "</table>";
+        jie_guo[0] += "</table>";
         // 分页区
-        if(ji_lu_zong_shu > meiye_xianshi_jilu)
+        if(ji_lu_zong_shu > mei_ye_xian_shi_ji_lu)
         {
-            htmlstr[1] += "<div class=\"gou_wu_dai_fen_ye\">";
-            htmlstr[1] += this.fen_ye_lan(zhi, meiye_xianshi_jilu, ji_lu_zong_shu, fen_ye_url, 2);
-            htmlstr[1] += "</div>";
+            jie_guo[1] += "<div class=\"gou_wu_dai_fen_ye\">";
+            jie_guo[1] += this.fen_ye_lan(zhi, mei_ye_xian_shi_ji_lu, ji_lu_zong_shu, fen_ye_url, 2);
+            jie_guo[1] += "</div>";
         }
-        return str;
+        return jie_guo;
     }
 
     /// <summary>
@@ -798,115 +797,115 @@ public class gou_wu_dai_Default : PublicClass, System.Web.SessionState.IRequires
     /// <param name="zhi"></param>
     public String zhi_zuo_url(String dang_qian_biao_qian, String zhi)
     {
-        String checkurl = "?";
-        String pdf = ""; // 判断符
+        String url = "?";
+        String fu_hao = ""; // 判断符
         if(dang_qian_biao_qian != "da_lei")
         {
             if(this.da_lei != "0")
             {
-                checkurl = checkurl + pdf + "da_lei=" + this.da_lei;
-                pdf = "&";
+                url = url + fu_hao + "da_lei=" + this.da_lei;
+                fu_hao = "&";
             }
         }
         if(dang_qian_biao_qian != "zi_lei")
         {
             if(this.zi_lei != "0")
             {
-                checkurl = checkurl + pdf + "zi_lei=" + this.zi_lei;
-                pdf = "&";
+                url = url + fu_hao + "zi_lei=" + this.zi_lei;
+                fu_hao = "&";
             }
         }
         if(dang_qian_biao_qian != "pin_pai")
         {
             if(this.pin_pai != "0")
             {
-                checkurl = checkurl + pdf + "pin_pai=" + this.pin_pai;
-                pdf = "&";
+                url = url + fu_hao + "pin_pai=" + this.pin_pai;
+                fu_hao = "&";
             }
         }
         if(dang_qian_biao_qian != "gong_xiao")
         {
             if(this.gong_xiao != "0")
             {
-                checkurl = checkurl + pdf + "gong_xiao=" + this.gong_xiao;
-                pdf = "&";
+                url = url + fu_hao + "gong_xiao=" + this.gong_xiao;
+                fu_hao = "&";
             }
         }
         if(dang_qian_biao_qian != "zhan_kai_zi_lei")
         {
             if(zhan_kai_zi_lei != "0")
             {
-                checkurl = checkurl + pdf + "zhan_kai_zi_lei=" + zhan_kai_zi_lei;
-                pdf = "&";
+                url = url + fu_hao + "zhan_kai_zi_lei=" + zhan_kai_zi_lei;
+                fu_hao = "&";
             }
         }
         if(dang_qian_biao_qian != "zi_lei_geng_duo")
         {
             if(zi_lei_geng_duo != "0")
             {
-                checkurl = checkurl + pdf + "zi_lei_geng_duo=" + zi_lei_geng_duo;
-                pdf = "&";
+                url = url + fu_hao + "zi_lei_geng_duo=" + zi_lei_geng_duo;
+                fu_hao = "&";
             }
         }
         if(dang_qian_biao_qian != "pin_pai_geng_duo")
         {
             if(pin_pai_geng_duo != "0")
             {
-                checkurl = checkurl + pdf + "pin_pai_geng_duo=" + pin_pai_geng_duo;
-                pdf = "&";
+                url = url + fu_hao + "pin_pai_geng_duo=" + pin_pai_geng_duo;
+                fu_hao = "&";
             }
         }
         if(dang_qian_biao_qian != "gong_xiao_geng_duo")
         {
             if(gong_xiao_geng_duo != "0")
             {
-                checkurl = checkurl + pdf + "gong_xiao_geng_duo=" + gong_xiao_geng_duo;
-                pdf = "&";
+                url = url + fu_hao + "gong_xiao_geng_duo=" + gong_xiao_geng_duo;
+                fu_hao = "&";
             }
         }
         if(dang_qian_biao_qian != "pai_xu")
         {
             if(pai_xu != "0")
             {
-                checkurl = checkurl + pdf + "pai_xu=" + pai_xu;
-                pdf = "&";
+                url = url + fu_hao + "pai_xu=" + pai_xu;
+                fu_hao = "&";
             }
         }
         if(dang_qian_biao_qian == "ye")
         {
-            checkurl = checkurl + pdf + "ye=" + zhi;
-            pdf = "&";
+            url = url + fu_hao + "ye=" + zhi;
+            fu_hao = "&";
         }
         if(dang_qian_biao_qian == "da_lei")
         {
-            checkurl = checkurl + pdf + "da_lei=" + zhi;
-            pdf = "&";
+            url = url + fu_hao + "da_lei=" + zhi;
+            fu_hao = "&";
         }
         if(dang_qian_biao_qian == "zi_lei")
         {
-            checkurl = checkurl + pdf + "zi_lei=" + zhi;
-            pdf = "&";
+            url = url + fu_hao + "zi_lei=" + zhi;
+            fu_hao = "&";
         }
         if(dang_qian_biao_qian == "pin_pai")
         {
-            checkurl = checkurl + pdf + "pin_pai=" + zhi;
-            pdf = "&";
+            url = url + fu_hao + "pin_pai=" + zhi;
+            fu_hao = "&";
         }
         if(dang_qian_biao_qian == "gong_xiao")
         {
-            checkurl = checkurl + pdf + "gong_xiao=" + zhi;
-            pdf = "&";
+            url = url + fu_hao + "gong_xiao=" + zhi;
+            fu_hao = "&";
         }
         if(dang_qian_biao_qian == "gong_xiao")
         {
-            checkurl = checkurl + pdf + "gong_xiao=" + zhi;
-            pdf = "&";
+            url = url + fu_hao + "gong_xiao=" + zhi;
+            fu_hao = "&";
         }
         if(dang_qian_biao_qian == "pai_xu")
         {
-            checkurl = checkurl + pdf + "pai_xu=" + zhi;
-            pdf = "&";
+            url = url + fu_hao + "pai_xu=" + zhi;
+            fu_hao = "&";
         }
-        return checkurl;
+        return url;
     }
 }
