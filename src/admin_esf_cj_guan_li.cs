@@ -129,9 +129,9 @@ public class admin_esf_cj_guan_li : PublicClass
                 if (cha_xun_tiao_jian == "") { cha_xun_tiao_jian = where_str; }
                 #endregion
 
-                string[] xin_xi_lie_biao_fen_ye2 = xin_xi_lie_biao_fen_ye(cha_xun_tiao_jian, an_zhao_shen_me_pai_xu, pai_xu_fang_shi, zhi_zuo_url("ye", "{$di_ji_ye}"));
-                pageStr = pageStr.Replace("{$xin_xi_lie_biao}", xin_xi_lie_biao_fen_ye2[0]);
-                pageStr = pageStr.Replace("{$fen_ye_lan}", xin_xi_lie_biao_fen_ye2[1]);
+                string[] xin_xi_lie_biao = xin_xi_lie_biao_fen_ye(cha_xun_tiao_jian, an_zhao_shen_me_pai_xu, pai_xu_fang_shi, zhi_zuo_url("ye", "{$di_ji_ye}"));
+                pageStr = pageStr.Replace("{$xin_xi_lie_biao}", xin_xi_lie_biao[0]);
+                pageStr = pageStr.Replace("{$fen_ye_lan}", xin_xi_lie_biao[1]);
 
                 break;
             #region 大的用户行为(shang_chu/she_wei_wei_zhi_fu/she_wei_yi_zhi_fu/tui_jian/qu_xiao_tui_jian)获得xuan_ze，以及构造sql
@@ -249,7 +249,7 @@ public class admin_esf_cj_guan_li : PublicClass
     #region 信息列表分页
     public string[] xin_xi_lie_biao_fen_ye(string cha_xun_tiao_jian, string an_zhao_shen_me_pai_xu, string pai_xu_fang_shi, string fen_ye_url)
     {
-        string[] _return = new string[2] { "", "" };
+        string[] jie_guo = new string[2] { "", "" };
 
         string dier_tiao_sql = "";
 
@@ -277,14 +277,14 @@ public class admin_esf_cj_guan_li : PublicClass
         #endregion
 
         #region 创建循环
-        int ash = 0;
+        int jie_shu = 0;
         if (qi_shi + mei_ye_xian_shi > zhan_shi_table.Rows.Count)
         {
-            ash = zhan_shi_table.Rows.Count;
+            jie_shu = zhan_shi_table.Rows.Count;
         }
         else
         {
-            ash = qi_shi + mei_ye_xian_shi;
+            jie_shu = qi_shi + mei_ye_xian_shi;
         }
         #endregion
 
@@ -302,28 +302,28 @@ public class admin_esf_cj_guan_li : PublicClass
 
 
         #region 生成列表标题
-        _return[0] = _return[0] + "<div class=\"hou_tai_lie_biao_biao_ti_tao\">";
-        _return[0] = _return[0] + "<div class=\"h_t_l_b_jian_ge1\"></div>";
-        _return[0] = _return[0] + "<div class=\"h_t_l_b_yuan_shu\" style=\"width:40px;\">修改</div>";
-        _return[0] = _return[0] + "<div class=\"h_t_l_b_yuan_shu\" style=\"width:60px;\"><a href=\"" + zhi_zuo_url("an_zhao_shen_me_pai_xu", "id") + pai_xu_fang_shi_url + "\" >订单ID</a></div>";
-        _return[0] = _return[0] + "<div class=\"h_t_l_b_yuan_shu\" style=\"width:60px;\"><a href=\"" + zhi_zuo_url("an_zhao_shen_me_pai_xu", "yong_hu_id") + pai_xu_fang_shi_url + "\" >订购人</a></div>";
-        _return[0] = _return[0] + "<div class=\"h_t_l_b_yuan_shu\" style=\"width:80px;\"><a href=\"" + zhi_zuo_url("an_zhao_shen_me_pai_xu", "jin_e") + pai_xu_fang_shi_url + "\" >总金额</a></div>";
-        _return[0] = _return[0] + "<div class=\"h_t_l_b_yuan_shu\" style=\"width:70px;\"><a href=\"" + zhi_zuo_url("an_zhao_shen_me_pai_xu", "zhuang_tai") + pai_xu_fang_shi_url + "\" >订单状态</a></div>";
-        _return[0] = _return[0] + "<div class=\"h_t_l_b_yuan_shu\" style=\"width:70px;\"><a href=\"" + zhi_zuo_url("an_zhao_shen_me_pai_xu", "zhi_fu") + pai_xu_fang_shi_url + "\" >支付状态</a></div>";
-        _return[0] = _return[0] + "<div class=\"h_t_l_b_yuan_shu\" style=\"width:85px;\"><a href=\"" + zhi_zuo_url("an_zhao_shen_me_pai_xu", "xu_lie_hao") + pai_xu_fang_shi_url + "\" >订单序列号</a></div>";
-        _return[0] = _return[0] + "<div class=\"h_t_l_b_yuan_shu\" style=\"width:60px;\"><a href=\"" + zhi_zuo_url("an_zhao_shen_me_pai_xu", "xia_dan_shi_jian") + pai_xu_fang_shi_url + "\" >下单时间</a></div>";
-        _return[0] = _return[0] + "<div class=\"h_t_l_b_yuan_shu\" style=\"width:110px;\"><a href=\"" + zhi_zuo_url("an_zhao_shen_me_pai_xu", "zhi_fu_da_lei") + pai_xu_fang_shi_url + "\" >支付方式</a></div>";
-        _return[0] = _return[0] + "<div class=\"h_t_l_b_yuan_shu\" style=\"width:70px;\"><a href=\"" + zhi_zuo_url("an_zhao_shen_me_pai_xu", "di_da_cheng_shi") + pai_xu_fang_shi_url + "\" >抵达城市</a></div>";
-        _return[0] = _return[0] + "<div class=\"h_t_l_b_yuan_shu5px\" style=\"width:30px;\"><input name=\"quan_xuan\" type=\"checkbox\" id=\"quan_xuan\" onclick=\"rquan_xuan();\" value=\"全选\" /></div>";
-        _return[0] = _return[0] + "</div>";
-        _return[0] = _return[0] + "<table width=\"980\">";
+        jie_guo[0] = jie_guo[0] + "<div class=\"hou_tai_lie_biao_biao_ti_tao\">";
+        jie_guo[0] = jie_guo[0] + "<div class=\"h_t_l_b_jian_ge1\"></div>";
+        jie_guo[0] = jie_guo[0] + "<div class=\"h_t_l_b_yuan_shu\" style=\"width:40px;\">修改</div>";
+        jie_guo[0] = jie_guo[0] + "<div class=\"h_t_l_b_yuan_shu\" style=\"width:60px;\"><a href=\"" + zhi_zuo_url("an_zhao_shen_me_pai_xu", "id") + pai_xu_fang_shi_url + "\" >订单ID</a></div>";
+        jie_guo[0] = jie_guo[0] + "<div class=\"h_t_l_b_yuan_shu\" style=\"width:60px;\"><a href=\"" + zhi_zuo_url("an_zhao_shen_me_pai_xu", "yong_hu_id") + pai_xu_fang_shi_url + "\" >订购人</a></div>";
+        jie_guo[0] = jie_guo[0] + "<div class=\"h_t_l_b_yuan_shu\" style=\"width:80px;\"><a href=\"" + zhi_zuo_url("an_zhao_shen_me_pai_xu", "jin_e") + pai_xu_fang_shi_url + "\" >总金额</a></div>";
+        jie_guo[0] = jie_guo[0] + "<div class=\"h_t_l_b_yuan_shu\" style=\"width:70px;\"><a href=\"" + zhi_zuo_url("an_zhao_shen_me_pai_xu", "zhuang_tai") + pai_xu_fang_shi_url + "\" >订单状态</a></div>";
+        jie_guo[0] = jie_guo[0] + "<div class=\"h_t_l_b_yuan_shu\" style=\"width:70px;\"><a href=\"" + zhi_zuo_url("an_zhao_shen_me_pai_xu", "zhi_fu") + pai_xu_fang_shi_url + "\" >支付状态</a></div>";
+        jie_guo[0] = jie_guo[0] + "<div class=\"h_t_l_b_yuan_shu\" style=\"width:85px;\"><a href=\"" + zhi_zuo_url("an_zhao_shen_me_pai_xu", "xu_lie_hao") + pai_xu_fang_shi_url + "\" >订单序列号</a></div>";
+        jie_guo[0] = jie_guo[0] + "<div class=\"h_t_l_b_yuan_shu\" style=\"width:60px;\"><a href=\"" + zhi_zuo_url("an_zhao_shen_me_pai_xu", "xia_dan_shi_jian") + pai_xu_fang_shi_url + "\" >下单时间</a></div>";
+        jie_guo[0] = jie_guo[0] + "<div class=\"h_t_l_b_yuan_shu\" style=\"width:110px;\"><a href=\"" + zhi_zuo_url("an_zhao_shen_me_pai_xu", "zhi_fu_da_lei") + pai_xu_fang_shi_url + "\" >支付方式</a></div>";
+        jie_guo[0] = jie_guo[0] + "<div class=\"h_t_l_b_yuan_shu\" style=\"width:70px;\"><a href=\"" + zhi_zuo_url("an_zhao_shen_me_pai_xu", "di_da_cheng_shi") + pai_xu_fang_shi_url + "\" >抵达城市</a></div>";
+        jie_guo[0] = jie_guo[0] + "<div class=\"h_t_l_b_yuan_shu5px\" style=\"width:30px;\"><input name=\"quan_xuan\" type=\"checkbox\" id=\"quan_xuan\" onclick=\"rquan_xuan();\" value=\"全选\" /></div>";
+        jie_guo[0] = jie_guo[0] + "</div>";
+        jie_guo[0] = jie_guo[0] + "<table width=\"980\">";
         #endregion
 
         #region 生成循环
         string yong_hu_lian_jie = "";
-        string ding_dan_shifou_zhi_fu = "";
-        int num = 1;
-        for (int i = qi_shi; i < ash; i++)
+        string ding_dan_shi_fou_zhi_fu = "";
+        int xu_hao = 1;
+        for (int i = qi_shi; i < jie_shu; i++)
         {
             yong_hu_lian_jie = "";
             dier_tiao_sql = "select id,xing_ming from [yong_hu] where id = " + zhan_shi_table.Rows[i]["yong_hu_id"].ToString() + "";
@@ -337,47 +337,47 @@ public class admin_esf_cj_guan_li : PublicClass
             yong_hu.OleDbHelper16.Close();
             if (zhan_shi_table.Rows[i]["zhi_fu"].ToString() == "1")
             {
-                ding_dan_shifou_zhi_fu = "已支付订单";
+                ding_dan_shi_fou_zhi_fu = "已支付订单";
             }
             else
             {
-                ding_dan_shifou_zhi_fu = "未支付订单";
+                ding_dan_shi_fou_zhi_fu = "未支付订单";
             }
 
 
-            _return[0] = _return[0] + "<tr onmouseover=\"className='A'\" onmouseout=\"className='V'\"><td>";
-            _return[0] = _return[0] + "<div class=\"hou_tai_lie_biao_zheng_wen_tao\">";
-            _return[0] = _return[0] + "<div class=\"h_t_l_b_jian_ge1\"></div>";
-            _return[0] = _return[0] + "<div class=\"h_t_l_b_yuan_shu\" style=\"width:40px;\"><a href=\"../ding_dan_xiu_gai/?ding_dan_id=" + zhan_shi_table.Rows[i]["id"].ToString() + "&fan_hui_url=" + System.Web.HttpUtility.UrlEncode(Request.Url.AbsoluteUri) + "\"> 修改 </a></div>";
-            _return[0] = _return[0] + "<div class=\"h_t_l_b_yuan_shu\" style=\"width:60px;\">" + zhan_shi_table.Rows[i]["id"].ToString() + "</div>";
-            _return[0] = _return[0] + "<div class=\"h_t_l_b_yuan_shu\" style=\"width:60px;\">" + yong_hu_lian_jie + "</div>";
-            _return[0] = _return[0] + "<div class=\"h_t_l_b_yuan_shu\" style=\"width:80px;\"><font color=\"red\">￥" + zhan_shi_table.Rows[i]["jin_e"].ToString() + "</font></a></div>";
-            _return[0] = _return[0] + "<div class=\"h_t_l_b_yuan_shu\" style=\"width:70px;\">" + ding_dan_zhuang_tai(zhan_shi_table.Rows[i]["zhuang_tai"].ToString()) + "</div>";
-            _return[0] = _return[0] + "<div class=\"h_t_l_b_yuan_shu\" style=\"width:70px;\">" + ding_dan_shifou_zhi_fu + "</div>";
-            _return[0] = _return[0] + "<div class=\"h_t_l_b_yuan_shu\" style=\"width:85px;\">" + System.Web.HttpUtility.HtmlEncode(zhan_shi_table.Rows[i]["xu_lie_hao"].ToString()) + "</div>";
-            _return[0] = _return[0] + "<div class=\"h_t_l_b_yuan_shu\" style=\"width:60px;\">" + zhan_shi_table.Rows[i]["xia_dan_shi_jian"].ToString().Split(' ')[0] + "</div>";
-            _return[0] = _return[0] + "<div class=\"h_t_l_b_yuan_shu\" style=\"width:110px;\">" + ti_qu_zi_fu(zhi_fu_fang_shi_ming(zhan_shi_table.Rows[i]["zhi_fu_da_lei"].ToString()), 4) + " - " + ti_qu_zi_fu(zhi_fu_fang_shi_ming(zhan_shi_table.Rows[i]["zhi_fu_zi_lei"].ToString()), 4) + "</div>";
-            _return[0] = _return[0] + "<div class=\"h_t_l_b_yuan_shu\" style=\"width:70px;\">" + System.Web.HttpUtility.HtmlEncode(zhan_shi_table.Rows[i]["di_da_cheng_shi"].ToString()) + "</div>";
-            _return[0] = _return[0] + "<div class=\"h_t_l_b_yuan_shu5px\" style=\"width:30px;\"><input name=\"xuan_ze" + num + "\" type=\"checkbox\" id=\"xuan_ze" + num + "\" value=\"" + zhan_shi_table.Rows[i]["id"].ToString() + "\" /></div>";
-            _return[0] = _return[0] + "</div>";
-            num++;
-            _return[0] = _return[0] + "</td></tr>";
+            jie_guo[0] = jie_guo[0] + "<tr onmouseover=\"className='A'\" onmouseout=\"className='V'\"><td>";
+            jie_guo[0] = jie_guo[0] + "<div class=\"hou_tai_lie_biao_zheng_wen_tao\">";
+            jie_guo[0] = jie_guo[0] + "<div class=\"h_t_l_b_jian_ge1\"></div>";
+            jie_guo[0] = jie_guo[0] + "<div class=\"h_t_l_b_yuan_shu\" style=\"width:40px;\"><a href=\"../ding_dan_xiu_gai/?ding_dan_id=" + zhan_shi_table.Rows[i]["id"].ToString() + "&fan_hui_url=" + System.Web.HttpUtility.UrlEncode(Request.Url.AbsoluteUri) + "\"> 修改 </a></div>";
+            jie_guo[0] = jie_guo[0] + "<div class=\"h_t_l_b_yuan_shu\" style=\"width:60px;\">" + zhan_shi_table.Rows[i]["id"].ToString() + "</div>";
+            jie_guo[0] = jie_guo[0] + "<div class=\"h_t_l_b_yuan_shu\" style=\"width:60px;\">" + yong_hu_lian_jie + "</div>";
+            jie_guo[0] = jie_guo[0] + "<div class=\"h_t_l_b_yuan_shu\" style=\"width:80px;\"><font color=\"red\">￥" + zhan_shi_table.Rows[i]["jin_e"].ToString() + "</font></a></div>";
+            jie_guo[0] = jie_guo[0] + "<div class=\"h_t_l_b_yuan_shu\" style=\"width:70px;\">" + ding_dan_zhuang_tai(zhan_shi_table.Rows[i]["zhuang_tai"].ToString()) + "</div>";
+            jie_guo[0] = jie_guo[0] + "<div class=\"h_t_l_b_yuan_shu\" style=\"width:70px;\">" + ding_dan_shi_fou_zhi_fu + "</div>";
+            jie_guo[0] = jie_guo[0] + "<div class=\"h_t_l_b_yuan_shu\" style=\"width:85px;\">" + System.Web.HttpUtility.HtmlEncode(zhan_shi_table.Rows[i]["xu_lie_hao"].ToString()) + "</div>";
+            jie_guo[0] = jie_guo[0] + "<div class=\"h_t_l_b_yuan_shu\" style=\"width:60px;\">" + zhan_shi_table.Rows[i]["xia_dan_shi_jian"].ToString().Split(' ')[0] + "</div>";
+            jie_guo[0] = jie_guo[0] + "<div class=\"h_t_l_b_yuan_shu\" style=\"width:110px;\">" + ti_qu_zi_fu(zhi_fu_fang_shi_ming(zhan_shi_table.Rows[i]["zhi_fu_da_lei"].ToString()), 4) + " - " + ti_qu_zi_fu(zhi_fu_fang_shi_ming(zhan_shi_table.Rows[i]["zhi_fu_zi_lei"].ToString()), 4) + "</div>";
+            jie_guo[0] = jie_guo[0] + "<div class=\"h_t_l_b_yuan_shu\" style=\"width:70px;\">" + System.Web.HttpUtility.HtmlEncode(zhan_shi_table.Rows[i]["di_da_cheng_shi"].ToString()) + "</div>";
+            jie_guo[0] = jie_guo[0] + "<div class=\"h_t_l_b_yuan_shu5px\" style=\"width:30px;\"><input name=\"xuan_ze" + xu_hao + "\" type=\"checkbox\" id=\"xuan_ze" + xu_hao + "\" value=\"" + zhan_shi_table.Rows[i]["id"].ToString() + "\" /></div>";
+            jie_guo[0] = jie_guo[0] + "</div>";
+            xu_hao++;
+            jie_guo[0] = jie_guo[0] + "</td></tr>";
         }
         #endregion
         zhan_shi_table.Dispose(); //释放资源
         ding_dan.OleDbHelper21.Close();
 
-        _return[0] = _return[0] + "</table>";
+        jie_guo[0] = jie_guo[0] + "</table>";
         #region 创建分页菜单
         if (zong_ji_lu_shu > mei_ye_xian_shi)
         {
-            _return[1] = _return[1] + "<div class=\"fen_ye_jia_qi_ta\">";
-            _return[1] = _return[1] + fen_ye_lan(di_ji_ye, mei_ye_xian_shi, zong_ji_lu_shu, fen_ye_url, 4);
-            _return[1] = _return[1] + "</div>";
+            jie_guo[1] = jie_guo[1] + "<div class=\"fen_ye_jia_qi_ta\">";
+            jie_guo[1] = jie_guo[1] + fen_ye_lan(di_ji_ye, mei_ye_xian_shi, zong_ji_lu_shu, fen_ye_url, 4);
+            jie_guo[1] = jie_guo[1] + "</div>";
         }
         #endregion
 
-        return _return;
+        return jie_guo;
     }
 
     #region 在当前页创建链接
