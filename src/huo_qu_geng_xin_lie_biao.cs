@@ -21,42 +21,42 @@ public partial class huo_qu_geng_xin_lie_biao : PublicClass
         string url = Request.Url.AbsoluteUri;
         if (url.Replace(".aspx?", "*") != url)
         {
-            string[] csz = url.Replace(".aspx?", "*").Split('*');
-            url = liu_zi_mu_he_shu_zi(csz[1]);
+            string[] url_fen_duan = url.Replace(".aspx?", "*").Split('*');
+            url = liu_zi_mu_he_shu_zi(url_fen_duan[1]);
         }
         else
         {
             url = "Default";
         }
 
-        string[] gxsz = gen_xin_txt;
+        string[] gen_xin_shi_jian = gen_xin_txt;
 
-        string gxs = Convert.ToString(gxsz[0]);
-        string gxfz = Convert.ToString(gxsz[1]);
+        string shi_chang = gen_xin_shi_jian[0];
+        string dan_wei = gen_xin_shi_jian[1];
 
         //删除指定时间前的缓存文件
-        shan_chu_zhi_ding_shi_jian_qian_de_wen_jian(Convert.ToInt32(gxs), Convert.ToInt32(gxfz), "\\" + ping_dao_mu_lu_ming + "\\huan_cun\\");
+        shan_chu_zhi_ding_shi_jian_qian_de_wen_jian(Convert.ToInt32(shi_chang), Convert.ToInt32(dan_wei), "\\" + ping_dao_mu_lu_ming + "\\huan_cun\\");
         //生成缓存html页面
-        string lujing = "\\" + ping_dao_mu_lu_ming + "\\huan_cun\\";
-        string filename = url + ".html";
+        string lu_jing = "\\" + ping_dao_mu_lu_ming + "\\huan_cun\\";
+        string wen_jian_ming = url + ".html";
 
-        int zongfz = xiu_gai_duo_jiu(Convert.ToInt32(gxfz), lujing + filename);
-        int max = Convert.ToInt32(gxs) - 1;
-        int min = -(Convert.ToInt32(gxs) - 1);
+        int yi_guo_shi_chang = xiu_gai_duo_jiu(Convert.ToInt32(dan_wei), lu_jing + wen_jian_ming);
+        int max = Convert.ToInt32(shi_chang) - 1;
+        int min = -(Convert.ToInt32(shi_chang) - 1);
 
-        if (Convert.ToInt32(gxs) == 1)
+        if (Convert.ToInt32(shi_chang) == 1)
         {
             min = 0;
         }
 
-        if (zongfz > max || zongfz < min)
+        if (yi_guo_shi_chang > max || yi_guo_shi_chang < min)
         {
             pageStr = fang_chan_feng_shui_jin_tai2();
 
             try
             {
                 //将上面生成的静态页面写入缓存文件
-                fo.writeOneFile(lujing, filename, pageStr);
+                fo.writeOneFile(lu_jing, wen_jian_ming, pageStr);
             }
             catch (Exception)
             {
@@ -64,12 +64,10 @@ public partial class huo_qu_geng_xin_lie_biao : PublicClass
         }
         else
         {
-            pageStr = fo.readOneFile(lujing, filename);
+            pageStr = fo.readOneFile(lu_jing, wen_jian_ming);
         }
 
-        string sp = pageStr + fang_dao_ban("no", "yes");
-
-        return sp;
+        return pageStr + fang_dao_ban("no", "yes");
     }
 
     public string keywords
@@ -114,19 +112,19 @@ public partial class huo_qu_geng_xin_lie_biao : PublicClass
         pageStr = pageStr.Replace("{$dian_hua3}", " - " + huan_yuan_te_shu_fu_hao(guan_li_yuan_Reader["dian_hua3"].ToString()));
         pageStr = pageStr.Replace("{$you_xiang}", huan_yuan_te_shu_fu_hao(guan_li_yuan_Reader["you_xiang"].ToString()));
         pageStr = pageStr.Replace("{$bie_an}", huan_yuan_te_shu_fu_hao(guan_li_yuan_Reader["bie_an"].ToString()));
-        string wzm = huan_yuan_te_shu_fu_hao(guan_li_yuan_Reader["wan_zhan_ming"].ToString());
-        pageStr = pageStr.Replace("{$wang_zhan_ming}", wzm);
+        string wang_zhan_ming = huan_yuan_te_shu_fu_hao(guan_li_yuan_Reader["wan_zhan_ming"].ToString());
+        pageStr = pageStr.Replace("{$wang_zhan_ming}", wang_zhan_ming);
         pageStr = pageStr.Replace("{$gong_zuo_shi_jian}", huan_yuan_te_shu_fu_hao(guan_li_yuan_Reader["gong_zuo_shi_jian"].ToString()));
 
-        string yt = guan_li_yuan_Reader["yun_fei"].ToString();
-        string myf = guan_li_yuan_Reader["mian_yun_fei"].ToString();
-        pageStr = pageStr.Replace("{$yun_fei}", yt);
-        pageStr = pageStr.Replace("{$mian_yun_fei}", myf);
+        string yun_fei = guan_li_yuan_Reader["yun_fei"].ToString();
+        string mian_yun_fei = guan_li_yuan_Reader["mian_yun_fei"].ToString();
+        pageStr = pageStr.Replace("{$yun_fei}", yun_fei);
+        pageStr = pageStr.Replace("{$mian_yun_fei}", mian_yun_fei);
         pageStr = pageStr.Replace("{$tong_ji_dai_ma}", huan_yuan_te_shu_fu_hao(guan_li_yuan_Reader["tong_ji_dai_ma"].ToString()));
 
         if (guan_li_yuan_Reader["qq1"].ToString() != "")
         {
-            pageStr = pageStr.Replace("{$qq1}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + guan_li_yuan_Reader["qq1"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + guan_li_yuan_Reader["qq1"].ToString() + ":41\" alt=\"点击这里给" + wzm + "发消息\" title=\"点击这里给" + wzm + "发消息\"></a>");
+            pageStr = pageStr.Replace("{$qq1}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + guan_li_yuan_Reader["qq1"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + guan_li_yuan_Reader["qq1"].ToString() + ":41\" alt=\"点击这里给" + wang_zhan_ming + "发消息\" title=\"点击这里给" + wang_zhan_ming + "发消息\"></a>");
         }
         else
         {
@@ -135,7 +133,7 @@ public partial class huo_qu_geng_xin_lie_biao : PublicClass
 
         if (guan_li_yuan_Reader["qq2"].ToString() != "")
         {
-            pageStr = pageStr.Replace("{$qq2}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + guan_li_yuan_Reader["qq2"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + guan_li_yuan_Reader["qq2"].ToString() + ":41\" alt=\"点击这里给" + wzm + "发消息\" title=\"点击这里给" + wzm + "发消息\"></a>");
+            pageStr = pageStr.Replace("{$qq2}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + guan_li_yuan_Reader["qq2"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + guan_li_yuan_Reader["qq2"].ToString() + ":41\" alt=\"点击这里给" + wang_zhan_ming + "发消息\" title=\"点击这里给" + wang_zhan_ming + "发消息\"></a>");
 
         }
         else
@@ -145,7 +143,7 @@ public partial class huo_qu_geng_xin_lie_biao : PublicClass
 
         if (guan_li_yuan_Reader["qq3"].ToString() != "")
         {
-            pageStr = pageStr.Replace("{$qq3}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + guan_li_yuan_Reader["qq3"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + guan_li_yuan_Reader["qq3"].ToString() + ":41\" alt=\"点击这里给" + wzm + "发消息\" title=\"点击这里给" + wzm + "发消息\"></a>");
+            pageStr = pageStr.Replace("{$qq3}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + guan_li_yuan_Reader["qq3"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + guan_li_yuan_Reader["qq3"].ToString() + ":41\" alt=\"点击这里给" + wang_zhan_ming + "发消息\" title=\"点击这里给" + wang_zhan_ming + "发消息\"></a>");
 
         }
         else
@@ -153,12 +151,12 @@ public partial class huo_qu_geng_xin_lie_biao : PublicClass
             pageStr = pageStr.Replace("{$qq3}", "");
         }
 
-        String fwfw = "";
+        String fu_wu_fan_wei = "";
         if (guan_li_yuan_Reader["fu_wu_fan_wei"].ToString() != "")
         {
-            fwfw = "<div class=\"di_nei_rong\">服务范围：" + guan_li_yuan_Reader["fu_wu_fan_wei"].ToString() + "</div>";
+            fu_wu_fan_wei = "<div class=\"di_nei_rong\">服务范围：" + guan_li_yuan_Reader["fu_wu_fan_wei"].ToString() + "</div>";
         }
-        pageStr = pageStr.Replace("{$fu_wu_fan_wei}", fwfw);
+        pageStr = pageStr.Replace("{$fu_wu_fan_wei}", fu_wu_fan_wei);
 
         guan_li_yuan_Reader.Close();
         guan_li_yuan_Reader.Dispose();
@@ -169,8 +167,8 @@ public partial class huo_qu_geng_xin_lie_biao : PublicClass
         pageStr = pageStr.Replace("{$d_d_h_shang}", ding_bu_dao_hang("7"));
 
         //当前位置
-        string dqwz = "您所处的位置：<a href=\"../../../../\" >" + wzm + "</a> → <a href=\"../../../../" + ping_dao_mu_lu_ming + "/\">" + ping_dao_ming + "</a>";
-        pageStr = pageStr.Replace("{$dang_qian_wei_zhi}", dqwz);
+        string dang_qian_wei_zhi = "您所处的位置：<a href=\"../../../../\" >" + wang_zhan_ming + "</a> → <a href=\"../../../../" + ping_dao_mu_lu_ming + "/\">" + ping_dao_ming + "</a>";
+        pageStr = pageStr.Replace("{$dang_qian_wei_zhi}", dang_qian_wei_zhi);
 
 
         //滚动广告
@@ -180,14 +178,14 @@ public partial class huo_qu_geng_xin_lie_biao : PublicClass
         string gung_gao_gif_fan_gao_lian_jie = "";
         string gung_gao_gif_ming = "";
 
-        int gg = 0;
+        int ji_shu = 0;
         sql = "select top 12 guang_gao_ming,guang_gao_gif,guang_gao_link from [guang_gao] where guang_gao_wei_zhi = 2";
         OleDbDataReader guang_gao_gif_Reader = guang_gao.OleDbHelper13.GetDataReader(sql);
         while (guang_gao_gif_Reader.Read())
         {
             gung_gao += "<a href=\"" + guang_gao_gif_Reader["guang_gao_link"].ToString() + "\" target=\"_blank\"><a target=\"_blank\" href=\"" + guang_gao_gif_Reader["guang_gao_link"].ToString() + "\"><img src=\"../../admin/guang_gao_guang_li/up/ImgUpload/" + guang_gao_gif_Reader["guang_gao_gif"].ToString() + "\" alt=\"" + guang_gao_gif_Reader["guang_gao_ming"].ToString() + "\" width=\"980\" height=\"100\" border=\"0\"></a>";
 
-            if (gg == 0)
+            if (ji_shu == 0)
             {
                 gung_gao_gif += "../../../../../admin/guang_gao_guang_li/up/ImgUpload/" + guang_gao_gif_Reader["guang_gao_gif"].ToString();
                 gung_gao_gif_fan_gao_lian_jie += guang_gao_gif_Reader["guang_gao_link"].ToString();
@@ -199,7 +197,7 @@ public partial class huo_qu_geng_xin_lie_biao : PublicClass
                 gung_gao_gif_fan_gao_lian_jie += "|" + guang_gao_gif_Reader["guang_gao_link"].ToString();
                 gung_gao_gif_ming += "|" + ti_qu_zi_fu(guang_gao_gif_Reader["guang_gao_ming"].ToString(), 8);
             }
-            gg++;
+            ji_shu++;
         }
         guang_gao_gif_Reader.Close();
         guang_gao_gif_Reader.Dispose();
@@ -214,25 +212,25 @@ public partial class huo_qu_geng_xin_lie_biao : PublicClass
 
         //回复评论区
 
-        string pinglun = "";
+        string ping_lun = "";
 
-        string yhm = "";
-        string cpm = "";
-        string cphlj = "";
+        string yong_hu_ming = "";
+        string chan_pin_ming = "";
+        string chan_pin_lian_jie = "";
 
 
         sql = "select top 8 id,shang_pin_id,nei_rong,hui_fu,Time,yong_hu_id from [dian_ping]  order by id desc";    
         OleDbDataReader hu_dian_ping_Reader = dian_ping.OleDbHelper15.GetDataReader(sql);
         while (hu_dian_ping_Reader.Read())
         {
-            cphlj = ""; cpm = ""; yhm = "";
+            chan_pin_lian_jie = ""; chan_pin_ming = ""; yong_hu_ming = "";
             //商品名称
             sql = "select top 1 id,sp_ming_cheng,fa_bu_shi_jian from [shang_pin] where id = " + hu_dian_ping_Reader["shang_pin_id"].ToString();
             OleDbDataReader shang_pin_Reader = shang_pin.OleDbHelper8.GetDataReader(sql);
             if (shang_pin_Reader.Read())
             {
-                cphlj = shi_jian_mu_lu(shang_pin_Reader["fa_bu_shi_jian"].ToString()) + shang_pin_Reader["id"].ToString();
-                cpm = shang_pin_Reader["sp_ming_cheng"].ToString();
+                chan_pin_lian_jie = shi_jian_mu_lu(shang_pin_Reader["fa_bu_shi_jian"].ToString()) + shang_pin_Reader["id"].ToString();
+                chan_pin_ming = shang_pin_Reader["sp_ming_cheng"].ToString();
             }
             shang_pin_Reader.Close();
             shang_pin_Reader.Dispose();
@@ -245,11 +243,11 @@ public partial class huo_qu_geng_xin_lie_biao : PublicClass
             {
                 if (hu_yong_hu_Reader["xing_ming"].ToString() == "")
                 {
-                    yhm = ti_qu_zi_fu(hu_yong_hu_Reader["yong_hu_ming"].ToString(), 5);
+                    yong_hu_ming = ti_qu_zi_fu(hu_yong_hu_Reader["yong_hu_ming"].ToString(), 5);
                 }
                 else
                 {
-                    yhm = ti_qu_zi_fu(hu_yong_hu_Reader["xing_ming"].ToString(), 5);
+                    yong_hu_ming = ti_qu_zi_fu(hu_yong_hu_Reader["xing_ming"].ToString(), 5);
                 }
 
             }
@@ -257,19 +255,19 @@ public partial class huo_qu_geng_xin_lie_biao : PublicClass
             hu_yong_hu_Reader.Dispose();
             yong_hu.OleDbHelper16.Close();
 
-            pinglun += "<div class=\"z_y_h_xia2\">";
-            pinglun += "<div STYLE=\"margin:20px 0 0 10px;font-size: 12px;font-weight: bold;color: #000000;\">" + yhm + "评论了Ta在" + wzm + "买到的</div>";
-            pinglun += "<div class=\"z_y_h_x2_cp\"><a href=\"../../../../sp" + cphlj + ".html\" >" + cpm + "</a></div>";
-            pinglun += "<div STYLE=\"margin:5px 0 0 10px;font-size: 14px;font-weight: bold;color: #000000;\"><img src=\"../../../../tu_pian/rgwf.gif\" width=\"20\" height=\"30\" ";
-            pinglun += "border=\"0\">" + HttpUtility.HtmlEncode(hu_dian_ping_Reader["nei_rong"].ToString()) + "</div>";
-            pinglun += "</div>";
+            ping_lun += "<div class=\"z_y_h_xia2\">";
+            ping_lun += "<div STYLE=\"margin:20px 0 0 10px;font-size: 12px;font-weight: bold;color: #000000;\">" + yong_hu_ming + "评论了Ta在" + wang_zhan_ming + "买到的</div>";
+            ping_lun += "<div class=\"z_y_h_x2_cp\"><a href=\"../../../../sp" + chan_pin_lian_jie + ".html\" >" + chan_pin_ming + "</a></div>";
+            ping_lun += "<div STYLE=\"margin:5px 0 0 10px;font-size: 14px;font-weight: bold;color: #000000;\"><img src=\"../../../../tu_pian/rgwf.gif\" width=\"20\" height=\"30\" ";
+            ping_lun += "border=\"0\">" + HttpUtility.HtmlEncode(hu_dian_ping_Reader["nei_rong"].ToString()) + "</div>";
+            ping_lun += "</div>";
 
         }
         hu_dian_ping_Reader.Close();
         hu_dian_ping_Reader.Dispose();
         dian_ping.OleDbHelper15.Close();
 
-        pageStr = pageStr.Replace("{$you_bian_zui_xin_mai_jia_ping_lun}", pinglun);
+        pageStr = pageStr.Replace("{$you_bian_zui_xin_mai_jia_ping_lun}", ping_lun);
 
 
 
@@ -278,80 +276,80 @@ public partial class huo_qu_geng_xin_lie_biao : PublicClass
         pageStr = pageStr.Replace("{$tu_pian_link_hang}", "");
 
         //替换右边的索引
-        string shi_yong_bang_zu_sql = "";
-        string shou_hou_fu_wu_sql = "";
-        string huo_qu_geng_xin_sql = "";
-        string guan_yu_wo_men_sql = "";
+        string shi_yong_bang_zu_biao_qian = "";
+        string shou_hou_fu_wu_biao_qian = "";
+        string huo_qu_geng_xin_biao_qian = "";
+        string guan_yu_wo_men_biao_qian = "";
 
         //使用帮族
-        shi_yong_bang_zu_sql = "";
+        shi_yong_bang_zu_biao_qian = "";
         sql = "select top 5 id,biao_ti from [shi_yong_bang_zu]  order by id asc";
         OleDbDataReader shi_yong_bang_zu_Reader = shi_yong_bang_zu.OleDbHelper10.GetDataReader(sql);
         while (shi_yong_bang_zu_Reader.Read())
         {
-            shi_yong_bang_zu_sql += "<div class=\"di_h_y_l_hang\">";
-            shi_yong_bang_zu_sql += "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../sybz/n" + shi_yong_bang_zu_Reader["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(shi_yong_bang_zu_Reader["biao_ti"].ToString(), 10) + "</a>";
-            shi_yong_bang_zu_sql += "</div>";
+            shi_yong_bang_zu_biao_qian += "<div class=\"di_h_y_l_hang\">";
+            shi_yong_bang_zu_biao_qian += "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../sybz/n" + shi_yong_bang_zu_Reader["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(shi_yong_bang_zu_Reader["biao_ti"].ToString(), 10) + "</a>";
+            shi_yong_bang_zu_biao_qian += "</div>";
         }
         shi_yong_bang_zu_Reader.Close();
         shi_yong_bang_zu_Reader.Dispose();
         shi_yong_bang_zu.OleDbHelper10.Close();
 
-        pageStr = pageStr.Replace("{$shi_yong_bang_zu_biao_qian}", shi_yong_bang_zu_sql);
+        pageStr = pageStr.Replace("{$shi_yong_bang_zu_biao_qian}", shi_yong_bang_zu_biao_qian);
         //使用帮族
 
 
         // 售后服务
-        shou_hou_fu_wu_sql = "";
+        shou_hou_fu_wu_biao_qian = "";
         sql = "select top 5 id,biao_ti from [shou_hou_fu_wu]  order by id asc";
         OleDbDataReader shou_hou_fu_wu_Reader = shou_hou_fu_wu.OleDbHelper11.GetDataReader(sql);
         while (shou_hou_fu_wu_Reader.Read())
         {
-            shou_hou_fu_wu_sql += "<div class=\"di_h_y_l_hang\">";
-            shou_hou_fu_wu_sql += "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../shfw/n" + shou_hou_fu_wu_Reader["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(shou_hou_fu_wu_Reader["biao_ti"].ToString(), 10) + "</a>";
-            shou_hou_fu_wu_sql += "</div>";
+            shou_hou_fu_wu_biao_qian += "<div class=\"di_h_y_l_hang\">";
+            shou_hou_fu_wu_biao_qian += "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../shfw/n" + shou_hou_fu_wu_Reader["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(shou_hou_fu_wu_Reader["biao_ti"].ToString(), 10) + "</a>";
+            shou_hou_fu_wu_biao_qian += "</div>";
         }
         shou_hou_fu_wu_Reader.Close();
         shou_hou_fu_wu_Reader.Dispose();
         shou_hou_fu_wu.OleDbHelper11.Close();
 
-        pageStr = pageStr.Replace("{$shou_hou_fu_wu_biao_qian}", shou_hou_fu_wu_sql);
+        pageStr = pageStr.Replace("{$shou_hou_fu_wu_biao_qian}", shou_hou_fu_wu_biao_qian);
         //售后服务
 
 
         //信息栏目
-        huo_qu_geng_xin_sql = "";
+        huo_qu_geng_xin_biao_qian = "";
         sql = "select top 5 id,biao_ti from [huo_qu_geng_xin]  order by id asc";
         OleDbDataReader huo_qu_geng_xin_Reader = huo_qu_geng_xin.OleDbHelper12.GetDataReader(sql);
         while (huo_qu_geng_xin_Reader.Read())
         {
-            huo_qu_geng_xin_sql += "<div class=\"di_h_y_l_hang\">";
-            huo_qu_geng_xin_sql += "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../hqgx/n" + huo_qu_geng_xin_Reader["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(huo_qu_geng_xin_Reader["biao_ti"].ToString(), 10) + "</a>";
-            huo_qu_geng_xin_sql += "</div>";
+            huo_qu_geng_xin_biao_qian += "<div class=\"di_h_y_l_hang\">";
+            huo_qu_geng_xin_biao_qian += "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../hqgx/n" + huo_qu_geng_xin_Reader["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(huo_qu_geng_xin_Reader["biao_ti"].ToString(), 10) + "</a>";
+            huo_qu_geng_xin_biao_qian += "</div>";
         }
         huo_qu_geng_xin_Reader.Close();
         huo_qu_geng_xin_Reader.Dispose();
         huo_qu_geng_xin.OleDbHelper12.Close();
 
-        pageStr = pageStr.Replace("{$huo_qu_geng_xin_biao_qian}", huo_qu_geng_xin_sql);
+        pageStr = pageStr.Replace("{$huo_qu_geng_xin_biao_qian}", huo_qu_geng_xin_biao_qian);
         //信息栏目
 
 
         //常见问题
-        guan_yu_wo_men_sql = "";
+        guan_yu_wo_men_biao_qian = "";
         sql = "select top 5 id,biao_ti from [guan_yu_wo_men]  order by id asc";
         OleDbDataReader guan_yu_wo_men_Reader = guan_yu_wo_men.OleDbHelper14.GetDataReader(sql);
         while (guan_yu_wo_men_Reader.Read())
         {
-            guan_yu_wo_men_sql += "<div class=\"di_h_y_l_hang\">";
-            guan_yu_wo_men_sql += "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../gywm/n" + guan_yu_wo_men_Reader["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(guan_yu_wo_men_Reader["biao_ti"].ToString(), 10) + "</a>";
-            guan_yu_wo_men_sql += "</div>";
+            guan_yu_wo_men_biao_qian += "<div class=\"di_h_y_l_hang\">";
+            guan_yu_wo_men_biao_qian += "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../gywm/n" + guan_yu_wo_men_Reader["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(guan_yu_wo_men_Reader["biao_ti"].ToString(), 10) + "</a>";
+            guan_yu_wo_men_biao_qian += "</div>";
         }
         guan_yu_wo_men_Reader.Close();
         guan_yu_wo_men_Reader.Dispose();
         guan_yu_wo_men.OleDbHelper14.Close();
 
-        pageStr = pageStr.Replace("{$guan_yu_wo_men_biao_qian}", guan_yu_wo_men_sql);
+        pageStr = pageStr.Replace("{$guan_yu_wo_men_biao_qian}", guan_yu_wo_men_biao_qian);
         //常见问题
 
 
@@ -360,7 +358,7 @@ public partial class huo_qu_geng_xin_lie_biao : PublicClass
 
         pageStr = pageStr.Replace("{$xin_xi_lie_biao}", xin_xi_lie_biao_fen_ye(cha_xun_guan_jian_ci_tiao_jian, "/" + ping_dao_mu_lu_ming + "/?ye={$di_ji_ye}" + guan_jian_ci_url));
         //信息列表分页
-        pageStr = pageStr.Replace("{$biao_ti}", wzm);
+        pageStr = pageStr.Replace("{$biao_ti}", wang_zhan_ming);
         pageStr = pageStr.Replace("{$shuo_ming}", shuo_ming);
 
 
@@ -381,7 +379,7 @@ public partial class huo_qu_geng_xin_lie_biao : PublicClass
     public string xin_xi_lie_biao_fen_ye(string cha_xun_tiao_jian, string fen_ye_url)
     {
 
-        string fh = "";
+        string fen_ye = "";
 
         //获取传过来的“页”参数
         string di_ji_ye = "";
@@ -403,53 +401,53 @@ public partial class huo_qu_geng_xin_lie_biao : PublicClass
 
         //文章栏目列表
         string sql = "select top 666 id,biao_ti,fa_bu_shi_jian from [huo_qu_geng_xin] " + cha_xun_tiao_jian + " order by fa_bu_shi_jian desc";
-        DataTable objDT = huo_qu_geng_xin.OleDbHelper12.GetDataSet(sql).Tables[0];
-        int zong_tiao_shu = objDT.Rows.Count;
+        DataTable huo_qu_geng_xin_biao = huo_qu_geng_xin.OleDbHelper12.GetDataSet(sql).Tables[0];
+        int zong_tiao_shu = huo_qu_geng_xin_biao.Rows.Count;
 
         int cha_xun_tiao_shu = 0;
 
-        if (cha_xun_kai_shi + mei_ye_tiao_shu > objDT.Rows.Count)
+        if (cha_xun_kai_shi + mei_ye_tiao_shu > huo_qu_geng_xin_biao.Rows.Count)
         {
-            cha_xun_tiao_shu = objDT.Rows.Count;
+            cha_xun_tiao_shu = huo_qu_geng_xin_biao.Rows.Count;
         }
         else
         {
             cha_xun_tiao_shu = cha_xun_kai_shi + mei_ye_tiao_shu;
         }
 
-        fh += "<div class=\"g_g_lie\">";
-        fh += "<table width=\"100%\">";
+        fen_ye += "<div class=\"g_g_lie\">";
+        fen_ye += "<table width=\"100%\">";
         for (int i = cha_xun_kai_shi; i < cha_xun_tiao_shu; i++)
         {
             if (i < cha_xun_kai_shi + 6)
             {
-                shuo_ming = shuo_ming + "," + objDT.Rows[i]["biao_ti"].ToString(); //SEO关键词
+                shuo_ming = shuo_ming + "," + huo_qu_geng_xin_biao.Rows[i]["biao_ti"].ToString(); //SEO关键词
 
             }
 
 
 
-            fh += "<tr onmouseover=\"className='A'\" onmouseout=\"className='V'\">";
-            fh += "<td>";
-            fh += "<div class=\"g_g_l_zuo\"><a href=../../../../" + ping_dao_mu_lu_ming + "/n" + objDT.Rows[i]["id"].ToString() + "/ target=\"_blank\">" + ti_qu_zi_fu(objDT.Rows[i]["biao_ti"].ToString(), 25) + "</a></div><div class=\"g_g_l_you\">" + objDT.Rows[i]["fa_bu_shi_jian"].ToString() + "</div>";
-            fh += "</td>";
-            fh += "</tr>";
+            fen_ye += "<tr onmouseover=\"className='A'\" onmouseout=\"className='V'\">";
+            fen_ye += "<td>";
+            fen_ye += "<div class=\"g_g_l_zuo\"><a href=../../../../" + ping_dao_mu_lu_ming + "/n" + huo_qu_geng_xin_biao.Rows[i]["id"].ToString() + "/ target=\"_blank\">" + ti_qu_zi_fu(huo_qu_geng_xin_biao.Rows[i]["biao_ti"].ToString(), 25) + "</a></div><div class=\"g_g_l_you\">" + huo_qu_geng_xin_biao.Rows[i]["fa_bu_shi_jian"].ToString() + "</div>";
+            fen_ye += "</td>";
+            fen_ye += "</tr>";
         }
-        objDT.Dispose();
+        huo_qu_geng_xin_biao.Dispose();
         huo_qu_geng_xin.OleDbHelper12.Close();
-        fh += "</table>";
-        fh += "</div>";
+        fen_ye += "</table>";
+        fen_ye += "</div>";
         //文章栏目列表
 
         //分页代码
         if (zong_tiao_shu > mei_ye_tiao_shu)
         {
-            fh += "<div class=\"y_l_b_x_fen_ye\">";
-            fh += fen_ye_lan2(zhi_ding_ye, mei_ye_tiao_shu, zong_tiao_shu, fen_ye_url);
-            fh += "</div>";
+            fen_ye += "<div class=\"y_l_b_x_fen_ye\">";
+            fen_ye += fen_ye_lan2(zhi_ding_ye, mei_ye_tiao_shu, zong_tiao_shu, fen_ye_url);
+            fen_ye += "</div>";
         }
         //分页代码
-        return fh;
+        return fen_ye;
     }
     //信息列表分页
 
@@ -464,46 +462,46 @@ public partial class huo_qu_geng_xin_lie_biao : PublicClass
     public string fen_ye_lan2(int di_ji_ye, int mei_ye_tiao_shu, int zong_tiao_shu, string url)
     {
         int di_ji_ye_zhi = di_ji_ye;
-        int product_total = zong_tiao_shu / mei_ye_tiao_shu; //总数除以每页行数
+        int zong_ye_shu = zong_tiao_shu / mei_ye_tiao_shu; //总数除以每页行数
 
-        double ji_suan1 = Convert.ToDouble(zong_tiao_shu) / Convert.ToDouble(mei_ye_tiao_shu);
+        double ji_suan_ye_shu = Convert.ToDouble(zong_tiao_shu) / Convert.ToDouble(mei_ye_tiao_shu);
 
-        if (ji_suan1 > Convert.ToDouble(product_total)) //如果有余数
+        if (ji_suan_ye_shu > Convert.ToDouble(zong_ye_shu)) //如果有余数
         {
-            product_total += 1; //总数组的数量加1
+            zong_ye_shu += 1; //总数组的数量加1
         }
 
 
 
 
 
-        string fh = "";
+        string fen_ye = "";
         if (di_ji_ye_zhi == 0 || di_ji_ye_zhi == 1) //现在是第1页的情况下
         {
-            if (product_total > 1)
+            if (zong_ye_shu > 1)
             {
-                fh += "<span class=fen_yeb><strong>1</strong></span> ";  //显示1：当前页
+                fen_ye += "<span class=fen_yeb><strong>1</strong></span> ";  //显示1：当前页
             }
             di_ji_ye_zhi = 2;  //准备数据：下一页
             for (int i = 0; i < 9; i++)
             {
 
-                if (di_ji_ye_zhi > product_total)
+                if (di_ji_ye_zhi > zong_ye_shu)
                 {
                     break;
                 }
                 else
                 {
 
-                    fh += "<span class=fen_yea><a href=\"" + url.Replace("{$di_ji_ye}", Convert.ToString(i + 2)) + "\">" + di_ji_ye_zhi + "</a></span> "; //显示最近几条数据：其它页
+                    fen_ye += "<span class=fen_yea><a href=\"" + url.Replace("{$di_ji_ye}", Convert.ToString(i + 2)) + "\">" + di_ji_ye_zhi + "</a></span> "; //显示最近几条数据：其它页
 
                 }
                 di_ji_ye_zhi += 1;
             }
 
-            if (di_ji_ye_zhi < product_total)
+            if (di_ji_ye_zhi < zong_ye_shu)
             {
-                fh += "<span class=fen_yea><a href=\"" + url.Replace("{$di_ji_ye}", product_total.ToString()) + "\">最后一页</a></span> "; //最后一页
+                fen_ye += "<span class=fen_yea><a href=\"" + url.Replace("{$di_ji_ye}", zong_ye_shu.ToString()) + "\">最后一页</a></span> "; //最后一页
             }
 
         }
@@ -527,7 +525,7 @@ public partial class huo_qu_geng_xin_lie_biao : PublicClass
 
             if (ling > 1)
             {
-                fh += "<span class=fen_yea><a href=\"" + url.Replace("{$di_ji_ye}", "1") + "\">第一页</a></span> ";  //离1页间隔较远时："第一页"的连接
+                fen_ye += "<span class=fen_yea><a href=\"" + url.Replace("{$di_ji_ye}", "1") + "\">第一页</a></span> ";  //离1页间隔较远时："第一页"的连接
             }
 
 
@@ -536,24 +534,24 @@ public partial class huo_qu_geng_xin_lie_biao : PublicClass
             {
                 if (ling - 1 == di_ji_ye_zhi) //数据等于当前数值时
                 {
-                    fh += "<span class=fen_yeb>" + ling + "</span> ";  //为数据的时候
+                    fen_ye += "<span class=fen_yeb>" + ling + "</span> ";  //为数据的时候
                 }
                 else//数据不等于当前数值时 
                 {
                     if (ling == 1)
                     {
-                        fh += "<span class=fen_yea><a href=\"" + url.Replace("{$di_ji_ye}", "1") + "\">" + ling + "</a></span> ";
+                        fen_ye += "<span class=fen_yea><a href=\"" + url.Replace("{$di_ji_ye}", "1") + "\">" + ling + "</a></span> ";
                     }
                     else
                     {
-                        fh += "<span class=fen_yea><a href=\"" + url.Replace("{$di_ji_ye}", ling.ToString()) + "\">" + ling + "</a></span> ";
+                        fen_ye += "<span class=fen_yea><a href=\"" + url.Replace("{$di_ji_ye}", ling.ToString()) + "\">" + ling + "</a></span> ";
                     }
 
                 }
 
 
 
-                if (ling >= product_total)
+                if (ling >= zong_ye_shu)
                 {
                     break;
                 }
@@ -561,14 +559,14 @@ public partial class huo_qu_geng_xin_lie_biao : PublicClass
                 ling += 1;
             }
 
-            if (ling < product_total)
+            if (ling < zong_ye_shu)
             {
-                fh += "<span class=fen_yea><a href=\"" + url.Replace("{$di_ji_ye}", product_total.ToString()) + "\">最后一页</a></span> "; //最后一页
+                fen_ye += "<span class=fen_yea><a href=\"" + url.Replace("{$di_ji_ye}", zong_ye_shu.ToString()) + "\">最后一页</a></span> "; //最后一页
             }
 
         }
 
-        return fh;
+        return fen_ye;
 
     }
     //分页函数
