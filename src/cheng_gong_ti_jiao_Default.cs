@@ -369,19 +369,19 @@ public class cheng_gong_ti_jiao_Default:PublicClass
         String fu_wu_fan_wei;
         if (guang_li_yuan_dr["qq1"].ToString() != "")
         {
-            pageStr = pageStr.Replace("{$qq1}", "<yong_hu_id target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + guang_li_yuan_dr["qq1"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + guang_li_yuan_dr["qq1"].ToString() + ":41\" alt=\"点击这里给" + wang_zhan_ming + "发消息\" title=\"点击这里给" + wang_zhan_ming + "发消息\"></yong_hu_id>");
+            pageStr = pageStr.Replace("{$qq1}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + guang_li_yuan_dr["qq1"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + guang_li_yuan_dr["qq1"].ToString() + ":41\" alt=\"点击这里给" + wang_zhan_ming + "发消息\" title=\"点击这里给" + wang_zhan_ming + "发消息\"></a>");
         }
         else
         { pageStr = pageStr.Replace("{$qq1}", ""); }
         if (guang_li_yuan_dr["qq2"].ToString() != "")
         {
-            pageStr = pageStr.Replace("{$qq2}", "<yong_hu_id target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + guang_li_yuan_dr["qq2"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + guang_li_yuan_dr["qq2"].ToString() + ":41\" alt=\"点击这里给" + wang_zhan_ming + "发消息\" title=\"点击这里给" + wang_zhan_ming + "发消息\"></yong_hu_id>");
+            pageStr = pageStr.Replace("{$qq2}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + guang_li_yuan_dr["qq2"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + guang_li_yuan_dr["qq2"].ToString() + ":41\" alt=\"点击这里给" + wang_zhan_ming + "发消息\" title=\"点击这里给" + wang_zhan_ming + "发消息\"></a>");
         }
         else
         { pageStr = pageStr.Replace("{$qq2}", ""); }
         if (guang_li_yuan_dr["qq3"].ToString() != "")
         {
-            pageStr = pageStr.Replace("{$qq3}", "<yong_hu_id target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + guang_li_yuan_dr["qq3"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + guang_li_yuan_dr["qq3"].ToString() + ":41\" alt=\"点击这里给" + wang_zhan_ming + "发消息\" title=\"点击这里给" + wang_zhan_ming + "发消息\"></yong_hu_id>");
+            pageStr = pageStr.Replace("{$qq3}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + guang_li_yuan_dr["qq3"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + guang_li_yuan_dr["qq3"].ToString() + ":41\" alt=\"点击这里给" + wang_zhan_ming + "发消息\" title=\"点击这里给" + wang_zhan_ming + "发消息\"></a>");
         }
         else
         { pageStr = pageStr.Replace("{$qq3}", ""); }
@@ -476,22 +476,22 @@ public class cheng_gong_ti_jiao_Default:PublicClass
             {
                 if (this.da_lei == "0")
                 {
-                    大类导航条 += "<div class=\"c_d_d_l_yuan_su2\"><div class=\"c_d_d_l_y_s2_nei\"><yong_hu_id href=\"../../../../?da_lei=0\">全部特卖</yong_hu_id></div></div>";
+                    大类导航条 += "<div class=\"c_d_d_l_yuan_su2\"><div class=\"c_d_d_l_y_s2_nei\"><a href=\"../../../../?da_lei=0\">全部特卖</a></div></div>";
                 }
                 else
                 {
-                    大类导航条 += "<div class=\"c_d_d_l_yuan_su\"><yong_hu_id href=\"../../../../?da_lei=0\">全部特卖</yong_hu_id></div>";
+                    大类导航条 += "<div class=\"c_d_d_l_yuan_su\"><a href=\"../../../../?da_lei=0\">全部特卖</a></div>";
                 }
             }
             if (this.da_lei == da_lei_dr["id"].ToString())
             {
                 大类导航条 = 大类导航条 + "<div class=\"c_d_d_l_yuan_su2\"><div class=\"c_d_d_l_y_s2_nei\">"
-                     + "<yong_hu_id href=\"../../../../?da_lei=" + da_lei_dr["id"].ToString() + "\">" + da_lei_dr["fen_lei_ming"].ToString() + "</yong_hu_id></div></div>";
+                     + "<a href=\"../../../../?da_lei=" + da_lei_dr["id"].ToString() + "\">" + da_lei_dr["fen_lei_ming"].ToString() + "</a></div></div>";
             }
             else
             {
                 大类导航条 = 大类导航条 + "<div class=\"c_d_d_l_yuan_su\">"
-                     + "<yong_hu_id href=\"../../../../?da_lei=" + da_lei_dr["id"].ToString() + "\">" + da_lei_dr["fen_lei_ming"].ToString() + "</yong_hu_id></div>";
+                     + "<a href=\"../../../../?da_lei=" + da_lei_dr["id"].ToString() + "\">" + da_lei_dr["fen_lei_ming"].ToString() + "</a></div>";
             }
             i++;
         }// while
@@ -536,14 +536,14 @@ public class cheng_gong_ti_jiao_Default:PublicClass
                 if (this.pin_pai == pin_pai_dr["id"].ToString())
                 {
                     shai_xuan_lan = shai_xuan_lan + "<div class=\"c_d_z_l_h_bei_dian\">"
-                         + "<yong_hu_id href=\"../../../../?da_lei=" + this.da_lei + "&pin_pai=" + pin_pai_dr["id"].ToString() + "&zhan_kai_zi_lei=ok\">"
-                         + pin_pai_dr["fen_lei_ming"].ToString() + "</yong_hu_id></div>";
+                         + "<a href=\"../../../../?da_lei=" + this.da_lei + "&pin_pai=" + pin_pai_dr["id"].ToString() + "&zhan_kai_zi_lei=ok\">"
+                         + pin_pai_dr["fen_lei_ming"].ToString() + "</a></div>";
                 }
                 else
                 {
                     shai_xuan_lan = shai_xuan_lan + "<div class=\"c_d_z_l_h_dai_dian\">"
-                         + "<yong_hu_id href=\"../../../../?da_lei=" + this.da_lei + "&pin_pai=" + pin_pai_dr["id"].ToString() + "&zhan_kai_zi_lei=ok\">"
-                         + pin_pai_dr["fen_lei_ming"].ToString() + "</yong_hu_id></div>";
+                         + "<a href=\"../../../../?da_lei=" + this.da_lei + "&pin_pai=" + pin_pai_dr["id"].ToString() + "&zhan_kai_zi_lei=ok\">"
+                         + pin_pai_dr["fen_lei_ming"].ToString() + "</a></div>";
                 }
             }// if
             else
@@ -554,14 +554,14 @@ public class cheng_gong_ti_jiao_Default:PublicClass
             if (this.pin_pai == pin_pai_dr["id"].ToString())
             {
                 zhan_kai_pin_pai += "<div class=\"c_d_z_l_h_bei_dian\">"
-                     + "<yong_hu_id href=\"../../../../?da_lei=" + this.da_lei + "&pin_pai=" + pin_pai_dr["id"].ToString() + "&pin_pai_geng_duo=ok&zhan_kai_zi_lei=ok\">"
-                     + pin_pai_dr["fen_lei_ming"].ToString() + "</yong_hu_id></div>";
+                     + "<a href=\"../../../../?da_lei=" + this.da_lei + "&pin_pai=" + pin_pai_dr["id"].ToString() + "&pin_pai_geng_duo=ok&zhan_kai_zi_lei=ok\">"
+                     + pin_pai_dr["fen_lei_ming"].ToString() + "</a></div>";
             }
             else
             {
                 zhan_kai_pin_pai += "<div class=\"c_d_z_l_h_dai_dian\">"
-                   + "<yong_hu_id href=\"../../../../?da_lei=" + this.da_lei + "&pin_pai=" + pin_pai_dr["id"].ToString() + "&pin_pai_geng_duo=ok&zhan_kai_zi_lei=ok\">"
-                   + pin_pai_dr["fen_lei_ming"].ToString() + "</yong_hu_id></div>";
+                   + "<a href=\"../../../../?da_lei=" + this.da_lei + "&pin_pai=" + pin_pai_dr["id"].ToString() + "&pin_pai_geng_duo=ok&zhan_kai_zi_lei=ok\">"
+                   + pin_pai_dr["fen_lei_ming"].ToString() + "</a></div>";
             }
             if ((zi_fu_chuan1.Length > 52) && (geng_duo_zhao_biao == 0))
             {
@@ -587,11 +587,11 @@ public class cheng_gong_ti_jiao_Default:PublicClass
         shai_xuan_lan += "</div>";
         if (zhan_kai_pin_pai_more == "ok")
         {
-            shai_xuan_lan += "<div class=\"c_d_z_l_h_you1\"><yong_hu_id href=\"javascript:dian_ji_pin_pai('1');\"  target=_top>查看更多</yong_hu_id></div>";
+            shai_xuan_lan += "<div class=\"c_d_z_l_h_you1\"><a href=\"javascript:dian_ji_pin_pai('1');\"  target=_top>查看更多</a></div>";
         }
         shai_xuan_lan += "</div>";
         zhan_kai_pin_pai += "</div>";
-        zhan_kai_pin_pai += "<div class=\"c_d_z_l_h_you2\"><yong_hu_id href=\"javascript:dian_ji_pin_pai('1');\" target=_top>收起更多</yong_hu_id></div>";
+        zhan_kai_pin_pai += "<div class=\"c_d_z_l_h_you2\"><a href=\"javascript:dian_ji_pin_pai('1');\" target=_top>收起更多</a></div>";
         zhan_kai_pin_pai += "</div>";
         pageStr = pageStr.Replace("{$pin_pai_biao_qian}", shai_xuan_lan + zhan_kai_pin_pai);
 
@@ -622,14 +622,14 @@ public class cheng_gong_ti_jiao_Default:PublicClass
                 if (this.zi_lei == zi_lei_dr["id"].ToString())
                 {
                     shai_xuan_lan = shai_xuan_lan + "<div class=\"c_d_z_l_h_bei_dian\">"
-                         + "<yong_hu_id href=\"../../../../?da_lei=" + this.da_lei + "&zi_lei=" + zi_lei_dr["id"].ToString() + "&zhan_kai_zi_lei=ok\">"
-                         + zi_lei_dr["fen_lei_ming"].ToString() + "</yong_hu_id></div>";
+                         + "<a href=\"../../../../?da_lei=" + this.da_lei + "&zi_lei=" + zi_lei_dr["id"].ToString() + "&zhan_kai_zi_lei=ok\">"
+                         + zi_lei_dr["fen_lei_ming"].ToString() + "</a></div>";
                 }
                 else
                 {
                     shai_xuan_lan = shai_xuan_lan + "<div class=\"c_d_z_l_h_dai_dian\">"
-                         + "<yong_hu_id href=\"../../../../?da_lei=" + this.da_lei + "&zi_lei=" + zi_lei_dr["id"].ToString() + "&zhan_kai_zi_lei=ok\">"
-                         + zi_lei_dr["fen_lei_ming"].ToString() + "</yong_hu_id></div>";
+                         + "<a href=\"../../../../?da_lei=" + this.da_lei + "&zi_lei=" + zi_lei_dr["id"].ToString() + "&zhan_kai_zi_lei=ok\">"
+                         + zi_lei_dr["fen_lei_ming"].ToString() + "</a></div>";
                 }
             }// if
             else
@@ -640,14 +640,14 @@ public class cheng_gong_ti_jiao_Default:PublicClass
             if (this.zi_lei == zi_lei_dr["id"].ToString())
             {
                 zhan_kai_zi_lei1 += "<div class=\"c_d_z_l_h_bei_dian\">"
-                     + "<yong_hu_id href=\"../../../../?da_lei=" + this.da_lei + "&zi_lei=" + zi_lei_dr["id"].ToString() + "&zi_lei_geng_duo=ok&zhan_kai_zi_lei=ok\">"
-                     + zi_lei_dr["fen_lei_ming"].ToString() + "</yong_hu_id></div>";
+                     + "<a href=\"../../../../?da_lei=" + this.da_lei + "&zi_lei=" + zi_lei_dr["id"].ToString() + "&zi_lei_geng_duo=ok&zhan_kai_zi_lei=ok\">"
+                     + zi_lei_dr["fen_lei_ming"].ToString() + "</a></div>";
             }
             else
             {
                 zhan_kai_zi_lei1 += "<div class=\"c_d_z_l_h_dai_dian\">"
-                   + "<yong_hu_id href=\"../../../../?da_lei=" + this.da_lei + "&zi_lei=" + zi_lei_dr["id"].ToString() + "&zi_lei_geng_duo=ok&zhan_kai_zi_lei=ok\">"
-                   + zi_lei_dr["fen_lei_ming"].ToString() + "</yong_hu_id></div>";
+                   + "<a href=\"../../../../?da_lei=" + this.da_lei + "&zi_lei=" + zi_lei_dr["id"].ToString() + "&zi_lei_geng_duo=ok&zhan_kai_zi_lei=ok\">"
+                   + zi_lei_dr["fen_lei_ming"].ToString() + "</a></div>";
             }
             if ((zi_fu_chuan1.Length > 52) && (geng_duo_zhao_biao == 0))
             {
@@ -673,11 +673,11 @@ public class cheng_gong_ti_jiao_Default:PublicClass
         shai_xuan_lan += "</div>";
         if (zhan_kai_zi_lei_more == "ok")
         {
-            shai_xuan_lan += "<div class=\"c_d_z_l_h_you1\"><yong_hu_id href=\"javascript:dian_ji_pin_pai('2');\"  target=_top>查看更多</yong_hu_id></div>";
+            shai_xuan_lan += "<div class=\"c_d_z_l_h_you1\"><a href=\"javascript:dian_ji_pin_pai('2');\"  target=_top>查看更多</a></div>";
         }
         shai_xuan_lan += "</div>";
         zhan_kai_zi_lei1 += "</div>";
-        zhan_kai_zi_lei1 += "<div class=\"c_d_z_l_h_you2\"><yong_hu_id href=\"javascript:dian_ji_pin_pai('2');\" target=_top>收起更多</yong_hu_id></div>";
+        zhan_kai_zi_lei1 += "<div class=\"c_d_z_l_h_you2\"><a href=\"javascript:dian_ji_pin_pai('2');\" target=_top>收起更多</a></div>";
         zhan_kai_zi_lei1 += "</div>";
         pageStr = pageStr.Replace("{$zi_lei_biao_qian}", shai_xuan_lan + zhan_kai_zi_lei1);
 
@@ -708,14 +708,14 @@ public class cheng_gong_ti_jiao_Default:PublicClass
                 if (this.gong_xiao == gong_xiao_dr["id"].ToString())
                 {
                     shai_xuan_lan = shai_xuan_lan + "<div class=\"c_d_z_l_h_bei_dian\">"
-                         + "<yong_hu_id href=\"../../../../?da_lei=" + this.da_lei + "&gong_xiao=" + gong_xiao_dr["id"].ToString() + "&zhan_kai_zi_lei=ok\">"
-                         + gong_xiao_dr["fen_lei_ming"].ToString() + "</yong_hu_id></div>";
+                         + "<a href=\"../../../../?da_lei=" + this.da_lei + "&gong_xiao=" + gong_xiao_dr["id"].ToString() + "&zhan_kai_zi_lei=ok\">"
+                         + gong_xiao_dr["fen_lei_ming"].ToString() + "</a></div>";
                 }
                 else
                 {
                     shai_xuan_lan = shai_xuan_lan + "<div class=\"c_d_z_l_h_dai_dian\">"
-                         + "<yong_hu_id href=\"../../../../?da_lei=" + this.da_lei + "&gong_xiao=" + gong_xiao_dr["id"].ToString() + "&zhan_kai_zi_lei=ok\">"
-                         + gong_xiao_dr["fen_lei_ming"].ToString() + "</yong_hu_id></div>";
+                         + "<a href=\"../../../../?da_lei=" + this.da_lei + "&gong_xiao=" + gong_xiao_dr["id"].ToString() + "&zhan_kai_zi_lei=ok\">"
+                         + gong_xiao_dr["fen_lei_ming"].ToString() + "</a></div>";
                 }
             }// if
             else
@@ -726,14 +726,14 @@ public class cheng_gong_ti_jiao_Default:PublicClass
             if (this.gong_xiao == gong_xiao_dr["id"].ToString())
             {
                 zhan_kai_gong_xiao1 += "<div class=\"c_d_z_l_h_bei_dian\">"
-                     + "<yong_hu_id href=\"../../../../?da_lei=" + this.da_lei + "&gong_xiao=" + gong_xiao_dr["id"].ToString() + "&gong_xiao_geng_duo=ok&zhan_kai_zi_lei=ok\">"
-                     + gong_xiao_dr["fen_lei_ming"].ToString() + "</yong_hu_id></div>";
+                     + "<a href=\"../../../../?da_lei=" + this.da_lei + "&gong_xiao=" + gong_xiao_dr["id"].ToString() + "&gong_xiao_geng_duo=ok&zhan_kai_zi_lei=ok\">"
+                     + gong_xiao_dr["fen_lei_ming"].ToString() + "</a></div>";
             }
             else
             {
                 zhan_kai_gong_xiao1 += "<div class=\"c_d_z_l_h_dai_dian\">"
-                   + "<yong_hu_id href=\"../../../../?da_lei=" + this.da_lei + "&gong_xiao=" + gong_xiao_dr["id"].ToString() + "&gong_xiao_geng_duo=ok&zhan_kai_zi_lei=ok\">"
-                   + gong_xiao_dr["fen_lei_ming"].ToString() + "</yong_hu_id></div>";
+                   + "<a href=\"../../../../?da_lei=" + this.da_lei + "&gong_xiao=" + gong_xiao_dr["id"].ToString() + "&gong_xiao_geng_duo=ok&zhan_kai_zi_lei=ok\">"
+                   + gong_xiao_dr["fen_lei_ming"].ToString() + "</a></div>";
             }
             if ((zi_fu_chuan1.Length > 52) && (geng_duo_zhao_biao == 0))
             {
@@ -759,11 +759,11 @@ public class cheng_gong_ti_jiao_Default:PublicClass
         shai_xuan_lan += "</div>";
         if (zhan_kai_gong_xiao_more == "ok")
         {
-            shai_xuan_lan += "<div class=\"c_d_z_l_h_you1\"><yong_hu_id href=\"javascript:dian_ji_pin_pai('3');\"  target=_top>查看更多</yong_hu_id></div>";
+            shai_xuan_lan += "<div class=\"c_d_z_l_h_you1\"><a href=\"javascript:dian_ji_pin_pai('3');\"  target=_top>查看更多</a></div>";
         }
         shai_xuan_lan += "</div>";
         zhan_kai_gong_xiao1 += "</div>";
-        zhan_kai_gong_xiao1 += "<div class=\"c_d_z_l_h_you2\"><yong_hu_id href=\"javascript:dian_ji_pin_pai('3');\" target=_top>收起更多</yong_hu_id></div>";
+        zhan_kai_gong_xiao1 += "<div class=\"c_d_z_l_h_you2\"><a href=\"javascript:dian_ji_pin_pai('3');\" target=_top>收起更多</a></div>";
         zhan_kai_gong_xiao1 += "</div>";
         pageStr = pageStr.Replace("{$gong_xiao_biao_qian}", shai_xuan_lan + zhan_kai_gong_xiao1);
 
@@ -855,8 +855,8 @@ public class cheng_gong_ti_jiao_Default:PublicClass
                     wen_zi_link_hang += "<div class=\"you_qing_link\">";
                 }
                 xian_shi += wen_zi_link_dr["link_ming"].ToString();
-                wen_zi_link_hang = wen_zi_link_hang + "<yong_hu_id href=\"" + wen_zi_link_dr["link_url"].ToString()
-                 + "\" target=\"_blank\">" + wen_zi_link_dr["link_ming"].ToString() + "</yong_hu_id></div>";
+                wen_zi_link_hang = wen_zi_link_hang + "<a href=\"" + wen_zi_link_dr["link_url"].ToString()
+                 + "\" target=\"_blank\">" + wen_zi_link_dr["link_ming"].ToString() + "</a></div>";
 
                 ji_shu++;
             }//while
@@ -885,9 +885,9 @@ public class cheng_gong_ti_jiao_Default:PublicClass
                 }
                 if (ji_shu == 9) { break; }
 
-                tu_pian_link_hang = tu_pian_link_hang + "<yong_hu_id href=\"" + tu_pian_link_dr["link_url"].ToString()
+                tu_pian_link_hang = tu_pian_link_hang + "<a href=\"" + tu_pian_link_dr["link_url"].ToString()
                  + "\" target=\"_blank\"><img src=\"" + tu_pian_link_dr["tu_pian_url"].ToString() + "\" width=\"88\" height=\"31\" border=\"0\" alt=\"" + tu_pian_link_dr["link_ming"].ToString()
-                 + "\"></yong_hu_id></div>";
+                 + "\"></a></div>";
 
 
                 ji_shu++;
@@ -913,8 +913,8 @@ public class cheng_gong_ti_jiao_Default:PublicClass
         while (shi_yong_bang_zu_dr.Read())
         {
             biao_qian += "<div class=\"di_h_y_l_hang\">";
-            biao_qian = biao_qian + "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><yong_hu_id href=\"../../../../sybz/n" + shi_yong_bang_zu_dr["id"].ToString()
-               + "\" target=\"_blank\">" + ti_qu_zi_fu(shi_yong_bang_zu_dr["biao_ti"].ToString(), 10) + "</yong_hu_id>";
+            biao_qian = biao_qian + "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../sybz/n" + shi_yong_bang_zu_dr["id"].ToString()
+               + "\" target=\"_blank\">" + ti_qu_zi_fu(shi_yong_bang_zu_dr["biao_ti"].ToString(), 10) + "</a>";
             biao_qian += "</div>";
         }//while yong_hu_dr  
         shi_yong_bang_zu_dr.Close();
@@ -930,8 +930,8 @@ public class cheng_gong_ti_jiao_Default:PublicClass
         while (shou_hou_fu_wu_dr.Read())
         {
             biao_qian += "<div class=\"di_h_y_l_hang\">";
-            biao_qian = biao_qian + "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><yong_hu_id href=\"../../../../shfw/n" + shou_hou_fu_wu_dr["id"].ToString()
-               + "\" target=\"_blank\">" + ti_qu_zi_fu(shou_hou_fu_wu_dr["biao_ti"].ToString(), 10) + "</yong_hu_id>";
+            biao_qian = biao_qian + "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../shfw/n" + shou_hou_fu_wu_dr["id"].ToString()
+               + "\" target=\"_blank\">" + ti_qu_zi_fu(shou_hou_fu_wu_dr["biao_ti"].ToString(), 10) + "</a>";
             biao_qian += "</div>";
         }//while yong_hu_dr    
         shou_hou_fu_wu_dr.Close();
@@ -947,8 +947,8 @@ public class cheng_gong_ti_jiao_Default:PublicClass
         while (huo_qu_geng_xin_dr.Read())
         {
             biao_qian += "<div class=\"di_h_y_l_hang\">";
-            biao_qian = biao_qian + "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><yong_hu_id href=\"../../../../hqgx/n" + huo_qu_geng_xin_dr["id"].ToString()
-               + "\" target=\"_blank\">" + ti_qu_zi_fu(huo_qu_geng_xin_dr["biao_ti"].ToString(), 10) + "</yong_hu_id>";
+            biao_qian = biao_qian + "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../hqgx/n" + huo_qu_geng_xin_dr["id"].ToString()
+               + "\" target=\"_blank\">" + ti_qu_zi_fu(huo_qu_geng_xin_dr["biao_ti"].ToString(), 10) + "</a>";
             biao_qian += "</div>";
         }//while yong_hu_dr    
         huo_qu_geng_xin_dr.Close();
@@ -964,8 +964,8 @@ public class cheng_gong_ti_jiao_Default:PublicClass
         while (guan_yu_wo_men_dr.Read())
         {
             biao_qian += "<div class=\"di_h_y_l_hang\">";
-            biao_qian = biao_qian + "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><yong_hu_id href=\"../../../../gywm/n" + guan_yu_wo_men_dr["id"].ToString()
-               + "\" target=\"_blank\">" + ti_qu_zi_fu(guan_yu_wo_men_dr["biao_ti"].ToString(), 10) + "</yong_hu_id>";
+            biao_qian = biao_qian + "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../gywm/n" + guan_yu_wo_men_dr["id"].ToString()
+               + "\" target=\"_blank\">" + ti_qu_zi_fu(guan_yu_wo_men_dr["biao_ti"].ToString(), 10) + "</a>";
             biao_qian += "</div>";
         }//while yong_hu_dr    
         guan_yu_wo_men_dr.Close();
