@@ -99,8 +99,7 @@ public partial class dian_ping_guan_li_Default : PublicClass
     {
         if (deng_lu_zhuang_tai("hou_tai") != "已登陆") //判断是否登陆
         {
-            string s = "<meta http-equiv=refresh content='0;URL=../../../../../admin/deng_lu.aspx'>";
-            return s;
+            return "<meta http-equiv=refresh content='0;URL=../../../../../admin/deng_lu.aspx'>";
         }
 
         string xing_wei = get_url_or_form_zhi("xing_wei", "");
@@ -112,7 +111,7 @@ public partial class dian_ping_guan_li_Default : PublicClass
 
         string _sql = "";
         string _zhi = "";
-        int sc_shu = 0;
+        int shan_chu_shu = 0;
 
         switch (xing_wei)
         {
@@ -169,7 +168,7 @@ public partial class dian_ping_guan_li_Default : PublicClass
                 DataTable _dt = dian_ping.OleDbHelper15.GetDataSet(_sql).Tables[0];
 
                 //本句必须保留,用来判断是否创建分页条
-                int _zi_bian_liang = _dt.Rows.Count;
+                int _zong_shu = _dt.Rows.Count;
 
                 //确认最终的循环次数
                 int _zhong_zhi;
@@ -246,11 +245,11 @@ public partial class dian_ping_guan_li_Default : PublicClass
                 _xin_xi += "</table>";
 
                 //信息数量超过每页显示数量时才创建分页条
-                if (_zi_bian_liang > _mei_ye_zuida_xian_shi)
+                if (_zong_shu > _mei_ye_zuida_xian_shi)
                 {
                     _xin_xi += "<div class=\"l_b_h_fen_ye\">";
 
-                    _xin_xi += fen_ye_lan(_dang_qian_ye, _mei_ye_zuida_xian_shi, _zi_bian_liang, zhi_zuo_url("ye", "{$di_ji_ye}"), 7);
+                    _xin_xi += fen_ye_lan(_dang_qian_ye, _mei_ye_zuida_xian_shi, _zong_shu, zhi_zuo_url("ye", "{$di_ji_ye}"), 7);
                     _xin_xi += "</div>";
                 }
 
@@ -277,9 +276,9 @@ public partial class dian_ping_guan_li_Default : PublicClass
                     if (!int.TryParse(_zhi, out _id)) { _zhi = "0"; }
                     if (_zhi != "0")
                     {
-                        sc_shu++;
+                        shan_chu_shu++;
 
-                        if (sc_shu == 1)
+                        if (shan_chu_shu == 1)
                         {
                             _sql = _sql + " where id = " + _zhi;
                         }
@@ -290,10 +289,9 @@ public partial class dian_ping_guan_li_Default : PublicClass
                     }
                 }
 
-                if (sc_shu != 0) { dian_ping.OleDbHelper15.ExecuteCmd(_sql); dian_ping.OleDbHelper15.Close(); }
+                if (shan_chu_shu != 0) { dian_ping.OleDbHelper15.ExecuteCmd(_sql); dian_ping.OleDbHelper15.Close(); }
 
-                string s = "<script> alert('成功删除" + sc_shu + "条信息(*^__^*)'); </script><meta http-equiv=refresh content='0;URL=" + lai_yuan_ye() + "'>";
-                return s;
+                return "<script> alert('成功删除" + shan_chu_shu + "条信息(*^__^*)'); </script><meta http-equiv=refresh content='0;URL=" + lai_yuan_ye() + "'>";
             default:
                 break;
         }
