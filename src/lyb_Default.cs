@@ -205,27 +205,27 @@ public class lyb_Default : PublicClass, System.Web.SessionState.IRequiresSession
         }
 
         string[] gen_xin = gen_xin_txt;
-        int gen_xin_xiao_shi_shu = System.Convert.ToInt32(gen_xin[0]);
-        int gen_xin_bei_jing_chuang_kou_jie_zhi = System.Convert.ToInt32(gen_xin[1]);
-        shan_chu_zhi_ding_shi_jian_qian_de_wen_jian(gen_xin_xiao_shi_shu, gen_xin_bei_jing_chuang_kou_jie_zhi, "\\" + ping_dao_mu_lu_ming + "\\huan_cun\\");
-        string huan_cun_wjj_lu_jing = "\\" + ping_dao_mu_lu_ming + "\\huan_cun\\";
-        string huan_cun_wenj_ming = url + ".html";
-        int bei_jing_chuang_kou_zhi = xiu_gai_duo_jiu(gen_xin_bei_jing_chuang_kou_jie_zhi, huan_cun_wjj_lu_jing + huan_cun_wenj_ming);
-        int f = gen_xin_xiao_shi_shu - 1;//公式的值1
-        int j = -(gen_xin_xiao_shi_shu - 1);//公式的值2
-        if (gen_xin_xiao_shi_shu == 1)
+        int shi_chang = System.Convert.ToInt32(gen_xin[0]);
+        int dan_wei = System.Convert.ToInt32(gen_xin[1]);
+        shan_chu_zhi_ding_shi_jian_qian_de_wen_jian(shi_chang, dan_wei, "\\" + ping_dao_mu_lu_ming + "\\huan_cun\\");
+        string huan_cun_lu_jing = "\\" + ping_dao_mu_lu_ming + "\\huan_cun\\";
+        string huan_cun_wen_jian_ming = url + ".html";
+        int yi_guo_shi_chang = xiu_gai_duo_jiu(dan_wei, huan_cun_lu_jing + huan_cun_wen_jian_ming);
+        int shang_xian = shi_chang - 1;//公式的值1
+        int xia_xian = -(shi_chang - 1);//公式的值2
+        if (shi_chang == 1)
         {
-            j = 0;
+            xia_xian = 0;
         }
         /*********
          * 更新
          * *******/
-        if (bei_jing_chuang_kou_zhi > f || bei_jing_chuang_kou_zhi < j)
+        if (yi_guo_shi_chang > shang_xian || yi_guo_shi_chang < xia_xian)
         {
             pageStr = shou_ye();
             try
             {
-                fo.writeOneFile(huan_cun_wjj_lu_jing, huan_cun_wenj_ming, pageStr);
+                fo.writeOneFile(huan_cun_lu_jing, huan_cun_wen_jian_ming, pageStr);
             }
             catch (Exception)
             {
@@ -233,7 +233,7 @@ public class lyb_Default : PublicClass, System.Web.SessionState.IRequiresSession
         }
         else
         {
-            pageStr = fo.readOneFile(huan_cun_wjj_lu_jing, huan_cun_wenj_ming);
+            pageStr = fo.readOneFile(huan_cun_lu_jing, huan_cun_wen_jian_ming);
         }
         return pageStr + fang_dao_ban("no", "yes");
     }
@@ -279,73 +279,73 @@ public class lyb_Default : PublicClass, System.Web.SessionState.IRequiresSession
         this.pai_xu = get_url_or_form_zhi("pai_xu", "0");
 
         sql = "select gong_si_qu_yu,lian_xi_ren,di_zhi,dian_hua1,dian_hua2,dian_hua3,you_xiang,bie_an,wan_zhan_ming,gong_zuo_shi_jian,yun_fei,mian_yun_fei,tong_ji_dai_ma,fu_wu_fan_wei,qq1,qq2,qq3 from [guang_li_yuan] where id = 1";
-        OleDbDataReader gli_re = guang_li_yuan.OleDbHelper2.GetDataReader(sql);
-        gli_re.Read();
-        pageStr = pageStr.Replace("{$gong_si_qu_yu}", huan_yuan_te_shu_fu_hao(gli_re["gong_si_qu_yu"].ToString()));
-        pageStr = pageStr.Replace("{$lian_xi_ren}", huan_yuan_te_shu_fu_hao(gli_re["lian_xi_ren"].ToString()));
-        pageStr = pageStr.Replace("{$di_zhi}", huan_yuan_te_shu_fu_hao(gli_re["di_zhi"].ToString()));
-        pageStr = pageStr.Replace("{$dian_hua1}", huan_yuan_te_shu_fu_hao(gli_re["dian_hua1"].ToString()));
-        pageStr = pageStr.Replace("{$dian_hua2}", " - " + huan_yuan_te_shu_fu_hao(gli_re["dian_hua2"].ToString()));
-        pageStr = pageStr.Replace("{$dian_hua3}", " - " + huan_yuan_te_shu_fu_hao(gli_re["dian_hua3"].ToString()));
-        pageStr = pageStr.Replace("{$you_xiang}", huan_yuan_te_shu_fu_hao(gli_re["you_xiang"].ToString()));
-        pageStr = pageStr.Replace("{$bie_an}", huan_yuan_te_shu_fu_hao(gli_re["bie_an"].ToString()));
-        string w_ming = huan_yuan_te_shu_fu_hao(gli_re["wan_zhan_ming"].ToString());
-        pageStr = pageStr.Replace("{$wang_zhan_ming}", w_ming);
-        pageStr = pageStr.Replace("{$gong_zuo_shi_jian}", huan_yuan_te_shu_fu_hao(gli_re["gong_zuo_shi_jian"].ToString()));
+        OleDbDataReader guang_li_yuan_re = guang_li_yuan.OleDbHelper2.GetDataReader(sql);
+        guang_li_yuan_re.Read();
+        pageStr = pageStr.Replace("{$gong_si_qu_yu}", huan_yuan_te_shu_fu_hao(guang_li_yuan_re["gong_si_qu_yu"].ToString()));
+        pageStr = pageStr.Replace("{$lian_xi_ren}", huan_yuan_te_shu_fu_hao(guang_li_yuan_re["lian_xi_ren"].ToString()));
+        pageStr = pageStr.Replace("{$di_zhi}", huan_yuan_te_shu_fu_hao(guang_li_yuan_re["di_zhi"].ToString()));
+        pageStr = pageStr.Replace("{$dian_hua1}", huan_yuan_te_shu_fu_hao(guang_li_yuan_re["dian_hua1"].ToString()));
+        pageStr = pageStr.Replace("{$dian_hua2}", " - " + huan_yuan_te_shu_fu_hao(guang_li_yuan_re["dian_hua2"].ToString()));
+        pageStr = pageStr.Replace("{$dian_hua3}", " - " + huan_yuan_te_shu_fu_hao(guang_li_yuan_re["dian_hua3"].ToString()));
+        pageStr = pageStr.Replace("{$you_xiang}", huan_yuan_te_shu_fu_hao(guang_li_yuan_re["you_xiang"].ToString()));
+        pageStr = pageStr.Replace("{$bie_an}", huan_yuan_te_shu_fu_hao(guang_li_yuan_re["bie_an"].ToString()));
+        string wang_zhan_ming = huan_yuan_te_shu_fu_hao(guang_li_yuan_re["wan_zhan_ming"].ToString());
+        pageStr = pageStr.Replace("{$wang_zhan_ming}", wang_zhan_ming);
+        pageStr = pageStr.Replace("{$gong_zuo_shi_jian}", huan_yuan_te_shu_fu_hao(guang_li_yuan_re["gong_zuo_shi_jian"].ToString()));
 
-        string yun_fy = gli_re["yun_fei"].ToString();
-        string mian_yun_fy = gli_re["mian_yun_fei"].ToString();
-        pageStr = pageStr.Replace("{$yun_fei}", yun_fy);
-        pageStr = pageStr.Replace("{$mian_yun_fei}", mian_yun_fy);
-        pageStr = pageStr.Replace("{$tong_ji_dai_ma}", huan_yuan_te_shu_fu_hao(gli_re["tong_ji_dai_ma"].ToString()));
-        if (gli_re["qq1"].ToString() != "")
-            pageStr = pageStr.Replace("{$qq1}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + gli_re["qq1"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + gli_re["qq1"].ToString() + ":41\" alt=\"点击这里给" + w_ming + "发消息\" title=\"点击这里给" + w_ming + "发消息\"></a>");
+        string yun_fei = guang_li_yuan_re["yun_fei"].ToString();
+        string mian_yun_fei = guang_li_yuan_re["mian_yun_fei"].ToString();
+        pageStr = pageStr.Replace("{$yun_fei}", yun_fei);
+        pageStr = pageStr.Replace("{$mian_yun_fei}", mian_yun_fei);
+        pageStr = pageStr.Replace("{$tong_ji_dai_ma}", huan_yuan_te_shu_fu_hao(guang_li_yuan_re["tong_ji_dai_ma"].ToString()));
+        if (guang_li_yuan_re["qq1"].ToString() != "")
+            pageStr = pageStr.Replace("{$qq1}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + guang_li_yuan_re["qq1"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + guang_li_yuan_re["qq1"].ToString() + ":41\" alt=\"点击这里给" + wang_zhan_ming + "发消息\" title=\"点击这里给" + wang_zhan_ming + "发消息\"></a>");
         else
             pageStr = pageStr.Replace("{$qq1}", "");
 
-        if (gli_re["qq2"].ToString() != "")
-            pageStr = pageStr.Replace("{$qq2}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + gli_re["qq2"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + gli_re["qq2"].ToString() + ":41\" alt=\"点击这里给" + w_ming + "发消息\" title=\"点击这里给" + w_ming + "发消息\"></a>");
+        if (guang_li_yuan_re["qq2"].ToString() != "")
+            pageStr = pageStr.Replace("{$qq2}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + guang_li_yuan_re["qq2"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + guang_li_yuan_re["qq2"].ToString() + ":41\" alt=\"点击这里给" + wang_zhan_ming + "发消息\" title=\"点击这里给" + wang_zhan_ming + "发消息\"></a>");
         else
             pageStr = pageStr.Replace("{$qq2}", "");
 
-        if (gli_re["qq3"].ToString() != "")
-            pageStr = pageStr.Replace("{$qq3}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + gli_re["qq3"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + gli_re["qq3"].ToString() + ":41\" alt=\"点击这里给" + w_ming + "发消息\" title=\"点击这里给" + w_ming + "发消息\"></a>");
+        if (guang_li_yuan_re["qq3"].ToString() != "")
+            pageStr = pageStr.Replace("{$qq3}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + guang_li_yuan_re["qq3"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + guang_li_yuan_re["qq3"].ToString() + ":41\" alt=\"点击这里给" + wang_zhan_ming + "发消息\" title=\"点击这里给" + wang_zhan_ming + "发消息\"></a>");
         else
             pageStr = pageStr.Replace("{$qq3}", "");
 
         string fu_wu_fan_wei = "";
-        if (gli_re["fu_wu_fan_wei"].ToString() != "")
-            fu_wu_fan_wei = "<div class=\"di_nei_rong\">服务范围：" + gli_re["fu_wu_fan_wei"].ToString() + "</div>";
+        if (guang_li_yuan_re["fu_wu_fan_wei"].ToString() != "")
+            fu_wu_fan_wei = "<div class=\"di_nei_rong\">服务范围：" + guang_li_yuan_re["fu_wu_fan_wei"].ToString() + "</div>";
         pageStr = pageStr.Replace("{$fu_wu_fan_wei}", fu_wu_fan_wei);
 
-        gli_re.Close();
-        gli_re.Dispose();
+        guang_li_yuan_re.Close();
+        guang_li_yuan_re.Dispose();
         guang_li_yuan.OleDbHelper2.Close();
 
         //{$da_lei_biao_qian}
-        string du_lei_html = "";
-        int du_lei_jishu = 0;
+        string da_lei_html = "";
+        int da_lei_ji_shu = 0;
         sql = "select id,fen_lei_ming from [da_lei] order by id asc";
-        OleDbDataReader re = global::da_lei.OleDbHelper4.GetDataReader(sql);
-        while (re.Read())
+        OleDbDataReader da_lei_re = global::da_lei.OleDbHelper4.GetDataReader(sql);
+        while (da_lei_re.Read())
         {
-            if (du_lei_jishu == 0)
+            if (da_lei_ji_shu == 0)
             {
                 if (this.da_lei == "0")
-                    du_lei_html += "<div class=\"c_d_d_l_yuan_su2\"><div class=\"c_d_d_l_y_s2_nei\"><a href=\"../../../../?da_lei=0\">全部特卖</a></div></div>";
+                    da_lei_html += "<div class=\"c_d_d_l_yuan_su2\"><div class=\"c_d_d_l_y_s2_nei\"><a href=\"../../../../?da_lei=0\">全部特卖</a></div></div>";
                 else
-                    du_lei_html += "<div class=\"c_d_d_l_yuan_su\"><a href=\"../../../../?da_lei=0\">全部特卖</a></div>";
+                    da_lei_html += "<div class=\"c_d_d_l_yuan_su\"><a href=\"../../../../?da_lei=0\">全部特卖</a></div>";
             }
-            if (this.da_lei == re["id"].ToString())
-                du_lei_html += "<div class=\"c_d_d_l_yuan_su2\"><div class=\"c_d_d_l_y_s2_nei\"><a href=\"../../../../?da_lei=" + re["id"].ToString() + "\">" + re["fen_lei_ming"].ToString() + "</a></div></div>";
+            if (this.da_lei == da_lei_re["id"].ToString())
+                da_lei_html += "<div class=\"c_d_d_l_yuan_su2\"><div class=\"c_d_d_l_y_s2_nei\"><a href=\"../../../../?da_lei=" + da_lei_re["id"].ToString() + "\">" + da_lei_re["fen_lei_ming"].ToString() + "</a></div></div>";
             else
-                du_lei_html += "<div class=\"c_d_d_l_yuan_su\"><a href=\"../../../../?da_lei=" + re["id"].ToString() + "\">" + re["fen_lei_ming"].ToString() + "</a></div>";
-            du_lei_jishu++;
+                da_lei_html += "<div class=\"c_d_d_l_yuan_su\"><a href=\"../../../../?da_lei=" + da_lei_re["id"].ToString() + "\">" + da_lei_re["fen_lei_ming"].ToString() + "</a></div>";
+            da_lei_ji_shu++;
         }
-        re.Close();
-        re.Dispose();
+        da_lei_re.Close();
+        da_lei_re.Dispose();
         global::da_lei.OleDbHelper4.Close();
-        pageStr = pageStr.Replace("{$da_lei_biao_qian}", du_lei_html);
+        pageStr = pageStr.Replace("{$da_lei_biao_qian}", da_lei_html);
 
         //{$pin_pai_biao_qian}
         int da_lei_id;
@@ -353,64 +353,64 @@ public class lyb_Default : PublicClass, System.Web.SessionState.IRequiresSession
         string pp_sql_where = " where shang_ji_fen_lei_id = " + da_lei_id + " ";
         if (this.da_lei == "0")
             pp_sql_where = " ";
-        string ppi_te_xie_1 = "";
-        string ppi_te_xie_2 = "";
-        string ppi_te_xie_3 = "style=\"display: none;\"";
+        string pin_pai_te_xie_1 = "";
+        string pin_pai_te_xie_2 = "";
+        string pin_pai_te_xie_3 = "style=\"display: none;\"";
         if (pin_pai_geng_duo == "ok")
         {
-            ppi_te_xie_1 = "style=\"display: none;\"";
-            ppi_te_xie_3 = "";
+            pin_pai_te_xie_1 = "style=\"display: none;\"";
+            pin_pai_te_xie_3 = "";
         }
         string pin_pai_biao_qian_1 = "";
-        pin_pai_biao_qian_1 = pin_pai_biao_qian_1 + "<div class=\"c_d_z_l_hang1\" id=\"pp_a1\" " + ppi_te_xie_1 + ">";
+        pin_pai_biao_qian_1 = pin_pai_biao_qian_1 + "<div class=\"c_d_z_l_hang1\" id=\"pp_a1\" " + pin_pai_te_xie_1 + ">";
         pin_pai_biao_qian_1 = pin_pai_biao_qian_1 + "<div class=\"c_d_z_l_h_zuo\">按品牌筛选</div>";
         pin_pai_biao_qian_1 = pin_pai_biao_qian_1 + "<div class=\"c_d_z_l_h_zhong\">";
         string pin_pai_biao_qian_2 = "";
-        pin_pai_biao_qian_2 = pin_pai_biao_qian_2 + "<div class=\"c_d_z_l_hang1\" id=\"pp_b1\" " + ppi_te_xie_3 + ">";
+        pin_pai_biao_qian_2 = pin_pai_biao_qian_2 + "<div class=\"c_d_z_l_hang1\" id=\"pp_b1\" " + pin_pai_te_xie_3 + ">";
         pin_pai_biao_qian_2 = pin_pai_biao_qian_2 + "<div class=\"c_d_z_l_h_zuo\">按品牌筛选</div>";
         pin_pai_biao_qian_2 = pin_pai_biao_qian_2 + "<div class=\"c_d_z_l_h_zhong\">";
-        string pin_pai_leng_du_zhangdu_ce = "";
-        string pin_pai_leng_du_zhangdu_ce2 = "";
+        string pin_pai_chang_du_ce = "";
+        string pin_pai_chang_du_ce2 = "";
 
         int pin_pai_ce_jian_shu = 0;
         sql = "select id,fen_lei_ming from [pin_pai]" + pp_sql_where + "order by id asc";
-        OleDbDataReader re2 = global::pin_pai.OleDbHelper6.GetDataReader(sql);
-        while (re2.Read())
+        OleDbDataReader pin_pai_re = global::pin_pai.OleDbHelper6.GetDataReader(sql);
+        while (pin_pai_re.Read())
         {
-            if (pin_pai_leng_du_zhangdu_ce.Length < 52)
+            if (pin_pai_chang_du_ce.Length < 52)
             {
-                if (this.pin_pai == re2["id"].ToString())
-                    pin_pai_biao_qian_1 = pin_pai_biao_qian_1 + "<div class=\"c_d_z_l_h_bei_dian\"><a href=\"../../../../?da_lei=" + HttpUtility.UrlEncode(this.da_lei) + "&pin_pai=" + re2["id"].ToString() + "&zhan_kai_zi_lei=ok\">" + re2["fen_lei_ming"].ToString() + "</a></div>";
+                if (this.pin_pai == pin_pai_re["id"].ToString())
+                    pin_pai_biao_qian_1 = pin_pai_biao_qian_1 + "<div class=\"c_d_z_l_h_bei_dian\"><a href=\"../../../../?da_lei=" + HttpUtility.UrlEncode(this.da_lei) + "&pin_pai=" + pin_pai_re["id"].ToString() + "&zhan_kai_zi_lei=ok\">" + pin_pai_re["fen_lei_ming"].ToString() + "</a></div>";
                 else
-                    pin_pai_biao_qian_1 = pin_pai_biao_qian_1 + "<div class=\"c_d_z_l_h_dai_dian\"><a href=\"../../../../?da_lei=" + HttpUtility.UrlEncode(this.da_lei) + "&pin_pai=" + re2["id"].ToString() + "&zhan_kai_zi_lei=ok\">" + re2["fen_lei_ming"].ToString() + "</a></div>";
+                    pin_pai_biao_qian_1 = pin_pai_biao_qian_1 + "<div class=\"c_d_z_l_h_dai_dian\"><a href=\"../../../../?da_lei=" + HttpUtility.UrlEncode(this.da_lei) + "&pin_pai=" + pin_pai_re["id"].ToString() + "&zhan_kai_zi_lei=ok\">" + pin_pai_re["fen_lei_ming"].ToString() + "</a></div>";
             }
             else
-                ppi_te_xie_2 = "ok";
-            if (this.pin_pai == re2["id"].ToString())
-                pin_pai_biao_qian_2 = pin_pai_biao_qian_2 + "<div class=\"c_d_z_l_h_bei_dian\"><a href=\"../../../../?da_lei=" + HttpUtility.UrlEncode(this.da_lei) + "&pin_pai=" + re2["id"].ToString() + "&pin_pai_geng_duo=ok&zhan_kai_zi_lei=ok\">" + re2["fen_lei_ming"].ToString() + "</a></div>";
+                pin_pai_te_xie_2 = "ok";
+            if (this.pin_pai == pin_pai_re["id"].ToString())
+                pin_pai_biao_qian_2 = pin_pai_biao_qian_2 + "<div class=\"c_d_z_l_h_bei_dian\"><a href=\"../../../../?da_lei=" + HttpUtility.UrlEncode(this.da_lei) + "&pin_pai=" + pin_pai_re["id"].ToString() + "&pin_pai_geng_duo=ok&zhan_kai_zi_lei=ok\">" + pin_pai_re["fen_lei_ming"].ToString() + "</a></div>";
             else
-                pin_pai_biao_qian_2 = pin_pai_biao_qian_2 + "<div class=\"c_d_z_l_h_dai_dian\"><a href=\"../../../../?da_lei=" + HttpUtility.UrlEncode(this.da_lei) + "&pin_pai=" + re2["id"].ToString() + "&pin_pai_geng_duo=ok&zhan_kai_zi_lei=ok\">" + re2["fen_lei_ming"].ToString() + "</a></div>";
-            if (pin_pai_leng_du_zhangdu_ce2.Length > 52 && pin_pai_ce_jian_shu == 0)
+                pin_pai_biao_qian_2 = pin_pai_biao_qian_2 + "<div class=\"c_d_z_l_h_dai_dian\"><a href=\"../../../../?da_lei=" + HttpUtility.UrlEncode(this.da_lei) + "&pin_pai=" + pin_pai_re["id"].ToString() + "&pin_pai_geng_duo=ok&zhan_kai_zi_lei=ok\">" + pin_pai_re["fen_lei_ming"].ToString() + "</a></div>";
+            if (pin_pai_chang_du_ce2.Length > 52 && pin_pai_ce_jian_shu == 0)
             {
                 pin_pai_ce_jian_shu = pin_pai_ce_jian_shu + 1;
-                pin_pai_leng_du_zhangdu_ce2 = "";
+                pin_pai_chang_du_ce2 = "";
                 pin_pai_biao_qian_2 = pin_pai_biao_qian_2 + "</div>";
                 pin_pai_biao_qian_2 = pin_pai_biao_qian_2 + "<div class=\"c_d_z_l_h_zhong2\">";
             }
-            if (pin_pai_leng_du_zhangdu_ce2.Length > 62)
+            if (pin_pai_chang_du_ce2.Length > 62)
             {
-                pin_pai_leng_du_zhangdu_ce2 = "";
+                pin_pai_chang_du_ce2 = "";
                 pin_pai_biao_qian_2 = pin_pai_biao_qian_2 + "</div>";
                 pin_pai_biao_qian_2 = pin_pai_biao_qian_2 + "<div class=\"c_d_z_l_h_zhong2\">";
             }
-            pin_pai_leng_du_zhangdu_ce = pin_pai_leng_du_zhangdu_ce + re2["fen_lei_ming"].ToString();
-            pin_pai_leng_du_zhangdu_ce2 = pin_pai_leng_du_zhangdu_ce2 + re2["fen_lei_ming"].ToString();
+            pin_pai_chang_du_ce = pin_pai_chang_du_ce + pin_pai_re["fen_lei_ming"].ToString();
+            pin_pai_chang_du_ce2 = pin_pai_chang_du_ce2 + pin_pai_re["fen_lei_ming"].ToString();
         }
-        re2.Close();
-        re2.Dispose();
+        pin_pai_re.Close();
+        pin_pai_re.Dispose();
         global::pin_pai.OleDbHelper6.Close();
         pin_pai_biao_qian_1 = pin_pai_biao_qian_1 + "</div>";
-        if (ppi_te_xie_2 == "ok")
+        if (pin_pai_te_xie_2 == "ok")
         {
             pin_pai_biao_qian_1 = pin_pai_biao_qian_1 + "<div class=\"c_d_z_l_h_you1\"><a href=\"javascript:dian_ji_pin_pai('1');\"  target=_top>查看更多</a></div>";
         }
@@ -423,64 +423,64 @@ public class lyb_Default : PublicClass, System.Web.SessionState.IRequiresSession
 
 
         //{$zi_lei_biao_qian}
-        string zi_te_xie_1 = "";
-        string zi_te_xie_2 = "";
-        string zi_te_xie_3 = "style=\"display: none;\"";
+        string zi_lei_te_xie_1 = "";
+        string zi_lei_te_xie_2 = "";
+        string zi_lei_te_xie_3 = "style=\"display: none;\"";
         if (zi_lei_geng_duo == "ok")
         {
-            zi_te_xie_2 = "style=\"display: none;\"";
-            zi_te_xie_3 = "";
+            zi_lei_te_xie_2 = "style=\"display: none;\"";
+            zi_lei_te_xie_3 = "";
         }
         string zi_lei_biao_qian_1 = "";
-        zi_lei_biao_qian_1 = zi_lei_biao_qian_1 + "<div class=\"c_d_z_l_hang1\" id=\"pp_a2\" " + zi_te_xie_2 + ">";
+        zi_lei_biao_qian_1 = zi_lei_biao_qian_1 + "<div class=\"c_d_z_l_hang1\" id=\"pp_a2\" " + zi_lei_te_xie_2 + ">";
         zi_lei_biao_qian_1 = zi_lei_biao_qian_1 + "<div class=\"c_d_z_l_h_zuo\">按子类筛选</div>";
         zi_lei_biao_qian_1 = zi_lei_biao_qian_1 + "<div class=\"c_d_z_l_h_zhong\">";
         string zi_lei_biao_qian_2 = "";
-        zi_lei_biao_qian_2 = zi_lei_biao_qian_2 + "<div class=\"c_d_z_l_hang1\" id=\"pp_b2\" " + zi_te_xie_3 + ">";
+        zi_lei_biao_qian_2 = zi_lei_biao_qian_2 + "<div class=\"c_d_z_l_hang1\" id=\"pp_b2\" " + zi_lei_te_xie_3 + ">";
         zi_lei_biao_qian_2 = zi_lei_biao_qian_2 + "<div class=\"c_d_z_l_h_zuo\">按子类筛选</div>";
         zi_lei_biao_qian_2 = zi_lei_biao_qian_2 + "<div class=\"c_d_z_l_h_zhong\">";
-        string zi_lei_leng_du_zhangdu_ce = "";
-        string zi_lei_leng_du_zhangdu_ce2 = "";
+        string zi_lei_chang_du_ce = "";
+        string zi_lei_chang_du_ce2 = "";
         int zi_lei_ce_jian_shu = 0;
         sql = "select id,fen_lei_ming from [zi_lei]" + pp_sql_where + "order by id asc";
-        OleDbDataReader re3 = global::zi_lei.OleDbHelper5.GetDataReader(sql);
-        while (re3.Read())
+        OleDbDataReader zi_lei_re = global::zi_lei.OleDbHelper5.GetDataReader(sql);
+        while (zi_lei_re.Read())
         {
-            if (zi_lei_leng_du_zhangdu_ce.Length < 52)
+            if (zi_lei_chang_du_ce.Length < 52)
             {
-                if (this.zi_lei == re3["id"].ToString())
-                    zi_lei_biao_qian_1 = zi_lei_biao_qian_1 + "<div class=\"c_d_z_l_h_bei_dian\"><a href=\"../../../../?da_lei=" + HttpUtility.UrlEncode(this.da_lei) + "&zi_lei=" + re3["id"].ToString() + "&zhan_kai_zi_lei=ok\">" + re3["fen_lei_ming"].ToString() + "</a></div>";
+                if (this.zi_lei == zi_lei_re["id"].ToString())
+                    zi_lei_biao_qian_1 = zi_lei_biao_qian_1 + "<div class=\"c_d_z_l_h_bei_dian\"><a href=\"../../../../?da_lei=" + HttpUtility.UrlEncode(this.da_lei) + "&zi_lei=" + zi_lei_re["id"].ToString() + "&zhan_kai_zi_lei=ok\">" + zi_lei_re["fen_lei_ming"].ToString() + "</a></div>";
                 else
-                    zi_lei_biao_qian_1 = zi_lei_biao_qian_1 + "<div class=\"c_d_z_l_h_dai_dian\"><a href=\"../../../../?da_lei=" + HttpUtility.UrlEncode(this.da_lei) + "&zi_lei=" + re3["id"].ToString() + "&zhan_kai_zi_lei=ok\">" + re3["fen_lei_ming"].ToString() + "</a></div>";
+                    zi_lei_biao_qian_1 = zi_lei_biao_qian_1 + "<div class=\"c_d_z_l_h_dai_dian\"><a href=\"../../../../?da_lei=" + HttpUtility.UrlEncode(this.da_lei) + "&zi_lei=" + zi_lei_re["id"].ToString() + "&zhan_kai_zi_lei=ok\">" + zi_lei_re["fen_lei_ming"].ToString() + "</a></div>";
             }
 
             else
-                zi_te_xie_1 = "ok";
-            if (this.zi_lei == re3["id"].ToString())
-                zi_lei_biao_qian_2 = zi_lei_biao_qian_2 + "<div class=\"c_d_z_l_h_bei_dian\"><a href=\"../../../../?da_lei=" + HttpUtility.UrlEncode(this.da_lei) + "&zi_lei=" + re3["id"].ToString() + "&zi_lei_geng_duo=ok&zhan_kai_zi_lei=ok\">" + re3["fen_lei_ming"].ToString() + "</a></div>";
+                zi_lei_te_xie_1 = "ok";
+            if (this.zi_lei == zi_lei_re["id"].ToString())
+                zi_lei_biao_qian_2 = zi_lei_biao_qian_2 + "<div class=\"c_d_z_l_h_bei_dian\"><a href=\"../../../../?da_lei=" + HttpUtility.UrlEncode(this.da_lei) + "&zi_lei=" + zi_lei_re["id"].ToString() + "&zi_lei_geng_duo=ok&zhan_kai_zi_lei=ok\">" + zi_lei_re["fen_lei_ming"].ToString() + "</a></div>";
             else
-                zi_lei_biao_qian_2 = zi_lei_biao_qian_2 + "<div class=\"c_d_z_l_h_dai_dian\"><a href=\"../../../../?da_lei=" + HttpUtility.UrlEncode(this.da_lei) + "&zi_lei=" + re3["id"].ToString() + "&zi_lei_geng_duo=ok&zhan_kai_zi_lei=ok\">" + re3["fen_lei_ming"].ToString() + "</a></div>";
-            if (zi_lei_leng_du_zhangdu_ce2.Length > 52 && zi_lei_ce_jian_shu == 0)
+                zi_lei_biao_qian_2 = zi_lei_biao_qian_2 + "<div class=\"c_d_z_l_h_dai_dian\"><a href=\"../../../../?da_lei=" + HttpUtility.UrlEncode(this.da_lei) + "&zi_lei=" + zi_lei_re["id"].ToString() + "&zi_lei_geng_duo=ok&zhan_kai_zi_lei=ok\">" + zi_lei_re["fen_lei_ming"].ToString() + "</a></div>";
+            if (zi_lei_chang_du_ce2.Length > 52 && zi_lei_ce_jian_shu == 0)
             {
                 zi_lei_ce_jian_shu = zi_lei_ce_jian_shu + 1;
-                zi_lei_leng_du_zhangdu_ce2 = "";
+                zi_lei_chang_du_ce2 = "";
                 zi_lei_biao_qian_2 = zi_lei_biao_qian_2 + "</div>";
                 zi_lei_biao_qian_2 = zi_lei_biao_qian_2 + "<div class=\"c_d_z_l_h_zhong2\">";
             }
-            if (zi_lei_leng_du_zhangdu_ce2.Length > 62)
+            if (zi_lei_chang_du_ce2.Length > 62)
             {
-                zi_lei_leng_du_zhangdu_ce2 = "";
+                zi_lei_chang_du_ce2 = "";
                 zi_lei_biao_qian_2 = zi_lei_biao_qian_2 + "</div>";
                 zi_lei_biao_qian_2 = zi_lei_biao_qian_2 + "<div class=\"c_d_z_l_h_zhong2\">";
             }
-            zi_lei_leng_du_zhangdu_ce = zi_lei_leng_du_zhangdu_ce + re3["fen_lei_ming"].ToString();
-            zi_lei_leng_du_zhangdu_ce2 = zi_lei_leng_du_zhangdu_ce2 + re3["fen_lei_ming"].ToString();
+            zi_lei_chang_du_ce = zi_lei_chang_du_ce + zi_lei_re["fen_lei_ming"].ToString();
+            zi_lei_chang_du_ce2 = zi_lei_chang_du_ce2 + zi_lei_re["fen_lei_ming"].ToString();
         }
-        re3.Close();
-        re3.Dispose();
+        zi_lei_re.Close();
+        zi_lei_re.Dispose();
         global::zi_lei.OleDbHelper5.Close();
         zi_lei_biao_qian_1 = zi_lei_biao_qian_1 + "</div>";
-        if (zi_te_xie_1 == "ok")
+        if (zi_lei_te_xie_1 == "ok")
         {
             zi_lei_biao_qian_1 = zi_lei_biao_qian_1 + "<div class=\"c_d_z_l_h_you1\"><a href=\"javascript:dian_ji_pin_pai('2');\"  target=_top>查看更多</a></div>";
         }
@@ -492,63 +492,63 @@ public class lyb_Default : PublicClass, System.Web.SessionState.IRequiresSession
         pageStr = pageStr.Replace("{$zi_lei_biao_qian}", zi_lei_biao_qian_1 + zi_lei_biao_qian_2);
 
         //{$gong_xiao_biao_qian}
-        string gon_te_xie_1 = "";
-        string gon_te_xie_2 = "";
-        string gon_te_xie_3 = "style=\"display: none;\"";
+        string gong_xiao_te_xie_1 = "";
+        string gong_xiao_te_xie_2 = "";
+        string gong_xiao_te_xie_3 = "style=\"display: none;\"";
         if (gong_xiao_geng_duo == "ok")
         {
-            gon_te_xie_2 = "style=\"display: none;\"";
-            gon_te_xie_3 = "";
+            gong_xiao_te_xie_2 = "style=\"display: none;\"";
+            gong_xiao_te_xie_3 = "";
         }
         string gong_xiao_biao_qian_1 = "";
-        gong_xiao_biao_qian_1 = gong_xiao_biao_qian_1 + "<div class=\"c_d_z_l_hang1\" id=\"pp_a3\" " + gon_te_xie_2 + ">";
+        gong_xiao_biao_qian_1 = gong_xiao_biao_qian_1 + "<div class=\"c_d_z_l_hang1\" id=\"pp_a3\" " + gong_xiao_te_xie_2 + ">";
         gong_xiao_biao_qian_1 = gong_xiao_biao_qian_1 + "<div class=\"c_d_z_l_h_zuo\">按功效筛选</div>";
         gong_xiao_biao_qian_1 = gong_xiao_biao_qian_1 + "<div class=\"c_d_z_l_h_zhong\">";
         string gong_xiao_biao_qian_2 = "";
-        gong_xiao_biao_qian_2 = gong_xiao_biao_qian_2 + "<div class=\"c_d_z_l_hang1\" id=\"pp_b3\" " + gon_te_xie_3 + ">";
+        gong_xiao_biao_qian_2 = gong_xiao_biao_qian_2 + "<div class=\"c_d_z_l_hang1\" id=\"pp_b3\" " + gong_xiao_te_xie_3 + ">";
         gong_xiao_biao_qian_2 = gong_xiao_biao_qian_2 + "<div class=\"c_d_z_l_h_zuo\">按功效筛选</div>";
         gong_xiao_biao_qian_2 = gong_xiao_biao_qian_2 + "<div class=\"c_d_z_l_h_zhong\">";
-        string gong_xiao_leng_du_zhangdu_ce = "";
-        string gong_xiao_leng_du_zhangdu_ce2 = "";
+        string gong_xiao_chang_du_ce = "";
+        string gong_xiao_chang_du_ce2 = "";
         int gong_xiao_ce_jian_shu = 0;
         sql = "select id,fen_lei_ming from [gong_xiao]" + pp_sql_where + "order by id asc";
-        OleDbDataReader re4 = global::gong_xiao.OleDbHelper7.GetDataReader(sql);
-        while (re4.Read())
+        OleDbDataReader gong_xiao_re = global::gong_xiao.OleDbHelper7.GetDataReader(sql);
+        while (gong_xiao_re.Read())
         {
-            if (gong_xiao_leng_du_zhangdu_ce.Length < 52)
+            if (gong_xiao_chang_du_ce.Length < 52)
             {
-                if (this.gong_xiao == re4["id"].ToString())
-                    gong_xiao_biao_qian_1 = gong_xiao_biao_qian_1 + "<div class=\"c_d_z_l_h_bei_dian\"><a href=\"../../../../?da_lei=" + HttpUtility.UrlEncode(this.da_lei) + "&gong_xiao=" + re4["id"].ToString() + "&zhan_kai_zi_lei=ok\">" + re4["fen_lei_ming"].ToString() + "</a></div>";
+                if (this.gong_xiao == gong_xiao_re["id"].ToString())
+                    gong_xiao_biao_qian_1 = gong_xiao_biao_qian_1 + "<div class=\"c_d_z_l_h_bei_dian\"><a href=\"../../../../?da_lei=" + HttpUtility.UrlEncode(this.da_lei) + "&gong_xiao=" + gong_xiao_re["id"].ToString() + "&zhan_kai_zi_lei=ok\">" + gong_xiao_re["fen_lei_ming"].ToString() + "</a></div>";
                 else
-                    gong_xiao_biao_qian_1 = gong_xiao_biao_qian_1 + "<div class=\"c_d_z_l_h_dai_dian\"><a href=\"../../../../?da_lei=" + HttpUtility.UrlEncode(this.da_lei) + "&gong_xiao=" + re4["id"].ToString() + "&zhan_kai_zi_lei=ok\">" + re4["fen_lei_ming"].ToString() + "</a></div>";
+                    gong_xiao_biao_qian_1 = gong_xiao_biao_qian_1 + "<div class=\"c_d_z_l_h_dai_dian\"><a href=\"../../../../?da_lei=" + HttpUtility.UrlEncode(this.da_lei) + "&gong_xiao=" + gong_xiao_re["id"].ToString() + "&zhan_kai_zi_lei=ok\">" + gong_xiao_re["fen_lei_ming"].ToString() + "</a></div>";
             }
             else
-                gon_te_xie_1 = "ok";
-            if (this.gong_xiao == re4["id"].ToString())
-                gong_xiao_biao_qian_2 = gong_xiao_biao_qian_2 + "<div class=\"c_d_z_l_h_bei_dian\"><a href=\"../../../../?da_lei=" + HttpUtility.UrlEncode(this.da_lei) + "&gong_xiao=" + re4["id"].ToString() + "&gong_xiao_geng_duo=ok&zhan_kai_zi_lei=ok\">" + re4["fen_lei_ming"].ToString() + "</a></div>";
+                gong_xiao_te_xie_1 = "ok";
+            if (this.gong_xiao == gong_xiao_re["id"].ToString())
+                gong_xiao_biao_qian_2 = gong_xiao_biao_qian_2 + "<div class=\"c_d_z_l_h_bei_dian\"><a href=\"../../../../?da_lei=" + HttpUtility.UrlEncode(this.da_lei) + "&gong_xiao=" + gong_xiao_re["id"].ToString() + "&gong_xiao_geng_duo=ok&zhan_kai_zi_lei=ok\">" + gong_xiao_re["fen_lei_ming"].ToString() + "</a></div>";
             else
-                gong_xiao_biao_qian_2 = gong_xiao_biao_qian_2 + "<div class=\"c_d_z_l_h_dai_dian\"><a href=\"../../../../?da_lei=" + HttpUtility.UrlEncode(this.da_lei) + "&gong_xiao=" + re4["id"].ToString() + "&gong_xiao_geng_duo=ok&zhan_kai_zi_lei=ok\">" + re4["fen_lei_ming"].ToString() + "</a></div>";
-            if (gong_xiao_leng_du_zhangdu_ce2.Length > 52 && gong_xiao_ce_jian_shu == 0)
+                gong_xiao_biao_qian_2 = gong_xiao_biao_qian_2 + "<div class=\"c_d_z_l_h_dai_dian\"><a href=\"../../../../?da_lei=" + HttpUtility.UrlEncode(this.da_lei) + "&gong_xiao=" + gong_xiao_re["id"].ToString() + "&gong_xiao_geng_duo=ok&zhan_kai_zi_lei=ok\">" + gong_xiao_re["fen_lei_ming"].ToString() + "</a></div>";
+            if (gong_xiao_chang_du_ce2.Length > 52 && gong_xiao_ce_jian_shu == 0)
             {
                 gong_xiao_ce_jian_shu = gong_xiao_ce_jian_shu + 1;
-                gong_xiao_leng_du_zhangdu_ce2 = "";
+                gong_xiao_chang_du_ce2 = "";
                 gong_xiao_biao_qian_2 = gong_xiao_biao_qian_2 + "</div>";
                 gong_xiao_biao_qian_2 = gong_xiao_biao_qian_2 + "<div class=\"c_d_z_l_h_zhong2\">";
             }
-            if (gong_xiao_leng_du_zhangdu_ce2.Length > 62)
+            if (gong_xiao_chang_du_ce2.Length > 62)
             {
-                gong_xiao_leng_du_zhangdu_ce2 = "";
+                gong_xiao_chang_du_ce2 = "";
                 gong_xiao_biao_qian_2 = gong_xiao_biao_qian_2 + "</div>";
                 gong_xiao_biao_qian_2 = gong_xiao_biao_qian_2 + "<div class=\"c_d_z_l_h_zhong2\">";
             }
-            gong_xiao_leng_du_zhangdu_ce = gong_xiao_leng_du_zhangdu_ce + re4["fen_lei_ming"].ToString();
-            gong_xiao_leng_du_zhangdu_ce2 = gong_xiao_leng_du_zhangdu_ce2 + re4["fen_lei_ming"].ToString();
+            gong_xiao_chang_du_ce = gong_xiao_chang_du_ce + gong_xiao_re["fen_lei_ming"].ToString();
+            gong_xiao_chang_du_ce2 = gong_xiao_chang_du_ce2 + gong_xiao_re["fen_lei_ming"].ToString();
         }
-        re4.Close();
-        re4.Dispose();
+        gong_xiao_re.Close();
+        gong_xiao_re.Dispose();
         global::gong_xiao.OleDbHelper7.Close();
         gong_xiao_biao_qian_1 = gong_xiao_biao_qian_1 + "</div>";
-        if (gon_te_xie_1 == "ok")
+        if (gong_xiao_te_xie_1 == "ok")
         {
             gong_xiao_biao_qian_1 = gong_xiao_biao_qian_1 + "<div class=\"c_d_z_l_h_you1\"><a href=\"javascript:dian_ji_pin_pai('3');\"  target=_top>查看更多</a></div>";
         }
@@ -584,11 +584,11 @@ public class lyb_Default : PublicClass, System.Web.SessionState.IRequiresSession
 
 
         string cha_xun_tiao_jian = "";
-        string an_zhao_shen_me_pai_xu = " where zhuang_tai = 2 ";
+        string mo_ren_tiao_jian = " where zhuang_tai = 2 ";
 
         pai_xu = get_url_or_form_zhi("pai_xu", "0");
         if (cha_xun_tiao_jian == "")
-            cha_xun_tiao_jian = an_zhao_shen_me_pai_xu;
+            cha_xun_tiao_jian = mo_ren_tiao_jian;
         string lie_ming = "id";
         string zhen_dao_xu = "desc";
         string shang_pin_pai_xu_biao_qian = "";
@@ -607,8 +607,7 @@ public class lyb_Default : PublicClass, System.Web.SessionState.IRequiresSession
         pageStr = pageStr.Replace("{$xin_xi_lie_biao}", xin_xi_lie_biao[0]);
         pageStr = pageStr.Replace("{$fen_ye_lan}", xin_xi_lie_biao[1]);
         /*************动态调用顶部导航**********************/
-        string dht = "5";
-        pageStr = pageStr.Replace("{$d_d_h_shang}", ding_bu_dao_hang(dht));
+        pageStr = pageStr.Replace("{$d_d_h_shang}", ding_bu_dao_hang("5"));
         /***********结束动态调用顶部导航******************/
         //{$guang_gao_gif}
         //{$guang_gao_link}
@@ -619,27 +618,27 @@ public class lyb_Default : PublicClass, System.Web.SessionState.IRequiresSession
         string guang_gao_ming_biao_qian = "";
         int di_bu_guang_gao_di_jishu = 0;
         sql = "select top 12 guang_gao_ming,guang_gao_gif,guang_gao_link from [guang_gao] where guang_gao_wei_zhi = 2";
-        OleDbDataReader ggg = guang_gao.OleDbHelper13.GetDataReader(sql);
-        while (ggg.Read())
+        OleDbDataReader guang_gao_re = guang_gao.OleDbHelper13.GetDataReader(sql);
+        while (guang_gao_re.Read())
         {
-            guang_gao_gif_html = guang_gao_gif_html + "<a href=\"" + ggg["guang_gao_link"].ToString() + "\" target=\"_blank\"><a target=\"_blank\" href=\"" + ggg["guang_gao_link"].ToString() + "\"><img src=\"../../admin/guang_gao_guang_li/up/ImgUpload/" + ggg["guang_gao_gif"].ToString() + "\" alt=\"" + ggg["guang_gao_ming"].ToString() + "\" width=\"980\" height=\"100\" border=\"0\"></a>";
+            guang_gao_gif_html = guang_gao_gif_html + "<a href=\"" + guang_gao_re["guang_gao_link"].ToString() + "\" target=\"_blank\"><a target=\"_blank\" href=\"" + guang_gao_re["guang_gao_link"].ToString() + "\"><img src=\"../../admin/guang_gao_guang_li/up/ImgUpload/" + guang_gao_re["guang_gao_gif"].ToString() + "\" alt=\"" + guang_gao_re["guang_gao_ming"].ToString() + "\" width=\"980\" height=\"100\" border=\"0\"></a>";
             if (di_bu_guang_gao_di_jishu == 0)
             {
-                guang_gao_gif_biao_qian = guang_gao_gif_biao_qian + "../../../../../admin/guang_gao_guang_li/up/ImgUpload/" + ggg["guang_gao_gif"].ToString();
-                guang_gao_link_biao_qian = guang_gao_link_biao_qian + ggg["guang_gao_link"].ToString();
-                guang_gao_ming_biao_qian = guang_gao_ming_biao_qian + ti_qu_zi_fu(ggg["guang_gao_ming"].ToString(), 8);
+                guang_gao_gif_biao_qian = guang_gao_gif_biao_qian + "../../../../../admin/guang_gao_guang_li/up/ImgUpload/" + guang_gao_re["guang_gao_gif"].ToString();
+                guang_gao_link_biao_qian = guang_gao_link_biao_qian + guang_gao_re["guang_gao_link"].ToString();
+                guang_gao_ming_biao_qian = guang_gao_ming_biao_qian + ti_qu_zi_fu(guang_gao_re["guang_gao_ming"].ToString(), 8);
             }
             else
             {
-                guang_gao_gif_biao_qian = guang_gao_gif_biao_qian + "|../../../../../admin/guang_gao_guang_li/up/ImgUpload/" + ggg["guang_gao_gif"].ToString();
-                guang_gao_link_biao_qian = guang_gao_link_biao_qian + "|" + ggg["guang_gao_link"].ToString();
-                guang_gao_ming_biao_qian = guang_gao_ming_biao_qian + "|" + ti_qu_zi_fu(ggg["guang_gao_ming"].ToString(), 8);
+                guang_gao_gif_biao_qian = guang_gao_gif_biao_qian + "|../../../../../admin/guang_gao_guang_li/up/ImgUpload/" + guang_gao_re["guang_gao_gif"].ToString();
+                guang_gao_link_biao_qian = guang_gao_link_biao_qian + "|" + guang_gao_re["guang_gao_link"].ToString();
+                guang_gao_ming_biao_qian = guang_gao_ming_biao_qian + "|" + ti_qu_zi_fu(guang_gao_re["guang_gao_ming"].ToString(), 8);
             }
 
             di_bu_guang_gao_di_jishu++;
         }
-        ggg.Close();
-        ggg.Dispose();
+        guang_gao_re.Close();
+        guang_gao_re.Dispose();
         guang_gao.OleDbHelper13.Close();
 
         pageStr = pageStr.Replace("{$guang_gao_gif}", guang_gao_gif_biao_qian);
@@ -653,45 +652,45 @@ public class lyb_Default : PublicClass, System.Web.SessionState.IRequiresSession
         string you_bian_zui_xin_mai_jia_ping_lun_lian_jie_ming = "";
 
         sql = "select top 8 id,shang_pin_id,nei_rong,hui_fu,Time,yong_hu_id from [dian_ping]  order by id desc";
-        OleDbDataReader re5 = dian_ping.OleDbHelper15.GetDataReader(sql);
-        while (re5.Read())
+        OleDbDataReader dian_ping_re = dian_ping.OleDbHelper15.GetDataReader(sql);
+        while (dian_ping_re.Read())
         {
-            sql = "select top 1 id,sp_ming_cheng,fa_bu_shi_jian from [shang_pin] where id = " + re5["shang_pin_id"].ToString();
-            OleDbDataReader re5_1 = shang_pin.OleDbHelper8.GetDataReader(sql);
-            if (re5_1.Read())
+            sql = "select top 1 id,sp_ming_cheng,fa_bu_shi_jian from [shang_pin] where id = " + dian_ping_re["shang_pin_id"].ToString();
+            OleDbDataReader shang_pin_re = shang_pin.OleDbHelper8.GetDataReader(sql);
+            if (shang_pin_re.Read())
             {
-                you_bian_zui_xin_mai_jia_ping_lun_lian_jie = shi_jian_mu_lu(re5_1["fa_bu_shi_jian"].ToString()) + re5_1["id"].ToString();
-                you_bian_zui_xin_mai_jia_ping_lun_lian_jie_ming = re5_1["sp_ming_cheng"].ToString();
+                you_bian_zui_xin_mai_jia_ping_lun_lian_jie = shi_jian_mu_lu(shang_pin_re["fa_bu_shi_jian"].ToString()) + shang_pin_re["id"].ToString();
+                you_bian_zui_xin_mai_jia_ping_lun_lian_jie_ming = shang_pin_re["sp_ming_cheng"].ToString();
             }
-            re5_1.Close();
-            re5_1.Dispose();
+            shang_pin_re.Close();
+            shang_pin_re.Dispose();
             shang_pin.OleDbHelper8.Close();
-            sql = "select top 1 yong_hu_ming,xing_ming,ji_fen from [yong_hu] where id = " + re5["yong_hu_id"].ToString();
-            OleDbDataReader re5_2 = yong_hu.OleDbHelper16.GetDataReader(sql);
-            if (re5_2.Read())
+            sql = "select top 1 yong_hu_ming,xing_ming,ji_fen from [yong_hu] where id = " + dian_ping_re["yong_hu_id"].ToString();
+            OleDbDataReader yong_hu_re = yong_hu.OleDbHelper16.GetDataReader(sql);
+            if (yong_hu_re.Read())
             {
-                if (re5_2["xing_ming"].ToString() == "")
-                    you_bian_zui_xin_mai_jia_ping_lun_wa_lou_kong = ti_qu_zi_fu(re5_2["yong_hu_ming"].ToString(), 5);
+                if (yong_hu_re["xing_ming"].ToString() == "")
+                    you_bian_zui_xin_mai_jia_ping_lun_wa_lou_kong = ti_qu_zi_fu(yong_hu_re["yong_hu_ming"].ToString(), 5);
                 else
-                    you_bian_zui_xin_mai_jia_ping_lun_wa_lou_kong = ti_qu_zi_fu(re5_2["xing_ming"].ToString(), 5);
+                    you_bian_zui_xin_mai_jia_ping_lun_wa_lou_kong = ti_qu_zi_fu(yong_hu_re["xing_ming"].ToString(), 5);
             }
-            re5_2.Close();
-            re5_2.Dispose();
+            yong_hu_re.Close();
+            yong_hu_re.Dispose();
             yong_hu.OleDbHelper16.Close();
 
             you_bian_zui_xin_mai_jia_ping_lun_html = you_bian_zui_xin_mai_jia_ping_lun_html + "<div class=\"z_y_h_xia2\">";
-            you_bian_zui_xin_mai_jia_ping_lun_html = you_bian_zui_xin_mai_jia_ping_lun_html + "<div STYLE=\"margin:20px 0 0 10px;font-size: 12px;font-weight: bold;color: #000000;\">" + you_bian_zui_xin_mai_jia_ping_lun_wa_lou_kong + "评论了Ta在" + w_ming + "买到的</div>";
+            you_bian_zui_xin_mai_jia_ping_lun_html = you_bian_zui_xin_mai_jia_ping_lun_html + "<div STYLE=\"margin:20px 0 0 10px;font-size: 12px;font-weight: bold;color: #000000;\">" + you_bian_zui_xin_mai_jia_ping_lun_wa_lou_kong + "评论了Ta在" + wang_zhan_ming + "买到的</div>";
             you_bian_zui_xin_mai_jia_ping_lun_html = you_bian_zui_xin_mai_jia_ping_lun_html + "<div class=\"z_y_h_x2_cp\"><a href=\"../../../../sp" + you_bian_zui_xin_mai_jia_ping_lun_lian_jie + ".html\" >" + you_bian_zui_xin_mai_jia_ping_lun_lian_jie_ming + "</a></div>";
             you_bian_zui_xin_mai_jia_ping_lun_html = you_bian_zui_xin_mai_jia_ping_lun_html + "<div STYLE=\"margin:5px 0 0 10px;font-size: 14px;font-weight: bold;color: #000000;\"><img src=\"../../../../tu_pian/rgwf.gif\" width=\"20\" height=\"30\" ";
-            you_bian_zui_xin_mai_jia_ping_lun_html = you_bian_zui_xin_mai_jia_ping_lun_html + "border=\"0\">" + HttpUtility.HtmlEncode(re5["nei_rong"].ToString()) + "</div>";
+            you_bian_zui_xin_mai_jia_ping_lun_html = you_bian_zui_xin_mai_jia_ping_lun_html + "border=\"0\">" + HttpUtility.HtmlEncode(dian_ping_re["nei_rong"].ToString()) + "</div>";
             you_bian_zui_xin_mai_jia_ping_lun_html = you_bian_zui_xin_mai_jia_ping_lun_html + "</div>";
         }
-        re5.Close();
-        re5.Dispose();
+        dian_ping_re.Close();
+        dian_ping_re.Dispose();
         dian_ping.OleDbHelper15.Close();
         pageStr = pageStr.Replace("{$you_bian_zui_xin_mai_jia_ping_lun}", you_bian_zui_xin_mai_jia_ping_lun_html);
         //模板用的表标签替换
-        pageStr = pageStr.Replace("{$wang_zhan_ming}", w_ming);
+        pageStr = pageStr.Replace("{$wang_zhan_ming}", wang_zhan_ming);
         pageStr = pageStr.Replace("{$keywords}", "化妆品|美白护肤|彩妆|美妆|保湿|唇彩|睫毛膏|假睫毛|眼影|粉饼");
         pageStr = pageStr.Replace("{$shuo_ming}", shuo_ming ?? "");
         pageStr = pageStr.Replace("{$biao_ti}", "化妆品|美白护肤|彩妆|美妆|保湿|唇彩|睫毛膏|假睫毛|眼影|粉饼");
@@ -700,16 +699,16 @@ public class lyb_Default : PublicClass, System.Web.SessionState.IRequiresSession
         //链接等
         //{$wen_zi_link_hang}
         sql = "select top 30 link_ming,link_url from [link] where lian_jie_lei_xing = 0";
-        OleDbDataReader re6 = guang_li_yuan.OleDbHelper2.GetDataReader(sql);
+        OleDbDataReader wen_zi_link_re = guang_li_yuan.OleDbHelper2.GetDataReader(sql);
         string wen_zi_link_hang = "<div class=\"di_nei_rong\">";
-        string wen_zi_link_zhang_du_ce = "";
+        string wen_zi_link_chang_du_ce = "";
         int wen_zi_link_hang_bian_shu = 0;
-        while (re6.Read())
+        while (wen_zi_link_re.Read())
         {
-            if (wen_zi_link_zhang_du_ce.Length > 60)
+            if (wen_zi_link_chang_du_ce.Length > 60)
             {
                 wen_zi_link_hang = wen_zi_link_hang + "</div><div class=\"di_nei_rong\">";
-                wen_zi_link_zhang_du_ce = "";
+                wen_zi_link_chang_du_ce = "";
             }
             if (wen_zi_link_hang_bian_shu == 0)
             {
@@ -720,23 +719,23 @@ public class lyb_Default : PublicClass, System.Web.SessionState.IRequiresSession
             {
                 wen_zi_link_hang = wen_zi_link_hang + "<div class=\"you_qing_link\">";
             }
-            wen_zi_link_zhang_du_ce = wen_zi_link_zhang_du_ce + re6["link_ming"].ToString();
-            wen_zi_link_hang = wen_zi_link_hang + "<a href=\"" + re6["link_url"].ToString() + "\" target=\"_blank\">" + re6["link_ming"].ToString() + "</a></div>";
+            wen_zi_link_chang_du_ce = wen_zi_link_chang_du_ce + wen_zi_link_re["link_ming"].ToString();
+            wen_zi_link_hang = wen_zi_link_hang + "<a href=\"" + wen_zi_link_re["link_url"].ToString() + "\" target=\"_blank\">" + wen_zi_link_re["link_ming"].ToString() + "</a></div>";
             wen_zi_link_hang_bian_shu++;
         }
-        re6.Close();
-        re6.Dispose();
+        wen_zi_link_re.Close();
+        wen_zi_link_re.Dispose();
         guang_li_yuan.OleDbHelper2.Close();
         wen_zi_link_hang = wen_zi_link_hang + "</div>";
         pageStr = pageStr.Replace("{$wen_zi_link_hang}", wen_zi_link_hang);
         //{$tu_pian_link_hang}
         sql = "select link_ming,link_url,tu_pian_url from [link] where lian_jie_lei_xing = 1";
-        OleDbDataReader re7 = guang_li_yuan.OleDbHelper2.GetDataReader(sql);
+        OleDbDataReader tu_pian_link_re = guang_li_yuan.OleDbHelper2.GetDataReader(sql);
         string tu_pian_link_hang = "<div class=\"di_nei_rong\">";
-        int re_wei = 0;
-        while (re7.Read())
+        int tu_pian_link_ji_shu = 0;
+        while (tu_pian_link_re.Read())
         {
-            if (re_wei == 0)
+            if (tu_pian_link_ji_shu == 0)
             {
                 tu_pian_link_hang = tu_pian_link_hang + "<div class=\"you_qing_link1\">";
             }
@@ -744,15 +743,15 @@ public class lyb_Default : PublicClass, System.Web.SessionState.IRequiresSession
             {
                 tu_pian_link_hang = tu_pian_link_hang + "<div class=\"you_qing_link\">";
             }
-            if (re_wei == 9)
+            if (tu_pian_link_ji_shu == 9)
             {
                 break;
             }
-            tu_pian_link_hang = tu_pian_link_hang + "<a href=\"" + re7["link_url"].ToString() + "\" target=\"_blank\"><img src=\"" + re7["tu_pian_url"].ToString() + "\" width=\"88\" height=\"31\" border=\"0\" alt=\"" + re7["link_ming"].ToString() + "\"></a></div>";
-            re_wei++;
+            tu_pian_link_hang = tu_pian_link_hang + "<a href=\"" + tu_pian_link_re["link_url"].ToString() + "\" target=\"_blank\"><img src=\"" + tu_pian_link_re["tu_pian_url"].ToString() + "\" width=\"88\" height=\"31\" border=\"0\" alt=\"" + tu_pian_link_re["link_ming"].ToString() + "\"></a></div>";
+            tu_pian_link_ji_shu++;
         }
-        re7.Close();
-        re7.Dispose();
+        tu_pian_link_re.Close();
+        tu_pian_link_re.Dispose();
         guang_li_yuan.OleDbHelper2.Close();
         tu_pian_link_hang = tu_pian_link_hang + "</div>";
         pageStr = pageStr.Replace("{$tu_pian_link_hang}", tu_pian_link_hang);
@@ -760,66 +759,66 @@ public class lyb_Default : PublicClass, System.Web.SessionState.IRequiresSession
 
 
         //右边的导航{$shi_yong_bang_zu_biao_qian}
-        string dh_shi_ying_bang_zu_biao_qian = "";
+        string dh_shi_yong_bang_zu_biao_qian = "";
         sql = "select top 5 id,biao_ti from [shi_yong_bang_zu]  order by id asc";
-        OleDbDataReader re8 = shi_yong_bang_zu.OleDbHelper10.GetDataReader(sql);
-        while (re8.Read())
+        OleDbDataReader shi_yong_bang_zu_re = shi_yong_bang_zu.OleDbHelper10.GetDataReader(sql);
+        while (shi_yong_bang_zu_re.Read())
         {
-            dh_shi_ying_bang_zu_biao_qian = dh_shi_ying_bang_zu_biao_qian + "<div class=\"di_h_y_l_hang\">";
-            dh_shi_ying_bang_zu_biao_qian = dh_shi_ying_bang_zu_biao_qian + "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../sybz/n" + re8["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(re8["biao_ti"].ToString(), 10) + "</a>";
-            dh_shi_ying_bang_zu_biao_qian = dh_shi_ying_bang_zu_biao_qian + "</div>";
+            dh_shi_yong_bang_zu_biao_qian = dh_shi_yong_bang_zu_biao_qian + "<div class=\"di_h_y_l_hang\">";
+            dh_shi_yong_bang_zu_biao_qian = dh_shi_yong_bang_zu_biao_qian + "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../sybz/n" + shi_yong_bang_zu_re["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(shi_yong_bang_zu_re["biao_ti"].ToString(), 10) + "</a>";
+            dh_shi_yong_bang_zu_biao_qian = dh_shi_yong_bang_zu_biao_qian + "</div>";
         }
-        re8.Close();
-        re8.Dispose();
+        shi_yong_bang_zu_re.Close();
+        shi_yong_bang_zu_re.Dispose();
         shi_yong_bang_zu.OleDbHelper10.Close();
-        pageStr = pageStr.Replace("{$shi_yong_bang_zu_biao_qian}", dh_shi_ying_bang_zu_biao_qian);
+        pageStr = pageStr.Replace("{$shi_yong_bang_zu_biao_qian}", dh_shi_yong_bang_zu_biao_qian);
         //右边的导航{$shou_hou_fu_wu_biao_qian}
         string dh_shou_hou_fu_wu_biao_qian = "";
         sql = "select top 5 id,biao_ti from [shou_hou_fu_wu]  order by id asc";
-        OleDbDataReader re9 = shou_hou_fu_wu.OleDbHelper11.GetDataReader(sql);
-        while (re9.Read())
+        OleDbDataReader shou_hou_fu_wu_re = shou_hou_fu_wu.OleDbHelper11.GetDataReader(sql);
+        while (shou_hou_fu_wu_re.Read())
         {
             dh_shou_hou_fu_wu_biao_qian = dh_shou_hou_fu_wu_biao_qian + "<div class=\"di_h_y_l_hang\">";
-            dh_shou_hou_fu_wu_biao_qian = dh_shou_hou_fu_wu_biao_qian + "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../shfw/n" + re9["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(re9["biao_ti"].ToString(), 10) + "</a>";
+            dh_shou_hou_fu_wu_biao_qian = dh_shou_hou_fu_wu_biao_qian + "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../shfw/n" + shou_hou_fu_wu_re["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(shou_hou_fu_wu_re["biao_ti"].ToString(), 10) + "</a>";
             dh_shou_hou_fu_wu_biao_qian = dh_shou_hou_fu_wu_biao_qian + "</div>";
         }
-        re9.Close();
-        re9.Dispose();
+        shou_hou_fu_wu_re.Close();
+        shou_hou_fu_wu_re.Dispose();
         shou_hou_fu_wu.OleDbHelper11.Close();
         pageStr = pageStr.Replace("{$shou_hou_fu_wu_biao_qian}", dh_shou_hou_fu_wu_biao_qian);
         //右边的导航{$huo_qu_geng_xin_biao_qian}
         string dh_huo_qu_geng_xin_biao_qian = "";
         sql = "select top 5 id,biao_ti from [huo_qu_geng_xin]  order by id asc";
-        OleDbDataReader re10 = huo_qu_geng_xin.OleDbHelper12.GetDataReader(sql);
-        while (re10.Read())
+        OleDbDataReader huo_qu_geng_xin_re = huo_qu_geng_xin.OleDbHelper12.GetDataReader(sql);
+        while (huo_qu_geng_xin_re.Read())
         {
             dh_huo_qu_geng_xin_biao_qian = dh_huo_qu_geng_xin_biao_qian + "<div class=\"di_h_y_l_hang\">";
-            dh_huo_qu_geng_xin_biao_qian = dh_huo_qu_geng_xin_biao_qian + "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../hqgx/n" + re10["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(re10["biao_ti"].ToString(), 10) + "</a>";
+            dh_huo_qu_geng_xin_biao_qian = dh_huo_qu_geng_xin_biao_qian + "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../hqgx/n" + huo_qu_geng_xin_re["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(huo_qu_geng_xin_re["biao_ti"].ToString(), 10) + "</a>";
             dh_huo_qu_geng_xin_biao_qian = dh_huo_qu_geng_xin_biao_qian + "</div>";
         }
-        re10.Close();
-        re10.Dispose();
+        huo_qu_geng_xin_re.Close();
+        huo_qu_geng_xin_re.Dispose();
         huo_qu_geng_xin.OleDbHelper12.Close();
         pageStr = pageStr.Replace("{$huo_qu_geng_xin_biao_qian}", dh_huo_qu_geng_xin_biao_qian);
         //右边的导航{$guan_yu_wo_men_biao_qian}
         string dh_guan_yu_wo_men_biao_qian = "";
         sql = "select top 5 id,biao_ti from [guan_yu_wo_men]  order by id asc";
-        OleDbDataReader re11 = guan_yu_wo_men.OleDbHelper14.GetDataReader(sql);
-        while (re11.Read())
+        OleDbDataReader guan_yu_wo_men_re = guan_yu_wo_men.OleDbHelper14.GetDataReader(sql);
+        while (guan_yu_wo_men_re.Read())
         {
             dh_guan_yu_wo_men_biao_qian = dh_guan_yu_wo_men_biao_qian + "<div class=\"di_h_y_l_hang\">";
-            dh_guan_yu_wo_men_biao_qian = dh_guan_yu_wo_men_biao_qian + "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../gywm/n" + re11["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(re11["biao_ti"].ToString(), 10) + "</a>";
+            dh_guan_yu_wo_men_biao_qian = dh_guan_yu_wo_men_biao_qian + "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../gywm/n" + guan_yu_wo_men_re["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(guan_yu_wo_men_re["biao_ti"].ToString(), 10) + "</a>";
             dh_guan_yu_wo_men_biao_qian = dh_guan_yu_wo_men_biao_qian + "</div>";
         }
-        re11.Close();
-        re11.Dispose();
+        guan_yu_wo_men_re.Close();
+        guan_yu_wo_men_re.Dispose();
         guan_yu_wo_men.OleDbHelper14.Close();
         pageStr = pageStr.Replace("{$guan_yu_wo_men_biao_qian}", dh_guan_yu_wo_men_biao_qian);
         return pageStr;
     }
     public string[] xin_xi_lie_biao_fen_ye(string cha_xun_tiao_jian, string an_zhao_shen_me_pai_xu, string pai_xu_fang_shi, string fen_ye_url)
     {
-        string[] return_sp_id_string = new string[2] { "", "" };
+        string[] jie_guo = new string[2] { "", "" };
 
         //返回数据集的表，以便下面进行筛选分页等动作。
         string zi_fu_chuan = "";
@@ -834,179 +833,179 @@ public class lyb_Default : PublicClass, System.Web.SessionState.IRequiresSession
         }
         int ye_ma = System.Convert.ToInt32(zi_fu_chuan); //实际页码        
         //每页多少记录
-        int mei_ye_you_ji_jilu = 10;
-        int zengjilu = ((ye_ma - 1) * mei_ye_you_ji_jilu);
+        int mei_ye_ji_lu_shu = 10;
+        int qi_shi_ji_lu = ((ye_ma - 1) * mei_ye_ji_lu_shu);
 
 
         /**************对接数据库，返回数据集*************/
         zi_fu_chuan = "select top 666 id,nei_rong,hui_fu,shi_jian,yong_hu_id from [liu_yan_ban] " + cha_xun_tiao_jian + " order by " + an_zhao_shen_me_pai_xu + " " + pai_xu_fang_shi;
-        DataTable zhi_bian_ma = liu_yan_ban.OleDbHelper18.GetDataSet(zi_fu_chuan).Tables[0];//返回的数据集
+        DataTable liu_yan_biao = liu_yan_ban.OleDbHelper18.GetDataSet(zi_fu_chuan).Tables[0];//返回的数据集
         /*******表赋值*********/
-        int jilu_biao_zongshu = zhi_bian_ma.Rows.Count;
-        int jilu_biao_jien = 0;
-        if (zengjilu + mei_ye_you_ji_jilu > zhi_bian_ma.Rows.Count)
-            jilu_biao_jien = zhi_bian_ma.Rows.Count;
+        int ji_lu_zong_shu = liu_yan_biao.Rows.Count;
+        int ji_lu_jie_shu = 0;
+        if (qi_shi_ji_lu + mei_ye_ji_lu_shu > liu_yan_biao.Rows.Count)
+            ji_lu_jie_shu = liu_yan_biao.Rows.Count;
         else
-            jilu_biao_jien = zengjilu + mei_ye_you_ji_jilu;
+            ji_lu_jie_shu = qi_shi_ji_lu + mei_ye_ji_lu_shu;
         /*****数据集的值赋读取***/
-        return_sp_id_string[0] = return_sp_id_string[0] + "<table>";
+        jie_guo[0] = jie_guo[0] + "<table>";
 
-        string yong_hu_gong_hao = "", yong_hu_xing_ming = "";
+        string yong_hu_ming = "", yong_hu_xing_ming = "";
         string liu_yan_ban_shi_jian = "";
-        for (int a = zengjilu; a < jilu_biao_jien; a++)
+        for (int i = qi_shi_ji_lu; i < ji_lu_jie_shu; i++)
         {
             //输出系列关键字
-            if (a < zengjilu + 3)
+            if (i < qi_shi_ji_lu + 3)
             {
-                shuo_ming = shuo_ming + "," + HttpUtility.HtmlEncode(zhi_bian_ma.Rows[a]["nei_rong"].ToString()) + "," + zhi_bian_ma.Rows[a]["hui_fu"];
+                shuo_ming = shuo_ming + "," + HttpUtility.HtmlEncode(liu_yan_biao.Rows[i]["nei_rong"].ToString()) + "," + liu_yan_biao.Rows[i]["hui_fu"];
                 if (shuo_ming.Length > 80)
                     shuo_ming = ti_qu_zi_fu(shuo_ming, 80);
             }
 
-            zi_fu_chuan = "select top 1 yong_hu_ming,xing_ming,ji_fen from [yong_hu] where id = " + zhi_bian_ma.Rows[a]["yong_hu_id"].ToString();
-            OleDbDataReader huyh = yong_hu.OleDbHelper16.GetDataReader(zi_fu_chuan);
-            if (huyh.Read())
+            zi_fu_chuan = "select top 1 yong_hu_ming,xing_ming,ji_fen from [yong_hu] where id = " + liu_yan_biao.Rows[i]["yong_hu_id"].ToString();
+            OleDbDataReader yong_hu_re = yong_hu.OleDbHelper16.GetDataReader(zi_fu_chuan);
+            if (yong_hu_re.Read())
             {
-                yong_hu_gong_hao = huyh["yong_hu_ming"].ToString();
-                yong_hu_xing_ming = huyh["xing_ming"].ToString();
+                yong_hu_ming = yong_hu_re["yong_hu_ming"].ToString();
+                yong_hu_xing_ming = yong_hu_re["xing_ming"].ToString();
             }
-            huyh.Close();
-            huyh.Dispose();
+            yong_hu_re.Close();
+            yong_hu_re.Dispose();
             yong_hu.OleDbHelper16.Close();
             if (yong_hu_xing_ming == "")
-                yong_hu_xing_ming = yong_hu_gong_hao;
+                yong_hu_xing_ming = yong_hu_ming;
 
-            liu_yan_ban_shi_jian = shi_jian_jian_ge(4, zhi_bian_ma.Rows[a]["shi_jian"].ToString()) + "天";
+            liu_yan_ban_shi_jian = shi_jian_jian_ge(4, liu_yan_biao.Rows[i]["shi_jian"].ToString()) + "天";
             if (liu_yan_ban_shi_jian == "0天")
             {
-                liu_yan_ban_shi_jian = shi_jian_jian_ge(3, zhi_bian_ma.Rows[a]["shi_jian"].ToString()) + "小时";
+                liu_yan_ban_shi_jian = shi_jian_jian_ge(3, liu_yan_biao.Rows[i]["shi_jian"].ToString()) + "小时";
             }
             /****这是一个表格开始**/
-            return_sp_id_string[0] = return_sp_id_string[0] + "<tr onmouseover=\"className='A'\" onmouseout=\"className='V'\"><td>";
-            return_sp_id_string[0] = return_sp_id_string[0] + "<div class=\"l_y_b_hang\">";//总区开始
-            return_sp_id_string[0] = return_sp_id_string[0] + "<div class=\"l_y_b_xing_ming\">";//第一行开始
-            return_sp_id_string[0] = return_sp_id_string[0] + "<div class=\"l_y_b_x_m_lie\"><img src=\"../../../../tu_pian/ly.gif\" width=\"37\" height=\"17\" border=\"0\" alt=\"第" + zhi_bian_ma.Rows[a]["id"].ToString() + "条留言\"></div>";
-            return_sp_id_string[0] = return_sp_id_string[0] + "<div class=\"l_y_b_x_m_jg\"></div>";
-            return_sp_id_string[0] = return_sp_id_string[0] + "<div class=\"l_y_b_x_m_lie\"><strong><font color=\"#999999\">" + yong_hu_xing_ming + "</font></strong></div>";//姓名
-            return_sp_id_string[0] = return_sp_id_string[0] + "<div class=\"l_y_b_x_m_jg\"></div>";
-            return_sp_id_string[0] = return_sp_id_string[0] + "<div class=\"l_y_b_x_m_lie\"><font color=\"#999999\">(" + liu_yan_ban_shi_jian + "前)</font></div>";//时间
-            return_sp_id_string[0] = return_sp_id_string[0] + "</div>";//第一行结束
-            return_sp_id_string[0] = return_sp_id_string[0] + "<div class=\"l_y_b_nei_rong\">" + HttpUtility.HtmlEncode(zhi_bian_ma.Rows[a]["nei_rong"].ToString()) + "</div>";//客户留言内容
-            return_sp_id_string[0] = return_sp_id_string[0] + "<div class=\"l_y_b_hui_fu\">";//最大回复区域开始
-            return_sp_id_string[0] = return_sp_id_string[0] + "<div class=\"l_y_b_h_f_shang\">客服回复：</div>";
-            return_sp_id_string[0] = return_sp_id_string[0] + "<div class=\"l_y_b_h_f_xia\">" + zhi_bian_ma.Rows[a]["hui_fu"] + "</div>";
-            return_sp_id_string[0] = return_sp_id_string[0] + "</div>";//最大回复结束
-            return_sp_id_string[0] = return_sp_id_string[0] + "</div>";//总区结束
-            return_sp_id_string[0] = return_sp_id_string[0] + "</td></tr>";
+            jie_guo[0] = jie_guo[0] + "<tr onmouseover=\"className='A'\" onmouseout=\"className='V'\"><td>";
+            jie_guo[0] = jie_guo[0] + "<div class=\"l_y_b_hang\">";//总区开始
+            jie_guo[0] = jie_guo[0] + "<div class=\"l_y_b_xing_ming\">";//第一行开始
+            jie_guo[0] = jie_guo[0] + "<div class=\"l_y_b_x_m_lie\"><img src=\"../../../../tu_pian/ly.gif\" width=\"37\" height=\"17\" border=\"0\" alt=\"第" + liu_yan_biao.Rows[i]["id"].ToString() + "条留言\"></div>";
+            jie_guo[0] = jie_guo[0] + "<div class=\"l_y_b_x_m_jg\"></div>";
+            jie_guo[0] = jie_guo[0] + "<div class=\"l_y_b_x_m_lie\"><strong><font color=\"#999999\">" + yong_hu_xing_ming + "</font></strong></div>";//姓名
+            jie_guo[0] = jie_guo[0] + "<div class=\"l_y_b_x_m_jg\"></div>";
+            jie_guo[0] = jie_guo[0] + "<div class=\"l_y_b_x_m_lie\"><font color=\"#999999\">(" + liu_yan_ban_shi_jian + "前)</font></div>";//时间
+            jie_guo[0] = jie_guo[0] + "</div>";//第一行结束
+            jie_guo[0] = jie_guo[0] + "<div class=\"l_y_b_nei_rong\">" + HttpUtility.HtmlEncode(liu_yan_biao.Rows[i]["nei_rong"].ToString()) + "</div>";//客户留言内容
+            jie_guo[0] = jie_guo[0] + "<div class=\"l_y_b_hui_fu\">";//最大回复区域开始
+            jie_guo[0] = jie_guo[0] + "<div class=\"l_y_b_h_f_shang\">客服回复：</div>";
+            jie_guo[0] = jie_guo[0] + "<div class=\"l_y_b_h_f_xia\">" + liu_yan_biao.Rows[i]["hui_fu"] + "</div>";
+            jie_guo[0] = jie_guo[0] + "</div>";//最大回复结束
+            jie_guo[0] = jie_guo[0] + "</div>";//总区结束
+            jie_guo[0] = jie_guo[0] + "</td></tr>";
         }
-        zhi_bian_ma.Dispose();
+        liu_yan_biao.Dispose();
         liu_yan_ban.OleDbHelper18.Close();
-        return_sp_id_string[0] = return_sp_id_string[0] + "</table>";
+        jie_guo[0] = jie_guo[0] + "</table>";
         /********分页输出*********/
-        if (jilu_biao_zongshu > mei_ye_you_ji_jilu)
+        if (ji_lu_zong_shu > mei_ye_ji_lu_shu)
         {
-            return_sp_id_string[1] = return_sp_id_string[1] + "<div class=\"dian_pin_fen_ye\">";
-            return_sp_id_string[1] = return_sp_id_string[1] + fen_ye_lan(fen_ye, mei_ye_you_ji_jilu, jilu_biao_zongshu, fen_ye_url, 8);
-            return_sp_id_string[1] = return_sp_id_string[1] + "</div>";
+            jie_guo[1] = jie_guo[1] + "<div class=\"dian_pin_fen_ye\">";
+            jie_guo[1] = jie_guo[1] + fen_ye_lan(fen_ye, mei_ye_ji_lu_shu, ji_lu_zong_shu, fen_ye_url, 8);
+            jie_guo[1] = jie_guo[1] + "</div>";
         }
 
 
-        return return_sp_id_string;
+        return jie_guo;
     }
     public string zhi_zuo_url(string dang_qian_biao_qian, string zhi)
     {
-        string guo_du_sql = "?";
-        string gong_hao = "";
+        string url = "?";
+        string fu_hao = "";
         if (dang_qian_biao_qian != "da_lei")
             if (this.da_lei != "0")
             {
-                guo_du_sql = guo_du_sql + gong_hao + "da_lei=" + HttpUtility.UrlEncode(this.da_lei);
-                gong_hao = "&";
+                url = url + fu_hao + "da_lei=" + HttpUtility.UrlEncode(this.da_lei);
+                fu_hao = "&";
             }
         if (dang_qian_biao_qian != "zi_lei")
             if (this.zi_lei != "0")
             {
-                guo_du_sql = guo_du_sql + gong_hao + "zi_lei=" + HttpUtility.UrlEncode(this.zi_lei);
-                gong_hao = "&";
+                url = url + fu_hao + "zi_lei=" + HttpUtility.UrlEncode(this.zi_lei);
+                fu_hao = "&";
             }
         if (dang_qian_biao_qian != "pin_pai")
             if (this.pin_pai != "0")
             {
-                guo_du_sql = guo_du_sql + gong_hao + "pin_pai=" + HttpUtility.UrlEncode(this.pin_pai);
-                gong_hao = "&";
+                url = url + fu_hao + "pin_pai=" + HttpUtility.UrlEncode(this.pin_pai);
+                fu_hao = "&";
             }
         if (dang_qian_biao_qian != "gong_xiao")
             if (this.gong_xiao != "0")
             {
-                guo_du_sql = guo_du_sql + gong_hao + "gong_xiao=" + HttpUtility.UrlEncode(this.gong_xiao);
-                gong_hao = "&";
+                url = url + fu_hao + "gong_xiao=" + HttpUtility.UrlEncode(this.gong_xiao);
+                fu_hao = "&";
             }
 
         if (dang_qian_biao_qian != "zhan_kai_zi_lei")
             if (zhan_kai_zi_lei != "0")
             {
-                guo_du_sql = guo_du_sql + gong_hao + "zhan_kai_zi_lei=" + HttpUtility.UrlEncode(zhan_kai_zi_lei);
-                gong_hao = "&";
+                url = url + fu_hao + "zhan_kai_zi_lei=" + HttpUtility.UrlEncode(zhan_kai_zi_lei);
+                fu_hao = "&";
             }
 
         if (dang_qian_biao_qian != "zi_lei_geng_duo")
             if (zi_lei_geng_duo != "0")
             {
-                guo_du_sql = guo_du_sql + gong_hao + "zi_lei_geng_duo=" + HttpUtility.UrlEncode(zi_lei_geng_duo);
-                gong_hao = "&";
+                url = url + fu_hao + "zi_lei_geng_duo=" + HttpUtility.UrlEncode(zi_lei_geng_duo);
+                fu_hao = "&";
             }
 
         if (dang_qian_biao_qian != "pin_pai_geng_duo")
             if (pin_pai_geng_duo != "0")
             {
-                guo_du_sql = guo_du_sql + gong_hao + "pin_pai_geng_duo=" + HttpUtility.UrlEncode(pin_pai_geng_duo);
-                gong_hao = "&";
+                url = url + fu_hao + "pin_pai_geng_duo=" + HttpUtility.UrlEncode(pin_pai_geng_duo);
+                fu_hao = "&";
             }
 
         if (dang_qian_biao_qian != "gong_xiao_geng_duo")
             if (gong_xiao_geng_duo != "0")
             {
-                guo_du_sql = guo_du_sql + gong_hao + "gong_xiao_geng_duo=" + HttpUtility.UrlEncode(gong_xiao_geng_duo);
-                gong_hao = "&";
+                url = url + fu_hao + "gong_xiao_geng_duo=" + HttpUtility.UrlEncode(gong_xiao_geng_duo);
+                fu_hao = "&";
             }
 
         if (dang_qian_biao_qian != "pai_xu")
             if (pai_xu != "0")
             {
-                guo_du_sql = guo_du_sql + gong_hao + "pai_xu=" + HttpUtility.UrlEncode(pai_xu);
-                gong_hao = "&";
+                url = url + fu_hao + "pai_xu=" + HttpUtility.UrlEncode(pai_xu);
+                fu_hao = "&";
             }
 
         if (dang_qian_biao_qian == "ye")
         {
-            guo_du_sql = guo_du_sql + gong_hao + "ye=" + zhi;
-            gong_hao = "&";
+            url = url + fu_hao + "ye=" + zhi;
+            fu_hao = "&";
         }
         if (dang_qian_biao_qian == "da_lei")
         {
-            guo_du_sql = guo_du_sql + gong_hao + "da_lei=" + zhi;
-            gong_hao = "&";
+            url = url + fu_hao + "da_lei=" + zhi;
+            fu_hao = "&";
         }
         if (dang_qian_biao_qian == "zi_lei")
         {
-            guo_du_sql = guo_du_sql + gong_hao + "zi_lei=" + zhi;
-            gong_hao = "&";
+            url = url + fu_hao + "zi_lei=" + zhi;
+            fu_hao = "&";
         }
         if (dang_qian_biao_qian == "pin_pai")
         {
-            guo_du_sql = guo_du_sql + gong_hao + "pin_pai=" + zhi;
-            gong_hao = "&";
+            url = url + fu_hao + "pin_pai=" + zhi;
+            fu_hao = "&";
         }
         if (dang_qian_biao_qian == "gong_xiao")
         {
-            guo_du_sql = guo_du_sql + gong_hao + "gong_xiao=" + zhi;
-            gong_hao = "&";
+            url = url + fu_hao + "gong_xiao=" + zhi;
+            fu_hao = "&";
         }
         if (dang_qian_biao_qian == "pai_xu")
         {
-            guo_du_sql = guo_du_sql + gong_hao + "pai_xu=" + zhi;
-            gong_hao = "&";
+            url = url + fu_hao + "pai_xu=" + zhi;
+            fu_hao = "&";
         }
-        return guo_du_sql;
+        return url;
     }
 }
