@@ -118,51 +118,51 @@ public partial class mjdp_Default : PublicClass
         this.ping_dao_mu_lu_ming = "mjdp";
         ping_dao_ming = "买家点评";
 
-            string muLu = Request.Url.AbsoluteUri;
-            if (muLu.Replace(".aspx?","*")!=muLu)
+            string huan_cun_ming = Request.Url.AbsoluteUri;
+            if (huan_cun_ming.Replace(".aspx?","*")!=huan_cun_ming)
             {
-                muLu = liu_zi_mu_he_shu_zi(muLu.Replace(".aspx?", "*").Split('*')[1]);
+                huan_cun_ming = liu_zi_mu_he_shu_zi(huan_cun_ming.Replace(".aspx?", "*").Split('*')[1]);
             }
             else
             {
-                muLu = "Default";
+                huan_cun_ming = "Default";
             }
         #region 页面静态化
 
-        string[] lsTxt = this.gen_xin_txt;
+        string[] gen_xin_shi_jian = this.gen_xin_txt;
 
-        int wenJianGenXinShiJianDanWei = System.Convert.ToInt32(lsTxt[0]);//文件更新时间单位周数
-        int wenJianGenXinShuZhi = System.Convert.ToInt32(lsTxt[1]);//文件更新时间单位周数内的数字
+        int shi_chang = System.Convert.ToInt32(gen_xin_shi_jian[0]);//文件更新时间单位周数
+        int dan_wei = System.Convert.ToInt32(gen_xin_shi_jian[1]);//文件更新时间单位周数内的数字
 
-        shan_chu_zhi_ding_shi_jian_qian_de_wen_jian(wenJianGenXinShiJianDanWei, wenJianGenXinShuZhi, "\\" + this.ping_dao_mu_lu_ming + "\\huan_cun\\");
+        shan_chu_zhi_ding_shi_jian_qian_de_wen_jian(shi_chang, dan_wei, "\\" + this.ping_dao_mu_lu_ming + "\\huan_cun\\");
 
-        string huanCunWenJianSheZhiLuJing = "\\" + this.ping_dao_mu_lu_ming + "\\huan_cun\\";
-        string huanCunWenJianSheZhiMingZi = muLu + ".html";
-        int wenJianGengXinShiJianDanWeiNeiShu = xiu_gai_duo_jiu(wenJianGenXinShuZhi, huanCunWenJianSheZhiLuJing + huanCunWenJianSheZhiMingZi);
+        string huan_cun_lu_jing = "\\" + this.ping_dao_mu_lu_ming + "\\huan_cun\\";
+        string huan_cun_wen_jian_ming = huan_cun_ming + ".html";
+        int yi_guo_shi_chang = xiu_gai_duo_jiu(dan_wei, huan_cun_lu_jing + huan_cun_wen_jian_ming);
 
-        int houMian = wenJianGenXinShiJianDanWei - 1;
-        int qianMian = -(wenJianGenXinShiJianDanWei - 1);
-        if (wenJianGenXinShiJianDanWei == 1)
+        int shang_xian = shi_chang - 1;
+        int xia_xian = -(shi_chang - 1);
+        if (shi_chang == 1)
         {
 
-            qianMian = 0;//wenJianGenXinShiJianDanWei==1时表明是天，所以从天的0点开始进行比较
+            xia_xian = 0;//shi_chang==1时表明是天，所以从天的0点开始进行比较
         }
         //wenjiangenxinshijiandanweineishu为0时，表示当前时间离上次修改时间还不是一个完整的时间段
 
-        if (wenJianGengXinShiJianDanWeiNeiShu > houMian || wenJianGengXinShiJianDanWeiNeiShu < qianMian) //要重新生成文件
+        if (yi_guo_shi_chang > shang_xian || yi_guo_shi_chang < xia_xian) //要重新生成文件
         {
             pageStr = shou_ye();
             try
             {
 
-                fo.writeOneFile(huanCunWenJianSheZhiLuJing, huanCunWenJianSheZhiMingZi, pageStr);
+                fo.writeOneFile(huan_cun_lu_jing, huan_cun_wen_jian_ming, pageStr);
             }
             catch { }
         }
         else
         {
 
-            pageStr = fo.readOneFile(huanCunWenJianSheZhiLuJing, huanCunWenJianSheZhiMingZi);
+            pageStr = fo.readOneFile(huan_cun_lu_jing, huan_cun_wen_jian_ming);
         }
 
         #endregion
@@ -204,9 +204,9 @@ public partial class mjdp_Default : PublicClass
         pageStr = pageStr.Replace("{$bie_an}", this.huan_yuan_te_shu_fu_hao(dr["bie_an"].ToString()));//别名
 
 
-        string ceShiZhi = this.huan_yuan_te_shu_fu_hao(dr["wan_zhan_ming"].ToString());
-        wang_zhan_ming = ceShiZhi;
-        pageStr = pageStr.Replace("{$wang_zhan_ming}", ceShiZhi);//万站名
+        string zhan_ming = this.huan_yuan_te_shu_fu_hao(dr["wan_zhan_ming"].ToString());
+        wang_zhan_ming = zhan_ming;
+        pageStr = pageStr.Replace("{$wang_zhan_ming}", zhan_ming);//万站名
 
 
         pageStr = pageStr.Replace("{$gong_zuo_shi_jian}", this.huan_yuan_te_shu_fu_hao(dr["gong_zuo_shi_jian"].ToString()));//工作时间
@@ -220,7 +220,7 @@ public partial class mjdp_Default : PublicClass
         #region QQ显示
         if (dr["qq1"].ToString() != "")
         {
-            pageStr = pageStr.Replace("{$qq1}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + dr["qq1"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + dr["qq1"].ToString() + ":41\" alt=\"点击这里给" + ceShiZhi + "发消息\" title=\"点击这里给" + ceShiZhi + "发消息\"></a>");
+            pageStr = pageStr.Replace("{$qq1}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + dr["qq1"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + dr["qq1"].ToString() + ":41\" alt=\"点击这里给" + zhan_ming + "发消息\" title=\"点击这里给" + zhan_ming + "发消息\"></a>");
         }
         else
         {
@@ -229,7 +229,7 @@ public partial class mjdp_Default : PublicClass
 
         if (dr["qq2"].ToString() != "")
         {
-            pageStr = pageStr.Replace("{$qq2}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + dr["qq2"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + dr["qq2"].ToString() + ":41\" alt=\"点击这里给" + ceShiZhi + "发消息\" title=\"点击这里给" + ceShiZhi + "发消息\"></a>");
+            pageStr = pageStr.Replace("{$qq2}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + dr["qq2"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + dr["qq2"].ToString() + ":41\" alt=\"点击这里给" + zhan_ming + "发消息\" title=\"点击这里给" + zhan_ming + "发消息\"></a>");
         }
         else
         {
@@ -238,7 +238,7 @@ public partial class mjdp_Default : PublicClass
 
         if (dr["qq3"].ToString() != "")
         {
-            pageStr = pageStr.Replace("{$qq3}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + dr["qq3"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + dr["qq3"].ToString() + ":41\" alt=\"点击这里给" + ceShiZhi + "发消息\" title=\"点击这里给" + ceShiZhi + "发消息\"></a>");
+            pageStr = pageStr.Replace("{$qq3}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + dr["qq3"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + dr["qq3"].ToString() + ":41\" alt=\"点击这里给" + zhan_ming + "发消息\" title=\"点击这里给" + zhan_ming + "发消息\"></a>");
         }
         else
         {
@@ -261,14 +261,14 @@ public partial class mjdp_Default : PublicClass
 
         #region da_lei
         string da_lei_str = "";
-        int jiShu767 = 0;
+        int da_lei_ji_shu = 0;
         sql = "select id,fen_lei_ming from [da_lei] order by id asc";
 
 
-        OleDbDataReader result767 = global::da_lei.OleDbHelper4.GetDataReader(sql);
-        while (result767.Read())
+        OleDbDataReader da_lei_dr = global::da_lei.OleDbHelper4.GetDataReader(sql);
+        while (da_lei_dr.Read())
         {
-            if (jiShu767 == 0)
+            if (da_lei_ji_shu == 0)
             {//添加全部子类的链接
                 if (this.da_lei == "0")
                 {
@@ -279,20 +279,20 @@ public partial class mjdp_Default : PublicClass
                     da_lei_str = da_lei_str + "<div class=\"c_d_d_l_yuan_su\"><a href=\"../../../../?da_lei=0\">全部特卖</a></div>";
                 }
             }
-            if (this.da_lei == result767["id"].ToString())
+            if (this.da_lei == da_lei_dr["id"].ToString())
             {
                 //显示的时候加载颜色为红色的超级链接
-                da_lei_str = da_lei_str + "<div class=\"c_d_d_l_yuan_su2\"><div class=\"c_d_d_l_y_s2_nei\"><a href=\"../../../../?da_lei=" + result767["id"].ToString() + "\">" + result767["fen_lei_ming"].ToString() + "</a></div></div>";
+                da_lei_str = da_lei_str + "<div class=\"c_d_d_l_yuan_su2\"><div class=\"c_d_d_l_y_s2_nei\"><a href=\"../../../../?da_lei=" + da_lei_dr["id"].ToString() + "\">" + da_lei_dr["fen_lei_ming"].ToString() + "</a></div></div>";
             }
             else
             {
-                da_lei_str = da_lei_str + "<div class=\"c_d_d_l_yuan_su\"><a href=\"../../../../?da_lei=" + result767["id"].ToString() + "\">" + result767["fen_lei_ming"].ToString() + "</a></div>";
+                da_lei_str = da_lei_str + "<div class=\"c_d_d_l_yuan_su\"><a href=\"../../../../?da_lei=" + da_lei_dr["id"].ToString() + "\">" + da_lei_dr["fen_lei_ming"].ToString() + "</a></div>";
             }
 
-            jiShu767++;
+            da_lei_ji_shu++;
         }
-        result767.Close();
-        result767.Dispose();
+        da_lei_dr.Close();
+        da_lei_dr.Dispose();
         global::da_lei.OleDbHelper4.Close();
         //向页面 替换大类的表情
         pageStr = pageStr.Replace("{$da_lei_biao_qian}", da_lei_str);
@@ -301,12 +301,12 @@ public partial class mjdp_Default : PublicClass
         #endregion
 
         //创建一个专门用于替换左侧的拼接  筛选条件 语句
-        int daLeiShuZi;
-        int.TryParse(this.da_lei, out daLeiShuZi);
-        string zhuanMenYongYuTiHuanZuoCe = " where shang_ji_fen_lei_id = " + daLeiShuZi + " ";
+        int da_lei_shu_zi;
+        int.TryParse(this.da_lei, out da_lei_shu_zi);
+        string shai_xuan_tiao_jian = " where shang_ji_fen_lei_id = " + da_lei_shu_zi + " ";
         if (this.da_lei == "0")
         {
-            zhuanMenYongYuTiHuanZuoCe = " ";
+            shai_xuan_tiao_jian = " ";
         }
 
 
@@ -333,24 +333,24 @@ public partial class mjdp_Default : PublicClass
         string pin_pai_jiedian_pd = "";
         string pin_pai_jiekuan_he = "";
         int pin_pai_jiedian_pd_jishu = 0;
-        sql = "select id,fen_lei_ming from [pin_pai]" + zhuanMenYongYuTiHuanZuoCe + "order by id asc";
+        sql = "select id,fen_lei_ming from [pin_pai]" + shai_xuan_tiao_jian + "order by id asc";
 
 
-        OleDbDataReader result772 = global::pin_pai.OleDbHelper6.GetDataReader(sql);
-        while (result772.Read())
+        OleDbDataReader pin_pai_dr = global::pin_pai.OleDbHelper6.GetDataReader(sql);
+        while (pin_pai_dr.Read())
         {
             //分类名字的长度超过了52个字符后就不显示
             if (pin_pai_jiedian_pd.Length < 52)
             {
 
-                if (this.pin_pai == result772["id"].ToString())
+                if (this.pin_pai == pin_pai_dr["id"].ToString())
                 {
-                    pin_pai_str = pin_pai_str + "<div class=\"c_d_z_l_h_bei_dian\"><a href=\"../../../../?da_lei=" + this.da_lei + "&pin_pai=" + result772["id"].ToString() + "&zhan_kai_zi_lei=ok\">" + result772["fen_lei_ming"].ToString() + "</a></div>";
+                    pin_pai_str = pin_pai_str + "<div class=\"c_d_z_l_h_bei_dian\"><a href=\"../../../../?da_lei=" + this.da_lei + "&pin_pai=" + pin_pai_dr["id"].ToString() + "&zhan_kai_zi_lei=ok\">" + pin_pai_dr["fen_lei_ming"].ToString() + "</a></div>";
 
                 }
                 else
                 {
-                    pin_pai_str = pin_pai_str + "<div class=\"c_d_z_l_h_dai_dian\"><a href=\"../../../../?da_lei=" + this.da_lei + "&pin_pai=" + result772["id"].ToString() + "&zhan_kai_zi_lei=ok\">" + result772["fen_lei_ming"].ToString() + "</a></div>";
+                    pin_pai_str = pin_pai_str + "<div class=\"c_d_z_l_h_dai_dian\"><a href=\"../../../../?da_lei=" + this.da_lei + "&pin_pai=" + pin_pai_dr["id"].ToString() + "&zhan_kai_zi_lei=ok\">" + pin_pai_dr["fen_lei_ming"].ToString() + "</a></div>";
                 }
 
             }
@@ -360,13 +360,13 @@ public partial class mjdp_Default : PublicClass
 
             }
 
-            if (this.pin_pai == result772["id"].ToString())
+            if (this.pin_pai == pin_pai_dr["id"].ToString())
             {
-                pin_pai_gengduo_str = pin_pai_gengduo_str + "<div class=\"c_d_z_l_h_bei_dian\"><a href=\"../../../../?da_lei=" + this.da_lei + "&pin_pai=" + result772["id"].ToString() + "&pin_pai_geng_duo=ok&zhan_kai_zi_lei=ok\">" + result772["fen_lei_ming"].ToString() + "</a></div>";
+                pin_pai_gengduo_str = pin_pai_gengduo_str + "<div class=\"c_d_z_l_h_bei_dian\"><a href=\"../../../../?da_lei=" + this.da_lei + "&pin_pai=" + pin_pai_dr["id"].ToString() + "&pin_pai_geng_duo=ok&zhan_kai_zi_lei=ok\">" + pin_pai_dr["fen_lei_ming"].ToString() + "</a></div>";
             }
             else
             {
-                pin_pai_gengduo_str = pin_pai_gengduo_str + "<div class=\"c_d_z_l_h_dai_dian\"><a href=\"../../../../?da_lei=" + this.da_lei + "&pin_pai=" + result772["id"].ToString() + "&pin_pai_geng_duo=ok&zhan_kai_zi_lei=ok\">" + result772["fen_lei_ming"].ToString() + "</a></div>";
+                pin_pai_gengduo_str = pin_pai_gengduo_str + "<div class=\"c_d_z_l_h_dai_dian\"><a href=\"../../../../?da_lei=" + this.da_lei + "&pin_pai=" + pin_pai_dr["id"].ToString() + "&pin_pai_geng_duo=ok&zhan_kai_zi_lei=ok\">" + pin_pai_dr["fen_lei_ming"].ToString() + "</a></div>";
             }
 
 
@@ -390,11 +390,11 @@ public partial class mjdp_Default : PublicClass
             }
 
 
-            pin_pai_jiedian_pd = pin_pai_jiedian_pd + result772["fen_lei_ming"].ToString();
-            pin_pai_jiekuan_he = pin_pai_jiekuan_he + result772["fen_lei_ming"].ToString();
+            pin_pai_jiedian_pd = pin_pai_jiedian_pd + pin_pai_dr["fen_lei_ming"].ToString();
+            pin_pai_jiekuan_he = pin_pai_jiekuan_he + pin_pai_dr["fen_lei_ming"].ToString();
         }
-        result772.Close();
-        result772.Dispose();
+        pin_pai_dr.Close();
+        pin_pai_dr.Dispose();
         global::pin_pai.OleDbHelper6.Close();
 
         pin_pai_str = pin_pai_str + "</div>";
@@ -436,23 +436,23 @@ public partial class mjdp_Default : PublicClass
         string zi_lei_jiedian_pd = "";
         string zi_lei_jiekuan_he = "";
         int zi_lei_jiedian_pd_jishu = 0;
-        sql = "select id,fen_lei_ming from [zi_lei]" + zhuanMenYongYuTiHuanZuoCe + "order by id asc";
+        sql = "select id,fen_lei_ming from [zi_lei]" + shai_xuan_tiao_jian + "order by id asc";
 
 
-        OleDbDataReader result774 = global::zi_lei.OleDbHelper5.GetDataReader(sql);
-        while (result774.Read())
+        OleDbDataReader zi_lei_dr = global::zi_lei.OleDbHelper5.GetDataReader(sql);
+        while (zi_lei_dr.Read())
         {
             //分类名字的长度超过了52个字符后就不显示
             if (zi_lei_jiedian_pd.Length < 52)
             {
 
-                if (this.zi_lei == result774["id"].ToString())
+                if (this.zi_lei == zi_lei_dr["id"].ToString())
                 {
-                    zi_lei_str = zi_lei_str + "<div class=\"c_d_z_l_h_bei_dian\"><a href=\"../../../../?da_lei=" + this.da_lei + "&zi_lei=" + result774["id"].ToString() + "&zhan_kai_zi_lei=ok\">" + result774["fen_lei_ming"].ToString() + "</a></div>";
+                    zi_lei_str = zi_lei_str + "<div class=\"c_d_z_l_h_bei_dian\"><a href=\"../../../../?da_lei=" + this.da_lei + "&zi_lei=" + zi_lei_dr["id"].ToString() + "&zhan_kai_zi_lei=ok\">" + zi_lei_dr["fen_lei_ming"].ToString() + "</a></div>";
                 }
                 else
                 {
-                    zi_lei_str = zi_lei_str + "<div class=\"c_d_z_l_h_dai_dian\"><a href=\"../../../../?da_lei=" + this.da_lei + "&zi_lei=" + result774["id"].ToString() + "&zhan_kai_zi_lei=ok\">" + result774["fen_lei_ming"].ToString() + "</a></div>";
+                    zi_lei_str = zi_lei_str + "<div class=\"c_d_z_l_h_dai_dian\"><a href=\"../../../../?da_lei=" + this.da_lei + "&zi_lei=" + zi_lei_dr["id"].ToString() + "&zhan_kai_zi_lei=ok\">" + zi_lei_dr["fen_lei_ming"].ToString() + "</a></div>";
                 }
 
             }
@@ -460,13 +460,13 @@ public partial class mjdp_Default : PublicClass
             {
                 zi_lei_you_geng_duo = "ok";
             }
-            if (this.zi_lei == result774["id"].ToString())
+            if (this.zi_lei == zi_lei_dr["id"].ToString())
             {
-                zi_lei_gengduo_str = zi_lei_gengduo_str + "<div class=\"c_d_z_l_h_bei_dian\"><a href=\"../../../../?da_lei=" + this.da_lei + "&zi_lei=" + result774["id"].ToString() + "&zi_lei_geng_duo=ok&zhan_kai_zi_lei=ok\">" + result774["fen_lei_ming"].ToString() + "</a></div>";
+                zi_lei_gengduo_str = zi_lei_gengduo_str + "<div class=\"c_d_z_l_h_bei_dian\"><a href=\"../../../../?da_lei=" + this.da_lei + "&zi_lei=" + zi_lei_dr["id"].ToString() + "&zi_lei_geng_duo=ok&zhan_kai_zi_lei=ok\">" + zi_lei_dr["fen_lei_ming"].ToString() + "</a></div>";
             }
             else
             {
-                zi_lei_gengduo_str = zi_lei_gengduo_str + "<div class=\"c_d_z_l_h_dai_dian\"><a href=\"../../../../?da_lei=" + this.da_lei + "&zi_lei=" + result774["id"].ToString() + "&zi_lei_geng_duo=ok&zhan_kai_zi_lei=ok\">" + result774["fen_lei_ming"].ToString() + "</a></div>";
+                zi_lei_gengduo_str = zi_lei_gengduo_str + "<div class=\"c_d_z_l_h_dai_dian\"><a href=\"../../../../?da_lei=" + this.da_lei + "&zi_lei=" + zi_lei_dr["id"].ToString() + "&zi_lei_geng_duo=ok&zhan_kai_zi_lei=ok\">" + zi_lei_dr["fen_lei_ming"].ToString() + "</a></div>";
             }
 
 
@@ -488,11 +488,11 @@ public partial class mjdp_Default : PublicClass
 
             }
 
-            zi_lei_jiedian_pd = zi_lei_jiedian_pd + result774["fen_lei_ming"].ToString();
-            zi_lei_jiekuan_he = zi_lei_jiekuan_he + result774["fen_lei_ming"].ToString();
+            zi_lei_jiedian_pd = zi_lei_jiedian_pd + zi_lei_dr["fen_lei_ming"].ToString();
+            zi_lei_jiekuan_he = zi_lei_jiekuan_he + zi_lei_dr["fen_lei_ming"].ToString();
         }
-        result774.Close();
-        result774.Dispose();
+        zi_lei_dr.Close();
+        zi_lei_dr.Dispose();
         global::zi_lei.OleDbHelper5.Close();
 
         zi_lei_str = zi_lei_str + "</div>";
@@ -536,23 +536,23 @@ public partial class mjdp_Default : PublicClass
         string gong_xiao_jiedian_pd = "";
         string gong_xiao_jiekuan_he = "";
         int gong_xiao_jiedian_pd_jishu = 0;
-        sql = "select id,fen_lei_ming from [gong_xiao]" + zhuanMenYongYuTiHuanZuoCe + "order by id asc";
+        sql = "select id,fen_lei_ming from [gong_xiao]" + shai_xuan_tiao_jian + "order by id asc";
 
 
-        OleDbDataReader result776 = global::gong_xiao.OleDbHelper7.GetDataReader(sql);
-        while (result776.Read())
+        OleDbDataReader gong_xiao_dr = global::gong_xiao.OleDbHelper7.GetDataReader(sql);
+        while (gong_xiao_dr.Read())
         {
             //分类名字的长度超过了52个字符后就不显示
             if (gong_xiao_jiedian_pd.Length < 52)
             {
 
-                if (this.gong_xiao == result776["id"].ToString())
+                if (this.gong_xiao == gong_xiao_dr["id"].ToString())
                 {
-                    gong_xiao_str = gong_xiao_str + "<div class=\"c_d_z_l_h_bei_dian\"><a href=\"../../../../?da_lei=" + this.da_lei + "&gong_xiao=" + result776["id"].ToString() + "&zhan_kai_zi_lei=ok\">" + result776["fen_lei_ming"].ToString() + "</a></div>";
+                    gong_xiao_str = gong_xiao_str + "<div class=\"c_d_z_l_h_bei_dian\"><a href=\"../../../../?da_lei=" + this.da_lei + "&gong_xiao=" + gong_xiao_dr["id"].ToString() + "&zhan_kai_zi_lei=ok\">" + gong_xiao_dr["fen_lei_ming"].ToString() + "</a></div>";
                 }
                 else
                 {
-                    gong_xiao_str = gong_xiao_str + "<div class=\"c_d_z_l_h_dai_dian\"><a href=\"../../../../?da_lei=" + this.da_lei + "&gong_xiao=" + result776["id"].ToString() + "&zhan_kai_zi_lei=ok\">" + result776["fen_lei_ming"].ToString() + "</a></div>";
+                    gong_xiao_str = gong_xiao_str + "<div class=\"c_d_z_l_h_dai_dian\"><a href=\"../../../../?da_lei=" + this.da_lei + "&gong_xiao=" + gong_xiao_dr["id"].ToString() + "&zhan_kai_zi_lei=ok\">" + gong_xiao_dr["fen_lei_ming"].ToString() + "</a></div>";
                 }
             }
             else
@@ -561,13 +561,13 @@ public partial class mjdp_Default : PublicClass
             }
 
 
-            if (this.gong_xiao == result776["id"].ToString())
+            if (this.gong_xiao == gong_xiao_dr["id"].ToString())
             {
-                gong_xiao_gengduo_str = gong_xiao_gengduo_str + "<div class=\"c_d_z_l_h_bei_dian\"><a href=\"../../../../?da_lei=" + this.da_lei + "&gong_xiao=" + result776["id"].ToString() + "&gong_xiao_geng_duo=ok&zhan_kai_zi_lei=ok\">" + result776["fen_lei_ming"].ToString() + "</a></div>";
+                gong_xiao_gengduo_str = gong_xiao_gengduo_str + "<div class=\"c_d_z_l_h_bei_dian\"><a href=\"../../../../?da_lei=" + this.da_lei + "&gong_xiao=" + gong_xiao_dr["id"].ToString() + "&gong_xiao_geng_duo=ok&zhan_kai_zi_lei=ok\">" + gong_xiao_dr["fen_lei_ming"].ToString() + "</a></div>";
             }
             else
             {
-                gong_xiao_gengduo_str = gong_xiao_gengduo_str + "<div class=\"c_d_z_l_h_dai_dian\"><a href=\"../../../../?da_lei=" + this.da_lei + "&gong_xiao=" + result776["id"].ToString() + "&gong_xiao_geng_duo=ok&zhan_kai_zi_lei=ok\">" + result776["fen_lei_ming"].ToString() + "</a></div>";
+                gong_xiao_gengduo_str = gong_xiao_gengduo_str + "<div class=\"c_d_z_l_h_dai_dian\"><a href=\"../../../../?da_lei=" + this.da_lei + "&gong_xiao=" + gong_xiao_dr["id"].ToString() + "&gong_xiao_geng_duo=ok&zhan_kai_zi_lei=ok\">" + gong_xiao_dr["fen_lei_ming"].ToString() + "</a></div>";
             }
 
             if (gong_xiao_jiekuan_he.Length > 52 && gong_xiao_jiedian_pd_jishu == 0)
@@ -588,11 +588,11 @@ public partial class mjdp_Default : PublicClass
 
             }
 
-            gong_xiao_jiedian_pd = gong_xiao_jiedian_pd + result776["fen_lei_ming"].ToString();
-            gong_xiao_jiekuan_he = gong_xiao_jiekuan_he + result776["fen_lei_ming"].ToString();
+            gong_xiao_jiedian_pd = gong_xiao_jiedian_pd + gong_xiao_dr["fen_lei_ming"].ToString();
+            gong_xiao_jiekuan_he = gong_xiao_jiekuan_he + gong_xiao_dr["fen_lei_ming"].ToString();
         }
-        result776.Close();
-        result776.Dispose();
+        gong_xiao_dr.Close();
+        gong_xiao_dr.Dispose();
         global::gong_xiao.OleDbHelper7.Close();
 
         gong_xiao_str = gong_xiao_str + "</div>";
@@ -647,7 +647,7 @@ public partial class mjdp_Default : PublicClass
         string shang_pin_pai_xu_biao_qian_str = "";
 
         //拼接默认的筛选条件
-        string fenYeTiaoJian1007 = " where zhuang_tai = 2 ";
+        string fen_ye_tiao_jian = " where zhuang_tai = 2 ";
 
         this.pai_xu = HttpUtility.UrlEncode(this.get_url_or_form_zhi("pai_xu", "0"));
 
@@ -655,19 +655,19 @@ public partial class mjdp_Default : PublicClass
         string paiXuFangShi = "desc";
 
         //添加排序词语
-        string[] chuLiCi2 = { "最新", "人气", "价格低到高", "价格高到低", "时间", "购买人数" };
+        string[] pai_xu_ming = { "最新", "人气", "价格低到高", "价格高到低", "时间", "购买人数" };
 
-        string[] chuLiCi3 = { "1", "2", "3", "4", "5", "6" };
+        string[] pai_xu_zhi = { "1", "2", "3", "4", "5", "6" };
 
-        for (int jishu = 0; jishu < chuLiCi3.Length; jishu++)
+        for (int jishu = 0; jishu < pai_xu_zhi.Length; jishu++)
         {
-            if (pai_xu == chuLiCi3[jishu])
+            if (pai_xu == pai_xu_zhi[jishu])
             {
-                shang_pin_pai_xu_biao_qian_str = shang_pin_pai_xu_biao_qian_str + "<div class=\"p_x_h_z_bei_dian\"><a title=\"浏览" + chuLiCi2[jishu] + "\" href=\"" + zhi_zuo_url("pai_xu", chuLiCi3[jishu]) + "\">" + chuLiCi2[jishu] + "</a></div>";
+                shang_pin_pai_xu_biao_qian_str = shang_pin_pai_xu_biao_qian_str + "<div class=\"p_x_h_z_bei_dian\"><a title=\"浏览" + pai_xu_ming[jishu] + "\" href=\"" + zhi_zuo_url("pai_xu", pai_xu_zhi[jishu]) + "\">" + pai_xu_ming[jishu] + "</a></div>";
             }
             else
             {
-                shang_pin_pai_xu_biao_qian_str = shang_pin_pai_xu_biao_qian_str + "<div class=\"p_x_h_z_dai_dian\"><a title=\"点击浏览" + chuLiCi2[jishu] + "\" href=\"" + zhi_zuo_url("pai_xu", chuLiCi3[jishu]) + "\">" + chuLiCi2[jishu] + "</a></div>";
+                shang_pin_pai_xu_biao_qian_str = shang_pin_pai_xu_biao_qian_str + "<div class=\"p_x_h_z_dai_dian\"><a title=\"点击浏览" + pai_xu_ming[jishu] + "\" href=\"" + zhi_zuo_url("pai_xu", pai_xu_zhi[jishu]) + "\">" + pai_xu_ming[jishu] + "</a></div>";
             }
         }
         pageStr = pageStr.Replace("{$shang_pin_pai_xu_biao_qian}", shang_pin_pai_xu_biao_qian_str);
@@ -676,13 +676,12 @@ public partial class mjdp_Default : PublicClass
 
 
         //在这里写  信息列表模块获取     cha_xun_tiao_jian
-        string[] xin_xi_lie_biao1007_fenYe = this.xin_xi_lie_biao_fen_ye(fenYeTiaoJian1007, anZhaoShenMePaiXu, paiXuFangShi, this.zhi_zuo_url("ye", "{$di_ji_ye}"));
+        string[] xin_xi_lie_biao = this.xin_xi_lie_biao_fen_ye(fen_ye_tiao_jian, anZhaoShenMePaiXu, paiXuFangShi, this.zhi_zuo_url("ye", "{$di_ji_ye}"));
 
-        pageStr = pageStr.Replace("{$xin_xi_lie_biao}", xin_xi_lie_biao1007_fenYe[0]);//信息列表
-        pageStr = pageStr.Replace("{$fen_ye_lan}", xin_xi_lie_biao1007_fenYe[1]);//分页条
+        pageStr = pageStr.Replace("{$xin_xi_lie_biao}", xin_xi_lie_biao[0]);//信息列表
+        pageStr = pageStr.Replace("{$fen_ye_lan}", xin_xi_lie_biao[1]);//分页条
 
-        string d_d_h_shang_1007_id = "3";
-        pageStr = pageStr.Replace("{$d_d_h_shang}", this.ding_bu_dao_hang(d_d_h_shang_1007_id));
+        pageStr = pageStr.Replace("{$d_d_h_shang}", this.ding_bu_dao_hang("3"));
 
         //动态广告模块
         string you_bian_guan_gao = "";
@@ -691,27 +690,27 @@ public partial class mjdp_Default : PublicClass
         string guan_gao_ming = "";
         int guang_gao_jishu = 0;
         sql = "select top 12 guang_gao_ming,guang_gao_gif,guang_gao_link from [guang_gao] where guang_gao_wei_zhi = 2";
-        OleDbDataReader result165 = guang_gao.OleDbHelper13.GetDataReader(sql);
-        while (result165.Read())
+        OleDbDataReader guang_gao_dr = guang_gao.OleDbHelper13.GetDataReader(sql);
+        while (guang_gao_dr.Read())
         {
-            you_bian_guan_gao += "<a href=\"" + result165["guang_gao_link"].ToString() + "\" target=\"_blank\"><a target=\"_blank\" href=\"" + result165["guang_gao_link"].ToString() + "\"><img src=\"../../admin/guang_gao_guang_li/up/ImgUpload/" + result165["guang_gao_gif"].ToString() + "\" alt=\"" + result165["guang_gao_ming"].ToString() + "\" width=\"980\" height=\"100\" border=\"0\"></a>";
+            you_bian_guan_gao += "<a href=\"" + guang_gao_dr["guang_gao_link"].ToString() + "\" target=\"_blank\"><a target=\"_blank\" href=\"" + guang_gao_dr["guang_gao_link"].ToString() + "\"><img src=\"../../admin/guang_gao_guang_li/up/ImgUpload/" + guang_gao_dr["guang_gao_gif"].ToString() + "\" alt=\"" + guang_gao_dr["guang_gao_ming"].ToString() + "\" width=\"980\" height=\"100\" border=\"0\"></a>";
 
             if (guang_gao_jishu == 0)
             {
-                guan_gao_tu_pian_lian_jie = guan_gao_tu_pian_lian_jie + "../../../../../admin/guang_gao_guang_li/up/ImgUpload/" + result165["guang_gao_gif"].ToString();
-                guan_gao_lian_jie = guan_gao_lian_jie + result165["guang_gao_link"].ToString();
-                guan_gao_ming = guan_gao_ming + ti_qu_zi_fu(result165["guang_gao_ming"].ToString(), 8);
+                guan_gao_tu_pian_lian_jie = guan_gao_tu_pian_lian_jie + "../../../../../admin/guang_gao_guang_li/up/ImgUpload/" + guang_gao_dr["guang_gao_gif"].ToString();
+                guan_gao_lian_jie = guan_gao_lian_jie + guang_gao_dr["guang_gao_link"].ToString();
+                guan_gao_ming = guan_gao_ming + ti_qu_zi_fu(guang_gao_dr["guang_gao_ming"].ToString(), 8);
             }
             else
             {
-                guan_gao_tu_pian_lian_jie = guan_gao_tu_pian_lian_jie + "|../../../../../admin/guang_gao_guang_li/up/ImgUpload/" + result165["guang_gao_gif"].ToString();
-                guan_gao_lian_jie = guan_gao_lian_jie + "|" + result165["guang_gao_link"].ToString();
-                guan_gao_ming = guan_gao_ming + "|" + ti_qu_zi_fu(result165["guang_gao_ming"].ToString(), 8);
+                guan_gao_tu_pian_lian_jie = guan_gao_tu_pian_lian_jie + "|../../../../../admin/guang_gao_guang_li/up/ImgUpload/" + guang_gao_dr["guang_gao_gif"].ToString();
+                guan_gao_lian_jie = guan_gao_lian_jie + "|" + guang_gao_dr["guang_gao_link"].ToString();
+                guan_gao_ming = guan_gao_ming + "|" + ti_qu_zi_fu(guang_gao_dr["guang_gao_ming"].ToString(), 8);
             }
             guang_gao_jishu++;
         }
-        result165.Close();
-        result165.Dispose();
+        guang_gao_dr.Close();
+        guang_gao_dr.Dispose();
         guang_gao.OleDbHelper13.Close();
 
         pageStr = pageStr.Replace("{$guang_gao_gif}", guan_gao_tu_pian_lian_jie);
@@ -725,53 +724,53 @@ public partial class mjdp_Default : PublicClass
         string shang_pin_lian_jie = "";
         string shang_pin_ming = "";
         sql = "select top 8 id,shang_pin_id,nei_rong,hui_fu,Time,yong_hu_id from [dian_ping]  order by id desc";
-        OleDbDataReader result166 = dian_ping.OleDbHelper15.GetDataReader(sql);
-        while (result166.Read())
+        OleDbDataReader dian_ping_dr = dian_ping.OleDbHelper15.GetDataReader(sql);
+        while (dian_ping_dr.Read())
         {
 
-            sql = "select top 1 id,sp_ming_cheng,fa_bu_shi_jian from [shang_pin] where id = " + result166["shang_pin_id"].ToString();
-            OleDbDataReader result167 = shang_pin.OleDbHelper8.GetDataReader(sql);
-            if (result167.Read())
+            sql = "select top 1 id,sp_ming_cheng,fa_bu_shi_jian from [shang_pin] where id = " + dian_ping_dr["shang_pin_id"].ToString();
+            OleDbDataReader shang_pin_dr = shang_pin.OleDbHelper8.GetDataReader(sql);
+            if (shang_pin_dr.Read())
             {
-                shang_pin_lian_jie = shi_jian_mu_lu(result167["fa_bu_shi_jian"].ToString()) + result167["id"].ToString();
-                shang_pin_ming = result167["sp_ming_cheng"].ToString();
+                shang_pin_lian_jie = shi_jian_mu_lu(shang_pin_dr["fa_bu_shi_jian"].ToString()) + shang_pin_dr["id"].ToString();
+                shang_pin_ming = shang_pin_dr["sp_ming_cheng"].ToString();
             }
-            result167.Close();
-            result167.Dispose();
+            shang_pin_dr.Close();
+            shang_pin_dr.Dispose();
             shang_pin.OleDbHelper8.Close();
 
-            sql = "select top 1 yong_hu_ming,xing_ming,ji_fen from [yong_hu] where id = " + result166["yong_hu_id"].ToString();
-            OleDbDataReader result168 = yong_hu.OleDbHelper16.GetDataReader(sql);
-            if (result168.Read())
+            sql = "select top 1 yong_hu_ming,xing_ming,ji_fen from [yong_hu] where id = " + dian_ping_dr["yong_hu_id"].ToString();
+            OleDbDataReader yong_hu_dr = yong_hu.OleDbHelper16.GetDataReader(sql);
+            if (yong_hu_dr.Read())
             {
-                if (result168["xing_ming"].ToString() == "")
+                if (yong_hu_dr["xing_ming"].ToString() == "")
                 {
-                    yong_hu_ming = ti_qu_zi_fu(result168["yong_hu_ming"].ToString(), 5);
+                    yong_hu_ming = ti_qu_zi_fu(yong_hu_dr["yong_hu_ming"].ToString(), 5);
                 }
                 else
                 {
-                    yong_hu_ming = ti_qu_zi_fu(result168["xing_ming"].ToString(), 5);
+                    yong_hu_ming = ti_qu_zi_fu(yong_hu_dr["xing_ming"].ToString(), 5);
                 }
 
             }
-            result168.Close();
-            result168.Dispose();
+            yong_hu_dr.Close();
+            yong_hu_dr.Dispose();
             yong_hu.OleDbHelper16.Close();
 
             you_ce_tou_xiang_he_ming = you_ce_tou_xiang_he_ming + "<div class=\"z_y_h_xia2\">";
-            you_ce_tou_xiang_he_ming = you_ce_tou_xiang_he_ming + "<div STYLE=\"margin:20px 0 0 10px;font-size: 12px;font-weight: bold;color: #000000;\">" + yong_hu_ming + "评论了Ta在" + ceShiZhi + "买到的</div>";
+            you_ce_tou_xiang_he_ming = you_ce_tou_xiang_he_ming + "<div STYLE=\"margin:20px 0 0 10px;font-size: 12px;font-weight: bold;color: #000000;\">" + yong_hu_ming + "评论了Ta在" + zhan_ming + "买到的</div>";
             you_ce_tou_xiang_he_ming = you_ce_tou_xiang_he_ming + "<div class=\"z_y_h_x2_cp\"><a href=\"../../../../sp" + shang_pin_lian_jie + ".html\" >" + shang_pin_ming + "</a></div>";
 
             you_ce_tou_xiang_he_ming = you_ce_tou_xiang_he_ming + "<div STYLE=\"margin:5px 0 0 10px;font-size: 14px;font-weight: bold;color: #000000;\"><img src=\"../../../../tu_pian/rgwf.gif\" width=\"20\" height=\"30\" " +
-             "border=\"0\">" + result166["nei_rong"].ToString() + "</div>";
+             "border=\"0\">" + dian_ping_dr["nei_rong"].ToString() + "</div>";
 
 
             you_ce_tou_xiang_he_ming = you_ce_tou_xiang_he_ming + "</div>";
 
         }
 
-        result166.Close();
-        result166.Dispose();
+        dian_ping_dr.Close();
+        dian_ping_dr.Dispose();
         dian_ping.OleDbHelper15.Close();
         pageStr = pageStr.Replace("{$you_bian_zui_xin_mai_jia_ping_lun}", you_ce_tou_xiang_he_ming);
 
@@ -779,7 +778,7 @@ public partial class mjdp_Default : PublicClass
         //设置页面的关键词等，主要用于优化seo
         #region 设置页面的meta信息
 
-        pageStr = pageStr.Replace("{$wang_zhan_ming}", ceShiZhi);
+        pageStr = pageStr.Replace("{$wang_zhan_ming}", zhan_ming);
 
         //替换关键词
         string gai_ye_guan_jian_ci_gai = "化妆品|美白护肤|彩妆|美妆|保湿|唇彩|睫毛膏|假睫毛|眼影|粉饼";
@@ -793,11 +792,11 @@ public partial class mjdp_Default : PublicClass
 
         //获取友情链接  friend_link
         sql = "select top 30 link_ming,link_url from [link] where lian_jie_lei_xing = 0";
-        OleDbDataReader result763 = guang_li_yuan.OleDbHelper2.GetDataReader(sql);
+        OleDbDataReader friend_link_dr = guang_li_yuan.OleDbHelper2.GetDataReader(sql);
         string friend_link = "<div class=\"di_nei_rong\">";
         string friend_link_heji = "";
         int friend_link_jishu = 0;
-        while (result763.Read())
+        while (friend_link_dr.Read())
         {
             if (friend_link_heji.Length > 60)
             {
@@ -814,23 +813,23 @@ public partial class mjdp_Default : PublicClass
             }
 
 
-            friend_link_heji = friend_link_heji + result763["link_ming"].ToString();//求和
-            friend_link = friend_link + "<a href=\"" + result763["link_url"].ToString() + "\" target=\"_blank\">" + result763["link_ming"].ToString() + "</a></div>";
+            friend_link_heji = friend_link_heji + friend_link_dr["link_ming"].ToString();//求和
+            friend_link = friend_link + "<a href=\"" + friend_link_dr["link_url"].ToString() + "\" target=\"_blank\">" + friend_link_dr["link_ming"].ToString() + "</a></div>";
             friend_link_jishu++;
 
         }
-        result763.Close();
-        result763.Dispose();
+        friend_link_dr.Close();
+        friend_link_dr.Dispose();
         guang_li_yuan.OleDbHelper2.Close();
         friend_link = friend_link + "</div>";
         pageStr = pageStr.Replace("{$wen_zi_link_hang}", friend_link);
 
         //获取友情链接  friend_link
         sql = "select link_ming,link_url,tu_pian_url from [link] where lian_jie_lei_xing = 1";
-        OleDbDataReader result164 = guang_li_yuan.OleDbHelper2.GetDataReader(sql);
+        OleDbDataReader tu_pian_link_dr = guang_li_yuan.OleDbHelper2.GetDataReader(sql);
         string tu_pian_gun_link = "<div class=\"di_nei_rong\">";
         friend_link_jishu = 0;
-        while (result164.Read())
+        while (tu_pian_link_dr.Read())
         {
             if (friend_link_jishu == 0)
             {
@@ -845,11 +844,11 @@ public partial class mjdp_Default : PublicClass
             {
                 break;
             }
-            tu_pian_gun_link = tu_pian_gun_link + "<a href=\"" + result164["link_url"].ToString() + "\" target=\"_blank\"><img src=\"" + result164["tu_pian_url"].ToString() + "\" width=\"88\" height=\"31\" border=\"0\" alt=\"" + result164["link_ming"].ToString() + "\"></a></div>";
+            tu_pian_gun_link = tu_pian_gun_link + "<a href=\"" + tu_pian_link_dr["link_url"].ToString() + "\" target=\"_blank\"><img src=\"" + tu_pian_link_dr["tu_pian_url"].ToString() + "\" width=\"88\" height=\"31\" border=\"0\" alt=\"" + tu_pian_link_dr["link_ming"].ToString() + "\"></a></div>";
             friend_link_jishu++;
         }
-        result164.Close();
-        result164.Dispose();
+        tu_pian_link_dr.Close();
+        tu_pian_link_dr.Dispose();
         guang_li_yuan.OleDbHelper2.Close();
         tu_pian_gun_link = tu_pian_gun_link + "</div>";
         pageStr = pageStr.Replace("{$tu_pian_link_hang}", tu_pian_gun_link);
@@ -860,62 +859,62 @@ public partial class mjdp_Default : PublicClass
         //----------获取使用帮助
         string shi_yong_bang_zu = "";
         sql = "select top 5 id,biao_ti from [shi_yong_bang_zu]  order by id asc";
-        OleDbDataReader result152 = global::shi_yong_bang_zu.OleDbHelper10.GetDataReader(sql);
-        while (result152.Read())
+        OleDbDataReader shi_yong_bang_zu_dr = global::shi_yong_bang_zu.OleDbHelper10.GetDataReader(sql);
+        while (shi_yong_bang_zu_dr.Read())
         {
 
             shi_yong_bang_zu = shi_yong_bang_zu + "<div class=\"di_h_y_l_hang\">";
-            shi_yong_bang_zu = shi_yong_bang_zu + "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../sybz/n" + result152["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(result152["biao_ti"].ToString(), 10) + "</a>";
+            shi_yong_bang_zu = shi_yong_bang_zu + "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../sybz/n" + shi_yong_bang_zu_dr["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(shi_yong_bang_zu_dr["biao_ti"].ToString(), 10) + "</a>";
             shi_yong_bang_zu = shi_yong_bang_zu + "</div>";
         }
-        result152.Close();
-        result152.Dispose();
+        shi_yong_bang_zu_dr.Close();
+        shi_yong_bang_zu_dr.Dispose();
         global::shi_yong_bang_zu.OleDbHelper10.Close();
         pageStr = pageStr.Replace("{$shi_yong_bang_zu_biao_qian}", shi_yong_bang_zu);
 
         //----------获取售后服务
         string shou_hou_fu_wu = "";
         sql = "select top 5 id,biao_ti from [shou_hou_fu_wu]  order by id asc";
-        OleDbDataReader result153 = global::shou_hou_fu_wu.OleDbHelper11.GetDataReader(sql);
-        while (result153.Read())
+        OleDbDataReader shou_hou_fu_wu_dr = global::shou_hou_fu_wu.OleDbHelper11.GetDataReader(sql);
+        while (shou_hou_fu_wu_dr.Read())
         {
 
             shou_hou_fu_wu = shou_hou_fu_wu + "<div class=\"di_h_y_l_hang\">";
-            shou_hou_fu_wu = shou_hou_fu_wu + "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../shfw/n" + result153["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(result153["biao_ti"].ToString(), 10) + "</a>";
+            shou_hou_fu_wu = shou_hou_fu_wu + "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../shfw/n" + shou_hou_fu_wu_dr["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(shou_hou_fu_wu_dr["biao_ti"].ToString(), 10) + "</a>";
             shou_hou_fu_wu = shou_hou_fu_wu + "</div>";
         }
-        result153.Close();
-        result153.Dispose();
+        shou_hou_fu_wu_dr.Close();
+        shou_hou_fu_wu_dr.Dispose();
         global::shou_hou_fu_wu.OleDbHelper11.Close();
         pageStr = pageStr.Replace("{$shou_hou_fu_wu_biao_qian}", shou_hou_fu_wu);
         //----------获取货期更新
         string huo_qu_geng_xin = "";
         sql = "select top 5 id,biao_ti from [huo_qu_geng_xin]  order by id asc";
-        OleDbDataReader result154 = global::huo_qu_geng_xin.OleDbHelper12.GetDataReader(sql);
-        while (result154.Read())
+        OleDbDataReader huo_qu_geng_xin_dr = global::huo_qu_geng_xin.OleDbHelper12.GetDataReader(sql);
+        while (huo_qu_geng_xin_dr.Read())
         {
 
             huo_qu_geng_xin = huo_qu_geng_xin + "<div class=\"di_h_y_l_hang\">";
-            huo_qu_geng_xin = huo_qu_geng_xin + "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../hqgx/n" + result154["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(result154["biao_ti"].ToString(), 10) + "</a>";
+            huo_qu_geng_xin = huo_qu_geng_xin + "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../hqgx/n" + huo_qu_geng_xin_dr["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(huo_qu_geng_xin_dr["biao_ti"].ToString(), 10) + "</a>";
             huo_qu_geng_xin = huo_qu_geng_xin + "</div>";
         }
-        result154.Close();
-        result154.Dispose();
+        huo_qu_geng_xin_dr.Close();
+        huo_qu_geng_xin_dr.Dispose();
         global::huo_qu_geng_xin.OleDbHelper12.Close();
         pageStr = pageStr.Replace("{$huo_qu_geng_xin_biao_qian}", huo_qu_geng_xin);
         //----------获取关于我们
         string guan_yu_wo_men = "";
         sql = "select top 5 id,biao_ti from [guan_yu_wo_men]  order by id asc";
-        OleDbDataReader result155 = global::guan_yu_wo_men.OleDbHelper14.GetDataReader(sql);
-        while (result155.Read())
+        OleDbDataReader guan_yu_wo_men_dr = global::guan_yu_wo_men.OleDbHelper14.GetDataReader(sql);
+        while (guan_yu_wo_men_dr.Read())
         {
 
             guan_yu_wo_men = guan_yu_wo_men + "<div class=\"di_h_y_l_hang\">";
-            guan_yu_wo_men = guan_yu_wo_men + "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../gywm/n" + result155["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(result155["biao_ti"].ToString(), 10) + "</a>";
+            guan_yu_wo_men = guan_yu_wo_men + "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../gywm/n" + guan_yu_wo_men_dr["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(guan_yu_wo_men_dr["biao_ti"].ToString(), 10) + "</a>";
             guan_yu_wo_men = guan_yu_wo_men + "</div>";
         }
-        result155.Close();
-        result155.Dispose();
+        guan_yu_wo_men_dr.Close();
+        guan_yu_wo_men_dr.Dispose();
         global::guan_yu_wo_men.OleDbHelper14.Close();
         pageStr = pageStr.Replace("{$guan_yu_wo_men_biao_qian}", guan_yu_wo_men);
 
@@ -946,16 +945,16 @@ public partial class mjdp_Default : PublicClass
         int shu_ju_ku_yin_ru_shu_ju_de_qi_shi_wei_zhi = (dang_qian_ye - 1) * fen_ye_de_shuo_liang;//因为从数据中截取记录是按照下标计数的
 
         ye = "select top 666 id,shang_pin_id,nei_rong,hui_fu,Time,yong_hu_id from [dian_ping] " + cha_xun_tiao_jian + " order by " + an_zhao_shen_me_pai_xu + " " + pai_xu_fang_shi + "";
-        DataTable dtInfoList = dian_ping.OleDbHelper15.GetDataSet(ye).Tables[0];
-        int ji_lu_shu = dtInfoList.Rows.Count;//记录总数
-        int ye_huan_suan_xia_biao = 0;
-        if (shu_ju_ku_yin_ru_shu_ju_de_qi_shi_wei_zhi + fen_ye_de_shuo_liang > dtInfoList.Rows.Count)
+        DataTable dian_ping_biao = dian_ping.OleDbHelper15.GetDataSet(ye).Tables[0];
+        int ji_lu_shu = dian_ping_biao.Rows.Count;//记录总数
+        int jie_shu_wei_zhi = 0;
+        if (shu_ju_ku_yin_ru_shu_ju_de_qi_shi_wei_zhi + fen_ye_de_shuo_liang > dian_ping_biao.Rows.Count)
         {
-            ye_huan_suan_xia_biao = dtInfoList.Rows.Count;
+            jie_shu_wei_zhi = dian_ping_biao.Rows.Count;
         }
         else
         {
-            ye_huan_suan_xia_biao = shu_ju_ku_yin_ru_shu_ju_de_qi_shi_wei_zhi + fen_ye_de_shuo_liang;
+            jie_shu_wei_zhi = shu_ju_ku_yin_ru_shu_ju_de_qi_shi_wei_zhi + fen_ye_de_shuo_liang;
         }
 
         xin_xi_lie_fen_ye[0] = xin_xi_lie_fen_ye[0] + "<table>";
@@ -968,55 +967,55 @@ public partial class mjdp_Default : PublicClass
         string xing_ming = "";
         string ji_fen = "0";
 
-        for (int jishu = shu_ju_ku_yin_ru_shu_ju_de_qi_shi_wei_zhi; jishu < ye_huan_suan_xia_biao; jishu++)
+        for (int jishu = shu_ju_ku_yin_ru_shu_ju_de_qi_shi_wei_zhi; jishu < jie_shu_wei_zhi; jishu++)
         {
             if (jishu < shu_ju_ku_yin_ru_shu_ju_de_qi_shi_wei_zhi + 3)
             {
-                shuo_ming = shuo_ming + "," + dtInfoList.Rows[jishu]["nei_rong"].ToString() + "," + dtInfoList.Rows[jishu]["hui_fu"].ToString();
+                shuo_ming = shuo_ming + "," + dian_ping_biao.Rows[jishu]["nei_rong"].ToString() + "," + dian_ping_biao.Rows[jishu]["hui_fu"].ToString();
                 if (shuo_ming.Length > 80)
                 {
                     ti_qu_zi_fu(shuo_ming, 80);
                 }
             }
 
-            ye = "select top 1 id,sp_ming_cheng,fa_bu_shi_jian from [shang_pin] where id = " + dtInfoList.Rows[jishu]["shang_pin_id"].ToString();
-            OleDbDataReader result1 = shang_pin.OleDbHelper8.GetDataReader(ye);
-            if (result1.Read())
+            ye = "select top 1 id,sp_ming_cheng,fa_bu_shi_jian from [shang_pin] where id = " + dian_ping_biao.Rows[jishu]["shang_pin_id"].ToString();
+            OleDbDataReader shang_pin_dr = shang_pin.OleDbHelper8.GetDataReader(ye);
+            if (shang_pin_dr.Read())
             {
-                shang_pin_id = result1["id"].ToString();
-                sp_ming_cheng = result1["sp_ming_cheng"].ToString();
-                fa_bu_shi_jian = result1["fa_bu_shi_jian"].ToString();
+                shang_pin_id = shang_pin_dr["id"].ToString();
+                sp_ming_cheng = shang_pin_dr["sp_ming_cheng"].ToString();
+                fa_bu_shi_jian = shang_pin_dr["fa_bu_shi_jian"].ToString();
             }
-            result1.Close();
-            result1.Dispose();
+            shang_pin_dr.Close();
+            shang_pin_dr.Dispose();
             shang_pin.OleDbHelper8.Close();
 
             //jiao_yi_tu_pian 选择交易照片
-            ye = "select top 1 wen_jian_ming,shi_jian from [sp_tu_pian] where tu_pian_lei_xing = 1 and shang_pin_id = " + dtInfoList.Rows[jishu]["shang_pin_id"].ToString();
-            OleDbDataReader result2 = sp_tu_pian.OleDbHelper9.GetDataReader(ye);
-            if (result2.Read())
+            ye = "select top 1 wen_jian_ming,shi_jian from [sp_tu_pian] where tu_pian_lei_xing = 1 and shang_pin_id = " + dian_ping_biao.Rows[jishu]["shang_pin_id"].ToString();
+            OleDbDataReader sp_tu_pian_dr = sp_tu_pian.OleDbHelper9.GetDataReader(ye);
+            if (sp_tu_pian_dr.Read())
             {
-                jiao_yi_tu_pian = "../../../../sp/tu_pian" + shi_jian_mu_lu(result2["shi_jian"].ToString()) + result2["wen_jian_ming"].ToString();
+                jiao_yi_tu_pian = "../../../../sp/tu_pian" + shi_jian_mu_lu(sp_tu_pian_dr["shi_jian"].ToString()) + sp_tu_pian_dr["wen_jian_ming"].ToString();
             }
             else
             {
                 jiao_yi_tu_pian = "../../../../tu_pian/wu_tu.gif";
             }
-            result2.Close();
-            result2.Dispose();
+            sp_tu_pian_dr.Close();
+            sp_tu_pian_dr.Dispose();
             sp_tu_pian.OleDbHelper9.Close();
             //获取用户信息
 
-            ye = "select top 1 yong_hu_ming,xing_ming,ji_fen from [yong_hu] where id = " + dtInfoList.Rows[jishu]["yong_hu_id"].ToString();
-            OleDbDataReader result3 = yong_hu.OleDbHelper16.GetDataReader(ye);
-            if (result3.Read())
+            ye = "select top 1 yong_hu_ming,xing_ming,ji_fen from [yong_hu] where id = " + dian_ping_biao.Rows[jishu]["yong_hu_id"].ToString();
+            OleDbDataReader yong_hu_dr = yong_hu.OleDbHelper16.GetDataReader(ye);
+            if (yong_hu_dr.Read())
             {
-                yong_hu_ming = result3["yong_hu_ming"].ToString();
-                xing_ming = result3["xing_ming"].ToString();
-                ji_fen = result3["ji_fen"].ToString();
+                yong_hu_ming = yong_hu_dr["yong_hu_ming"].ToString();
+                xing_ming = yong_hu_dr["xing_ming"].ToString();
+                ji_fen = yong_hu_dr["ji_fen"].ToString();
             }
-            result3.Close();
-            result3.Dispose();
+            yong_hu_dr.Close();
+            yong_hu_dr.Dispose();
             yong_hu.OleDbHelper16.Close();
             if (xing_ming == "")
             {
@@ -1031,10 +1030,10 @@ public partial class mjdp_Default : PublicClass
             xin_xi_lie_fen_ye[0] = xin_xi_lie_fen_ye[0] + "<div class=\"m_j_d_p_h_you\">";
             xin_xi_lie_fen_ye[0] = xin_xi_lie_fen_ye[0] + "<div class=\"m_j_d_p_h_y_hang1\">" + xing_ming + " 评价了TA在" + wang_zhan_ming + "买到的 <a href=\"../../../../sp" + shi_jian_mu_lu(fa_bu_shi_jian) + shang_pin_id + ".html\" >" + ti_qu_zi_fu(sp_ming_cheng, 26) + "</a></div>";
             xin_xi_lie_fen_ye[0] = xin_xi_lie_fen_ye[0] + "<div class=\"m_j_d_p_h_y_hang2\"><img src=\"../../tu_pian/dj_" + yong_hu_deng_ji(System.Convert.ToInt32(ji_fen)) + ".gif\" border='0' alt=\"会员等级" + yong_hu_deng_ji(System.Convert.ToInt32(ji_fen)) + "\"></a></div>";
-            xin_xi_lie_fen_ye[0] = xin_xi_lie_fen_ye[0] + "<div class=\"m_j_d_p_h_y_hang3\">" + dtInfoList.Rows[jishu]["nei_rong"].ToString() + "</div>";
+            xin_xi_lie_fen_ye[0] = xin_xi_lie_fen_ye[0] + "<div class=\"m_j_d_p_h_y_hang3\">" + dian_ping_biao.Rows[jishu]["nei_rong"].ToString() + "</div>";
 
             //拼接回复内容
-            xin_xi_lie_fen_ye[0] = xin_xi_lie_fen_ye[0] + "<div class=\"m_j_d_p_h_y_hang3\"><font color=\"#CC00FF\">" + wang_zhan_ming + "：</font>" + dtInfoList.Rows[jishu]["hui_fu"].ToString() + "</div>";
+            xin_xi_lie_fen_ye[0] = xin_xi_lie_fen_ye[0] + "<div class=\"m_j_d_p_h_y_hang3\"><font color=\"#CC00FF\">" + wang_zhan_ming + "：</font>" + dian_ping_biao.Rows[jishu]["hui_fu"].ToString() + "</div>";
             xin_xi_lie_fen_ye[0] = xin_xi_lie_fen_ye[0] + "</div>";
             xin_xi_lie_fen_ye[0] = xin_xi_lie_fen_ye[0] + "</div>";
 
@@ -1042,7 +1041,7 @@ public partial class mjdp_Default : PublicClass
             xin_xi_lie_fen_ye[0] = xin_xi_lie_fen_ye[0] + "</td></tr>";
 
         }
-        dtInfoList.Dispose();
+        dian_ping_biao.Dispose();
         dian_ping.OleDbHelper15.Close();
         xin_xi_lie_fen_ye[0] = xin_xi_lie_fen_ye[0] + "</table>";
 
