@@ -74,31 +74,28 @@ public partial class wqtg_Default : PublicClass
         }
 
         //获取信迅txt配置的变量
-        string[] lei_xing = gen_xin_txt;
+        string[] gen_xin_shi_jian = gen_xin_txt;
         //静态化文件保存的超时分钟数
-        int guo_qi_fen_zhong = System.Convert.ToInt32(lei_xing[0]);
+        int shi_chang = System.Convert.ToInt32(gen_xin_shi_jian[0]);
         //静态化文件保存的超时天数
-        int guo_qi_tian_shu = System.Convert.ToInt32(lei_xing[1]);
+        int dan_wei = System.Convert.ToInt32(gen_xin_shi_jian[1]);
 
-        //----- 程序设定 -------begin-------------
         //删除指定时间前的静态化文件
-        shan_chu_zhi_ding_shi_jian_qian_de_wen_jian(guo_qi_fen_zhong, guo_qi_tian_shu, "\\" + ping_dao_mu_lu_ming + "\\huan_cun\\");
-        //----- 程序设定 -------end-------------
+        shan_chu_zhi_ding_shi_jian_qian_de_wen_jian(shi_chang, dan_wei, "\\" + ping_dao_mu_lu_ming + "\\huan_cun\\");
 
 
-        //----- 程序设定 -------begin-------------
         //静态化文件保存路径
         string wen_jian_lu_jing = "\\" + ping_dao_mu_lu_ming + "\\huan_cun\\";
         //静态化文件保存文件名
         string wen_jian_ming = huan_cun_wen_jian_ming + ".html";
         //查看文件已保存有多少时间了
-        int x = xiu_gai_duo_jiu(guo_qi_tian_shu, wen_jian_lu_jing + wen_jian_ming);
-        int y = guo_qi_fen_zhong - 1;
-        int z = -(guo_qi_fen_zhong - 1);
-        if (guo_qi_fen_zhong == 1) { z = 0; }
+        int yi_guo_shi_chang = xiu_gai_duo_jiu(dan_wei, wen_jian_lu_jing + wen_jian_ming);
+        int shang_xian = shi_chang - 1;
+        int xia_xian = -(shi_chang - 1);
+        if (shi_chang == 1) { xia_xian = 0; }
 
         //查看文件已保存有多少时间了
-        if ((x > y) || (x < z))
+        if ((yi_guo_shi_chang > shang_xian) || (yi_guo_shi_chang < xia_xian))
         {
             //文件修改时间超过设定时间，就显示数据库对应信息，并同时重新静态化。
             //读取要保存的页面信息
@@ -118,7 +115,6 @@ public partial class wqtg_Default : PublicClass
             //读静态化文件内容，再显示。。。
             pageStr = fo.readOneFile(wen_jian_lu_jing, wen_jian_ming);
         }
-        //----- 程序设定 -------end-------------
 
 
 
@@ -168,49 +164,49 @@ public partial class wqtg_Default : PublicClass
         #region  文字，图片链接
         //获取公司名称
         sql = "select gong_si_qu_yu,lian_xi_ren,di_zhi,dian_hua1,dian_hua2,dian_hua3,you_xiang,bie_an,wan_zhan_ming,gong_zuo_shi_jian,yun_fei,mian_yun_fei,tong_ji_dai_ma,fu_wu_fan_wei,qq1,qq2,qq3 from [guang_li_yuan] where id = 1";
-        OleDbDataReader dr1 = guang_li_yuan.OleDbHelper2.GetDataReader(sql);
-        dr1.Read();
+        OleDbDataReader guang_li_yuan_dr = guang_li_yuan.OleDbHelper2.GetDataReader(sql);
+        guang_li_yuan_dr.Read();
 
-        pageStr = pageStr.Replace("{$gong_si_qu_yu}", huan_yuan_te_shu_fu_hao(dr1["gong_si_qu_yu"].ToString()));
-        pageStr = pageStr.Replace("{$lian_xi_ren}", huan_yuan_te_shu_fu_hao(dr1["lian_xi_ren"].ToString()));
-        pageStr = pageStr.Replace("{$di_zhi}", huan_yuan_te_shu_fu_hao(dr1["di_zhi"].ToString()));
-        pageStr = pageStr.Replace("{$dian_hua1}", huan_yuan_te_shu_fu_hao(dr1["dian_hua1"].ToString()));
-        pageStr = pageStr.Replace("{$dian_hua2}", " - " + huan_yuan_te_shu_fu_hao(dr1["dian_hua2"].ToString()));
-        pageStr = pageStr.Replace("{$dian_hua3}", " - " + huan_yuan_te_shu_fu_hao(dr1["dian_hua3"].ToString()));
-        pageStr = pageStr.Replace("{$you_xiang}", huan_yuan_te_shu_fu_hao(dr1["you_xiang"].ToString()));
-        pageStr = pageStr.Replace("{$bie_an}", huan_yuan_te_shu_fu_hao(dr1["bie_an"].ToString()));
-        string wang_zhan_ming = huan_yuan_te_shu_fu_hao(dr1["wan_zhan_ming"].ToString());
+        pageStr = pageStr.Replace("{$gong_si_qu_yu}", huan_yuan_te_shu_fu_hao(guang_li_yuan_dr["gong_si_qu_yu"].ToString()));
+        pageStr = pageStr.Replace("{$lian_xi_ren}", huan_yuan_te_shu_fu_hao(guang_li_yuan_dr["lian_xi_ren"].ToString()));
+        pageStr = pageStr.Replace("{$di_zhi}", huan_yuan_te_shu_fu_hao(guang_li_yuan_dr["di_zhi"].ToString()));
+        pageStr = pageStr.Replace("{$dian_hua1}", huan_yuan_te_shu_fu_hao(guang_li_yuan_dr["dian_hua1"].ToString()));
+        pageStr = pageStr.Replace("{$dian_hua2}", " - " + huan_yuan_te_shu_fu_hao(guang_li_yuan_dr["dian_hua2"].ToString()));
+        pageStr = pageStr.Replace("{$dian_hua3}", " - " + huan_yuan_te_shu_fu_hao(guang_li_yuan_dr["dian_hua3"].ToString()));
+        pageStr = pageStr.Replace("{$you_xiang}", huan_yuan_te_shu_fu_hao(guang_li_yuan_dr["you_xiang"].ToString()));
+        pageStr = pageStr.Replace("{$bie_an}", huan_yuan_te_shu_fu_hao(guang_li_yuan_dr["bie_an"].ToString()));
+        string wang_zhan_ming = huan_yuan_te_shu_fu_hao(guang_li_yuan_dr["wan_zhan_ming"].ToString());
         pageStr = pageStr.Replace("{$wang_zhan_ming}", wang_zhan_ming);
-        pageStr = pageStr.Replace("{$gong_zuo_shi_jian}", huan_yuan_te_shu_fu_hao(dr1["gong_zuo_shi_jian"].ToString())); ;
-        string yun_fei = dr1["yun_fei"].ToString();
-        string mian_yun_fei = dr1["mian_yun_fei"].ToString();
+        pageStr = pageStr.Replace("{$gong_zuo_shi_jian}", huan_yuan_te_shu_fu_hao(guang_li_yuan_dr["gong_zuo_shi_jian"].ToString())); ;
+        string yun_fei = guang_li_yuan_dr["yun_fei"].ToString();
+        string mian_yun_fei = guang_li_yuan_dr["mian_yun_fei"].ToString();
         pageStr = pageStr.Replace("{$yun_fei}", yun_fei);
         pageStr = pageStr.Replace("{$mian_yun_fei}", mian_yun_fei);
-        pageStr = pageStr.Replace("{$tong_ji_dai_ma}", huan_yuan_te_shu_fu_hao(dr1["tong_ji_dai_ma"].ToString()));
+        pageStr = pageStr.Replace("{$tong_ji_dai_ma}", huan_yuan_te_shu_fu_hao(guang_li_yuan_dr["tong_ji_dai_ma"].ToString()));
 
 
 
         //QQ
-        if (dr1["qq1"].ToString() != "")
+        if (guang_li_yuan_dr["qq1"].ToString() != "")
         {
-            pageStr = pageStr.Replace("{$qq1}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + dr1["qq1"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + dr1["qq1"].ToString() + ":41\" alt=\"点击这里给" + wang_zhan_ming + "发消息\" title=\"点击这里给" + wang_zhan_ming + "发消息\"></a>");
+            pageStr = pageStr.Replace("{$qq1}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + guang_li_yuan_dr["qq1"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + guang_li_yuan_dr["qq1"].ToString() + ":41\" alt=\"点击这里给" + wang_zhan_ming + "发消息\" title=\"点击这里给" + wang_zhan_ming + "发消息\"></a>");
         }
         else
         {
             pageStr = pageStr.Replace("{$qq1}", "");
         }
 
-        if (dr1["qq2"].ToString() != "")
+        if (guang_li_yuan_dr["qq2"].ToString() != "")
         {
-            pageStr = pageStr.Replace("{$qq2}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + dr1["qq2"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + dr1["qq2"].ToString() + ":41\" alt=\"点击这里给" + wang_zhan_ming + "发消息\" title=\"点击这里给" + wang_zhan_ming + "发消息\"></a>");
+            pageStr = pageStr.Replace("{$qq2}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + guang_li_yuan_dr["qq2"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + guang_li_yuan_dr["qq2"].ToString() + ":41\" alt=\"点击这里给" + wang_zhan_ming + "发消息\" title=\"点击这里给" + wang_zhan_ming + "发消息\"></a>");
         }
         else
         {
             pageStr = pageStr.Replace("{$qq2}", "");
         }
-        if (dr1["qq3"].ToString() != "")
+        if (guang_li_yuan_dr["qq3"].ToString() != "")
         {
-            pageStr = pageStr.Replace("{$qq3}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + dr1["qq3"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + dr1["qq3"].ToString() + ":41\" alt=\"点击这里给" + wang_zhan_ming + "发消息\" title=\"点击这里给" + wang_zhan_ming + "发消息\"></a>");
+            pageStr = pageStr.Replace("{$qq3}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + guang_li_yuan_dr["qq3"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + guang_li_yuan_dr["qq3"].ToString() + ":41\" alt=\"点击这里给" + wang_zhan_ming + "发消息\" title=\"点击这里给" + wang_zhan_ming + "发消息\"></a>");
         }
         else
         {
@@ -219,17 +215,17 @@ public partial class wqtg_Default : PublicClass
 
         //服务范围
         string tiao_jian = "";
-        if (dr1["fu_wu_fan_wei"].ToString() != "")
+        if (guang_li_yuan_dr["fu_wu_fan_wei"].ToString() != "")
         {
-            tiao_jian = "<div class=\"di_nei_rong\">服务范围：" + dr1["fu_wu_fan_wei"].ToString() + "</div>";
+            tiao_jian = "<div class=\"di_nei_rong\">服务范围：" + guang_li_yuan_dr["fu_wu_fan_wei"].ToString() + "</div>";
         }
         //替换
         pageStr = pageStr.Replace("{$fu_wu_fan_wei}", tiao_jian);
 
 
-        //关本dr1
-        dr1.Close();
-        dr1.Dispose();
+        //关本guang_li_yuan_dr
+        guang_li_yuan_dr.Close();
+        guang_li_yuan_dr.Dispose();
         guang_li_yuan.OleDbHelper2.Close();
 
         //------------------------------------------------------
@@ -238,15 +234,15 @@ public partial class wqtg_Default : PublicClass
 
         #region 商品大类  大类筛选  begin
         string da_lei_biao_qian = "";
-        int shu3;
+        int da_lei_ji_shu;
 
         sql = "select id,fen_lei_ming from [da_lei] order by id asc";
-        OleDbDataReader dr2 = global::da_lei.OleDbHelper4.GetDataReader(sql);
+        OleDbDataReader da_lei_dr = global::da_lei.OleDbHelper4.GetDataReader(sql);
 
-        shu3 = 0;
-        while (dr2.Read())
+        da_lei_ji_shu = 0;
+        while (da_lei_dr.Read())
         {
-            if (shu3 == 0)
+            if (da_lei_ji_shu == 0)
             {
                 if (this.da_lei == "0")
                 {
@@ -258,18 +254,18 @@ public partial class wqtg_Default : PublicClass
                 }
             }
 
-            if (this.da_lei == dr2["id"].ToString())
+            if (this.da_lei == da_lei_dr["id"].ToString())
             {
-                da_lei_biao_qian = da_lei_biao_qian + "<div class=\"c_d_d_l_yuan_su2\"><div class=\"c_d_d_l_y_s2_nei\"><a href=\"../../../../?da_lei=" + dr2["id"].ToString() + "\">" + dr2["fen_lei_ming"].ToString() + "</a></div></div>";
+                da_lei_biao_qian = da_lei_biao_qian + "<div class=\"c_d_d_l_yuan_su2\"><div class=\"c_d_d_l_y_s2_nei\"><a href=\"../../../../?da_lei=" + da_lei_dr["id"].ToString() + "\">" + da_lei_dr["fen_lei_ming"].ToString() + "</a></div></div>";
             }
             else
             {
-                da_lei_biao_qian = da_lei_biao_qian + "<div class=\"c_d_d_l_yuan_su\"><a href=\"../../../../?da_lei=" + dr2["id"].ToString() + "\">" + dr2["fen_lei_ming"].ToString() + "</a></div>";
+                da_lei_biao_qian = da_lei_biao_qian + "<div class=\"c_d_d_l_yuan_su\"><a href=\"../../../../?da_lei=" + da_lei_dr["id"].ToString() + "\">" + da_lei_dr["fen_lei_ming"].ToString() + "</a></div>";
             }
-            shu3++;
+            da_lei_ji_shu++;
         }
-        dr2.Close();
-        dr2.Dispose();
+        da_lei_dr.Close();
+        da_lei_dr.Dispose();
         global::da_lei.OleDbHelper4.Close();
 
         //------------------------------------------------------
@@ -280,25 +276,25 @@ public partial class wqtg_Default : PublicClass
 
         #region 品牌筛选 begin
 
-        string sb_wei_zhi;
+        string shai_xuan_tiao_jian;
 
-        string pp_web = "";
+        string pp_you_geng_duo = "";
 
-        sb_wei_zhi = " ";
+        shai_xuan_tiao_jian = " ";
         if (this.da_lei != "0")
         {
-            sb_wei_zhi = " where shang_ji_fen_lei_id = " + this.da_lei + " ";
+            shai_xuan_tiao_jian = " where shang_ji_fen_lei_id = " + this.da_lei + " ";
         }
 
 
         string pp_biao_qian1 = "";
-        string pp_biao_qian6 = "";
-        string gengduo = "style=\"display: none;\"";//防止了输入网址能查看更多
-        string shi_1 = "";
+        string pp_biao_qian_geng_duo = "";
+        string pp_geng_duo_yang_shi = "style=\"display: none;\"";//防止了输入网址能查看更多
+        string pp_shou_qi_yang_shi = "";
         if (pin_pai_geng_duo == "ok")
         {
-            shi_1 = "style=\"display: none;\"";
-            gengduo = "";
+            pp_shou_qi_yang_shi = "style=\"display: none;\"";
+            pp_geng_duo_yang_shi = "";
         }
 
         //----------------先手动构造表头-------------------------
@@ -306,7 +302,7 @@ public partial class wqtg_Default : PublicClass
         //构造标题
         string pp_biao_tou1 = "";
         //用一个自定义标签做标记，使两块同时显示，显示更多和收缩能同到使用
-        pp_biao_tou1 = pp_biao_tou1 + "<div class=\"c_d_z_l_hang1\" id=\"pp_a1\" " + shi_1 + ">";
+        pp_biao_tou1 = pp_biao_tou1 + "<div class=\"c_d_z_l_hang1\" id=\"pp_a1\" " + pp_shou_qi_yang_shi + ">";
         //类型名
         pp_biao_tou1 = pp_biao_tou1 + "<div class=\"c_d_z_l_h_zuo\">按品牌筛选</div>";
         //放分类名的层
@@ -318,7 +314,7 @@ public partial class wqtg_Default : PublicClass
         //用于装载查看更多部份的内容
         string pp_biao_tou1_geng_duo = "";
         //用一个自定义标签做标记，使两块同时显示，显示更多和收缩能同到使用
-        pp_biao_tou1_geng_duo = pp_biao_tou1_geng_duo + "<div class=\"c_d_z_l_hang1\" id=\"pp_b1\" " + gengduo + ">";
+        pp_biao_tou1_geng_duo = pp_biao_tou1_geng_duo + "<div class=\"c_d_z_l_hang1\" id=\"pp_b1\" " + pp_geng_duo_yang_shi + ">";
         //类型名
         pp_biao_tou1_geng_duo = pp_biao_tou1_geng_duo + "<div class=\"c_d_z_l_h_zuo\">按品牌筛选</div>";
         //放分类名的层
@@ -326,95 +322,95 @@ public partial class wqtg_Default : PublicClass
         pp_biao_tou1_geng_duo = pp_biao_tou1_geng_duo + "<div class=\"c_d_z_l_h_zhong\">";
 
 
-        string object_mou_yi_hang = "";
-        string object_mou_yi_hang2 = "";
-        int jiang_hang = 0;
+        string pp_ming_lei_ji = "";
+        string pp_ming_ben_hang = "";
+        int pp_huan_hang_shu = 0;
 
-        sql = "select id,fen_lei_ming from [pin_pai]" + sb_wei_zhi + "order by id asc";
-        OleDbDataReader dr3 = global::pin_pai.OleDbHelper6.GetDataReader(sql);
-        while (dr3.Read())
+        sql = "select id,fen_lei_ming from [pin_pai]" + shai_xuan_tiao_jian + "order by id asc";
+        OleDbDataReader pin_pai_dr = global::pin_pai.OleDbHelper6.GetDataReader(sql);
+        while (pin_pai_dr.Read())
         {
 
             //52
-            if (object_mou_yi_hang.Length < 52)
+            if (pp_ming_lei_ji.Length < 52)
             {
-                if (this.pin_pai == dr3["id"].ToString())
+                if (this.pin_pai == pin_pai_dr["id"].ToString())
                 {
-                    pp_biao_tou1 = pp_biao_tou1 + "<div class=\"c_d_z_l_h_bei_dian\"><a href=\"../../../../?da_lei=" + this.da_lei + "&pin_pai=" + dr3["id"].ToString() + "&zhan_kai_zi_lei=ok\">" + dr3["fen_lei_ming"].ToString() + "</a></div>";
+                    pp_biao_tou1 = pp_biao_tou1 + "<div class=\"c_d_z_l_h_bei_dian\"><a href=\"../../../../?da_lei=" + this.da_lei + "&pin_pai=" + pin_pai_dr["id"].ToString() + "&zhan_kai_zi_lei=ok\">" + pin_pai_dr["fen_lei_ming"].ToString() + "</a></div>";
                 }
                 else
                 {
-                    pp_biao_tou1 = pp_biao_tou1 + "<div class=\"c_d_z_l_h_dai_dian\"><a href=\"../../../../?da_lei=" + this.da_lei + "&pin_pai=" + dr3["id"].ToString() + "&zhan_kai_zi_lei=ok\">" + dr3["fen_lei_ming"].ToString() + "</a></div>";
+                    pp_biao_tou1 = pp_biao_tou1 + "<div class=\"c_d_z_l_h_dai_dian\"><a href=\"../../../../?da_lei=" + this.da_lei + "&pin_pai=" + pin_pai_dr["id"].ToString() + "&zhan_kai_zi_lei=ok\">" + pin_pai_dr["fen_lei_ming"].ToString() + "</a></div>";
                 }
             }
             else
             {
                 //实现可以弹出查看更多效果
-                pp_web = "ok";
+                pp_you_geng_duo = "ok";
             }
-            if (this.pin_pai == dr3["id"].ToString())
+            if (this.pin_pai == pin_pai_dr["id"].ToString())
             {
-                pp_biao_tou1_geng_duo = pp_biao_tou1_geng_duo + "<div class=\"c_d_z_l_h_bei_dian\"><a href=\"../../../../?da_lei=" + this.da_lei + "&pin_pai=" + dr3["id"].ToString() + "&pin_pai_geng_duo=ok&zhan_kai_zi_lei=ok\">" + dr3["fen_lei_ming"].ToString() + "</a></div>";
+                pp_biao_tou1_geng_duo = pp_biao_tou1_geng_duo + "<div class=\"c_d_z_l_h_bei_dian\"><a href=\"../../../../?da_lei=" + this.da_lei + "&pin_pai=" + pin_pai_dr["id"].ToString() + "&pin_pai_geng_duo=ok&zhan_kai_zi_lei=ok\">" + pin_pai_dr["fen_lei_ming"].ToString() + "</a></div>";
             }
             else
             {
-                pp_biao_tou1_geng_duo = pp_biao_tou1_geng_duo + "<div class=\"c_d_z_l_h_dai_dian\"><a href=\"../../../../?da_lei=" + this.da_lei + "&pin_pai=" + dr3["id"].ToString() + "&pin_pai_geng_duo=ok&zhan_kai_zi_lei=ok\">" + dr3["fen_lei_ming"].ToString() + "</a></div>";
+                pp_biao_tou1_geng_duo = pp_biao_tou1_geng_duo + "<div class=\"c_d_z_l_h_dai_dian\"><a href=\"../../../../?da_lei=" + this.da_lei + "&pin_pai=" + pin_pai_dr["id"].ToString() + "&pin_pai_geng_duo=ok&zhan_kai_zi_lei=ok\">" + pin_pai_dr["fen_lei_ming"].ToString() + "</a></div>";
             }
 
             //--------------把原来的一行变为二行显示------begin---------
-            if ((object_mou_yi_hang2.Length > 52) && (jiang_hang == 0))
+            if ((pp_ming_ben_hang.Length > 52) && (pp_huan_hang_shu == 0))
             {
-                jiang_hang = jiang_hang + 1;
-                object_mou_yi_hang2 = "";
+                pp_huan_hang_shu = pp_huan_hang_shu + 1;
+                pp_ming_ben_hang = "";
                 pp_biao_tou1_geng_duo = pp_biao_tou1_geng_duo + "</div>";
                 pp_biao_tou1_geng_duo = pp_biao_tou1_geng_duo + "<div class=\"c_d_z_l_h_zhong2\">";
             }
 
-            if (object_mou_yi_hang2.Length > 62)
+            if (pp_ming_ben_hang.Length > 62)
             {
-                object_mou_yi_hang2 = "";
+                pp_ming_ben_hang = "";
                 pp_biao_tou1_geng_duo = pp_biao_tou1_geng_duo + "</div>";
                 pp_biao_tou1_geng_duo = pp_biao_tou1_geng_duo + "<div class=\"c_d_z_l_h_zhong2\">";
             }
             //--------------把原来的一行变为二行显示------end---------
-            object_mou_yi_hang = object_mou_yi_hang + dr3["fen_lei_ming"].ToString();
-            object_mou_yi_hang2 = object_mou_yi_hang2 + dr3["fen_lei_ming"].ToString();
+            pp_ming_lei_ji = pp_ming_lei_ji + pin_pai_dr["fen_lei_ming"].ToString();
+            pp_ming_ben_hang = pp_ming_ben_hang + pin_pai_dr["fen_lei_ming"].ToString();
         }
-        dr3.Close();
-        dr3.Dispose();
+        pin_pai_dr.Close();
+        pin_pai_dr.Dispose();
         global::pin_pai.OleDbHelper6.Close();
 
         //====做为缓冲
         pp_biao_qian1 = pp_biao_tou1 + "</div>";
 
-        if (pp_web == "ok")
+        if (pp_you_geng_duo == "ok")
         {
             pp_biao_qian1 = pp_biao_qian1 + "<div class=\"c_d_z_l_h_you1\"><a href=\"javascript:dian_ji_pin_pai('1');\"  target=_top>查看更多</a></div>";
         }
         pp_biao_qian1 = pp_biao_qian1 + "</div>";
 
 
-        pp_biao_qian6 = pp_biao_tou1_geng_duo + "</div>";
-        pp_biao_qian6 = pp_biao_qian6 + "<div class=\"c_d_z_l_h_you2\"><a href=\"javascript:dian_ji_pin_pai('1');\" target=_top>收起更多</a></div>";
-        pp_biao_qian6 = pp_biao_qian6 + "</div>";
+        pp_biao_qian_geng_duo = pp_biao_tou1_geng_duo + "</div>";
+        pp_biao_qian_geng_duo = pp_biao_qian_geng_duo + "<div class=\"c_d_z_l_h_you2\"><a href=\"javascript:dian_ji_pin_pai('1');\" target=_top>收起更多</a></div>";
+        pp_biao_qian_geng_duo = pp_biao_qian_geng_duo + "</div>";
 
 
         //构造模板标签内容
-        pageStr = pageStr.Replace("{$pin_pai_biao_qian}", pp_biao_qian1 + pp_biao_qian6);
+        pageStr = pageStr.Replace("{$pin_pai_biao_qian}", pp_biao_qian1 + pp_biao_qian_geng_duo);
 
         #endregion
 
         #region 子类筛选 begin
-        string zl_web = "";
+        string zl_you_geng_duo = "";
 
         string zl_biao_qian1 = "";
-        string zl_biao_qian6 = "";
-        string gengduo2 = "style=\"display: none;\"";//防止了输入网址能查看更多
-        string shi_2 = "";
+        string zl_biao_qian_geng_duo = "";
+        string zl_geng_duo_yang_shi = "style=\"display: none;\"";//防止了输入网址能查看更多
+        string zl_shou_qi_yang_shi = "";
         if (zi_lei_geng_duo == "ok")
         {
-            shi_2 = "style=\"display: none;\"";
-            gengduo2 = "";
+            zl_shou_qi_yang_shi = "style=\"display: none;\"";
+            zl_geng_duo_yang_shi = "";
         }
 
         //----------------先手动构造表头-------------------------
@@ -422,7 +418,7 @@ public partial class wqtg_Default : PublicClass
         //构造标题
         string zl_biao_tou1 = "";
         //用一个自定义标签做标记，使两块同时显示，显示更多和收缩能同到使用
-        zl_biao_tou1 = zl_biao_tou1 + "<div class=\"c_d_z_l_hang1\" id=\"pp_a2\" " + shi_2 + ">";
+        zl_biao_tou1 = zl_biao_tou1 + "<div class=\"c_d_z_l_hang1\" id=\"pp_a2\" " + zl_shou_qi_yang_shi + ">";
         //类型名
         zl_biao_tou1 = zl_biao_tou1 + "<div class=\"c_d_z_l_h_zuo\">按子类筛选</div>";
         //放分类名的层
@@ -433,103 +429,103 @@ public partial class wqtg_Default : PublicClass
         //用于装载查看更多部份的内容
         string zl_biao_tou1_geng_duo = "";
         //用一个自定义标签做标记，使两块同时显示，显示更多和收缩能同到使用
-        zl_biao_tou1_geng_duo = zl_biao_tou1_geng_duo + "<div class=\"c_d_z_l_hang1\" id=\"pp_b2\" " + gengduo2 + ">";
+        zl_biao_tou1_geng_duo = zl_biao_tou1_geng_duo + "<div class=\"c_d_z_l_hang1\" id=\"pp_b2\" " + zl_geng_duo_yang_shi + ">";
         //类型名
         zl_biao_tou1_geng_duo = zl_biao_tou1_geng_duo + "<div class=\"c_d_z_l_h_zuo\">按子类筛选</div>";
         //放分类名的层
         //浮动类
         zl_biao_tou1_geng_duo = zl_biao_tou1_geng_duo + "<div class=\"c_d_z_l_h_zhong\">";
 
-        string object_mou_er_hang = "";
-        string object_mou_er_hang2 = "";
-        int jiang_hang1 = 0;
+        string zl_ming_lei_ji = "";
+        string zl_ming_ben_hang = "";
+        int zl_huan_hang_shu = 0;
 
-        sql = "select id,fen_lei_ming from [zi_lei]" + sb_wei_zhi + "order by id asc";
-        OleDbDataReader dr4 = global::zi_lei.OleDbHelper5.GetDataReader(sql);
-        while (dr4.Read())
+        sql = "select id,fen_lei_ming from [zi_lei]" + shai_xuan_tiao_jian + "order by id asc";
+        OleDbDataReader zi_lei_dr = global::zi_lei.OleDbHelper5.GetDataReader(sql);
+        while (zi_lei_dr.Read())
         {
             //52
-            if (object_mou_er_hang.Length < 52)
+            if (zl_ming_lei_ji.Length < 52)
             {
-                if (this.zi_lei == dr4["id"].ToString())
+                if (this.zi_lei == zi_lei_dr["id"].ToString())
                 {
-                    zl_biao_tou1 = zl_biao_tou1 + "<div class=\"c_d_z_l_h_bei_dian\"><a href=\"../../../../?da_lei=" + this.da_lei + "&zi_lei=" + dr4["id"].ToString() + "&zhan_kai_zi_lei=ok\">" + dr4["fen_lei_ming"].ToString() + "</a></div>";
+                    zl_biao_tou1 = zl_biao_tou1 + "<div class=\"c_d_z_l_h_bei_dian\"><a href=\"../../../../?da_lei=" + this.da_lei + "&zi_lei=" + zi_lei_dr["id"].ToString() + "&zhan_kai_zi_lei=ok\">" + zi_lei_dr["fen_lei_ming"].ToString() + "</a></div>";
                 }
                 else
                 {
-                    zl_biao_tou1 = zl_biao_tou1 + "<div class=\"c_d_z_l_h_dai_dian\"><a href=\"../../../../?da_lei=" + this.da_lei + "&zi_lei=" + dr4["id"].ToString() + "&zhan_kai_zi_lei=ok\">" + dr4["fen_lei_ming"].ToString() + "</a></div>";
+                    zl_biao_tou1 = zl_biao_tou1 + "<div class=\"c_d_z_l_h_dai_dian\"><a href=\"../../../../?da_lei=" + this.da_lei + "&zi_lei=" + zi_lei_dr["id"].ToString() + "&zhan_kai_zi_lei=ok\">" + zi_lei_dr["fen_lei_ming"].ToString() + "</a></div>";
                 }
             }
             else
             {
                 //实现可以弹出查看更多效果
-                zl_web = "ok";
+                zl_you_geng_duo = "ok";
             }
-            if (this.zi_lei == dr4["id"].ToString())
+            if (this.zi_lei == zi_lei_dr["id"].ToString())
             {
-                zl_biao_tou1_geng_duo = zl_biao_tou1_geng_duo + "<div class=\"c_d_z_l_h_bei_dian\"><a href=\"../../../../?da_lei=" + this.da_lei + "&zi_lei=" + dr4["id"].ToString() + "&zi_lei_geng_duo=ok&zhan_kai_zi_lei=ok\">" + dr4["fen_lei_ming"].ToString() + "</a></div>";
+                zl_biao_tou1_geng_duo = zl_biao_tou1_geng_duo + "<div class=\"c_d_z_l_h_bei_dian\"><a href=\"../../../../?da_lei=" + this.da_lei + "&zi_lei=" + zi_lei_dr["id"].ToString() + "&zi_lei_geng_duo=ok&zhan_kai_zi_lei=ok\">" + zi_lei_dr["fen_lei_ming"].ToString() + "</a></div>";
             }
             else
             {
-                zl_biao_tou1_geng_duo = zl_biao_tou1_geng_duo + "<div class=\"c_d_z_l_h_dai_dian\"><a href=\"../../../../?da_lei=" + this.da_lei + "&zi_lei=" + dr4["id"].ToString() + "&zi_lei_geng_duo=ok&zhan_kai_zi_lei=ok\">" + dr4["fen_lei_ming"].ToString() + "</a></div>";
+                zl_biao_tou1_geng_duo = zl_biao_tou1_geng_duo + "<div class=\"c_d_z_l_h_dai_dian\"><a href=\"../../../../?da_lei=" + this.da_lei + "&zi_lei=" + zi_lei_dr["id"].ToString() + "&zi_lei_geng_duo=ok&zhan_kai_zi_lei=ok\">" + zi_lei_dr["fen_lei_ming"].ToString() + "</a></div>";
             }
 
 
             //--------------把原来的一行变为二行显示------begin---------
-            if ((object_mou_er_hang2.Length > 52) && (jiang_hang1 == 0))
+            if ((zl_ming_ben_hang.Length > 52) && (zl_huan_hang_shu == 0))
             {
-                jiang_hang1 = jiang_hang1 + 1;
-                object_mou_er_hang2 = "";
+                zl_huan_hang_shu = zl_huan_hang_shu + 1;
+                zl_ming_ben_hang = "";
                 zl_biao_tou1_geng_duo = zl_biao_tou1_geng_duo + "</div>";
                 zl_biao_tou1_geng_duo = zl_biao_tou1_geng_duo + "<div class=\"c_d_z_l_h_zhong2\">";
             }
 
-            if (object_mou_er_hang2.Length > 62)
+            if (zl_ming_ben_hang.Length > 62)
             {
-                object_mou_er_hang2 = "";
+                zl_ming_ben_hang = "";
                 zl_biao_tou1_geng_duo = zl_biao_tou1_geng_duo + "</div>";
                 zl_biao_tou1_geng_duo = zl_biao_tou1_geng_duo + "<div class=\"c_d_z_l_h_zhong2\">";
             }
             //--------------把原来的一行变为二行显示------end---------
-            object_mou_er_hang = object_mou_er_hang + dr4["fen_lei_ming"].ToString();
-            object_mou_er_hang2 = object_mou_er_hang2 + dr4["fen_lei_ming"].ToString();
+            zl_ming_lei_ji = zl_ming_lei_ji + zi_lei_dr["fen_lei_ming"].ToString();
+            zl_ming_ben_hang = zl_ming_ben_hang + zi_lei_dr["fen_lei_ming"].ToString();
         }
-        dr4.Close();
-        dr4.Dispose();
+        zi_lei_dr.Close();
+        zi_lei_dr.Dispose();
         global::zi_lei.OleDbHelper5.Close();
 
         //====做为缓冲
         zl_biao_qian1 = zl_biao_tou1 + "</div>";
 
-        if (zl_web == "ok")
+        if (zl_you_geng_duo == "ok")
         {
             zl_biao_qian1 = zl_biao_qian1 + "<div class=\"c_d_z_l_h_you1\"><a href=\"javascript:dian_ji_pin_pai('2');\"  target=_top>查看更多</a></div>";
         }
         zl_biao_qian1 = zl_biao_qian1 + "</div>";
 
 
-        zl_biao_qian6 = zl_biao_tou1_geng_duo + "</div>";
-        zl_biao_qian6 = zl_biao_qian6 + "<div class=\"c_d_z_l_h_you2\"><a href=\"javascript:dian_ji_pin_pai('2');\" target=_top>收起更多</a></div>";
-        zl_biao_qian6 = zl_biao_qian6 + "</div>";
+        zl_biao_qian_geng_duo = zl_biao_tou1_geng_duo + "</div>";
+        zl_biao_qian_geng_duo = zl_biao_qian_geng_duo + "<div class=\"c_d_z_l_h_you2\"><a href=\"javascript:dian_ji_pin_pai('2');\" target=_top>收起更多</a></div>";
+        zl_biao_qian_geng_duo = zl_biao_qian_geng_duo + "</div>";
 
 
         //构造模板标签内容
-        pageStr = pageStr.Replace("{$zi_lei_biao_qian}", zl_biao_qian1 + zl_biao_qian6);
+        pageStr = pageStr.Replace("{$zi_lei_biao_qian}", zl_biao_qian1 + zl_biao_qian_geng_duo);
 
         #endregion
 
         #region 功效筛选 begin
 
-        string gx_web = "";
+        string gx_you_geng_duo = "";
 
         string gx_biao_qian1 = "";
-        string gx_biao_qian6 = "";
-        string gengduo3 = "style=\"display: none;\"";//防止了输入网址能查看更多
-        string shi_3 = "";
+        string gx_biao_qian_geng_duo = "";
+        string gx_geng_duo_yang_shi = "style=\"display: none;\"";//防止了输入网址能查看更多
+        string gx_shou_qi_yang_shi = "";
         if (gong_xiao_geng_duo == "ok")
         {
-            shi_3 = "style=\"display: none;\"";
-            gengduo3 = "";
+            gx_shou_qi_yang_shi = "style=\"display: none;\"";
+            gx_geng_duo_yang_shi = "";
         }
 
         //----------------先手动构造表头-------------------------
@@ -537,7 +533,7 @@ public partial class wqtg_Default : PublicClass
         //构造标题
         string gx_biao_tou1 = "";
         //用一个自定义标签做标记，使两块同时显示，显示更多和收缩能同到使用
-        gx_biao_tou1 = gx_biao_tou1 + "<div class=\"c_d_z_l_hang1\" id=\"pp_a3\" " + shi_3 + ">";
+        gx_biao_tou1 = gx_biao_tou1 + "<div class=\"c_d_z_l_hang1\" id=\"pp_a3\" " + gx_shou_qi_yang_shi + ">";
         //类型名
         gx_biao_tou1 = gx_biao_tou1 + "<div class=\"c_d_z_l_h_zuo\">按功效筛选</div>";
         //放分类名的层
@@ -548,7 +544,7 @@ public partial class wqtg_Default : PublicClass
         //用于装载查看更多部份的内容
         string gx_biao_tou1_geng_duo = "";
         //用一个自定义标签做标记，使两块同时显示，显示更多和收缩能同到使用
-        gx_biao_tou1_geng_duo = gx_biao_tou1_geng_duo + "<div class=\"c_d_z_l_hang1\" id=\"pp_b3\" " + gengduo3 + ">";
+        gx_biao_tou1_geng_duo = gx_biao_tou1_geng_duo + "<div class=\"c_d_z_l_hang1\" id=\"pp_b3\" " + gx_geng_duo_yang_shi + ">";
         //类型名
         gx_biao_tou1_geng_duo = gx_biao_tou1_geng_duo + "<div class=\"c_d_z_l_h_zuo\">按功效筛选</div>";
         //放分类名的层
@@ -556,62 +552,62 @@ public partial class wqtg_Default : PublicClass
         gx_biao_tou1_geng_duo = gx_biao_tou1_geng_duo + "<div class=\"c_d_z_l_h_zhong\">";
 
 
-        string object_mou_san_hang = "";
-        string object_mou_san_hang2 = "";
-        int jiang_hang2 = 0;
+        string gx_ming_lei_ji = "";
+        string gx_ming_ben_hang = "";
+        int gx_huan_hang_shu = 0;
 
-        sql = "select id,fen_lei_ming from [gong_xiao]" + sb_wei_zhi + "order by id asc";
-        OleDbDataReader dr5 = global::gong_xiao.OleDbHelper7.GetDataReader(sql);
-        while (dr5.Read())
+        sql = "select id,fen_lei_ming from [gong_xiao]" + shai_xuan_tiao_jian + "order by id asc";
+        OleDbDataReader gong_xiao_dr = global::gong_xiao.OleDbHelper7.GetDataReader(sql);
+        while (gong_xiao_dr.Read())
         {
             //52
-            if (object_mou_san_hang.Length < 52)
+            if (gx_ming_lei_ji.Length < 52)
             {
-                if (this.gong_xiao == dr5["id"].ToString())
+                if (this.gong_xiao == gong_xiao_dr["id"].ToString())
                 {
-                    gx_biao_tou1 = gx_biao_tou1 + "<div class=\"c_d_z_l_h_bei_dian\"><a href=\"../../../../?da_lei=" + this.da_lei + "&gong_xiao=" + dr5["id"].ToString() + "&zhan_kai_zi_lei=ok\">" + dr5["fen_lei_ming"].ToString() + "</a></div>";
+                    gx_biao_tou1 = gx_biao_tou1 + "<div class=\"c_d_z_l_h_bei_dian\"><a href=\"../../../../?da_lei=" + this.da_lei + "&gong_xiao=" + gong_xiao_dr["id"].ToString() + "&zhan_kai_zi_lei=ok\">" + gong_xiao_dr["fen_lei_ming"].ToString() + "</a></div>";
                 }
                 else
                 {
-                    gx_biao_tou1 = gx_biao_tou1 + "<div class=\"c_d_z_l_h_dai_dian\"><a href=\"../../../../?da_lei=" + this.da_lei + "&gong_xiao=" + dr5["id"].ToString() + "&zhan_kai_zi_lei=ok\">" + dr5["fen_lei_ming"].ToString() + "</a></div>";
+                    gx_biao_tou1 = gx_biao_tou1 + "<div class=\"c_d_z_l_h_dai_dian\"><a href=\"../../../../?da_lei=" + this.da_lei + "&gong_xiao=" + gong_xiao_dr["id"].ToString() + "&zhan_kai_zi_lei=ok\">" + gong_xiao_dr["fen_lei_ming"].ToString() + "</a></div>";
                 }
             }
             else
             {
                 //实现可以弹出查看更多效果
-                gx_web = "ok";
+                gx_you_geng_duo = "ok";
             }
-            if (this.gong_xiao == dr5["id"].ToString())
+            if (this.gong_xiao == gong_xiao_dr["id"].ToString())
             {
-                gx_biao_tou1_geng_duo = gx_biao_tou1_geng_duo + "<div class=\"c_d_z_l_h_bei_dian\"><a href=\"../../../../?da_lei=" + this.da_lei + "&gong_xiao=" + dr5["id"].ToString() + "&gong_xiao_geng_duo=ok&zhan_kai_zi_lei=ok\">" + dr5["fen_lei_ming"].ToString() + "</a></div>";
+                gx_biao_tou1_geng_duo = gx_biao_tou1_geng_duo + "<div class=\"c_d_z_l_h_bei_dian\"><a href=\"../../../../?da_lei=" + this.da_lei + "&gong_xiao=" + gong_xiao_dr["id"].ToString() + "&gong_xiao_geng_duo=ok&zhan_kai_zi_lei=ok\">" + gong_xiao_dr["fen_lei_ming"].ToString() + "</a></div>";
             }
             else
             {
-                gx_biao_tou1_geng_duo = gx_biao_tou1_geng_duo + "<div class=\"c_d_z_l_h_dai_dian\"><a href=\"../../../../?da_lei=" + this.da_lei + "&gong_xiao=" + dr5["id"].ToString() + "&gong_xiao_geng_duo=ok&zhan_kai_zi_lei=ok\">" + dr5["fen_lei_ming"].ToString() + "</a></div>";
+                gx_biao_tou1_geng_duo = gx_biao_tou1_geng_duo + "<div class=\"c_d_z_l_h_dai_dian\"><a href=\"../../../../?da_lei=" + this.da_lei + "&gong_xiao=" + gong_xiao_dr["id"].ToString() + "&gong_xiao_geng_duo=ok&zhan_kai_zi_lei=ok\">" + gong_xiao_dr["fen_lei_ming"].ToString() + "</a></div>";
             }
 
 
             //--------------把原来的一行变为二行显示------begin---------
-            if ((object_mou_san_hang2.Length > 52) && (jiang_hang2 == 0))
+            if ((gx_ming_ben_hang.Length > 52) && (gx_huan_hang_shu == 0))
             {
-                jiang_hang2 = jiang_hang2 + 1;
-                object_mou_san_hang2 = "";
+                gx_huan_hang_shu = gx_huan_hang_shu + 1;
+                gx_ming_ben_hang = "";
                 gx_biao_tou1_geng_duo = gx_biao_tou1_geng_duo + "</div>";
                 gx_biao_tou1_geng_duo = gx_biao_tou1_geng_duo + "<div class=\"c_d_z_l_h_zhong2\">";
             }
 
-            if (object_mou_san_hang2.Length > 62)
+            if (gx_ming_ben_hang.Length > 62)
             {
-                object_mou_san_hang2 = "";
+                gx_ming_ben_hang = "";
                 gx_biao_tou1_geng_duo = gx_biao_tou1_geng_duo + "</div>";
                 gx_biao_tou1_geng_duo = gx_biao_tou1_geng_duo + "<div class=\"c_d_z_l_h_zhong2\">";
             }
             //--------------把原来的一行变为二行显示------end---------
-            object_mou_san_hang = object_mou_san_hang + dr5["fen_lei_ming"].ToString();
-            object_mou_san_hang2 = object_mou_san_hang2 + dr5["fen_lei_ming"].ToString();
+            gx_ming_lei_ji = gx_ming_lei_ji + gong_xiao_dr["fen_lei_ming"].ToString();
+            gx_ming_ben_hang = gx_ming_ben_hang + gong_xiao_dr["fen_lei_ming"].ToString();
         }
-        dr5.Close();
-        dr5.Dispose();
+        gong_xiao_dr.Close();
+        gong_xiao_dr.Dispose();
         global::gong_xiao.OleDbHelper7.Close();
 
         //====做为缓冲
@@ -619,48 +615,48 @@ public partial class wqtg_Default : PublicClass
 
 
 
-        if (gx_web == "ok")
+        if (gx_you_geng_duo == "ok")
         {
             gx_biao_qian1 = gx_biao_qian1 + "<div class=\"c_d_z_l_h_you1\"><a href=\"javascript:dian_ji_pin_pai('3');\"  target=_top>查看更多</a></div>";
         }
         gx_biao_qian1 = gx_biao_qian1 + "</div>";
 
 
-        gx_biao_qian6 = gx_biao_tou1_geng_duo + "</div>";
-        gx_biao_qian6 = gx_biao_qian6 + "<div class=\"c_d_z_l_h_you2\"><a href=\"javascript:dian_ji_pin_pai('3');\" target=_top>收起更多</a></div>";
-        gx_biao_qian6 = gx_biao_qian6 + "</div>";
+        gx_biao_qian_geng_duo = gx_biao_tou1_geng_duo + "</div>";
+        gx_biao_qian_geng_duo = gx_biao_qian_geng_duo + "<div class=\"c_d_z_l_h_you2\"><a href=\"javascript:dian_ji_pin_pai('3');\" target=_top>收起更多</a></div>";
+        gx_biao_qian_geng_duo = gx_biao_qian_geng_duo + "</div>";
 
 
         //构造模板标签内容
-        pageStr = pageStr.Replace("{$gong_xiao_biao_qian}", gx_biao_qian1 + gx_biao_qian6);
+        pageStr = pageStr.Replace("{$gong_xiao_biao_qian}", gx_biao_qian1 + gx_biao_qian_geng_duo);
 
         #endregion
 
         #region 按分类 收起更多
-        string zkzl = "";
+        string zhan_kai_zi_lei_biao_qian = "";
         if (zhan_kai_zi_lei == "ok")
         {
-            zkzl = zkzl + "<script language=\"javascript\">";
-            zkzl = zkzl + "var obj1 = document.getElementById(\"a1007\");";
-            zkzl = zkzl + "var obj2 = document.getElementById(\"b1007\");";
-            zkzl = zkzl + "var obj3 = document.getElementById(\"c1007\");";
-            zkzl = zkzl + "if(obj1.style.display==\"\")";
-            zkzl = zkzl + "{";
-            zkzl = zkzl + "obj1.style.display = \"none\";";
-            zkzl = zkzl + "obj2.style.display = \"\";";
-            zkzl = zkzl + "obj3.style.display = \"\";";
-            zkzl = zkzl + "}";
-            zkzl = zkzl + "else{";
-            zkzl = zkzl + "obj1.style.display = \"\";";
-            zkzl = zkzl + "obj2.style.display = \"none\";";
-            zkzl = zkzl + "obj3.style.display = \"none\";";
-            zkzl = zkzl + "}";
-            zkzl = zkzl + "</script>";
+            zhan_kai_zi_lei_biao_qian = zhan_kai_zi_lei_biao_qian + "<script language=\"javascript\">";
+            zhan_kai_zi_lei_biao_qian = zhan_kai_zi_lei_biao_qian + "var obj1 = document.getElementById(\"a1007\");";
+            zhan_kai_zi_lei_biao_qian = zhan_kai_zi_lei_biao_qian + "var obj2 = document.getElementById(\"b1007\");";
+            zhan_kai_zi_lei_biao_qian = zhan_kai_zi_lei_biao_qian + "var obj3 = document.getElementById(\"c1007\");";
+            zhan_kai_zi_lei_biao_qian = zhan_kai_zi_lei_biao_qian + "if(obj1.style.display==\"\")";
+            zhan_kai_zi_lei_biao_qian = zhan_kai_zi_lei_biao_qian + "{";
+            zhan_kai_zi_lei_biao_qian = zhan_kai_zi_lei_biao_qian + "obj1.style.display = \"none\";";
+            zhan_kai_zi_lei_biao_qian = zhan_kai_zi_lei_biao_qian + "obj2.style.display = \"\";";
+            zhan_kai_zi_lei_biao_qian = zhan_kai_zi_lei_biao_qian + "obj3.style.display = \"\";";
+            zhan_kai_zi_lei_biao_qian = zhan_kai_zi_lei_biao_qian + "}";
+            zhan_kai_zi_lei_biao_qian = zhan_kai_zi_lei_biao_qian + "else{";
+            zhan_kai_zi_lei_biao_qian = zhan_kai_zi_lei_biao_qian + "obj1.style.display = \"\";";
+            zhan_kai_zi_lei_biao_qian = zhan_kai_zi_lei_biao_qian + "obj2.style.display = \"none\";";
+            zhan_kai_zi_lei_biao_qian = zhan_kai_zi_lei_biao_qian + "obj3.style.display = \"none\";";
+            zhan_kai_zi_lei_biao_qian = zhan_kai_zi_lei_biao_qian + "}";
+            zhan_kai_zi_lei_biao_qian = zhan_kai_zi_lei_biao_qian + "</script>";
 
 
 
         }
-        pageStr = pageStr.Replace("{$zhan_kai_zi_lei_biao_qian}", zkzl);
+        pageStr = pageStr.Replace("{$zhan_kai_zi_lei_biao_qian}", zhan_kai_zi_lei_biao_qian);
 
 
         #endregion
@@ -669,7 +665,7 @@ public partial class wqtg_Default : PublicClass
         //查询条件
         string cha_xun = "";
         //查询起始工作
-        string qi_shi = " where zhuang_tai = 0 ";
+        string mo_ren_tiao_jian = " where zhuang_tai = 0 ";
 
 
 
@@ -677,9 +673,9 @@ public partial class wqtg_Default : PublicClass
         if (this.da_lei != "0")
         {
             //给查询条件设置值
-            cha_xun = cha_xun + qi_shi + " and da_lei = " + this.da_lei;
+            cha_xun = cha_xun + mo_ren_tiao_jian + " and da_lei = " + this.da_lei;
             //下次不为零时，再种街
-            qi_shi = "";
+            mo_ren_tiao_jian = "";
             //构造词组
             xiang_xi_ci = da_lei_ming(this.da_lei);
 
@@ -689,9 +685,9 @@ public partial class wqtg_Default : PublicClass
         if (this.zi_lei != "0")
         {
             //给查询条件设置值
-            cha_xun = cha_xun + qi_shi + " and zi_lei = " + this.zi_lei;
+            cha_xun = cha_xun + mo_ren_tiao_jian + " and zi_lei = " + this.zi_lei;
             //下次不为零时，再种街
-            qi_shi = "";
+            mo_ren_tiao_jian = "";
             //构造词组
             xiang_xi_ci = zi_lei_ming(this.zi_lei);
         }
@@ -700,9 +696,9 @@ public partial class wqtg_Default : PublicClass
         if (this.pin_pai != "0")
         {
             //给查询条件设置值
-            cha_xun = cha_xun + qi_shi + " and pin_pai = " + this.pin_pai;
+            cha_xun = cha_xun + mo_ren_tiao_jian + " and pin_pai = " + this.pin_pai;
             //下次不为零时，再种街
-            qi_shi = "";
+            mo_ren_tiao_jian = "";
 
             //构造词组
             xiang_xi_ci = pin_pai_ming(this.pin_pai);
@@ -712,10 +708,10 @@ public partial class wqtg_Default : PublicClass
         if (this.gong_xiao != "0")
         {
             //给查询条件设置值
-            cha_xun = cha_xun + qi_shi + " and gong_xiao = " + this.gong_xiao;
+            cha_xun = cha_xun + mo_ren_tiao_jian + " and gong_xiao = " + this.gong_xiao;
 
             //下次不为零时，再种街
-            qi_shi = "";
+            mo_ren_tiao_jian = "";
 
             //构造词组
             xiang_xi_ci = gong_xiao_ming(this.gong_xiao);
@@ -727,10 +723,10 @@ public partial class wqtg_Default : PublicClass
         {
             string guan_jian_ci_sql = guan_jian_ci.Replace("'", "''");
             //给查询条件设置值
-            cha_xun = cha_xun + qi_shi + " and (cai_zhi like '%" + guan_jian_ci_sql + "%' or chan_di like '%" + guan_jian_ci_sql + "%' or sp_ming_cheng like '%" + guan_jian_ci_sql + "%' or shuo_ming like '%" + guan_jian_ci_sql + "%')";
+            cha_xun = cha_xun + mo_ren_tiao_jian + " and (cai_zhi like '%" + guan_jian_ci_sql + "%' or chan_di like '%" + guan_jian_ci_sql + "%' or sp_ming_cheng like '%" + guan_jian_ci_sql + "%' or shuo_ming like '%" + guan_jian_ci_sql + "%')";
 
             //下次不为零时，再种街
-            qi_shi = "";
+            mo_ren_tiao_jian = "";
 
             //构造词组
             xiang_xi_ci = System.Web.HttpUtility.HtmlEncode(guan_jian_ci);
@@ -742,7 +738,7 @@ public partial class wqtg_Default : PublicClass
         //定义分页排序默认为时间。
         if (cha_xun == "")
         {
-            cha_xun = qi_shi;
+            cha_xun = mo_ren_tiao_jian;
         }
 
         string an_zhao_shen_me_pai_xu = "fa_bu_shi_jian";
@@ -788,19 +784,19 @@ public partial class wqtg_Default : PublicClass
         //构造一个选择排序方法
         string shang_pin_pai_xu_biao_qian = "";
 
-        string[] zhuo_hao_lei = { "最新", "人气", "价格低到高", "价格高到低", "时间", "购买人数" };
-        string[] bian_hao_lei = { "1", "2", "3", "4", "5", "6" };
+        string[] pai_xu_ming = { "最新", "人气", "价格低到高", "价格高到低", "时间", "购买人数" };
+        string[] pai_xu_zhi = { "1", "2", "3", "4", "5", "6" };
 
         //循环构造一个选择排序方法
-        for (int dhq = 0; dhq < bian_hao_lei.Length; dhq++)
+        for (int xu_hao = 0; xu_hao < pai_xu_zhi.Length; xu_hao++)
         {
-            if (pai_xu == bian_hao_lei[dhq])
+            if (pai_xu == pai_xu_zhi[xu_hao])
             {
-                shang_pin_pai_xu_biao_qian = shang_pin_pai_xu_biao_qian + "<div class=\"p_x_h_z_bei_dian\"><a title=\"浏览" + zhuo_hao_lei[dhq] + "\" href=\"" + zhi_zuo_url("pai_xu", bian_hao_lei[dhq]) + "\">" + zhuo_hao_lei[dhq] + "</a></div>";
+                shang_pin_pai_xu_biao_qian = shang_pin_pai_xu_biao_qian + "<div class=\"p_x_h_z_bei_dian\"><a title=\"浏览" + pai_xu_ming[xu_hao] + "\" href=\"" + zhi_zuo_url("pai_xu", pai_xu_zhi[xu_hao]) + "\">" + pai_xu_ming[xu_hao] + "</a></div>";
             }
             else
             {
-                shang_pin_pai_xu_biao_qian = shang_pin_pai_xu_biao_qian + "<div class=\"p_x_h_z_dai_dian\"><a title=\"点击浏览" + zhuo_hao_lei[dhq] + "\" href=\"" + zhi_zuo_url("pai_xu", bian_hao_lei[dhq]) + "\">" + zhuo_hao_lei[dhq] + "</a></div>";
+                shang_pin_pai_xu_biao_qian = shang_pin_pai_xu_biao_qian + "<div class=\"p_x_h_z_dai_dian\"><a title=\"点击浏览" + pai_xu_ming[xu_hao] + "\" href=\"" + zhi_zuo_url("pai_xu", pai_xu_zhi[xu_hao]) + "\">" + pai_xu_ming[xu_hao] + "</a></div>";
             }
         }
 
@@ -814,22 +810,22 @@ public partial class wqtg_Default : PublicClass
 
         #region 商品列表分页
         //构造信息列表
-        string[] xin_xi_lei = xin_xi_lie_biao_fen_ye(cha_xun, an_zhao_shen_me_pai_xu, pai_xu_fang_shi, zhi_zuo_url("ye", "{$di_ji_ye}"));
+        string[] xin_xi_lie_biao = xin_xi_lie_biao_fen_ye(cha_xun, an_zhao_shen_me_pai_xu, pai_xu_fang_shi, zhi_zuo_url("ye", "{$di_ji_ye}"));
         //构造模板标签内容
-        pageStr = pageStr.Replace("{$xin_xi_lie_biao}", xin_xi_lei[0]);
-        pageStr = pageStr.Replace("{$fen_ye_lan}", xin_xi_lei[1]);
+        pageStr = pageStr.Replace("{$xin_xi_lie_biao}", xin_xi_lie_biao[0]);
+        pageStr = pageStr.Replace("{$fen_ye_lan}", xin_xi_lie_biao[1]);
         #endregion
 
         #region 上面广告
         string shang_mian_guang_gao = "";
         sql = "select guang_gao_ming,guang_gao_gif,guang_gao_link from [guang_gao] where guang_gao_wei_zhi = 1";
-        OleDbDataReader dr1A = guang_gao.OleDbHelper13.GetDataReader(sql);
-        if (dr1A.Read())
+        OleDbDataReader shang_mian_guang_gao_dr = guang_gao.OleDbHelper13.GetDataReader(sql);
+        if (shang_mian_guang_gao_dr.Read())
         {
-            shang_mian_guang_gao = shang_mian_guang_gao + "<a href=\"" + dr1A["guang_gao_link"].ToString() + "\" target=\"_blank\"><a target=\"_blank\" href=\"" + dr1A["guang_gao_link"].ToString() + "\"><img src=\"../../admin/guang_gao_guang_li/up/ImgUpload/" + dr1A["guang_gao_gif"].ToString() + "\" alt=\"" + dr1A["guang_gao_ming"].ToString() + "\" width=\"980\" height=\"100\" border=\"0\"></a>";
+            shang_mian_guang_gao = shang_mian_guang_gao + "<a href=\"" + shang_mian_guang_gao_dr["guang_gao_link"].ToString() + "\" target=\"_blank\"><a target=\"_blank\" href=\"" + shang_mian_guang_gao_dr["guang_gao_link"].ToString() + "\"><img src=\"../../admin/guang_gao_guang_li/up/ImgUpload/" + shang_mian_guang_gao_dr["guang_gao_gif"].ToString() + "\" alt=\"" + shang_mian_guang_gao_dr["guang_gao_ming"].ToString() + "\" width=\"980\" height=\"100\" border=\"0\"></a>";
         }
-        dr1A.Close();
-        dr1A.Dispose();
+        shang_mian_guang_gao_dr.Close();
+        shang_mian_guang_gao_dr.Dispose();
         guang_gao.OleDbHelper13.Close();
 
         //构造模板标签内容
@@ -850,29 +846,29 @@ public partial class wqtg_Default : PublicClass
 
         //执行查询字符串
         sql = "select top 12 guang_gao_ming,guang_gao_gif,guang_gao_link from [guang_gao] where guang_gao_wei_zhi = 2";
-        OleDbDataReader dr11 = guang_gao.OleDbHelper13.GetDataReader(sql);
-        int lin_shi1 = 0;
+        OleDbDataReader gun_dong_guang_gao_dr = guang_gao.OleDbHelper13.GetDataReader(sql);
+        int guang_gao_ji_shu = 0;
         //读取记录，直到末尾
-        while (dr11.Read())
+        while (gun_dong_guang_gao_dr.Read())
         {
-            if (lin_shi1 == 0)
+            if (guang_gao_ji_shu == 0)
             {
-                shou_ye_zhong_fu_gif = shou_ye_zhong_fu_gif + "../../../../../admin/guang_gao_guang_li/up/ImgUpload/" + dr11[1].ToString();
-                shou_ye_zhong_fu_link = shou_ye_zhong_fu_link + dr11[2].ToString();
-                ti_shi_zi_fu = ti_shi_zi_fu + ti_qu_zi_fu(dr11[0].ToString(), 8);
+                shou_ye_zhong_fu_gif = shou_ye_zhong_fu_gif + "../../../../../admin/guang_gao_guang_li/up/ImgUpload/" + gun_dong_guang_gao_dr[1].ToString();
+                shou_ye_zhong_fu_link = shou_ye_zhong_fu_link + gun_dong_guang_gao_dr[2].ToString();
+                ti_shi_zi_fu = ti_shi_zi_fu + ti_qu_zi_fu(gun_dong_guang_gao_dr[0].ToString(), 8);
             }
             else
             {
-                shou_ye_zhong_fu_gif = shou_ye_zhong_fu_gif + "|../../../../../admin/guang_gao_guang_li/up/ImgUpload/" + dr11[1].ToString();
-                shou_ye_zhong_fu_link = shou_ye_zhong_fu_link + "|" + dr11[2].ToString();
-                ti_shi_zi_fu = ti_shi_zi_fu + "|" + ti_qu_zi_fu(dr11[0].ToString(), 8);
+                shou_ye_zhong_fu_gif = shou_ye_zhong_fu_gif + "|../../../../../admin/guang_gao_guang_li/up/ImgUpload/" + gun_dong_guang_gao_dr[1].ToString();
+                shou_ye_zhong_fu_link = shou_ye_zhong_fu_link + "|" + gun_dong_guang_gao_dr[2].ToString();
+                ti_shi_zi_fu = ti_shi_zi_fu + "|" + ti_qu_zi_fu(gun_dong_guang_gao_dr[0].ToString(), 8);
             }
 
-            lin_shi1 = lin_shi1 + 1;
+            guang_gao_ji_shu = guang_gao_ji_shu + 1;
         }
         //关本菜单读点对象
-        dr11.Close();
-        dr11.Dispose();
+        gun_dong_guang_gao_dr.Close();
+        gun_dong_guang_gao_dr.Dispose();
         guang_gao.OleDbHelper13.Close();
 
         //构造模板标签内容
@@ -882,61 +878,61 @@ public partial class wqtg_Default : PublicClass
         #endregion
 
         #region 右边买家评论
-        string ta_pou_lun_shang_pin = "";
+        string mai_jia_ping_lun = "";
         string mai_jia_ming_cheng = "";
-        string dsp_dz = "";
-        string mch_pl_cpmc = "";
+        string shang_pin_di_zhi = "";
+        string shang_pin_ming_cheng = "";
 
         sql = "select top 8 id,shang_pin_id,nei_rong,hui_fu,Time,yong_hu_id from [dian_ping]  order by id desc";
-        OleDbDataReader dr15 = dian_ping.OleDbHelper15.GetDataReader(sql);
-        while (dr15.Read())
+        OleDbDataReader dian_ping_dr = dian_ping.OleDbHelper15.GetDataReader(sql);
+        while (dian_ping_dr.Read())
         {
             //查询评论商品
-            sql = "select top 1 id,sp_ming_cheng,fa_bu_shi_jian from [shang_pin] where id = " + dr15["shang_pin_id"].ToString() + "";
-            OleDbDataReader dr15A = shang_pin.OleDbHelper8.GetDataReader(sql);
-            if (dr15A.Read())
+            sql = "select top 1 id,sp_ming_cheng,fa_bu_shi_jian from [shang_pin] where id = " + dian_ping_dr["shang_pin_id"].ToString() + "";
+            OleDbDataReader shang_pin_dr = shang_pin.OleDbHelper8.GetDataReader(sql);
+            if (shang_pin_dr.Read())
             {
-                dsp_dz = shi_jian_mu_lu(dr15A["fa_bu_shi_jian"].ToString()) + dr15A["id"].ToString();
-                mch_pl_cpmc = dr15A["sp_ming_cheng"].ToString();
+                shang_pin_di_zhi = shi_jian_mu_lu(shang_pin_dr["fa_bu_shi_jian"].ToString()) + shang_pin_dr["id"].ToString();
+                shang_pin_ming_cheng = shang_pin_dr["sp_ming_cheng"].ToString();
             }
-            dr15A.Close();
-            dr15A.Dispose();
+            shang_pin_dr.Close();
+            shang_pin_dr.Dispose();
             shang_pin.OleDbHelper8.Close();
 
             //查询评论会员用户
-            sql = "select top 1 yong_hu_ming,xing_ming,ji_fen from [yong_hu] where id = " + dr15["yong_hu_id"].ToString() + "";
-            OleDbDataReader dr15B = yong_hu.OleDbHelper16.GetDataReader(sql);
-            if (dr15B.Read())
+            sql = "select top 1 yong_hu_ming,xing_ming,ji_fen from [yong_hu] where id = " + dian_ping_dr["yong_hu_id"].ToString() + "";
+            OleDbDataReader yong_hu_dr = yong_hu.OleDbHelper16.GetDataReader(sql);
+            if (yong_hu_dr.Read())
             {
                 //如果为姓名为空，则用用户名，否则用姓名
-                if (dr15B["xing_ming"].ToString() == "")
+                if (yong_hu_dr["xing_ming"].ToString() == "")
                 {
-                    mai_jia_ming_cheng = ti_qu_zi_fu(dr15B["yong_hu_ming"].ToString(), 5);
+                    mai_jia_ming_cheng = ti_qu_zi_fu(yong_hu_dr["yong_hu_ming"].ToString(), 5);
                 }
                 else
                 {
-                    mai_jia_ming_cheng = ti_qu_zi_fu(dr15B["xing_ming"].ToString(), 5);
+                    mai_jia_ming_cheng = ti_qu_zi_fu(yong_hu_dr["xing_ming"].ToString(), 5);
                 }
             }
-            dr15B.Close();
-            dr15B.Dispose();
+            yong_hu_dr.Close();
+            yong_hu_dr.Dispose();
             yong_hu.OleDbHelper16.Close();
 
 
             //=  kc  表格内容前部-----第二个的
-            ta_pou_lun_shang_pin = ta_pou_lun_shang_pin + "<div class=\"z_y_h_xia2\">";
-            ta_pou_lun_shang_pin = ta_pou_lun_shang_pin + "<div STYLE=\"margin:20px 0 0 10px;font-size: 12px;font-weight: bold;color: #000000;\">" + mai_jia_ming_cheng + "评论了Ta在" + wang_zhan_ming + "买到的</div>";
-            ta_pou_lun_shang_pin = ta_pou_lun_shang_pin + "<div class=\"z_y_h_x2_cp\"><a href=\"../../../../sp" + dsp_dz + ".html\" >" + mch_pl_cpmc + "</a></div>";
-            ta_pou_lun_shang_pin = ta_pou_lun_shang_pin + "<div STYLE=\"margin:5px 0 0 10px;font-size: 14px;font-weight: bold;color: #000000;\"><img src=\"../../../../tu_pian/rgwf.gif\" width=\"20\" height=\"30\" ";
-            ta_pou_lun_shang_pin = ta_pou_lun_shang_pin + "border=\"0\">" + dr15["nei_rong"].ToString() + "</div>";
-            ta_pou_lun_shang_pin = ta_pou_lun_shang_pin + "</div>";
+            mai_jia_ping_lun = mai_jia_ping_lun + "<div class=\"z_y_h_xia2\">";
+            mai_jia_ping_lun = mai_jia_ping_lun + "<div STYLE=\"margin:20px 0 0 10px;font-size: 12px;font-weight: bold;color: #000000;\">" + mai_jia_ming_cheng + "评论了Ta在" + wang_zhan_ming + "买到的</div>";
+            mai_jia_ping_lun = mai_jia_ping_lun + "<div class=\"z_y_h_x2_cp\"><a href=\"../../../../sp" + shang_pin_di_zhi + ".html\" >" + shang_pin_ming_cheng + "</a></div>";
+            mai_jia_ping_lun = mai_jia_ping_lun + "<div STYLE=\"margin:5px 0 0 10px;font-size: 14px;font-weight: bold;color: #000000;\"><img src=\"../../../../tu_pian/rgwf.gif\" width=\"20\" height=\"30\" ";
+            mai_jia_ping_lun = mai_jia_ping_lun + "border=\"0\">" + dian_ping_dr["nei_rong"].ToString() + "</div>";
+            mai_jia_ping_lun = mai_jia_ping_lun + "</div>";
         }
-        dr15.Close();
-        dr15.Dispose();
+        dian_ping_dr.Close();
+        dian_ping_dr.Dispose();
         dian_ping.OleDbHelper15.Close();
 
         //构造模板标签内容
-        pageStr = pageStr.Replace("{$you_bian_zui_xin_mai_jia_ping_lun}", ta_pou_lun_shang_pin);
+        pageStr = pageStr.Replace("{$you_bian_zui_xin_mai_jia_ping_lun}", mai_jia_ping_lun);
 
         #endregion
 
@@ -949,12 +945,12 @@ public partial class wqtg_Default : PublicClass
 
         #region 底部滚动友情链接----文字
         sql = "select top 30 link_ming,link_url from [link] where lian_jie_lei_xing = 0";
-        OleDbDataReader dr44 = guang_li_yuan.OleDbHelper2.GetDataReader(sql);
+        OleDbDataReader wen_zi_lian_jie_dr = guang_li_yuan.OleDbHelper2.GetDataReader(sql);
 
         string wen_zi_lian_jie = "<div class=\"di_nei_rong\">";
         string wen_zi_lian_jie_ji_shu_qi = "";
-        int dh__shu5 = 0;
-        while (dr44.Read())
+        int wen_zi_lian_jie_ji_shu = 0;
+        while (wen_zi_lian_jie_dr.Read())
         {
 
             if (wen_zi_lian_jie_ji_shu_qi.Length > 60)
@@ -964,7 +960,7 @@ public partial class wqtg_Default : PublicClass
             }
 
 
-            if (dh__shu5 == 0)
+            if (wen_zi_lian_jie_ji_shu == 0)
             {
                 wen_zi_lian_jie = wen_zi_lian_jie + "<div class=\"you_qing_link1\">友情链接：";
             }
@@ -973,29 +969,29 @@ public partial class wqtg_Default : PublicClass
                 wen_zi_lian_jie = wen_zi_lian_jie + "<div class=\"you_qing_link\">";
             }
 
-            wen_zi_lian_jie_ji_shu_qi = wen_zi_lian_jie_ji_shu_qi + dr44["link_ming"].ToString();
+            wen_zi_lian_jie_ji_shu_qi = wen_zi_lian_jie_ji_shu_qi + wen_zi_lian_jie_dr["link_ming"].ToString();
             //====
-            wen_zi_lian_jie = wen_zi_lian_jie + "<a href=\"" + dr44["link_url"].ToString() + "\" target=\"_blank\">" + dr44["link_ming"].ToString() + "</a></div>";
+            wen_zi_lian_jie = wen_zi_lian_jie + "<a href=\"" + wen_zi_lian_jie_dr["link_url"].ToString() + "\" target=\"_blank\">" + wen_zi_lian_jie_dr["link_ming"].ToString() + "</a></div>";
 
 
-            dh__shu5 = dh__shu5 + 1;
+            wen_zi_lian_jie_ji_shu = wen_zi_lian_jie_ji_shu + 1;
         }
         wen_zi_lian_jie = wen_zi_lian_jie + "</div>";
-        dr44.Close();
-        dr44.Dispose();
+        wen_zi_lian_jie_dr.Close();
+        wen_zi_lian_jie_dr.Dispose();
         guang_li_yuan.OleDbHelper2.Close();
         pageStr = pageStr.Replace("{$wen_zi_link_hang}", wen_zi_lian_jie);
         #endregion
 
         #region 底部滚动友情链接----图片
         sql = "select link_ming,link_url,tu_pian_url from [link] where lian_jie_lei_xing = 1";
-        OleDbDataReader dr45 = guang_li_yuan.OleDbHelper2.GetDataReader(sql);
+        OleDbDataReader tu_pian_lian_jie_dr = guang_li_yuan.OleDbHelper2.GetDataReader(sql);
 
         string tu_pian_lian_jie = "<div class=\"di_nei_rong\">";
-        int dh__shu6 = 0;
-        while (dr45.Read())
+        int tu_pian_lian_jie_ji_shu = 0;
+        while (tu_pian_lian_jie_dr.Read())
         {
-            if (dh__shu6 == 0)
+            if (tu_pian_lian_jie_ji_shu == 0)
             {
                 tu_pian_lian_jie = tu_pian_lian_jie + "<div class=\"you_qing_link1\">";
             }
@@ -1004,20 +1000,20 @@ public partial class wqtg_Default : PublicClass
                 tu_pian_lian_jie = tu_pian_lian_jie + "<div class=\"you_qing_link\">";
             }
 
-            if (dh__shu6 == 9)
+            if (tu_pian_lian_jie_ji_shu == 9)
             {
                 break;
             }
 
             //====
-            tu_pian_lian_jie = tu_pian_lian_jie + "<a href=\"" + dr45["link_url"].ToString() + "\" target=\"_blank\"><img src=\"" + dr45["tu_pian_url"].ToString() + "\" width=\"88\" height=\"31\" border=\"0\" alt=\"" + dr45["link_ming"].ToString() + "\"></a></div>";
+            tu_pian_lian_jie = tu_pian_lian_jie + "<a href=\"" + tu_pian_lian_jie_dr["link_url"].ToString() + "\" target=\"_blank\"><img src=\"" + tu_pian_lian_jie_dr["tu_pian_url"].ToString() + "\" width=\"88\" height=\"31\" border=\"0\" alt=\"" + tu_pian_lian_jie_dr["link_ming"].ToString() + "\"></a></div>";
 
 
-            dh__shu6 = dh__shu6 + 1;
+            tu_pian_lian_jie_ji_shu = tu_pian_lian_jie_ji_shu + 1;
         }
         tu_pian_lian_jie = tu_pian_lian_jie + "</div>";
-        dr45.Close();
-        dr45.Dispose();
+        tu_pian_lian_jie_dr.Close();
+        tu_pian_lian_jie_dr.Dispose();
         guang_li_yuan.OleDbHelper2.Close();
         pageStr = pageStr.Replace("{$tu_pian_link_hang}", tu_pian_lian_jie);
         #endregion
@@ -1030,68 +1026,68 @@ public partial class wqtg_Default : PublicClass
         string shi_yong_bang_zu_biao_qian = "";
 
         sql = "select top 5 id,biao_ti from [shi_yong_bang_zu]  order by id asc";
-        OleDbDataReader dr16 = shi_yong_bang_zu.OleDbHelper10.GetDataReader(sql);
-        while (dr16.Read())
+        OleDbDataReader shi_yong_bang_zu_dr = shi_yong_bang_zu.OleDbHelper10.GetDataReader(sql);
+        while (shi_yong_bang_zu_dr.Read())
         {
 
             shi_yong_bang_zu_biao_qian = shi_yong_bang_zu_biao_qian + "<div class=\"di_h_y_l_hang\">";
-            shi_yong_bang_zu_biao_qian = shi_yong_bang_zu_biao_qian + "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../sybz/n" + dr16["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(dr16["biao_ti"].ToString(), 10) + "</a>";
+            shi_yong_bang_zu_biao_qian = shi_yong_bang_zu_biao_qian + "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../sybz/n" + shi_yong_bang_zu_dr["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(shi_yong_bang_zu_dr["biao_ti"].ToString(), 10) + "</a>";
             shi_yong_bang_zu_biao_qian = shi_yong_bang_zu_biao_qian + "</div>";
 
         }
-        dr16.Close();
-        dr16.Dispose();
+        shi_yong_bang_zu_dr.Close();
+        shi_yong_bang_zu_dr.Dispose();
         shi_yong_bang_zu.OleDbHelper10.Close();
         pageStr = pageStr.Replace("{$shi_yong_bang_zu_biao_qian}", shi_yong_bang_zu_biao_qian);
         //页面左侧售后服务标签
         string shou_hou_fu_wu_biao_qian = "";
 
         sql = "select top 5 id,biao_ti from [shou_hou_fu_wu]  order by id asc";
-        OleDbDataReader dr17 = shou_hou_fu_wu.OleDbHelper11.GetDataReader(sql);
-        while (dr17.Read())
+        OleDbDataReader shou_hou_fu_wu_dr = shou_hou_fu_wu.OleDbHelper11.GetDataReader(sql);
+        while (shou_hou_fu_wu_dr.Read())
         {
 
             shou_hou_fu_wu_biao_qian = shou_hou_fu_wu_biao_qian + "<div class=\"di_h_y_l_hang\">";
-            shou_hou_fu_wu_biao_qian = shou_hou_fu_wu_biao_qian + "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../shfw/n" + dr17["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(dr17["biao_ti"].ToString(), 10) + "</a>";
+            shou_hou_fu_wu_biao_qian = shou_hou_fu_wu_biao_qian + "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../shfw/n" + shou_hou_fu_wu_dr["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(shou_hou_fu_wu_dr["biao_ti"].ToString(), 10) + "</a>";
             shou_hou_fu_wu_biao_qian = shou_hou_fu_wu_biao_qian + "</div>";
 
         }
-        dr17.Close();
-        dr17.Dispose();
+        shou_hou_fu_wu_dr.Close();
+        shou_hou_fu_wu_dr.Dispose();
         shou_hou_fu_wu.OleDbHelper11.Close();
         pageStr = pageStr.Replace("{$shou_hou_fu_wu_biao_qian}", shou_hou_fu_wu_biao_qian);
         //页面左侧购物指南标签
         string huo_qu_geng_xin_biao_qian = "";
 
         sql = "select top 5 id,biao_ti from [huo_qu_geng_xin]  order by id asc";
-        OleDbDataReader dr18 = huo_qu_geng_xin.OleDbHelper12.GetDataReader(sql);
-        while (dr18.Read())
+        OleDbDataReader huo_qu_geng_xin_dr = huo_qu_geng_xin.OleDbHelper12.GetDataReader(sql);
+        while (huo_qu_geng_xin_dr.Read())
         {
 
             huo_qu_geng_xin_biao_qian = huo_qu_geng_xin_biao_qian + "<div class=\"di_h_y_l_hang\">";
-            huo_qu_geng_xin_biao_qian = huo_qu_geng_xin_biao_qian + "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../hqgx/n" + dr18["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(dr18["biao_ti"].ToString(), 10) + "</a>";
+            huo_qu_geng_xin_biao_qian = huo_qu_geng_xin_biao_qian + "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../hqgx/n" + huo_qu_geng_xin_dr["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(huo_qu_geng_xin_dr["biao_ti"].ToString(), 10) + "</a>";
             huo_qu_geng_xin_biao_qian = huo_qu_geng_xin_biao_qian + "</div>";
 
         }
-        dr18.Close();
-        dr18.Dispose();
+        huo_qu_geng_xin_dr.Close();
+        huo_qu_geng_xin_dr.Dispose();
         huo_qu_geng_xin.OleDbHelper12.Close();
         pageStr = pageStr.Replace("{$huo_qu_geng_xin_biao_qian}", huo_qu_geng_xin_biao_qian);
         //页面左侧关于我们标签
         string guan_yu_wo_men_biao_qian = "";
 
         sql = "select top 5 id,biao_ti from [guan_yu_wo_men]  order by id asc";
-        OleDbDataReader dr19 = guan_yu_wo_men.OleDbHelper14.GetDataReader(sql);
-        while (dr19.Read())
+        OleDbDataReader guan_yu_wo_men_dr = guan_yu_wo_men.OleDbHelper14.GetDataReader(sql);
+        while (guan_yu_wo_men_dr.Read())
         {
 
             guan_yu_wo_men_biao_qian = guan_yu_wo_men_biao_qian + "<div class=\"di_h_y_l_hang\">";
-            guan_yu_wo_men_biao_qian = guan_yu_wo_men_biao_qian + "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../gywm/n" + dr19["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(dr19["biao_ti"].ToString(), 10) + "</a>";
+            guan_yu_wo_men_biao_qian = guan_yu_wo_men_biao_qian + "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../gywm/n" + guan_yu_wo_men_dr["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(guan_yu_wo_men_dr["biao_ti"].ToString(), 10) + "</a>";
             guan_yu_wo_men_biao_qian = guan_yu_wo_men_biao_qian + "</div>";
 
         }
-        dr19.Close();
-        dr19.Dispose();
+        guan_yu_wo_men_dr.Close();
+        guan_yu_wo_men_dr.Dispose();
         guan_yu_wo_men.OleDbHelper14.Close();
         pageStr = pageStr.Replace("{$guan_yu_wo_men_biao_qian}", guan_yu_wo_men_biao_qian);
         //----------------------构造公共部份示例---------------------------end-------------
