@@ -27,14 +27,14 @@ public class din_dan_zhuang_tai_Default : PublicClass, System.Web.SessionState.I
     public string _shou_jia;
     public string _guan_jian_ci;
     public string _fen_lei;
-    protected new System.Web.Profile.DefaultProfile Profile
+    protected System.Web.Profile.DefaultProfile Profile
     {
         get
         {
             return (System.Web.Profile.DefaultProfile)this.Context.Profile;
         }
     }
-    protected new HttpApplication ApplicationInstance
+    protected HttpApplication ApplicationInstance
     {
         get
         {

@@ -26,7 +26,7 @@ public class mi_ma_xun_hui_Default : PublicClass, System.Web.SessionState.IRequi
 
     #region ==== 去掉默认的Profile对象 ==============
 
-    new protected System.Web.Profile.DefaultProfile Profile
+    protected System.Web.Profile.DefaultProfile Profile
     {
         get { return (System.Web.Profile.DefaultProfile)this.Context.Profile; }
     }

@@ -13,14 +13,14 @@ public partial class yong_hu_Default : PublicClass
     /// <summary>
     /// Profile
     /// </summary>
-    protected new System.Web.Profile.DefaultProfile Profile
+    protected System.Web.Profile.DefaultProfile Profile
     {
         get { return ((System.Web.Profile.DefaultProfile)(this.Context.Profile)); }
     }
     /// <summary>
     /// ApplicationInstance
     /// </summary>
-    protected new System.Web.HttpApplication ApplicationInstance
+    protected System.Web.HttpApplication ApplicationInstance
     {
         get { return (this.Context.ApplicationInstance); }
     }

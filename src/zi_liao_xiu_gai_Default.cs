@@ -26,14 +26,14 @@ public partial class zi_liao_xiu_gai_Default : PublicClass, System.Web.SessionSt
     public string _fen_lei;
     //-------------------------
 
-    protected new System.Web.Profile.DefaultProfile Profile
+    protected System.Web.Profile.DefaultProfile Profile
     {
         get
         {
             return (System.Web.Profile.DefaultProfile)this.Context.Profile;
         }
     }
-    protected new System.Web.HttpApplication ApplicationInstance
+    protected System.Web.HttpApplication ApplicationInstance
     {
         get
         {
