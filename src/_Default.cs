@@ -178,30 +178,30 @@ public class _Default : PublicClass, IRequiresSessionState
 
         #region 生成首页静态html文件
 
-        string[] sz = gen_xin_txt;       //获取混存时间,和频率
+        string[] gen_xin_shi_jian = gen_xin_txt;       //获取混存时间,和频率
 
 
-        int hun_cun_shi_jian0 = System.Convert.ToInt32(sz[0]);  //混存时间，混存时间0表示永久
-        int pin_lv0 = System.Convert.ToInt32(sz[1]);  //混存修改频率
+        int shi_chang = System.Convert.ToInt32(gen_xin_shi_jian[0]);  //混存时间，混存时间0表示永久
+        int dan_wei = System.Convert.ToInt32(gen_xin_shi_jian[1]);  //混存修改频率
 
         //删除指定时间前的文件
-        shan_chu_zhi_ding_shi_jian_qian_de_wen_jian(hun_cun_shi_jian0, pin_lv0, "\\" + ping_dao_mu_lu_ming + "\\huan_cun\\");
+        shan_chu_zhi_ding_shi_jian_qian_de_wen_jian(shi_chang, dan_wei, "\\" + ping_dao_mu_lu_ming + "\\huan_cun\\");
 
 
-        string _fi_lu_jing = "\\" + ping_dao_mu_lu_ming + "\\huan_cun\\";
-        string _w_jian_ming = wen_jian_ming + ".html";
+        string huan_cun_lu_jing = "\\" + ping_dao_mu_lu_ming + "\\huan_cun\\";
+        string huan_cun_wen_jian_ming = wen_jian_ming + ".html";
 
-        int xiu_gai_san = xiu_gai_duo_jiu(pin_lv0, _fi_lu_jing + _w_jian_ming);
+        int yi_guo_shi_chang = xiu_gai_duo_jiu(dan_wei, huan_cun_lu_jing + huan_cun_wen_jian_ming);
 
-        int shi_jian_pan_duan2 = hun_cun_shi_jian0 - 1;
-        int shi_jian_pan_duan3 = -(hun_cun_shi_jian0 - 1);
+        int shang_xian = shi_chang - 1;
+        int xia_xian = -(shi_chang - 1);
 
-        if (hun_cun_shi_jian0 == 1)
+        if (shi_chang == 1)
         {
-            shi_jian_pan_duan3 = 0;
+            xia_xian = 0;
         }
 
-        if (xiu_gai_san > shi_jian_pan_duan2 || xiu_gai_san < shi_jian_pan_duan3)
+        if (yi_guo_shi_chang > shang_xian || yi_guo_shi_chang < xia_xian)
         {
             #region  不使用混存点  
 
@@ -213,7 +213,7 @@ public class _Default : PublicClass, IRequiresSessionState
 
             try
             {
-                fo.writeOneFile(_fi_lu_jing, _w_jian_ming, pageStr);
+                fo.writeOneFile(huan_cun_lu_jing, huan_cun_wen_jian_ming, pageStr);
             }
             catch (Exception)
             {
@@ -224,7 +224,7 @@ public class _Default : PublicClass, IRequiresSessionState
         else
         {
             #region 使用混存点
-            pageStr = fo.readOneFile(_fi_lu_jing, _w_jian_ming);
+            pageStr = fo.readOneFile(huan_cun_lu_jing, huan_cun_wen_jian_ming);
 
             return pageStr + fang_dao_ban("no", "yes");
             #endregion 使用混存点
@@ -274,53 +274,53 @@ public class _Default : PublicClass, IRequiresSessionState
         #region 取数据
         sql = "select gong_si_qu_yu,lian_xi_ren,di_zhi,dian_hua1,dian_hua2,dian_hua3,you_xiang,bie_an,wan_zhan_ming,gong_zuo_shi_jian,yun_fei,mian_yun_fei,tong_ji_dai_ma,fu_wu_fan_wei,qq1,qq2,qq3 from [guang_li_yuan] where id = 1";
 
-        OleDbDataReader dr = guang_li_yuan.OleDbHelper2.GetDataReader(sql);
+        OleDbDataReader guang_li_yuan_dr = guang_li_yuan.OleDbHelper2.GetDataReader(sql);
 
-        dr.Read();
+        guang_li_yuan_dr.Read();
 
-        pageStr = pageStr.Replace("{$gong_si_qu_yu}", huan_yuan_te_shu_fu_hao(dr["gong_si_qu_yu"].ToString()));
-        pageStr = pageStr.Replace("{$lian_xi_ren}", huan_yuan_te_shu_fu_hao(dr["lian_xi_ren"].ToString()));
-        pageStr = pageStr.Replace("{$di_zhi}", huan_yuan_te_shu_fu_hao(dr["di_zhi"].ToString()));
-        pageStr = pageStr.Replace("{$dian_hua1}", huan_yuan_te_shu_fu_hao(dr["dian_hua1"].ToString()));
-        pageStr = pageStr.Replace("{$dian_hua2}", " - " + huan_yuan_te_shu_fu_hao(dr["dian_hua2"].ToString()));
-        pageStr = pageStr.Replace("{$dian_hua3}", " - " + huan_yuan_te_shu_fu_hao(dr["dian_hua3"].ToString()));
-        pageStr = pageStr.Replace("{$you_xiang}", huan_yuan_te_shu_fu_hao(dr["you_xiang"].ToString()));
-        pageStr = pageStr.Replace("{$bie_an}", huan_yuan_te_shu_fu_hao(dr["bie_an"].ToString()));
+        pageStr = pageStr.Replace("{$gong_si_qu_yu}", huan_yuan_te_shu_fu_hao(guang_li_yuan_dr["gong_si_qu_yu"].ToString()));
+        pageStr = pageStr.Replace("{$lian_xi_ren}", huan_yuan_te_shu_fu_hao(guang_li_yuan_dr["lian_xi_ren"].ToString()));
+        pageStr = pageStr.Replace("{$di_zhi}", huan_yuan_te_shu_fu_hao(guang_li_yuan_dr["di_zhi"].ToString()));
+        pageStr = pageStr.Replace("{$dian_hua1}", huan_yuan_te_shu_fu_hao(guang_li_yuan_dr["dian_hua1"].ToString()));
+        pageStr = pageStr.Replace("{$dian_hua2}", " - " + huan_yuan_te_shu_fu_hao(guang_li_yuan_dr["dian_hua2"].ToString()));
+        pageStr = pageStr.Replace("{$dian_hua3}", " - " + huan_yuan_te_shu_fu_hao(guang_li_yuan_dr["dian_hua3"].ToString()));
+        pageStr = pageStr.Replace("{$you_xiang}", huan_yuan_te_shu_fu_hao(guang_li_yuan_dr["you_xiang"].ToString()));
+        pageStr = pageStr.Replace("{$bie_an}", huan_yuan_te_shu_fu_hao(guang_li_yuan_dr["bie_an"].ToString()));
 
-        string wang_zhan_ming = huan_yuan_te_shu_fu_hao(dr["wan_zhan_ming"].ToString());
+        string wang_zhan_ming = huan_yuan_te_shu_fu_hao(guang_li_yuan_dr["wan_zhan_ming"].ToString());
 
         pageStr = pageStr.Replace("{$wang_zhan_ming}", wang_zhan_ming);
-        pageStr = pageStr.Replace("{$gong_zuo_shi_jian}", huan_yuan_te_shu_fu_hao(dr["gong_zuo_shi_jian"].ToString()));
+        pageStr = pageStr.Replace("{$gong_zuo_shi_jian}", huan_yuan_te_shu_fu_hao(guang_li_yuan_dr["gong_zuo_shi_jian"].ToString()));
 
-        string yun_fei = dr["yun_fei"].ToString();
-        string mian_yun_fei = dr["mian_yun_fei"].ToString();
+        string yun_fei = guang_li_yuan_dr["yun_fei"].ToString();
+        string mian_yun_fei = guang_li_yuan_dr["mian_yun_fei"].ToString();
 
         pageStr = pageStr.Replace("{$yun_fei}", yun_fei);
         pageStr = pageStr.Replace("{$mian_yun_fei}", mian_yun_fei);
 
-        pageStr = pageStr.Replace("{$tong_ji_dai_ma}", huan_yuan_te_shu_fu_hao(dr["tong_ji_dai_ma"].ToString()));
+        pageStr = pageStr.Replace("{$tong_ji_dai_ma}", huan_yuan_te_shu_fu_hao(guang_li_yuan_dr["tong_ji_dai_ma"].ToString()));
 
-        if (dr["qq1"].ToString() != "")
+        if (guang_li_yuan_dr["qq1"].ToString() != "")
         {
-            pageStr = this.pageStr.Replace("{$qq1}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + dr["qq1"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + dr["qq1"].ToString() + ":41\" alt=\"点击这里给" + wang_zhan_ming + "发消息\" title=\"点击这里给" + wang_zhan_ming + "发消息\"></a>");
+            pageStr = this.pageStr.Replace("{$qq1}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + guang_li_yuan_dr["qq1"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + guang_li_yuan_dr["qq1"].ToString() + ":41\" alt=\"点击这里给" + wang_zhan_ming + "发消息\" title=\"点击这里给" + wang_zhan_ming + "发消息\"></a>");
         }
         else
         {
             pageStr = pageStr.Replace("{$qq1}", "");
         }
 
-        if (dr["qq2"].ToString() != "")
+        if (guang_li_yuan_dr["qq2"].ToString() != "")
         {
-            pageStr = this.pageStr.Replace("{$qq2}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + dr["qq2"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + dr["qq2"].ToString() + ":41\" alt=\"点击这里给" + wang_zhan_ming + "发消息\" title=\"点击这里给" + wang_zhan_ming + "发消息\"></a>");
+            pageStr = this.pageStr.Replace("{$qq2}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + guang_li_yuan_dr["qq2"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + guang_li_yuan_dr["qq2"].ToString() + ":41\" alt=\"点击这里给" + wang_zhan_ming + "发消息\" title=\"点击这里给" + wang_zhan_ming + "发消息\"></a>");
         }
         else
         {
             pageStr = pageStr.Replace("{$qq2}", "");
         }
 
-        if (dr["qq3"].ToString() != "")
+        if (guang_li_yuan_dr["qq3"].ToString() != "")
         {
-            pageStr = this.pageStr.Replace("{$qq3}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + dr["qq3"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + dr["qq3"].ToString() + ":41\" alt=\"点击这里给" + wang_zhan_ming + "发消息\" title=\"点击这里给" + wang_zhan_ming + "发消息\"></a>");
+            pageStr = this.pageStr.Replace("{$qq3}", "<a target=\"_blank\" href=\"http://wpa.qq.com/msgrd?v=3&#038;uin=" + guang_li_yuan_dr["qq3"].ToString() + "&#038;site=qq&#038;menu=yes\"><img border=\"0\" src=\"http://wpa.qq.com/pa?p=2:" + guang_li_yuan_dr["qq3"].ToString() + ":41\" alt=\"点击这里给" + wang_zhan_ming + "发消息\" title=\"点击这里给" + wang_zhan_ming + "发消息\"></a>");
         }
         else
         {
@@ -328,14 +328,14 @@ public class _Default : PublicClass, IRequiresSessionState
         }
 
         string fu_wu_fan_wei = "";
-        if (dr["fu_wu_fan_wei"].ToString() != "")
+        if (guang_li_yuan_dr["fu_wu_fan_wei"].ToString() != "")
         {
-            fu_wu_fan_wei = "<div class=\"di_nei_rong\">服务范围：" + dr["fu_wu_fan_wei"].ToString() + "</div>";
+            fu_wu_fan_wei = "<div class=\"di_nei_rong\">服务范围：" + guang_li_yuan_dr["fu_wu_fan_wei"].ToString() + "</div>";
         }
         pageStr = pageStr.Replace("{$fu_wu_fan_wei}", fu_wu_fan_wei);
 
-        dr.Close();
-        dr.Dispose();
+        guang_li_yuan_dr.Close();
+        guang_li_yuan_dr.Dispose();
 
         guang_li_yuan.OleDbHelper2.Close();
         #endregion
@@ -425,7 +425,7 @@ public class _Default : PublicClass, IRequiresSessionState
 
         string da_lei_zi_lei_biao_qian_qu_buguo2 = "";
 
-        int __fen_lie__ = 0;
+        int huan_hang_shu = 0;
 
         sql = "select id,fen_lei_ming from [pin_pai]" + da_lei_sql + "order by id asc";
 
@@ -458,9 +458,9 @@ public class _Default : PublicClass, IRequiresSessionState
                 pp_shang_mian_biao_ti_lan_geng_duo = pp_shang_mian_biao_ti_lan_geng_duo + "<div class=\"c_d_z_l_h_dai_dian\"><a href=\"../../../../?da_lei=" + this.da_lei + "&pin_pai=" + pin_pai_dr["id"].ToString() + "&pin_pai_geng_duo=ok&zhan_kai_zi_lei=ok\">" + pin_pai_dr["fen_lei_ming"].ToString() + "</a></div>";
             }
 
-            if ((da_lei_zi_lei_biao_qian_qu_buguo2.Length > 52) && (__fen_lie__ == 0))
+            if ((da_lei_zi_lei_biao_qian_qu_buguo2.Length > 52) && (huan_hang_shu == 0))
             {
-                __fen_lie__++;
+                huan_hang_shu++;
                 da_lei_zi_lei_biao_qian_qu_buguo2 = "";
                 pp_shang_mian_biao_ti_lan_geng_duo = pp_shang_mian_biao_ti_lan_geng_duo + "</div>";
                 pp_shang_mian_biao_ti_lan_geng_duo = pp_shang_mian_biao_ti_lan_geng_duo + "<div class=\"c_d_z_l_h_zhong2\">";
@@ -495,9 +495,9 @@ public class _Default : PublicClass, IRequiresSessionState
         pp_shang_mian_biao_ti_lan_geng_duo = pp_shang_mian_biao_ti_lan_geng_duo + "<div class=\"c_d_z_l_h_you2\"><a href=\"javascript:dian_ji_pin_pai('1');\" target=_top>收起更多</a></div>";
         pp_shang_mian_biao_ti_lan_geng_duo = pp_shang_mian_biao_ti_lan_geng_duo + "</div>";
 
-        string shang_mian_qu_buguo3 = pp_shang_mian_biao_ti_lan + pp_shang_mian_biao_ti_lan_geng_duo;
+        string pin_pai_biao_qian = pp_shang_mian_biao_ti_lan + pp_shang_mian_biao_ti_lan_geng_duo;
 
-        pageStr = pageStr.Replace("{$pin_pai_biao_qian}", shang_mian_qu_buguo3);
+        pageStr = pageStr.Replace("{$pin_pai_biao_qian}", pin_pai_biao_qian);
         #endregion 品牌
 
         #region 子类
@@ -527,7 +527,7 @@ public class _Default : PublicClass, IRequiresSessionState
 
         string zi_lei_da_lei_zi_lei_biao_qian_qu_buguo2 = "";
 
-        __fen_lie__ = 0;
+        huan_hang_shu = 0;
 
         sql = "select id,fen_lei_ming from [zi_lei]" + da_lei_sql + "order by id asc";
 
@@ -562,9 +562,9 @@ public class _Default : PublicClass, IRequiresSessionState
             }
 
 
-            if ((zi_lei_da_lei_zi_lei_biao_qian_qu_buguo2.Length > 52) && (__fen_lie__ == 0))
+            if ((zi_lei_da_lei_zi_lei_biao_qian_qu_buguo2.Length > 52) && (huan_hang_shu == 0))
             {
-                __fen_lie__++;
+                huan_hang_shu++;
                 zi_lei_da_lei_zi_lei_biao_qian_qu_buguo2 = "";
                 zi_lei_shang_mian_biao_ti_lan_geng_duo = zi_lei_shang_mian_biao_ti_lan_geng_duo + "</div>";
                 zi_lei_shang_mian_biao_ti_lan_geng_duo = zi_lei_shang_mian_biao_ti_lan_geng_duo + "<div class=\"c_d_z_l_h_zhong2\">";
@@ -632,7 +632,7 @@ public class _Default : PublicClass, IRequiresSessionState
 
         string gong_xiao_da_lei_zi_lei_biao_qian_qu_buguo2 = "";
 
-        __fen_lie__ = 0;
+        huan_hang_shu = 0;
 
         sql = "select id,fen_lei_ming from [gong_xiao]" + da_lei_sql + "order by id asc";
 
@@ -665,9 +665,9 @@ public class _Default : PublicClass, IRequiresSessionState
                 gong_xiao_shang_mian_biao_ti_lan_geng_duo = gong_xiao_shang_mian_biao_ti_lan_geng_duo + "<div class=\"c_d_z_l_h_dai_dian\"><a href=\"../../../../?da_lei=" + this.da_lei + "&gong_xiao=" + gong_xiao_da_lei_dr["id"].ToString() + "&gong_xiao_geng_duo=ok&zhan_kai_zi_lei=ok\">" + gong_xiao_da_lei_dr["fen_lei_ming"].ToString() + "</a></div>";
             }
 
-            if (gong_xiao_da_lei_zi_lei_biao_qian_qu_buguo2.Length > 52 && (__fen_lie__ == 0))
+            if (gong_xiao_da_lei_zi_lei_biao_qian_qu_buguo2.Length > 52 && (huan_hang_shu == 0))
             {
-                __fen_lie__++;
+                huan_hang_shu++;
                 gong_xiao_da_lei_zi_lei_biao_qian_qu_buguo2 = "";
                 gong_xiao_shang_mian_biao_ti_lan_geng_duo = gong_xiao_shang_mian_biao_ti_lan_geng_duo + "</div>";
                 gong_xiao_shang_mian_biao_ti_lan_geng_duo = gong_xiao_shang_mian_biao_ti_lan_geng_duo + "<div class=\"c_d_z_l_h_zhong2\">";
@@ -804,17 +804,17 @@ public class _Default : PublicClass, IRequiresSessionState
 
         string[] shang_pin_pai_xu_shu_zu = { "最新", "人气", "价格低到高", "价格高到低", "时间", "购买人数" };
 
-        string[] biao_qian_4369_zu = { "1", "2", "3", "4", "5", "6" };
-        for (int j = 0; j <= biao_qian_4369_zu.Length - 1; j++)
+        string[] pai_xu_zhi = { "1", "2", "3", "4", "5", "6" };
+        for (int j = 0; j <= pai_xu_zhi.Length - 1; j++)
         {
-            string ii = biao_qian_4369_zu[j];
-            if (pai_xu == ii)
+            string pai_xu_hao = pai_xu_zhi[j];
+            if (pai_xu == pai_xu_hao)
             {
-                biao_qian = biao_qian + "<div class=\"p_x_h_z_bei_dian\"><a title=\"浏览" + shang_pin_pai_xu_shu_zu[j] + "\" href=\"" + zhi_zuo_url("pai_xu", biao_qian_4369_zu[j]) + "\">" + shang_pin_pai_xu_shu_zu[j] + "</a></div>";
+                biao_qian = biao_qian + "<div class=\"p_x_h_z_bei_dian\"><a title=\"浏览" + shang_pin_pai_xu_shu_zu[j] + "\" href=\"" + zhi_zuo_url("pai_xu", pai_xu_zhi[j]) + "\">" + shang_pin_pai_xu_shu_zu[j] + "</a></div>";
             }
             else
             {
-                biao_qian = biao_qian + "<div class=\"p_x_h_z_dai_dian\"><a title=\"点击浏览" + shang_pin_pai_xu_shu_zu[j] + "\" href=\"" + zhi_zuo_url("pai_xu", biao_qian_4369_zu[j]) + "\">" + shang_pin_pai_xu_shu_zu[j] + "</a></div>";
+                biao_qian = biao_qian + "<div class=\"p_x_h_z_dai_dian\"><a title=\"点击浏览" + shang_pin_pai_xu_shu_zu[j] + "\" href=\"" + zhi_zuo_url("pai_xu", pai_xu_zhi[j]) + "\">" + shang_pin_pai_xu_shu_zu[j] + "</a></div>";
             }
         }
 
@@ -823,10 +823,10 @@ public class _Default : PublicClass, IRequiresSessionState
 
         #region 首页
 
-        string[] ding_bu_xi = xin_xi_lie_biao_fen_ye(shang_pin_cha_xun_tiao_jian, zhu_pai_xu, fu_pai_xu, zhi_zuo_url("ye", "{$di_ji_ye}"));
+        string[] xin_xi_lie_biao = xin_xi_lie_biao_fen_ye(shang_pin_cha_xun_tiao_jian, zhu_pai_xu, fu_pai_xu, zhi_zuo_url("ye", "{$di_ji_ye}"));
 
-        pageStr = pageStr.Replace("{$xin_xi_lie_biao}", ding_bu_xi[0]);
-        pageStr = pageStr.Replace("{$fen_ye_lan}", ding_bu_xi[1]);
+        pageStr = pageStr.Replace("{$xin_xi_lie_biao}", xin_xi_lie_biao[0]);
+        pageStr = pageStr.Replace("{$fen_ye_lan}", xin_xi_lie_biao[1]);
         #endregion 首页
         #region 首页上方广告
         string shou_ye_shang_fang_guang_gao_biao_qian = "";
@@ -856,9 +856,7 @@ public class _Default : PublicClass, IRequiresSessionState
         #endregion 首页上方广告
 
         #region 频道当前页标签
-        string d_d_h_zhi = "";
-
-        pageStr = pageStr.Replace("{$d_d_h_shang}", ding_bu_dao_hang(d_d_h_zhi));
+        pageStr = pageStr.Replace("{$d_d_h_shang}", ding_bu_dao_hang(""));
         #endregion 频道当前页标签
         #region 右边
 
@@ -867,7 +865,7 @@ public class _Default : PublicClass, IRequiresSessionState
         string you_bian_guang_gao_gif = "";
         string you_bian_guang_gao_link = "";
         string you_bian_guang_gao_biao_qian = "";
-        int ff = 0;
+        int guang_gao_ji_shu = 0;
         sql = "select top 12 guang_gao_ming,guang_gao_gif,guang_gao_link from [guang_gao] where guang_gao_wei_zhi = 2";
 
         OleDbDataReader you_bian_guang_gao_dr = guang_gao.OleDbHelper13.GetDataReader(sql);
@@ -884,7 +882,7 @@ public class _Default : PublicClass, IRequiresSessionState
                                            you_bian_guang_gao_dr["guang_gao_ming"].ToString() +
                                            "\" width=\"980\" height=\"100\" border=\"0\"></a>";
 
-            if (ff == 0)
+            if (guang_gao_ji_shu == 0)
             {
                 you_bian_guang_gao_gif = you_bian_guang_gao_gif + "../../../../../admin/guang_gao_guang_li/up/ImgUpload/" + you_bian_guang_gao_dr["guang_gao_gif"].ToString();
                 you_bian_guang_gao_link = you_bian_guang_gao_link + you_bian_guang_gao_dr["guang_gao_link"].ToString();
@@ -896,7 +894,7 @@ public class _Default : PublicClass, IRequiresSessionState
                 you_bian_guang_gao_link = you_bian_guang_gao_link + "|" + you_bian_guang_gao_dr["guang_gao_link"].ToString();
                 you_bian_guang_gao_ming = you_bian_guang_gao_ming + "|" + ti_qu_zi_fu(you_bian_guang_gao_dr["guang_gao_ming"].ToString(),8);
             }
-            ff++;
+            guang_gao_ji_shu++;
         }
 
         you_bian_guang_gao_dr.Close();
@@ -1020,7 +1018,7 @@ public class _Default : PublicClass, IRequiresSessionState
 
         string tiao_chu_fei_kong_chuan_biao_qian = "";
 
-        int __fen_ge2 = 0;
+        int lian_jie_ji_shu = 0;
         while (you_qing_wen_zi_lian_jie_dr.Read())
         {
             if (tiao_chu_fei_kong_chuan_biao_qian.Length > 60)
@@ -1029,7 +1027,7 @@ public class _Default : PublicClass, IRequiresSessionState
                 tiao_chu_fei_kong_chuan_biao_qian = "";
             }
 
-            if (__fen_ge2 == 0)
+            if (lian_jie_ji_shu == 0)
             {
                 wen_zi_lian_jie_hang = wen_zi_lian_jie_hang +
                                        "<div class=\"you_qing_link1\">友情链接：";
@@ -1047,7 +1045,7 @@ public class _Default : PublicClass, IRequiresSessionState
                 "\" target=\"_blank\">" + you_qing_wen_zi_lian_jie_dr["link_ming"].ToString() +
                 "</a></div>";
 
-            __fen_ge2++;
+            lian_jie_ji_shu++;
         }
 
         you_qing_wen_zi_lian_jie_dr.Close();
@@ -1069,10 +1067,10 @@ public class _Default : PublicClass, IRequiresSessionState
         string tu_pian_link_hang = "<div class=\"di_nei_rong\">";
 
 
-        __fen_ge2 = 0;
+        lian_jie_ji_shu = 0;
         while (you_qing_tu_pian_lian_jie_dr.Read())
         {
-            if (__fen_ge2 == 0)
+            if (lian_jie_ji_shu == 0)
             {
                 tu_pian_link_hang = tu_pian_link_hang +
                                        "<div class=\"you_qing_link1\">";
@@ -1083,7 +1081,7 @@ public class _Default : PublicClass, IRequiresSessionState
                                        "<div class=\"you_qing_link\">";
             }
 
-            if (__fen_ge2 == 9)
+            if (lian_jie_ji_shu == 9)
             {
                 break;
             }
@@ -1095,7 +1093,7 @@ public class _Default : PublicClass, IRequiresSessionState
                 "\" width=\"88\" height=\"31\" border=\"0\" alt=\"" + you_qing_tu_pian_lian_jie_dr["link_ming"].ToString() +
                 "\"></a></div>";
 
-            __fen_ge2++;
+            lian_jie_ji_shu++;
         }
 
         you_qing_tu_pian_lian_jie_dr.Close();
@@ -1112,18 +1110,18 @@ public class _Default : PublicClass, IRequiresSessionState
         #endregion 友情链接 - 图片
 
         #region 底部第一列
-        string te_xun_hang1 = "";
+        string shi_yong_bang_zu_biao_qian = "";
         sql = "select top 5 id,biao_ti from [shi_yong_bang_zu]  order by id asc";
 
         OleDbDataReader shi_yong_bang_zu_dr = shi_yong_bang_zu.OleDbHelper10.GetDataReader(sql);
 
         while (shi_yong_bang_zu_dr.Read())
         {
-            te_xun_hang1 = te_xun_hang1 + "<div class=\"di_h_y_l_hang\">";
+            shi_yong_bang_zu_biao_qian = shi_yong_bang_zu_biao_qian + "<div class=\"di_h_y_l_hang\">";
 
-            te_xun_hang1 = te_xun_hang1 + "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../sybz/n" + shi_yong_bang_zu_dr["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(shi_yong_bang_zu_dr["biao_ti"].ToString(), 10) + "</a>";
+            shi_yong_bang_zu_biao_qian = shi_yong_bang_zu_biao_qian + "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../sybz/n" + shi_yong_bang_zu_dr["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(shi_yong_bang_zu_dr["biao_ti"].ToString(), 10) + "</a>";
 
-            te_xun_hang1 = te_xun_hang1 + "</div>";
+            shi_yong_bang_zu_biao_qian = shi_yong_bang_zu_biao_qian + "</div>";
         }
 
         shi_yong_bang_zu_dr.Close();
@@ -1131,12 +1129,12 @@ public class _Default : PublicClass, IRequiresSessionState
 
         shi_yong_bang_zu.OleDbHelper10.Close();
 
-        pageStr = pageStr.Replace("{$shi_yong_bang_zu_biao_qian}", te_xun_hang1);
+        pageStr = pageStr.Replace("{$shi_yong_bang_zu_biao_qian}", shi_yong_bang_zu_biao_qian);
         #endregion 底部第一列
 
         #region 底部第二列
 
-        string te_xun_hang2 = "";
+        string shou_hou_fu_wu_biao_qian = "";
 
         sql = "select top 5 id,biao_ti from [shou_hou_fu_wu]  order by id asc";
 
@@ -1144,11 +1142,11 @@ public class _Default : PublicClass, IRequiresSessionState
 
         while (shou_hou_fu_wu_dr.Read())
         {
-            te_xun_hang2 = te_xun_hang2 + "<div class=\"di_h_y_l_hang\">";
+            shou_hou_fu_wu_biao_qian = shou_hou_fu_wu_biao_qian + "<div class=\"di_h_y_l_hang\">";
 
-            te_xun_hang2 = te_xun_hang2 + "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../shfw/n" + shou_hou_fu_wu_dr["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(shou_hou_fu_wu_dr["biao_ti"].ToString(),10) + "</a>";
+            shou_hou_fu_wu_biao_qian = shou_hou_fu_wu_biao_qian + "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../shfw/n" + shou_hou_fu_wu_dr["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(shou_hou_fu_wu_dr["biao_ti"].ToString(),10) + "</a>";
 
-            te_xun_hang2 = te_xun_hang2 + "</div>";
+            shou_hou_fu_wu_biao_qian = shou_hou_fu_wu_biao_qian + "</div>";
         }
 
         shou_hou_fu_wu_dr.Close();
@@ -1156,13 +1154,13 @@ public class _Default : PublicClass, IRequiresSessionState
 
         shou_hou_fu_wu.OleDbHelper11.Close();
 
-        pageStr = pageStr.Replace("{$shou_hou_fu_wu_biao_qian}", te_xun_hang2);
+        pageStr = pageStr.Replace("{$shou_hou_fu_wu_biao_qian}", shou_hou_fu_wu_biao_qian);
 
         #endregion 底部第二列
 
         #region 底部第三列
 
-        string te_xun_hang3 = "";
+        string huo_qu_geng_xin_biao_qian = "";
 
         sql = "select top 5 id,biao_ti from [huo_qu_geng_xin]  order by id asc";
 
@@ -1170,11 +1168,11 @@ public class _Default : PublicClass, IRequiresSessionState
 
         while (huo_qu_geng_xin_dr.Read())
         {
-            te_xun_hang3 = te_xun_hang3 + "<div class=\"di_h_y_l_hang\">";
+            huo_qu_geng_xin_biao_qian = huo_qu_geng_xin_biao_qian + "<div class=\"di_h_y_l_hang\">";
 
-            te_xun_hang3 = te_xun_hang3 + "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../hqgx/n" + huo_qu_geng_xin_dr["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(huo_qu_geng_xin_dr["biao_ti"].ToString(),10) + "</a>";
+            huo_qu_geng_xin_biao_qian = huo_qu_geng_xin_biao_qian + "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../hqgx/n" + huo_qu_geng_xin_dr["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(huo_qu_geng_xin_dr["biao_ti"].ToString(),10) + "</a>";
 
-            te_xun_hang3 = te_xun_hang3 + "</div>";
+            huo_qu_geng_xin_biao_qian = huo_qu_geng_xin_biao_qian + "</div>";
         }
 
         huo_qu_geng_xin_dr.Close();
@@ -1182,13 +1180,13 @@ public class _Default : PublicClass, IRequiresSessionState
 
         huo_qu_geng_xin.OleDbHelper12.Close();
 
-        pageStr = pageStr.Replace("{$huo_qu_geng_xin_biao_qian}", te_xun_hang3);
+        pageStr = pageStr.Replace("{$huo_qu_geng_xin_biao_qian}", huo_qu_geng_xin_biao_qian);
 
         #endregion 底部第三列
 
         #region 底部第四列
 
-        string te_xun_hang4 = "";
+        string guan_yu_wo_men_biao_qian = "";
 
         sql = "select top 5 id,biao_ti from [guan_yu_wo_men]  order by id asc";
 
@@ -1196,11 +1194,11 @@ public class _Default : PublicClass, IRequiresSessionState
 
         while (guan_yu_wo_men_dr.Read())
         {
-            te_xun_hang4 = te_xun_hang4 + "<div class=\"di_h_y_l_hang\">";
+            guan_yu_wo_men_biao_qian = guan_yu_wo_men_biao_qian + "<div class=\"di_h_y_l_hang\">";
 
-            te_xun_hang4 = te_xun_hang4 + "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../gywm/n" + guan_yu_wo_men_dr["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(guan_yu_wo_men_dr["biao_ti"].ToString(),10) + "</a>";
+            guan_yu_wo_men_biao_qian = guan_yu_wo_men_biao_qian + "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../gywm/n" + guan_yu_wo_men_dr["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(guan_yu_wo_men_dr["biao_ti"].ToString(),10) + "</a>";
 
-            te_xun_hang4 = te_xun_hang4 + "</div>";
+            guan_yu_wo_men_biao_qian = guan_yu_wo_men_biao_qian + "</div>";
         }
 
         guan_yu_wo_men_dr.Close();
@@ -1208,7 +1206,7 @@ public class _Default : PublicClass, IRequiresSessionState
 
         guan_yu_wo_men.OleDbHelper14.Close();
 
-        pageStr = pageStr.Replace("{$guan_yu_wo_men_biao_qian}", te_xun_hang4);
+        pageStr = pageStr.Replace("{$guan_yu_wo_men_biao_qian}", guan_yu_wo_men_biao_qian);
 
         #endregion 底部第四列
 
@@ -1247,15 +1245,15 @@ public class _Default : PublicClass, IRequiresSessionState
         #region 执行的SQL语句（
         _ye = "select top 666 id,xian_jia,yuan_jia,sp_ming_cheng,shuo_ming,gou_mai_ren_shu,fa_bu_shi_jian,zhuang_tai from [shang_pin] " + cha_xun_tiao_jian + " order by " + an_zhao_shen_me_pai_xu + " " + pai_xu_fang_shi;
 
-        DataTable daGridTable = shang_pin.OleDbHelper8.GetDataSet(_ye).Tables[0];
+        DataTable shang_pin_biao = shang_pin.OleDbHelper8.GetDataSet(_ye).Tables[0];
 
-        int shu_liang = daGridTable.Rows.Count;
+        int shu_liang = shang_pin_biao.Rows.Count;
 
         int jie_shu;
 
-        if ((kai_shi_shu_ju + mei_ye_xian_shi_shu_liang) > daGridTable.Rows.Count)
+        if ((kai_shi_shu_ju + mei_ye_xian_shi_shu_liang) > shang_pin_biao.Rows.Count)
         {
-            jie_shu = daGridTable.Rows.Count;
+            jie_shu = shang_pin_biao.Rows.Count;
         }
         else
         {
@@ -1266,14 +1264,14 @@ public class _Default : PublicClass, IRequiresSessionState
 
         #region 切换面板中的数据
 
-        bool shi_fou_jian_siao = false;
+        bool shi_fou_jiang_xu = false;
 
         if (pai_xu_fang_shi == "desc")
         {
-            shi_fou_jian_siao = true;
+            shi_fou_jiang_xu = true;
         }
 
-        int __ge_shu2 = 1;
+        int lie_xu_hao = 1;
 
         string tu_pian_url = "";
 
@@ -1283,10 +1281,10 @@ public class _Default : PublicClass, IRequiresSessionState
         {
             if (j < kai_shi_shu_ju + 6)
             {
-                shuo_ming = shuo_ming + "," + daGridTable.Rows[j]["sp_ming_cheng"].ToString();
+                shuo_ming = shuo_ming + "," + shang_pin_biao.Rows[j]["sp_ming_cheng"].ToString();
             }
 
-            _ye = "select top 1 wen_jian_ming,shi_jian from [sp_tu_pian] where tu_pian_lei_xing = 1 and shang_pin_id = " + daGridTable.Rows[j]["id"].ToString();
+            _ye = "select top 1 wen_jian_ming,shi_jian from [sp_tu_pian] where tu_pian_lei_xing = 1 and shang_pin_id = " + shang_pin_biao.Rows[j]["id"].ToString();
 
             OleDbDataReader tu_pian_dr = sp_tu_pian.OleDbHelper9.GetDataReader(_ye);
 
@@ -1304,7 +1302,7 @@ public class _Default : PublicClass, IRequiresSessionState
 
             sp_tu_pian.OleDbHelper9.Close();
 
-            zhuang_tai = daGridTable.Rows[j]["zhuang_tai"].ToString();
+            zhuang_tai = shang_pin_biao.Rows[j]["zhuang_tai"].ToString();
 
             #region 组合标签
             if (j == kai_shi_shu_ju)
@@ -1312,13 +1310,13 @@ public class _Default : PublicClass, IRequiresSessionState
                 str_xin_xi_lie_biao[0] = str_xin_xi_lie_biao[0] + "<div class=\"z_z_hang3_1\">";
             }
 
-                if (__ge_shu2 == 3)
+                if (lie_xu_hao == 3)
                 {
                     str_xin_xi_lie_biao[0] = str_xin_xi_lie_biao[0] + "</div><div class=\"z_z_hang3_2\">";
-                    __ge_shu2 = 1;
+                    lie_xu_hao = 1;
                 }
 
-            if (__ge_shu2 == 1)
+            if (lie_xu_hao == 1)
             {
                 str_xin_xi_lie_biao[0] = str_xin_xi_lie_biao[0] + "<div class=\"z_z_h3_zuo" + zhuang_tai + "\">";
             }
@@ -1328,47 +1326,47 @@ public class _Default : PublicClass, IRequiresSessionState
             }
 
             str_xin_xi_lie_biao[0] = str_xin_xi_lie_biao[0] + "<div class=\"z_z_h3_tu_pian\">";
-            str_xin_xi_lie_biao[0] = str_xin_xi_lie_biao[0] + "<a href=\"../../../../sp" + shi_jian_mu_lu(daGridTable.Rows[j]["fa_bu_shi_jian"].ToString()) + daGridTable.Rows[j]["id"].ToString() + ".html\" ><img src=\"" + tu_pian_url + "\" width=\"317\" height=\"215\" border=\"0\" alt=\"" + daGridTable.Rows[j]["sp_ming_cheng"].ToString() + "\"></a>";
+            str_xin_xi_lie_biao[0] = str_xin_xi_lie_biao[0] + "<a href=\"../../../../sp" + shi_jian_mu_lu(shang_pin_biao.Rows[j]["fa_bu_shi_jian"].ToString()) + shang_pin_biao.Rows[j]["id"].ToString() + ".html\" ><img src=\"" + tu_pian_url + "\" width=\"317\" height=\"215\" border=\"0\" alt=\"" + shang_pin_biao.Rows[j]["sp_ming_cheng"].ToString() + "\"></a>";
             str_xin_xi_lie_biao[0] = str_xin_xi_lie_biao[0] + "</div>";
 
             str_xin_xi_lie_biao[0] = str_xin_xi_lie_biao[0] + "<div class=\"z_z_h3_biao_jia\">";
             str_xin_xi_lie_biao[0] = str_xin_xi_lie_biao[0] + "<div class=\"z_z_h3_b_j_2\">";
-            str_xin_xi_lie_biao[0] = str_xin_xi_lie_biao[0] + "<br>￥" + daGridTable.Rows[j]["xian_jia"].ToString();
+            str_xin_xi_lie_biao[0] = str_xin_xi_lie_biao[0] + "<br>￥" + shang_pin_biao.Rows[j]["xian_jia"].ToString();
             str_xin_xi_lie_biao[0] = str_xin_xi_lie_biao[0] + "</div>";
             str_xin_xi_lie_biao[0] = str_xin_xi_lie_biao[0] + "<div class=\"z_z_h3_b_j_zhong\">";
-            str_xin_xi_lie_biao[0] = str_xin_xi_lie_biao[0] + "原价:" + daGridTable.Rows[j]["yuan_jia"].ToString();
+            str_xin_xi_lie_biao[0] = str_xin_xi_lie_biao[0] + "原价:" + shang_pin_biao.Rows[j]["yuan_jia"].ToString();
             str_xin_xi_lie_biao[0] = str_xin_xi_lie_biao[0] + "</div>";
             str_xin_xi_lie_biao[0] = str_xin_xi_lie_biao[0] + "<div class=\"z_z_h3_b_j_you\">";
-            str_xin_xi_lie_biao[0] = str_xin_xi_lie_biao[0] + "<a href=\"../../../../sp" + shi_jian_mu_lu(daGridTable.Rows[j]["fa_bu_shi_jian"].ToString()) + daGridTable.Rows[j]["id"].ToString() + ".html\" ><img src=\"../../../tu_pian/dddw" + zhuang_tai + ".gif\" width=\"94\" height=\"34\" border=\"0\" alt=\"查看详情\"></a>";
+            str_xin_xi_lie_biao[0] = str_xin_xi_lie_biao[0] + "<a href=\"../../../../sp" + shi_jian_mu_lu(shang_pin_biao.Rows[j]["fa_bu_shi_jian"].ToString()) + shang_pin_biao.Rows[j]["id"].ToString() + ".html\" ><img src=\"../../../tu_pian/dddw" + zhuang_tai + ".gif\" width=\"94\" height=\"34\" border=\"0\" alt=\"查看详情\"></a>";
             str_xin_xi_lie_biao[0] = str_xin_xi_lie_biao[0] + "</div>";
             str_xin_xi_lie_biao[0] = str_xin_xi_lie_biao[0] + "</div>";
 
 
             str_xin_xi_lie_biao[0] = str_xin_xi_lie_biao[0] + "<div class=\"z_z_h3_biao_ti" + zhuang_tai + "\">";
-            str_xin_xi_lie_biao[0] = str_xin_xi_lie_biao[0] + "<a href=\"../../../../sp" + shi_jian_mu_lu(daGridTable.Rows[j]["fa_bu_shi_jian"].ToString()) + daGridTable.Rows[j]["id"].ToString() + ".html\" >" +
-                                     ti_qu_zi_fu("仅售" + daGridTable.Rows[j]["xian_jia"].ToString() + "元，" +
-                                                 daGridTable.Rows[j]["sp_ming_cheng"].ToString() + "，" +
-                                                 daGridTable.Rows[j]["shuo_ming"].ToString(), 36) + "</a>";
+            str_xin_xi_lie_biao[0] = str_xin_xi_lie_biao[0] + "<a href=\"../../../../sp" + shi_jian_mu_lu(shang_pin_biao.Rows[j]["fa_bu_shi_jian"].ToString()) + shang_pin_biao.Rows[j]["id"].ToString() + ".html\" >" +
+                                     ti_qu_zi_fu("仅售" + shang_pin_biao.Rows[j]["xian_jia"].ToString() + "元，" +
+                                                 shang_pin_biao.Rows[j]["sp_ming_cheng"].ToString() + "，" +
+                                                 shang_pin_biao.Rows[j]["shuo_ming"].ToString(), 36) + "</a>";
             str_xin_xi_lie_biao[0] = str_xin_xi_lie_biao[0] + "</div>";
 
             str_xin_xi_lie_biao[0] = str_xin_xi_lie_biao[0] + "<div class=\"z_z_h3_tong_ji" + zhuang_tai + "\">";
             str_xin_xi_lie_biao[0] = str_xin_xi_lie_biao[0] + "<div class=\"z_z_h3_t_j_zuo\"><font color=\"#666666\" STYLE=\"font-size: 12px;\">折扣：</font>";
-            string str_zhe_kou = (Convert.ToDouble(daGridTable.Rows[j]["xian_jia"].ToString()) / Convert.ToDouble(daGridTable.Rows[j]["yuan_jia"].ToString()) * 10).ToString("0.0");
+            string str_zhe_kou = (Convert.ToDouble(shang_pin_biao.Rows[j]["xian_jia"].ToString()) / Convert.ToDouble(shang_pin_biao.Rows[j]["yuan_jia"].ToString()) * 10).ToString("0.0");
 
                 
             str_xin_xi_lie_biao[0] = str_xin_xi_lie_biao[0] + str_zhe_kou;
             str_xin_xi_lie_biao[0] = str_xin_xi_lie_biao[0] + "</div>";
             str_xin_xi_lie_biao[0] = str_xin_xi_lie_biao[0] + "<div class=\"z_z_h3_t_j_zhong\"><font color=\"#666666\" STYLE=\"font-size: 12px;\">节省：</font>";
-            str_xin_xi_lie_biao[0] = str_xin_xi_lie_biao[0] + (Convert.ToDouble(daGridTable.Rows[j]["yuan_jia"].ToString()) - Convert.ToDouble(daGridTable.Rows[j]["xian_jia"].ToString())).ToString();
+            str_xin_xi_lie_biao[0] = str_xin_xi_lie_biao[0] + (Convert.ToDouble(shang_pin_biao.Rows[j]["yuan_jia"].ToString()) - Convert.ToDouble(shang_pin_biao.Rows[j]["xian_jia"].ToString())).ToString();
             str_xin_xi_lie_biao[0] = str_xin_xi_lie_biao[0] + "</div>";
             str_xin_xi_lie_biao[0] = str_xin_xi_lie_biao[0] + "<div class=\"z_z_h3_t_j_you\"><font color=\"#666666\" STYLE=\"font-size: 12px;\">团购人数：</font>";
-            str_xin_xi_lie_biao[0] = str_xin_xi_lie_biao[0] + daGridTable.Rows[j]["gou_mai_ren_shu"].ToString();
+            str_xin_xi_lie_biao[0] = str_xin_xi_lie_biao[0] + shang_pin_biao.Rows[j]["gou_mai_ren_shu"].ToString();
             str_xin_xi_lie_biao[0] = str_xin_xi_lie_biao[0] + "</div>";
             str_xin_xi_lie_biao[0] = str_xin_xi_lie_biao[0] + "</div>";
             str_xin_xi_lie_biao[0] = str_xin_xi_lie_biao[0] + "</div>";
             #endregion 组合标签
             
-            __ge_shu2++;
+            lie_xu_hao++;
 
             if (j == (jie_shu - 1))
             {
@@ -1377,7 +1375,7 @@ public class _Default : PublicClass, IRequiresSessionState
             }
         }
 
-        daGridTable.Dispose();
+        shang_pin_biao.Dispose();
 
         shang_pin.OleDbHelper8.Close();
 
