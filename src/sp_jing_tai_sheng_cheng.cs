@@ -123,8 +123,7 @@ public class sp_jing_tai_sheng_cheng : PublicClass
 
     public string diao_yong()
     {
-        int static_sp_id = 159;
-        return sp_zhan_shi(static_sp_id.ToString());//调用其它方法  
+        return sp_zhan_shi("159");//调用其它方法  
     }
 
     public string sp_zhan_shi(string shang_pin_id)
@@ -208,8 +207,8 @@ public class sp_jing_tai_sheng_cheng : PublicClass
         string temp_pin_pai = "";
         string temp_gong_xiao = "";
         string temp_shang_pin_ming_cheng = "";
-        string temp_shop_name = "";
-        string temp_city_place = "";
+        string temp_cai_zhi = "";
+        string temp_chan_di = "";
         string temp_zhuang_tai = "";
         string temp_liu_lan_ci_shu = "";
         string temp_xian_jia = "";
@@ -226,10 +225,10 @@ public class sp_jing_tai_sheng_cheng : PublicClass
         string temp_chi_ma5 = "";
         string temp_chi_ma5_zong_shu = "";
         string sp_shuo_ming = "";
-        string temp_we_life = "";
-        string temp_we_life2 = "";
-        string temp_tui_ran = "";
-        string temp_tui_ran_radio = "";
+        string temp_fa_bu_shi_jian = "";
+        string temp_kai_shi = "";
+        string temp_jie_shu = "";
+        string temp_tui_jia_shi_jian = "";
         string temp_gou_mai_ren_shu = "";
 
         int shang_pin_id_shu;
@@ -246,8 +245,8 @@ public class sp_jing_tai_sheng_cheng : PublicClass
             temp_pin_pai = dr_shang_pin["pin_pai"].ToString();
             temp_gong_xiao = dr_shang_pin["gong_xiao"].ToString();
             temp_shang_pin_ming_cheng = dr_shang_pin["sp_ming_cheng"].ToString();
-            temp_shop_name = dr_shang_pin["cai_zhi"].ToString();
-            temp_city_place = dr_shang_pin["chan_di"].ToString();
+            temp_cai_zhi = dr_shang_pin["cai_zhi"].ToString();
+            temp_chan_di = dr_shang_pin["chan_di"].ToString();
             temp_zhuang_tai = dr_shang_pin["zhuang_tai"].ToString();
             temp_liu_lan_ci_shu = dr_shang_pin["liu_lan_ci_shu"].ToString();
             temp_xian_jia = dr_shang_pin["xian_jia"].ToString();
@@ -264,10 +263,10 @@ public class sp_jing_tai_sheng_cheng : PublicClass
             temp_chi_ma5 = dr_shang_pin["chi_ma5"].ToString();
             temp_chi_ma5_zong_shu = dr_shang_pin["chi_ma5_zong_shu"].ToString();
             sp_shuo_ming = huan_yuan_te_shu_fu_hao(dr_shang_pin["shuo_ming"].ToString());
-            temp_we_life = dr_shang_pin["fa_bu_shi_jian"].ToString();
-            temp_we_life2 = dr_shang_pin["kai_shi"].ToString();
-            temp_tui_ran = dr_shang_pin["jie_shu"].ToString();
-            temp_tui_ran_radio = dr_shang_pin["tui_jia_shi_jian"].ToString();
+            temp_fa_bu_shi_jian = dr_shang_pin["fa_bu_shi_jian"].ToString();
+            temp_kai_shi = dr_shang_pin["kai_shi"].ToString();
+            temp_jie_shu = dr_shang_pin["jie_shu"].ToString();
+            temp_tui_jia_shi_jian = dr_shang_pin["tui_jia_shi_jian"].ToString();
             temp_gou_mai_ren_shu = dr_shang_pin["gou_mai_ren_shu"].ToString();
         }
         else
@@ -297,8 +296,8 @@ public class sp_jing_tai_sheng_cheng : PublicClass
         biao_ti = temp_shang_pin_ming_cheng + "只要" + temp_xian_jia + "元,节省" + (Convert.ToDouble(temp_yuan_jia) - Convert.ToDouble(temp_xian_jia)).ToString() + "元";
         keywords = temp_shang_pin_ming_cheng + temp_xian_jia + "元";
 
-        pageStr = pageStr.Replace("{$cai_zhi}", temp_shop_name);
-        pageStr = pageStr.Replace("{$chan_di}", temp_city_place);
+        pageStr = pageStr.Replace("{$cai_zhi}", temp_cai_zhi);
+        pageStr = pageStr.Replace("{$chan_di}", temp_chan_di);
 
         pageStr = pageStr.Replace("{$zi_lei}", zi_lei_ming_zhi);
         pageStr = pageStr.Replace("{$pin_pai}", pin_pai_ming_zhi);
@@ -310,9 +309,9 @@ public class sp_jing_tai_sheng_cheng : PublicClass
         pageStr = pageStr.Replace("{$yuan_jia}", temp_yuan_jia);
         pageStr = pageStr.Replace("{$ji_fen}", temp_ji_fen);
 
-        string temp_shuzi3 = (System.Convert.ToDouble(temp_xian_jia) / System.Convert.ToDouble(temp_yuan_jia) * 10).ToString("0.0");
+        string zhe_kou = (System.Convert.ToDouble(temp_xian_jia) / System.Convert.ToDouble(temp_yuan_jia) * 10).ToString("0.0");
 
-        pageStr = pageStr.Replace("{$zhe_kou}", temp_shuzi3);
+        pageStr = pageStr.Replace("{$zhe_kou}", zhe_kou);
 
         pageStr = pageStr.Replace("{$jie_sheng}", System.Convert.ToDouble(temp_yuan_jia) - System.Convert.ToDouble(temp_xian_jia) + "");
         pageStr = pageStr.Replace("{$chi_ma1}", temp_chi_ma1);
@@ -331,12 +330,12 @@ public class sp_jing_tai_sheng_cheng : PublicClass
         //为搜索引擎准备的说明
         shuo_ming = ti_qu_zi_fu(qu_diao_html(sp_shuo_ming), 100);
 
-        pageStr = pageStr.Replace("{$fa_bu_shi_jian}", temp_we_life);
-        pageStr = pageStr.Replace("{$kai_shi}", temp_we_life2);
-        pageStr = pageStr.Replace("{$jie_shu}", temp_tui_ran);
+        pageStr = pageStr.Replace("{$fa_bu_shi_jian}", temp_fa_bu_shi_jian);
+        pageStr = pageStr.Replace("{$kai_shi}", temp_kai_shi);
+        pageStr = pageStr.Replace("{$jie_shu}", temp_jie_shu);
         pageStr = pageStr.Replace("{$gou_mai_ren_shu}", temp_gou_mai_ren_shu);
 
-        pageStr = pageStr.Replace("{$fang_yuan_url}", "../../../../../sp" + shi_jian_mu_lu(temp_we_life) + shang_pin_id + ".html");
+        pageStr = pageStr.Replace("{$fang_yuan_url}", "../../../../../sp" + shi_jian_mu_lu(temp_fa_bu_shi_jian) + shang_pin_id + ".html");
 
         //图片开始
         string temp_biao_qian_tu_pian = "";
@@ -377,13 +376,13 @@ public class sp_jing_tai_sheng_cheng : PublicClass
 
         //大类标签开始
         string da_lei_biao_qian = "";
-        int da_shuzi = 0;
+        int da_lei_ji_shu = 0;
 
         sql = "select id,fen_lei_ming from [da_lei] order by id asc";
         OleDbDataReader dr_da_lei = global::da_lei.OleDbHelper4.GetDataReader(sql);
         while (dr_da_lei.Read())
         {
-            if (da_shuzi == 0)
+            if (da_lei_ji_shu == 0)
             {
                 if (temp_da_lei == "0")
                 {
@@ -406,7 +405,7 @@ public class sp_jing_tai_sheng_cheng : PublicClass
 
 
 
-            da_shuzi++;
+            da_lei_ji_shu++;
 
 
         }
@@ -451,12 +450,12 @@ public class sp_jing_tai_sheng_cheng : PublicClass
         all_pin_pai_hang += "<div class=\"c_d_z_l_h_zuo\">按品牌筛选</div>";
         all_pin_pai_hang += "<div class=\"c_d_z_l_h_zhong\">";
 
-        string check_gd = "";
+        string pp_you_geng_duo = "";
 
         string check_pp_zhi = "";
         string check_pp_hang_zhi = "";
 
-        int all_counts = 0;
+        int pp_huan_hang_shu = 0;
 
         sql = "select id,fen_lei_ming from [pin_pai]" + where_hang + "order by id asc";
         OleDbDataReader dr_pin_pai = global::pin_pai.OleDbHelper6.GetDataReader(sql);
@@ -476,7 +475,7 @@ public class sp_jing_tai_sheng_cheng : PublicClass
             }
             else
             {
-                check_gd = "ok";
+                pp_you_geng_duo = "ok";
             }
 
 
@@ -491,9 +490,9 @@ public class sp_jing_tai_sheng_cheng : PublicClass
 
 
             //添加换行开始
-            if (check_pp_hang_zhi.Length > 52 && all_counts == 0)
+            if (check_pp_hang_zhi.Length > 52 && pp_huan_hang_shu == 0)
             {
-                all_counts = 1;
+                pp_huan_hang_shu = 1;
                 check_pp_hang_zhi = "";
                 all_pin_pai_hang += "</div>";
                 all_pin_pai_hang += "<div class=\"c_d_z_l_h_zhong2\">";
@@ -519,7 +518,7 @@ public class sp_jing_tai_sheng_cheng : PublicClass
 
         temp_simple_pin_pai_hang += "</div>";
 
-        if (check_gd == "ok")
+        if (pp_you_geng_duo == "ok")
         {
 
             temp_simple_pin_pai_hang += "<div class=\"c_d_z_l_h_you1\"><a href=\"javascript:dian_ji_pin_pai('1');\"  target=_top>查看更多</a></div>";
@@ -563,11 +562,11 @@ public class sp_jing_tai_sheng_cheng : PublicClass
         all_zi_lei_hang += "<div class=\"c_d_z_l_h_zuo\">按子类筛选</div>";
         all_zi_lei_hang += "<div class=\"c_d_z_l_h_zhong\">";
 
-        string gd = "";
+        string zl_you_geng_duo = "";
 
         string check_zl_zhi = "";
         string check_zl_hang_zhi = "";
-        int zl_all_counts = 0;
+        int zl_huan_hang_shu = 0;
 
         sql = "select id,fen_lei_ming from [zi_lei]" + where_hang + "order by id asc";
         OleDbDataReader dr_zi_lei = global::zi_lei.OleDbHelper5.GetDataReader(sql);
@@ -588,7 +587,7 @@ public class sp_jing_tai_sheng_cheng : PublicClass
             }
             else
             {
-                gd = "ok";
+                zl_you_geng_duo = "ok";
             }
 
             if (temp_zi_lei == dr_zi_lei["id"].ToString())
@@ -603,9 +602,9 @@ public class sp_jing_tai_sheng_cheng : PublicClass
             }
 
             //添加换行开始
-            if (check_zl_hang_zhi.Length > 52 && zl_all_counts == 0)
+            if (check_zl_hang_zhi.Length > 52 && zl_huan_hang_shu == 0)
             {
-                zl_all_counts = 1;
+                zl_huan_hang_shu = 1;
                 check_zl_hang_zhi = "";
                 all_zi_lei_hang += "</div>";
                 all_zi_lei_hang += "<div class=\"c_d_z_l_h_zhong2\">";
@@ -631,7 +630,7 @@ public class sp_jing_tai_sheng_cheng : PublicClass
 
         temp_simple_zi_lei_hang += "</div>";
 
-        if (gd == "ok")
+        if (zl_you_geng_duo == "ok")
         {
 
             temp_simple_zi_lei_hang += "<div class=\"c_d_z_l_h_you1\"><a href=\"javascript:dian_ji_pin_pai('2');\"  target=_top>查看更多</a></div>";
@@ -676,11 +675,11 @@ public class sp_jing_tai_sheng_cheng : PublicClass
         all_gong_xiao_hang += "<div class=\"c_d_z_l_h_zuo\">按功效筛选</div>";
         all_gong_xiao_hang += "<div class=\"c_d_z_l_h_zhong\">";
 
-        string gd_gongxiao = "";
+        string gx_you_geng_duo = "";
 
         string check_gx_zhi = "";
         string check_gx_hang_zhi = "";
-        int gx_all_counts = 0;
+        int gx_huan_hang_shu = 0;
 
         sql = "select id,fen_lei_ming from [gong_xiao]" + where_hang + "order by id asc";
         OleDbDataReader dr_gong_xiao = global::gong_xiao.OleDbHelper7.GetDataReader(sql);
@@ -700,7 +699,7 @@ public class sp_jing_tai_sheng_cheng : PublicClass
             }
             else
             {
-                gd_gongxiao = "ok";
+                gx_you_geng_duo = "ok";
             }
 
             if (temp_gong_xiao == dr_gong_xiao["id"].ToString())
@@ -714,9 +713,9 @@ public class sp_jing_tai_sheng_cheng : PublicClass
             }
 
             //添加换行开始
-            if (check_gx_hang_zhi.Length > 52 && gx_all_counts == 0)
+            if (check_gx_hang_zhi.Length > 52 && gx_huan_hang_shu == 0)
             {
-                gx_all_counts = 1;
+                gx_huan_hang_shu = 1;
                 check_gx_hang_zhi = "";
                 all_gong_xiao_hang += "</div>";
                 all_gong_xiao_hang += "<div class=\"c_d_z_l_h_zhong2\">";
@@ -742,7 +741,7 @@ public class sp_jing_tai_sheng_cheng : PublicClass
 
         temp_simple_gong_xiao_hang += "</div>";
 
-        if (gd_gongxiao == "ok")
+        if (gx_you_geng_duo == "ok")
         {
 
             temp_simple_gong_xiao_hang += "<div class=\"c_d_z_l_h_you1\"><a href=\"javascript:dian_ji_pin_pai('3');\"  target=_top>查看更多</a></div>";
@@ -793,17 +792,17 @@ public class sp_jing_tai_sheng_cheng : PublicClass
 
 
 
-        string[] text = new string[] { "最新", "人气", "价格低到高", "价格高到低", "时间", "购买人数" };
-        string[] value = new string[] { "1", "2", "3", "4", "5", "6" };
-        for (int stj = 0; stj < value.Length; stj++)
+        string[] pai_xu_ming = new string[] { "最新", "人气", "价格低到高", "价格高到低", "时间", "购买人数" };
+        string[] pai_xu_zhi = new string[] { "1", "2", "3", "4", "5", "6" };
+        for (int xu_hao = 0; xu_hao < pai_xu_zhi.Length; xu_hao++)
         {
-            if (pai_xu == value[stj])
+            if (pai_xu == pai_xu_zhi[xu_hao])
             {
-                temp_pai_xu_biao_qian += "<div class=\"p_x_h_z_bei_dian\"><a title=\"浏览" + text[stj] + "\" href=\"../../../../../" + zhi_zuo_url("pai_xu", value[stj]) + "\">" + text[stj] + "</a></div>";
+                temp_pai_xu_biao_qian += "<div class=\"p_x_h_z_bei_dian\"><a title=\"浏览" + pai_xu_ming[xu_hao] + "\" href=\"../../../../../" + zhi_zuo_url("pai_xu", pai_xu_zhi[xu_hao]) + "\">" + pai_xu_ming[xu_hao] + "</a></div>";
             }
             else
             {
-                temp_pai_xu_biao_qian += "<div class=\"p_x_h_z_dai_dian\"><a title=\"点击浏览" + text[stj] + "\" href=\"../../../../../" + zhi_zuo_url("pai_xu", value[stj]) + "\">" + text[stj] + "</a></div>";
+                temp_pai_xu_biao_qian += "<div class=\"p_x_h_z_dai_dian\"><a title=\"点击浏览" + pai_xu_ming[xu_hao] + "\" href=\"../../../../../" + zhi_zuo_url("pai_xu", pai_xu_zhi[xu_hao]) + "\">" + pai_xu_ming[xu_hao] + "</a></div>";
             }
         }
 
@@ -854,32 +853,32 @@ public class sp_jing_tai_sheng_cheng : PublicClass
         //添加友情链接开始
         sql = "select top 30 link_ming,link_url from [link] where lian_jie_lei_xing = 0";
         OleDbDataReader dr_link = guang_li_yuan.OleDbHelper2.GetDataReader(sql);
-        string temp_xin_ren_qi_tui_jian_tu_pian_biao_qian_hang = "<div class=\"di_nei_rong\">";
+        string wen_zi_link_hang = "<div class=\"di_nei_rong\">";
 
-        string temp_you_in_link_bh = "";
-        int temp_you_qing_link_shuzi = 0;
+        string wen_zi_link_chang_du_ce = "";
+        int wen_zi_link_ji_shu = 0;
         while (dr_link.Read())
         {
-            if (temp_you_in_link_bh.Length > 60)
+            if (wen_zi_link_chang_du_ce.Length > 60)
             {
-                temp_xin_ren_qi_tui_jian_tu_pian_biao_qian_hang += "</div><div class=\"di_nei_rong\">";
-                temp_you_in_link_bh = "";
+                wen_zi_link_hang += "</div><div class=\"di_nei_rong\">";
+                wen_zi_link_chang_du_ce = "";
             }
 
 
-            if (temp_you_qing_link_shuzi == 0)
+            if (wen_zi_link_ji_shu == 0)
             {
-                temp_xin_ren_qi_tui_jian_tu_pian_biao_qian_hang += "<div class=\"you_qing_link1\">友情链接：";
+                wen_zi_link_hang += "<div class=\"you_qing_link1\">友情链接：";
             }
             else
             {
-                temp_xin_ren_qi_tui_jian_tu_pian_biao_qian_hang += "<div class=\"you_qing_link\">";
+                wen_zi_link_hang += "<div class=\"you_qing_link\">";
             }
-            temp_you_in_link_bh = temp_you_in_link_bh + dr_link["link_ming"].ToString();
-            temp_xin_ren_qi_tui_jian_tu_pian_biao_qian_hang += ("<a href=\"" + dr_link["link_url"].ToString() + "\" target=\"_blank\">" + dr_link["link_ming"].ToString() + "</a></div>");
+            wen_zi_link_chang_du_ce = wen_zi_link_chang_du_ce + dr_link["link_ming"].ToString();
+            wen_zi_link_hang += ("<a href=\"" + dr_link["link_url"].ToString() + "\" target=\"_blank\">" + dr_link["link_ming"].ToString() + "</a></div>");
 
 
-            temp_you_qing_link_shuzi++;
+            wen_zi_link_ji_shu++;
         }
 
         dr_link.Close();
@@ -887,9 +886,9 @@ public class sp_jing_tai_sheng_cheng : PublicClass
         guang_li_yuan.OleDbHelper2.Close();
 
 
-        temp_xin_ren_qi_tui_jian_tu_pian_biao_qian_hang += "</div>";
+        wen_zi_link_hang += "</div>";
 
-        pageStr = pageStr.Replace("{$wen_zi_link_hang}", temp_xin_ren_qi_tui_jian_tu_pian_biao_qian_hang);
+        pageStr = pageStr.Replace("{$wen_zi_link_hang}", wen_zi_link_hang);
         //添加友情链接结束
 
 
@@ -898,132 +897,132 @@ public class sp_jing_tai_sheng_cheng : PublicClass
         //-----拼图片友情链接开始-------
         sql = "select link_ming,link_url,tu_pian_url from [link] where lian_jie_lei_xing = 1";
         OleDbDataReader dr_tu_pian_link = guang_li_yuan.OleDbHelper2.GetDataReader(sql);
-        string txt_you_qing_link_hang = "<div class=\"di_nei_rong\">";
-        temp_you_qing_link_shuzi = 0;
+        string tu_pian_link_hang = "<div class=\"di_nei_rong\">";
+        wen_zi_link_ji_shu = 0;
         while (dr_tu_pian_link.Read())
         {
-            if (temp_you_qing_link_shuzi == 0)
+            if (wen_zi_link_ji_shu == 0)
             {
-                txt_you_qing_link_hang += "<div class=\"you_qing_link1\">";
+                tu_pian_link_hang += "<div class=\"you_qing_link1\">";
             }
             else
             {
-                txt_you_qing_link_hang += "<div class=\"you_qing_link\">";
+                tu_pian_link_hang += "<div class=\"you_qing_link\">";
             }
 
-            if (temp_you_qing_link_shuzi == 9)
+            if (wen_zi_link_ji_shu == 9)
             {
                 break;
             }
 
 
-            txt_you_qing_link_hang += ("<a href=\"" + dr_tu_pian_link["link_url"].ToString() + "\" target=\"_blank\"><img src=\"" + dr_tu_pian_link["tu_pian_url"].ToString() + "\" width=\"88\" height=\"31\" border=\"0\" alt=\"" + dr_tu_pian_link["link_ming"].ToString() + "\"></a></div>");
+            tu_pian_link_hang += ("<a href=\"" + dr_tu_pian_link["link_url"].ToString() + "\" target=\"_blank\"><img src=\"" + dr_tu_pian_link["tu_pian_url"].ToString() + "\" width=\"88\" height=\"31\" border=\"0\" alt=\"" + dr_tu_pian_link["link_ming"].ToString() + "\"></a></div>");
 
 
-            temp_you_qing_link_shuzi++;
+            wen_zi_link_ji_shu++;
         }
 
         dr_tu_pian_link.Close();
         dr_tu_pian_link.Dispose();
         guang_li_yuan.OleDbHelper2.Close();
 
-        txt_you_qing_link_hang += "</div>";
+        tu_pian_link_hang += "</div>";
 
-        pageStr = pageStr.Replace("{$tu_pian_link_hang}", txt_you_qing_link_hang);
+        pageStr = pageStr.Replace("{$tu_pian_link_hang}", tu_pian_link_hang);
         //-----拼图片友情链接结束-------
 
         pageStr = pageStr.Replace("<div class=\"di_nei_rong\"></div>", "");
 
 
         //右下角公共信息---------开始
-        string temp_h_y_other_biao_qian = "";
+        string shi_yong_bang_zu_biao_qian = "";
 
         sql = "select top 5 id,biao_ti from [shi_yong_bang_zu]  order by id asc";
-        OleDbDataReader dr_su_query = shi_yong_bang_zu.OleDbHelper10.GetDataReader(sql);
-        while (dr_su_query.Read())
+        OleDbDataReader dr_shi_yong_bang_zu = shi_yong_bang_zu.OleDbHelper10.GetDataReader(sql);
+        while (dr_shi_yong_bang_zu.Read())
         {
 
-            temp_h_y_other_biao_qian += "<div class=\"di_h_y_l_hang\">";
-            temp_h_y_other_biao_qian = temp_h_y_other_biao_qian + "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../sybz/n" + dr_su_query["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(dr_su_query["biao_ti"].ToString(), 10) + "</a>";
-            temp_h_y_other_biao_qian += "</div>";
+            shi_yong_bang_zu_biao_qian += "<div class=\"di_h_y_l_hang\">";
+            shi_yong_bang_zu_biao_qian = shi_yong_bang_zu_biao_qian + "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../sybz/n" + dr_shi_yong_bang_zu["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(dr_shi_yong_bang_zu["biao_ti"].ToString(), 10) + "</a>";
+            shi_yong_bang_zu_biao_qian += "</div>";
 
         }
 
-        dr_su_query.Close();
-        dr_su_query.Dispose();
+        dr_shi_yong_bang_zu.Close();
+        dr_shi_yong_bang_zu.Dispose();
         shi_yong_bang_zu.OleDbHelper10.Close();
 
-        pageStr = pageStr.Replace("{$shi_yong_bang_zu_biao_qian}", temp_h_y_other_biao_qian);
+        pageStr = pageStr.Replace("{$shi_yong_bang_zu_biao_qian}", shi_yong_bang_zu_biao_qian);
 
 
 
         //这个是第二个的数值
-        string temp_h_y_other_biao_qian2 = "";
+        string shou_hou_fu_wu_biao_qian = "";
 
         sql = "select top 5 id,biao_ti from [shou_hou_fu_wu]  order by id asc";
-        OleDbDataReader dr_shfw_query = shou_hou_fu_wu.OleDbHelper11.GetDataReader(sql);
-        while (dr_shfw_query.Read())
+        OleDbDataReader dr_shou_hou_fu_wu = shou_hou_fu_wu.OleDbHelper11.GetDataReader(sql);
+        while (dr_shou_hou_fu_wu.Read())
         {
 
-            temp_h_y_other_biao_qian2 += "<div class=\"di_h_y_l_hang\">";
-            temp_h_y_other_biao_qian2 = temp_h_y_other_biao_qian2 + "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../shfw/n" + dr_shfw_query["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(dr_shfw_query["biao_ti"].ToString(), 10) + "</a>";
-            temp_h_y_other_biao_qian2 += "</div>";
+            shou_hou_fu_wu_biao_qian += "<div class=\"di_h_y_l_hang\">";
+            shou_hou_fu_wu_biao_qian = shou_hou_fu_wu_biao_qian + "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../shfw/n" + dr_shou_hou_fu_wu["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(dr_shou_hou_fu_wu["biao_ti"].ToString(), 10) + "</a>";
+            shou_hou_fu_wu_biao_qian += "</div>";
 
         }
 
-        dr_shfw_query.Close();
-        dr_shfw_query.Dispose();
+        dr_shou_hou_fu_wu.Close();
+        dr_shou_hou_fu_wu.Dispose();
         shou_hou_fu_wu.OleDbHelper11.Close();
 
-        pageStr = pageStr.Replace("{$shou_hou_fu_wu_biao_qian}", temp_h_y_other_biao_qian2);
+        pageStr = pageStr.Replace("{$shou_hou_fu_wu_biao_qian}", shou_hou_fu_wu_biao_qian);
 
         //这个是第三个的数值
-        string temp_h_y_other_biao_qian3 = "";
+        string huo_qu_geng_xin_biao_qian = "";
 
         sql = "select top 5 id,biao_ti from [huo_qu_geng_xin]  order by id asc";
-        OleDbDataReader dr_hqgx_query = huo_qu_geng_xin.OleDbHelper12.GetDataReader(sql);
-        while (dr_hqgx_query.Read())
+        OleDbDataReader dr_huo_qu_geng_xin = huo_qu_geng_xin.OleDbHelper12.GetDataReader(sql);
+        while (dr_huo_qu_geng_xin.Read())
         {
 
-            temp_h_y_other_biao_qian3 += "<div class=\"di_h_y_l_hang\">";
-            temp_h_y_other_biao_qian3 = temp_h_y_other_biao_qian3 + "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../hqgx/n" + dr_hqgx_query["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(dr_hqgx_query["biao_ti"].ToString(), 10) + "</a>";
-            temp_h_y_other_biao_qian3 += "</div>";
+            huo_qu_geng_xin_biao_qian += "<div class=\"di_h_y_l_hang\">";
+            huo_qu_geng_xin_biao_qian = huo_qu_geng_xin_biao_qian + "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../hqgx/n" + dr_huo_qu_geng_xin["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(dr_huo_qu_geng_xin["biao_ti"].ToString(), 10) + "</a>";
+            huo_qu_geng_xin_biao_qian += "</div>";
 
         }
 
-        dr_hqgx_query.Close();
-        dr_hqgx_query.Dispose();
+        dr_huo_qu_geng_xin.Close();
+        dr_huo_qu_geng_xin.Dispose();
         huo_qu_geng_xin.OleDbHelper12.Close();
 
-        pageStr = pageStr.Replace("{$huo_qu_geng_xin_biao_qian}", temp_h_y_other_biao_qian3);
+        pageStr = pageStr.Replace("{$huo_qu_geng_xin_biao_qian}", huo_qu_geng_xin_biao_qian);
 
 
         //这个是第四个的数值
-        string temp_h_y_other_biao_qian4 = "";
+        string guan_yu_wo_men_biao_qian = "";
 
         sql = "select top 5 id,biao_ti from [guan_yu_wo_men]  order by id asc";
-        OleDbDataReader dr_gyfwwmwl_query = guan_yu_wo_men.OleDbHelper14.GetDataReader(sql);
-        while (dr_gyfwwmwl_query.Read())
+        OleDbDataReader dr_guan_yu_wo_men = guan_yu_wo_men.OleDbHelper14.GetDataReader(sql);
+        while (dr_guan_yu_wo_men.Read())
         {
 
-            temp_h_y_other_biao_qian4 += "<div class=\"di_h_y_l_hang\">";
-            temp_h_y_other_biao_qian4 = temp_h_y_other_biao_qian4 + "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../gywm/n" + dr_gyfwwmwl_query["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(dr_gyfwwmwl_query["biao_ti"].ToString(), 10) + "</a>";
-            temp_h_y_other_biao_qian4 += "</div>";
+            guan_yu_wo_men_biao_qian += "<div class=\"di_h_y_l_hang\">";
+            guan_yu_wo_men_biao_qian = guan_yu_wo_men_biao_qian + "<img src=\"../../../../tu_pian/di/d.gif\" width=\"16\" height=\"11\" border=\"0\" alt=\"红色斑点\"><a href=\"../../../../gywm/n" + dr_guan_yu_wo_men["id"].ToString() + "\" target=\"_blank\">" + ti_qu_zi_fu(dr_guan_yu_wo_men["biao_ti"].ToString(), 10) + "</a>";
+            guan_yu_wo_men_biao_qian += "</div>";
 
         }
 
-        dr_gyfwwmwl_query.Close();
-        dr_gyfwwmwl_query.Dispose();
+        dr_guan_yu_wo_men.Close();
+        dr_guan_yu_wo_men.Dispose();
         guan_yu_wo_men.OleDbHelper14.Close();
 
-        pageStr = pageStr.Replace("{$guan_yu_wo_men_biao_qian}", temp_h_y_other_biao_qian4);
+        pageStr = pageStr.Replace("{$guan_yu_wo_men_biao_qian}", guan_yu_wo_men_biao_qian);
 
         //右下角公共信息---------结束
 
 
         pageStr += fang_dao_ban("no", "yes");
         //执行写入文件
-        fo.writeOneFile("\\sp" + shi_jian_mu_lu(temp_we_life), shang_pin_id + ".html", pageStr);
+        fo.writeOneFile("\\sp" + shi_jian_mu_lu(temp_fa_bu_shi_jian), shang_pin_id + ".html", pageStr);
         pageStr = "ok";
         return pageStr;
 
@@ -1033,17 +1032,17 @@ public class sp_jing_tai_sheng_cheng : PublicClass
 
     public string zhi_zuo_url(string dang_qian_biao_qian, string zhi)
     {
-        string a;
-        string a2;
-        a = "?";
-        a2 = "";
+        string url;
+        string fu_hao;
+        url = "?";
+        fu_hao = "";
 
         if (dang_qian_biao_qian != "da_lei")
         {
             if (this.da_lei != "0")
             {
-                a = a + a2 + "da_lei=" + HttpUtility.UrlEncode(this.da_lei);
-                a2 = "&";
+                url = url + fu_hao + "da_lei=" + HttpUtility.UrlEncode(this.da_lei);
+                fu_hao = "&";
             }
         }
 
@@ -1051,8 +1050,8 @@ public class sp_jing_tai_sheng_cheng : PublicClass
         {
             if (this.zi_lei != "0")
             {
-                a = a + a2 + "zi_lei=" + HttpUtility.UrlEncode(this.zi_lei);
-                a2 = "&";
+                url = url + fu_hao + "zi_lei=" + HttpUtility.UrlEncode(this.zi_lei);
+                fu_hao = "&";
             }
         }
 
@@ -1060,8 +1059,8 @@ public class sp_jing_tai_sheng_cheng : PublicClass
         {
             if (this.pin_pai != "0")
             {
-                a = a + a2 + "pin_pai=" + HttpUtility.UrlEncode(this.pin_pai);
-                a2 = "&";
+                url = url + fu_hao + "pin_pai=" + HttpUtility.UrlEncode(this.pin_pai);
+                fu_hao = "&";
             }
         }
 
@@ -1069,8 +1068,8 @@ public class sp_jing_tai_sheng_cheng : PublicClass
         {
             if (this.gong_xiao != "0")
             {
-                a = a + a2 + "gong_xiao=" + HttpUtility.UrlEncode(this.gong_xiao);
-                a2 = "&";
+                url = url + fu_hao + "gong_xiao=" + HttpUtility.UrlEncode(this.gong_xiao);
+                fu_hao = "&";
             }
         }
 
@@ -1078,8 +1077,8 @@ public class sp_jing_tai_sheng_cheng : PublicClass
         {
             if (this.zhan_kai_zi_lei != "0")
             {
-                a = a + a2 + "zhan_kai_zi_lei=" + HttpUtility.UrlEncode(this.zhan_kai_zi_lei);
-                a2 = "&";
+                url = url + fu_hao + "zhan_kai_zi_lei=" + HttpUtility.UrlEncode(this.zhan_kai_zi_lei);
+                fu_hao = "&";
             }
         }
 
@@ -1087,8 +1086,8 @@ public class sp_jing_tai_sheng_cheng : PublicClass
         {
             if (this.zi_lei_geng_duo != "0")
             {
-                a = a + a2 + "zi_lei_geng_duo=" + HttpUtility.UrlEncode(this.zi_lei_geng_duo);
-                a2 = "&";
+                url = url + fu_hao + "zi_lei_geng_duo=" + HttpUtility.UrlEncode(this.zi_lei_geng_duo);
+                fu_hao = "&";
             }
         }
 
@@ -1096,8 +1095,8 @@ public class sp_jing_tai_sheng_cheng : PublicClass
         {
             if (this.pin_pai_geng_duo != "0")
             {
-                a = a + a2 + "pin_pai_geng_duo=" + HttpUtility.UrlEncode(this.pin_pai_geng_duo);
-                a2 = "&";
+                url = url + fu_hao + "pin_pai_geng_duo=" + HttpUtility.UrlEncode(this.pin_pai_geng_duo);
+                fu_hao = "&";
             }
         }
 
@@ -1105,8 +1104,8 @@ public class sp_jing_tai_sheng_cheng : PublicClass
         {
             if (this.gong_xiao_geng_duo != "0")
             {
-                a = a + a2 + "gong_xiao_geng_duo=" + HttpUtility.UrlEncode(this.gong_xiao_geng_duo);
-                a2 = "&";
+                url = url + fu_hao + "gong_xiao_geng_duo=" + HttpUtility.UrlEncode(this.gong_xiao_geng_duo);
+                fu_hao = "&";
             }
         }
 
@@ -1114,56 +1113,56 @@ public class sp_jing_tai_sheng_cheng : PublicClass
         {
             if (this.pai_xu != "0")
             {
-                a = a + a2 + "pai_xu=" + HttpUtility.UrlEncode(this.pai_xu);
-                a2 = "&";
+                url = url + fu_hao + "pai_xu=" + HttpUtility.UrlEncode(this.pai_xu);
+                fu_hao = "&";
             }
         }
 
         if (dang_qian_biao_qian == "ye")
         {
-            a = a + a2 + "ye=" + HttpUtility.UrlEncode(zhi);
-            a2 = "&";
+            url = url + fu_hao + "ye=" + HttpUtility.UrlEncode(zhi);
+            fu_hao = "&";
         }
 
         if (dang_qian_biao_qian == "da_lei")
         {
-            a = a + a2 + "da_lei=" + HttpUtility.UrlEncode(zhi);
-            a2 = "&";
+            url = url + fu_hao + "da_lei=" + HttpUtility.UrlEncode(zhi);
+            fu_hao = "&";
         }
 
 
         if (dang_qian_biao_qian == "zi_lei")
         {
-            a = a + a2 + "zi_lei=" + HttpUtility.UrlEncode(zhi);
-            a2 = "&";
+            url = url + fu_hao + "zi_lei=" + HttpUtility.UrlEncode(zhi);
+            fu_hao = "&";
         }
 
         if (dang_qian_biao_qian == "pin_pai")
         {
-            a = a + a2 + "pin_pai=" + HttpUtility.UrlEncode(zhi);
-            a2 = "&";
+            url = url + fu_hao + "pin_pai=" + HttpUtility.UrlEncode(zhi);
+            fu_hao = "&";
         }
 
         if (dang_qian_biao_qian == "gong_xiao")
         {
-            a = a + a2 + "gong_xiao=" + HttpUtility.UrlEncode(zhi);
-            a2 = "&";
+            url = url + fu_hao + "gong_xiao=" + HttpUtility.UrlEncode(zhi);
+            fu_hao = "&";
         }
 
         if (dang_qian_biao_qian == "gong_xiao")
         {
-            a = a + a2 + "gong_xiao=" + HttpUtility.UrlEncode(zhi);
-            a2 = "&";
+            url = url + fu_hao + "gong_xiao=" + HttpUtility.UrlEncode(zhi);
+            fu_hao = "&";
         }
 
         if (dang_qian_biao_qian == "pai_xu")
         {
-            a = a + a2 + "pai_xu=" + HttpUtility.UrlEncode(zhi);
-            a2 = "&";
+            url = url + fu_hao + "pai_xu=" + HttpUtility.UrlEncode(zhi);
+            fu_hao = "&";
         }
 
 
-        return a;
+        return url;
     }
 
 
