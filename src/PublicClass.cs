@@ -326,71 +326,71 @@ public class PublicClass : System.Web.UI.Page
     //用户-用户等级
     public int yong_hu_deng_ji(int ji_fen)
     {
-        int dj = 1;
+        int deng_ji = 1;
         if (ji_fen >= 101 && ji_fen <= 500)
         {
             //2级
-            dj = 2;
+            deng_ji = 2;
         }
         else if (ji_fen >= 501 && ji_fen <= 2500)
         {
             //3级
-            dj = 3;
+            deng_ji = 3;
         }
         else if (ji_fen >= 2501 && ji_fen <= 5500)
         {
             //4级
-            dj = 4;
+            deng_ji = 4;
         }
         else if (ji_fen >= 5501 && ji_fen <= 10000)
         {
             //5级
-            dj = 5;
+            deng_ji = 5;
         }
         else if (ji_fen >= 10001 && ji_fen <= 20000)
         {
             //6级
-            dj = 6;
+            deng_ji = 6;
         }
         else if (ji_fen >= 20001 && ji_fen <= 40000)
         {
             //7级
-            dj = 7;
+            deng_ji = 7;
         }
         else if (ji_fen >= 40001 && ji_fen <= 80000)
         {
             //8级
-            dj = 8;
+            deng_ji = 8;
         }
         else if (ji_fen >= 80001 && ji_fen <= 140000)
         {
             //9级
-            dj = 9;
+            deng_ji = 9;
         }
         else if (ji_fen >= 140001)
         {
             //10级
-            dj = 10;
+            deng_ji = 10;
         }
-        return dj;
+        return deng_ji;
     }
     //用户-订单状态
     public string ding_dan_zhuang_tai(string zhuang_tai_id)
     {
-        string zt = "";
+        string zhuang_tai = "";
         if (zhuang_tai_id == "0")
         {
-            zt = "待审核订单";
+            zhuang_tai = "待审核订单";
         }
         else if (zhuang_tai_id == "1")
         {
-            zt = "订单已取消";
+            zhuang_tai = "订单已取消";
         }
         else if (zhuang_tai_id == "2")
         {
-            zt = "通过审核订单";
+            zhuang_tai = "通过审核订单";
         }
-        return zt;
+        return zhuang_tai;
     }
     #endregion
 
@@ -817,12 +817,12 @@ public class PublicClass : System.Web.UI.Page
     {
         pageStr = fo.readOneFile("\\", "ip对用户名.txt");
 
-        string ping_bi_ip = Session.SessionID;
+        string hui_hua_id = Session.SessionID;
 
         string dang_qian_ip_zhuang_tai = "";
 
-        string kai_shi_ip_he_shi_jian = "开始" + ping_bi_ip + ",";
-        string jie_guo_code = pageStr.Replace(kai_shi_ip_he_shi_jian, "*");
+        string kai_shi_hui_hua = "开始" + hui_hua_id + ",";
+        string jie_guo_code = pageStr.Replace(kai_shi_hui_hua, "*");
 
         if (pageStr != jie_guo_code)
         {
@@ -836,7 +836,7 @@ public class PublicClass : System.Web.UI.Page
         {
             if (dang_qian_ip_zhuang_tai == "无相同ip")
             {
-                pageStr = kai_shi_ip_he_shi_jian + yong_hu_id + pageStr;
+                pageStr = kai_shi_hui_hua + yong_hu_id + pageStr;
             }
             else
             {
@@ -847,14 +847,14 @@ public class PublicClass : System.Web.UI.Page
                 string xin_qian_mian = "";
                 if (qian_mian != qian_mian.Replace("开始", ""))
                 {
-                    string[] shu_chu2 = qian_mian.Replace("开始", "*").Split('*');
-                    xin_qian_mian = "开始" + shu_chu2[1];
+                    string[] fen_duan = qian_mian.Replace("开始", "*").Split('*');
+                    xin_qian_mian = "开始" + fen_duan[1];
                 }
                 else
                 {
                     xin_qian_mian = "";
                 }
-                pageStr = kai_shi_ip_he_shi_jian + yong_hu_id + hou_mian + xin_qian_mian;
+                pageStr = kai_shi_hui_hua + yong_hu_id + hou_mian + xin_qian_mian;
             }
             try
             {
@@ -878,8 +878,8 @@ public class PublicClass : System.Web.UI.Page
                 string qian_mian = jie_guo_array[1];
                 if (qian_mian != qian_mian.Replace("开始", ""))
                 {
-                    string[] shu_chu2 = qian_mian.Replace("开始", "*").Split('*');
-                    pageStr = shu_chu2[0];
+                    string[] fen_duan = qian_mian.Replace("开始", "*").Split('*');
+                    pageStr = fen_duan[0];
                 }
                 else
                 {
@@ -900,32 +900,32 @@ public class PublicClass : System.Web.UI.Page
     /// <returns></returns>
     public string han_zi_xing_qi_ji(DayOfWeek DayOfWeek)
     {
-        string q_q = "";
+        string xing_qi = "";
         switch (DayOfWeek)
         {
             case DayOfWeek.Monday:
-                q_q = "星期一";
+                xing_qi = "星期一";
                 break;
             case DayOfWeek.Friday:
-                q_q = "星期五";
+                xing_qi = "星期五";
                 break;
             case DayOfWeek.Saturday:
-                q_q = "星期六";
+                xing_qi = "星期六";
                 break;
             case DayOfWeek.Sunday:
-                q_q = "星期日";
+                xing_qi = "星期日";
                 break;
             case DayOfWeek.Thursday:
-                q_q = "星期四";
+                xing_qi = "星期四";
                 break;
             case DayOfWeek.Tuesday:
-                q_q = "星期二";
+                xing_qi = "星期二";
                 break;
             case DayOfWeek.Wednesday:
-                q_q = "星期三";
+                xing_qi = "星期三";
                 break;
         }
-        return q_q;
+        return xing_qi;
     }
     /// <summary>
     /// 计算出当前时间与传入参数时间直接相差的秒数,分钟数,小时数,天数(与地区系统结合)
@@ -979,10 +979,10 @@ public class PublicClass : System.Web.UI.Page
     /// <returns></returns>
     public bool pan_duan_ri_qi_ge_shi(string ri_qi)
     {
-        bool zt = true;
+        bool he_fa = true;
         if (ri_qi.Split('-').Length != 3)
         {
-            zt = false;
+            he_fa = false;
         }
         else
         {
@@ -990,15 +990,15 @@ public class PublicClass : System.Web.UI.Page
             {
                 if (zz_shu_zi(ri_qi.Replace("-", "")) != "")
                 {
-                    zt = false;
+                    he_fa = false;
                 }
             }
             else
             {
-                zt = false;
+                he_fa = false;
             }
         }
-        return zt;
+        return he_fa;
     }
     #endregion
 
@@ -1359,19 +1359,19 @@ public class PublicClass : System.Web.UI.Page
 
         /* 计算总分页数 */
         int zong_fen_ye = zong_tiao_shu / mei_ye_tiao_shu;
-        double y = System.Convert.ToDouble(zong_tiao_shu) / System.Convert.ToDouble(mei_ye_tiao_shu);
-        if (y > System.Convert.ToDouble(zong_fen_ye))
+        double jing_que_ye_shu = System.Convert.ToDouble(zong_tiao_shu) / System.Convert.ToDouble(mei_ye_tiao_shu);
+        if (jing_que_ye_shu > System.Convert.ToDouble(zong_fen_ye))
         {
             zong_fen_ye += 1;
         }
 
         /* 拼凑分页链接 */
-        string fenye_html = "";
+        string fen_ye_html = "";
         if (i == 0 || i == 1)
         {
             if (zong_fen_ye > 1)
             {
-                fenye_html += "<span class=fen_yeb><strong>1</strong></span> ";
+                fen_ye_html += "<span class=fen_yeb><strong>1</strong></span> ";
             }
             i = 2;
             for (int j = 0; j < zuo_you_ge_xian_shi_duo_shao; j++)
@@ -1380,58 +1380,58 @@ public class PublicClass : System.Web.UI.Page
                 {
                     break;
                 }
-                fenye_html += "<span class=fen_yea><a href=\"" + url.Replace("{$di_ji_ye}", System.Convert.ToString(j + 2)) + "\">" + i + "</a></span> ";
+                fen_ye_html += "<span class=fen_yea><a href=\"" + url.Replace("{$di_ji_ye}", System.Convert.ToString(j + 2)) + "\">" + i + "</a></span> ";
                 i++;
             }
             if (i < zong_fen_ye)
             {
-                fenye_html = fenye_html + "<span class=fen_yea><a href=\"" + url.Replace("{$di_ji_ye}", System.Convert.ToString(zong_fen_ye)) + "\">最后一页</a></span> ";
+                fen_ye_html = fen_ye_html + "<span class=fen_yea><a href=\"" + url.Replace("{$di_ji_ye}", System.Convert.ToString(zong_fen_ye)) + "\">最后一页</a></span> ";
             }
         }
         else
         {
-            int tthan_yu_r = i - 1;
+            int ye_ma = i - 1;
             i--;
             for (int j = 1; j < zuo_you_ge_xian_shi_duo_shao; j++)
             {
-                tthan_yu_r = i - j;
-                if (tthan_yu_r < 1)
+                ye_ma = i - j;
+                if (ye_ma < 1)
                 {
-                    tthan_yu_r = 1;
+                    ye_ma = 1;
                     break;
                 }
             }
-            if (tthan_yu_r > 1)
+            if (ye_ma > 1)
             {
-                fenye_html = fenye_html + "<span class=fen_yea><a href=\"" + url.Replace("{$di_ji_ye}", "1") + "\">第一页</a></span> ";
+                fen_ye_html = fen_ye_html + "<span class=fen_yea><a href=\"" + url.Replace("{$di_ji_ye}", "1") + "\">第一页</a></span> ";
             }
             for (int j = 0; j < zuo_you_ge_xian_shi_duo_shao * 2 + 1; j++)
             {
-                if (tthan_yu_r - 1 == i)
+                if (ye_ma - 1 == i)
                 {
 
-                    fenye_html += "<span class=fen_yeb>" + tthan_yu_r + "</span> ";
+                    fen_ye_html += "<span class=fen_yeb>" + ye_ma + "</span> ";
                 }
-                else if (tthan_yu_r == 1)
+                else if (ye_ma == 1)
                 {
-                    fenye_html += "<span class=fen_yea><a href=\"" + url.Replace("{$di_ji_ye}", "1") + "\">" + tthan_yu_r + "</a></span> ";
+                    fen_ye_html += "<span class=fen_yea><a href=\"" + url.Replace("{$di_ji_ye}", "1") + "\">" + ye_ma + "</a></span> ";
                 }
                 else
                 {
-                    fenye_html += "<span class=fen_yea><a href=\"" + url.Replace("{$di_ji_ye}", Convert.ToString(tthan_yu_r)) + "\">" + tthan_yu_r + "</a></span> ";
+                    fen_ye_html += "<span class=fen_yea><a href=\"" + url.Replace("{$di_ji_ye}", Convert.ToString(ye_ma)) + "\">" + ye_ma + "</a></span> ";
                 }
-                if (tthan_yu_r >= zong_fen_ye)
+                if (ye_ma >= zong_fen_ye)
                 {
                     break;
                 }
-                tthan_yu_r++;
+                ye_ma++;
             }
-            if (tthan_yu_r < zong_fen_ye)
+            if (ye_ma < zong_fen_ye)
             {
-                fenye_html = fenye_html + "<span class=fen_yea><a href=\"" + url.Replace("{$di_ji_ye}", Convert.ToString(zong_fen_ye)) + "\">最后一页</a></span> ";
+                fen_ye_html = fen_ye_html + "<span class=fen_yea><a href=\"" + url.Replace("{$di_ji_ye}", Convert.ToString(zong_fen_ye)) + "\">最后一页</a></span> ";
             }
         }
-        return fenye_html;
+        return fen_ye_html;
     }
 
     /// <summary>
@@ -1499,25 +1499,25 @@ public class PublicClass : System.Web.UI.Page
     {
         int jie_guo = 0;
         DateTime now_time = System.DateTime.Now;
-        DateTime Dt;
-        Dt = System.IO.Directory.GetLastWriteTime(System.Web.HttpContext.Current.Server.MapPath("~") + wen_jian_lu_jing);
+        DateTime xiu_gai_shi_jian;
+        xiu_gai_shi_jian = System.IO.Directory.GetLastWriteTime(System.Web.HttpContext.Current.Server.MapPath("~") + wen_jian_lu_jing);
         switch (dan_wei)
         {
             case 1:
-                TimeSpan s = now_time - Dt;
-                jie_guo = (int)Math.Min(s.TotalSeconds, int.MaxValue);
+                TimeSpan jian_ge_miao = now_time - xiu_gai_shi_jian;
+                jie_guo = (int)Math.Min(jian_ge_miao.TotalSeconds, int.MaxValue);
                 break;
             case 2:
-                TimeSpan s2 = now_time - Dt;
-                jie_guo = (int)s2.TotalMinutes;
+                TimeSpan jian_ge_fen = now_time - xiu_gai_shi_jian;
+                jie_guo = (int)jian_ge_fen.TotalMinutes;
                 break;
             case 3:
-                TimeSpan s3 = now_time - Dt;
-                jie_guo = (int)s3.TotalHours;
+                TimeSpan jian_ge_shi = now_time - xiu_gai_shi_jian;
+                jie_guo = (int)jian_ge_shi.TotalHours;
                 break;
             case 4:
-                TimeSpan s4 = now_time - Dt;
-                jie_guo = (int)s4.TotalDays;
+                TimeSpan jian_ge_tian = now_time - xiu_gai_shi_jian;
+                jie_guo = (int)jian_ge_tian.TotalDays;
                 break;
         }
         return jie_guo;
